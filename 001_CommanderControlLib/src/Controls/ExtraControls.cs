@@ -1,0 +1,62 @@
+using System.Windows.Forms;
+using CommanderControlLib.NodeControls.TreeControls;
+using Elegant.AppAuxilary;
+using P2CDatabase.Model.Settings;
+using P2CModel.Autorization;
+using P2CModel.Model;
+using P2CModel.NodesLogic;
+using Tarpan.Common.Model;
+
+namespace CommanderControlLib.Controls
+{
+    public class ToolStripNumericUpDown : ToolStripControlHost
+    {
+        public ToolStripNumericUpDown()
+            : base(new NumericUpDown())
+        {
+        }
+
+        public NumericUpDown NumericUpDownControl
+        {
+            // Always the NumericUpDown passed to the base constructor.
+            get { return Control as NumericUpDown; }
+        }
+    }
+
+    public class TypesTreeViewControl : BaseTreeViewControl
+    {
+        public TypesTreeViewControl()
+        {
+            treeView.HideCountersColumns();
+            Common.SetCommonFormOptions(this);
+        }
+        public override BaseTreeNode AddRootNode(INode node, bool withSelect)
+        {
+            BaseTreeNode newNode = base.AddRootNode(node, withSelect);
+    
+            // The root node is filled immediately after being added.
+            newNode.NodeRefill(node);
+
+            
+            return newNode;
+        }
+
+        public void ActiveCaseChanged(Case _case)
+        {
+            try
+            {
+                // Old nodes are cleared first so a null case leaves the tree empty.
+                treeView.Nodes.Clear();
+                if (_case != null)
+                {
+                    AddRootNode(_case.TypesRootNode, true);
+                }
+                RestoreColumnsWidth();
+            }
+            catch(System.Exception ex)
+            {
+                Common.ExplorerManager.OnProcessException(ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommanderControlLib
+{
+	/// <summary>
+	/// Takes no arguments, so each hotkey needs its own handler to know which key fired.
+	/// </summary>
+	public delegate void GlobalHotkeyDelegate();
+}

@@ -1,0 +1,7 @@
+namespace CommanderControlLib.NodeControls.GridControls
+{
+    /// <summary>
+    /// Raised through IGridColumnsGenerator.GridGeneratorClosed.
+    /// </summary>
+    public delegate void GridGeneratorClosedDelegate();
+}

@@ -1,0 +1,18 @@
+#define TRACE
+using P2CModel.Nodes.Storage.IECache;
+using P2CModel.NodesLogic;
+using CommanderControlLib.NodeControls.GridControls;
+using Elegant.Grid;
+using Common;
+
+namespace CommanderControlLib.NodeControls.GridControls.IECache
+{
+    class IERecordGridItem : PropertiesGridItem
+    {
+        public IERecordGridItem(INode node, IGridColumnsGenerator columnsGenerator)
+            : base(node, columnsGenerator, true)
+        {
+
+        }
+    }
+}

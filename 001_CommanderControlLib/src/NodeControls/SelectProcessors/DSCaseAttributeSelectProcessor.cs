@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using P2CModel.NodesLogic;
+using P2CModel.Nodes.ModelingNodes;
+using UtilsLib.UIUtils;
+using P2CModel.Nodes.Design;
+using P2CDatabase.SerializeUtils;
+using UtilsLib;
+using System.Xml.Serialization;
+using UtilsLib.UIUtils.DataBoundControls;
+using P2CModel.Nodes.CommonNodes;
+using P2CModel.Types;
+using SimNodesExport;
+using P2CModel.Nodes.Design.Windows;
+using P2CModel.Nodes.Storage.DSCaseStorage;
+
+namespace CommanderControlLib.NodeControls.SelectProcessors
+{
+    /// <summary>
+    /// Select processor for case records: offers the viewers of a file stream node plus an
+    /// attachment view.
+    /// </summary>
+    public class DSCaseAttributeSelectProcessor: FileStreamSelectProcessor
+    {
+        public override List<SelectViewer> GetSelectViewers(INode node)
+        {
+            // The attachment view is appended last, so it follows every viewer the base class
+            // returns.
+            List<SelectViewer> viewers = base.GetSelectViewers(node);
+            viewers.Add(SelectViewer.Attach);
+            return viewers;
+        }
+    }
+}

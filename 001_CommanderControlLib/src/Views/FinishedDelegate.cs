@@ -1,0 +1,7 @@
+namespace CommanderControlLib.Views
+{
+	/// <summary>
+	/// Raised when work is done; it carries no result.
+	/// </summary>
+	public delegate void FinishedDelegate();
+}

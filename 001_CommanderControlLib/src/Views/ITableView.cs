@@ -1,0 +1,10 @@
+namespace CommanderControlLib.Views
+{
+	/// <summary>
+	/// UpdateTable reloads the shown table.
+	/// </summary>
+	public interface ITableView
+	{
+		void UpdateTable();
+	}
+}

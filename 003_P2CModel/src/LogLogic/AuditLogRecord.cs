@@ -1,0 +1,16 @@
+using System;
+using P2CTypes.EnumTypes;
+
+namespace P2CModel.LogLogic
+{
+    public class AuditLogRecord
+    {
+        /// <summary>
+        /// Plain public fields with no validation; the data block may be null or empty.
+        /// </summary>
+        public Int64 Id;
+		public DateTime Date;
+        public String Category;
+        public Byte[] Data;
+    }
+}

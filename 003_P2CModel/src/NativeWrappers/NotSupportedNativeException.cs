@@ -1,0 +1,17 @@
+using System;
+
+using P2CModel.Localization;
+
+namespace P2CModel.NativeWrappers
+{
+	/// <summary>
+	/// Native operation not supported.
+	/// </summary>
+	public class NotSupportedNativeException : BaseNativeException
+	{
+		public NotSupportedNativeException(IntPtr self)
+			: base(self)
+		{
+		}
+	}
+}

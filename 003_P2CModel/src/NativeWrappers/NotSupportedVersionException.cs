@@ -1,0 +1,17 @@
+using System;
+
+using P2CModel.Localization;
+
+namespace P2CModel.NativeWrappers
+{
+	/// <summary>
+	/// Unsupported version error with numeric code.
+	/// </summary>
+	public class NotSupportedVersionException : BaseNumberException
+	{
+		public NotSupportedVersionException(IntPtr self)
+			: base(self)
+		{
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+
+using P2CModel.Localization;
+
+namespace P2CModel.NativeWrappers
+{
+	/// <summary>
+	/// Storage error reported through its Win32 number.
+	/// </summary>
+	public class OLEStorageNativeException : Win32FailNativeException
+	{
+		public OLEStorageNativeException(IntPtr self)
+			: base(self)
+		{
+		}
+	}
+}

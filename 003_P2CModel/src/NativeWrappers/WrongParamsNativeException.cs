@@ -1,0 +1,17 @@
+using System;
+
+using P2CModel.Localization;
+
+namespace P2CModel.NativeWrappers
+{
+	/// <summary>
+	/// Native parameter error with numeric code.
+	/// </summary>
+	public class WrongParamsNativeException : BaseNumberException
+	{
+		public WrongParamsNativeException(IntPtr self)
+			: base(self)
+		{
+		}
+	}
+}

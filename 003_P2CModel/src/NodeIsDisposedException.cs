@@ -1,0 +1,11 @@
+using System;
+
+namespace P2CModel
+{
+  public class NodeIsDisposedException : Exception
+  {
+    public NodeIsDisposedException() : base()
+    {
+    }
+  }
+}

@@ -1,0 +1,7 @@
+namespace P2CModel.Nodes.Storage
+{
+    public interface IHasAttachments
+    {
+        bool HasAttachments { get;}
+    }
+}

@@ -1,0 +1,7 @@
+namespace RennoVia.Controls.Repeater
+{
+	/// <summary>
+	/// Summary description for SelectedRepeaterItemChangedEvent.
+	/// </summary>
+	public delegate void SelectedRepeaterItemChangedEvent(SelectedRepeaterItemChangedEventArgs e);
+}
