@@ -1,0 +1,30 @@
+using System.IO;
+using System.Xml.Serialization;
+
+namespace dorlafen.Interfaces
+{
+    /// <summary>
+    /// Turns an object into the XML text that the case database stores, and back.
+    /// </summary>
+    public static class Serializer<T>
+    {
+        private static readonly XmlSerializer serializer = new XmlSerializer(typeof(T));
+
+        public static string Serialize(T value)
+        {
+            using (StringWriter writer = new StringWriter())
+            {
+                serializer.Serialize(writer, value);
+                return writer.ToString();
+            }
+        }
+
+        public static T Deserialize(string data)
+        {
+            using (StringReader reader = new StringReader(data))
+            {
+                return (T)serializer.Deserialize(reader);
+            }
+        }
+    }
+}
