@@ -22,22 +22,22 @@ namespace DevExpress.UserSkins {
 
         public string[] SkinInfo3
         {
-            get { return new string[] { "MELMEVIA_Ribbon", @"melmevia_ribbon." }; }
+            get { return new string[] { "P2C_Ribbon", @"melmevia_ribbon." }; }
         }
 
         public string[] SkinInfo4
         {
-            get { return new string[] { "MELMEVIA_Docking", @"melmevia_docking." }; }
+            get { return new string[] { "P2C_Docking", @"melmevia_docking." }; }
         }
 
         public string[] SkinInfo5
         {
-            get { return new string[] { "MELMEVIA_Splitter", @"melmevia_splitter." }; }
+            get { return new string[] { "P2C_Splitter", @"melmevia_splitter." }; }
         }
 
         public string[] SkinInfo6
         {
-            get { return new string[] { "MELMEVIA_NavPane", @"melmevia_navpane." }; }
+            get { return new string[] { "P2C_NavPane", @"melmevia_navpane." }; }
         }
 
 		

@@ -551,7 +551,7 @@ namespace VXPLibrary {
     /// cleanup again when the object is collected.
     /// </summary>
     public void Dispose() {
-      Finalize();
+      typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
       System.GC.SuppressFinalize(this);
     }
   }
@@ -1022,7 +1022,7 @@ namespace VXPLibrary {
     /// same cleanup at collection.
     /// </summary>
     public void Dispose() {
-      Finalize();
+      typeof(object).GetMethod("Finalize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(this, null);
       System.GC.SuppressFinalize(this);
     }
   }

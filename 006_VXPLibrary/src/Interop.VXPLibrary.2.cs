@@ -5,14 +5,12 @@ namespace VXPLibrary
     /// <summary>
     /// Delegate class for event _IVXPMenuHookEvents_OnDrawItemEventHandler
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _IVXPMenuHookEvents_OnDrawItemEventHandler([System.Runtime.InteropServices.InAttribute()] int hMenu, [System.Runtime.InteropServices.InAttribute()] int hDC, [System.Runtime.InteropServices.InAttribute()] int ItemID, [System.Runtime.InteropServices.InAttribute()] VXPMenuItemFlags Flags, [System.Runtime.InteropServices.InAttribute()] short X, [System.Runtime.InteropServices.InAttribute()] short Y, [System.Runtime.InteropServices.InAttribute()] short W, [System.Runtime.InteropServices.InAttribute()] short H);
     
     /// <summary>
     /// Delegate class for event _IVXPMenuHookEvents_OnContextMenuEventHandler
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     [System.Runtime.InteropServices.ComVisibleAttribute(false)]
     public delegate void _IVXPMenuHookEvents_OnContextMenuEventHandler([System.Runtime.InteropServices.InAttribute()] int hWnd, [System.Runtime.InteropServices.InAttribute()] short X, [System.Runtime.InteropServices.InAttribute()] short Y);
     
@@ -681,6 +679,24 @@ namespace VXPLibrary
         public virtual extern bool Hide([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.OptionalAttribute()] [System.Runtime.InteropServices.DefaultParameterValueAttribute(false)] bool NoFadingEffect);
         
         /// <summary>
+        /// DispIds 5 to 9: the properties of IVXPTooltip.
+        /// </summary>
+        [System.Runtime.InteropServices.DispIdAttribute(5)]
+        public virtual extern VXPTooltipTheme Theme { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(6)]
+        public virtual extern short FadeShow { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(7)]
+        public virtual extern short FadeHide { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(8)]
+        public virtual extern bool Autohide { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] get; [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(9)]
+        public virtual extern VXPQuickHTML html { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=System.Runtime.CompilerServices.MethodCodeType.Runtime)] [return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.Interface)] get; }
+        
+        /// <summary>
         /// DispId 20. Message parameters pass as 32-bit ints.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(20)]
@@ -784,7 +800,7 @@ namespace VXPLibrary
     }
 
     /// <summary>
-    /// Plain values from 0 to 5, not flags. ttDefault is 0.
+    /// Plain values from 0 to 11, not flags. ttDefault is 0.
     /// </summary>
     public enum VXPTooltipTheme
     {
@@ -800,6 +816,21 @@ namespace VXPLibrary
         ttCallout = 4,
         
         ttSlick = 5,
+        
+        /// <summary>
+        /// Names the callers set, from other vocabularies of the theme list; they follow ttSlick.
+        /// </summary>
+        ttShadow = 6,
+        
+        smtNone = 7,
+        
+        USER = 8,
+        
+        vtThemeYellow = 9,
+        
+        vxpttAttentionBig = 10,
+        
+        TooltipTheme_Summer2007 = 11,
     }
 
     /// <summary>

@@ -256,6 +256,25 @@ namespace VXPLibrary {
         bool Hide([System.Runtime.InteropServices.In()] bool NoFadingEffect = false);
         
         /// <summary>
+        /// Look and fade times of the tooltip, whether it hides by itself, and the HTML renderer
+        /// that holds its text. DispIds 5 to 9 fill the gap between Hide and DefWndProc.
+        /// </summary>
+        [System.Runtime.InteropServices.DispIdAttribute(5)]
+        VXPTooltipTheme Theme { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(6)]
+        short FadeShow { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(7)]
+        short FadeHide { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(8)]
+        bool Autohide { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        
+        [System.Runtime.InteropServices.DispIdAttribute(9)]
+        VXPQuickHTML html { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] get; }
+        
+        /// <summary>
         /// uMsg, wParam and lParam are all 32-bit ints, so a 64-bit wParam or lParam value is cut
         /// to 32 bits before it reaches the native side.
         /// </summary>

@@ -8,7 +8,6 @@ namespace VXPLibrary {
     /// _IVXPTooltipEvents_OnStateChangedEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPTooltipEvents_OnStateChangedEventHandler([In()] VXPTooltipState NewState);
     
     /// <summary>
@@ -83,35 +82,30 @@ namespace VXPLibrary {
     /// _IVXPTooltipEvents_OnSoundPlayEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPTooltipEvents_OnSoundPlayEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] VXPSound bgsound, [In()] [Out()] ref bool StartedPlaying);
     
     /// <summary>
     /// _IVXPTooltipEvents_OnSoundAdjustEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPTooltipEvents_OnSoundAdjustEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] VXPSound bgsound, [In()] float FadingPercent);
     
     /// <summary>
     /// _IVXPTooltipEvents_OnSoundStopEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPTooltipEvents_OnSoundStopEventHandler([In()] [MarshalAs(UnmanagedType.Interface)] VXPSound bgsound);
     
     /// <summary>
     /// _IVXPTooltipEvents_OnMouseClickEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPTooltipEvents_OnMouseClickEventHandler([In()] int X, [In()] int Y, [In()] int uMsg, [In()] int hWnd, [In()] int wHitTestCode, [In()] [Out()] ref bool bProcessed);
     
     /// <summary>
     /// _IVXPTooltipEvents_OnWndMsgEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPTooltipEvents_OnWndMsgEventHandler([In()] int uMsg, [In()] int wParam, [In()] int lParam, [In()] [Out()] ref bool bCallDefWndProc, [In()] [Out()] ref int Result);
     
     /// <summary>
@@ -139,42 +133,36 @@ namespace VXPLibrary {
     /// _IVXPMenuHookEvents_OnMenuInitEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPMenuHookEvents_OnMenuInitEventHandler([In()] int hMenu, [In()] short ItemPos, [In()] bool IsWindowMenu);
     
     /// <summary>
     /// _IVXPMenuHookEvents_OnMenuSelectEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPMenuHookEvents_OnMenuSelectEventHandler([In()] int hMenu, [In()] bool bOwnerDrawn, [In()] bool bSelected, [In()] bool bPopUp, [In()] int ItemID);
     
     /// <summary>
     /// _IVXPMenuHookEvents_OnMeasureItemEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPMenuHookEvents_OnMeasureItemEventHandler([In()] int ItemID, [In()] [Out()] ref short ItemWidth, [In()] [Out()] ref short ItemHeight);
     
     /// <summary>
     /// _IVXPMenuHookEvents_OnMenuDoneEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPMenuHookEvents_OnMenuDoneEventHandler([In()] int hMenu);
     
     /// <summary>
     /// _IVXPMenuHookEvents_OnDrawMenuBarExtenderEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPMenuHookEvents_OnDrawMenuBarExtenderEventHandler([In()] int hDC, [In()] short X, [In()] short Y, [In()] short W, [In()] short H);
     
     /// <summary>
     /// _IVXPMenuHookEvents_OnSettingsChangedEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPMenuHookEvents_OnSettingsChangedEventHandler();
 
     /// <summary>
@@ -263,21 +251,18 @@ namespace VXPLibrary {
     /// _IVXPQuickHTMLEvents_OnRecalculateEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPQuickHTMLEvents_OnRecalculateEventHandler([In()] bool Begin, [In()] bool SourceChanged);
     
     /// <summary>
     /// _IVXPQuickHTMLEvents_OnSetDefaultsEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPQuickHTMLEvents_OnSetDefaultsEventHandler();
     
     /// <summary>
     /// _IVXPQuickHTMLEvents_OnSourceChangedEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IVXPQuickHTMLEvents_OnSourceChangedEventHandler([In()] bool IsEmpty);
 }
 #pragma warning restore CS1591

@@ -17,6 +17,7 @@ namespace mm.GUI
         CDROM,
         RAM,
         Removable,
+        Empty,
     }
 
     /// <summary>

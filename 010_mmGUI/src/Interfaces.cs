@@ -51,10 +51,10 @@ namespace mm.GUI
     public interface IRemoteSourceManager
     {
         /// <summary>
-        /// The image is returned through the ref parameter; the caller ends it with Release or
+        /// The image is returned through the out parameter; the caller ends it with Release or
         /// Delete.
         /// </summary>
-        void CreateImage(int agentID, string ImageName, bool isPhysicalDrive, GetSessionIdDelegate sidcallback, ref IImageGuard pImage);
+        void CreateImage(int agentID, string ImageName, bool isPhysicalDrive, GetSessionIdDelegate sidcallback, out IImageGuard pImage);
         void QueryHost(HostFoundDelegate del);
         void QueryPhysicalDrive(int id, FoundPhysicalDriveDelegate del);
         void QueryLogicalDrive(int id, FoundLogicalDriveDelegate del);

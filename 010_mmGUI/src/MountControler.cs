@@ -9,7 +9,6 @@ using dorlafen.Controls.Common;
 using dorlafen.Controls.Actions;
 using dorlafen.Controls.Forms;
 using dorlafen.Controls.Utils;
-using dorlafen.Framework.Interface;
 using System.Drawing;
 using Elegant.Grid;
 using mm.GUI.Actions;

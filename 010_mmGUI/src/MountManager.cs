@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using log4net;
-using dorlafen.Framework;
-using dorlafen.Framework.Utils;
+using UtilsLib.Mount;
+using UtilsLib.Native;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace mm.GUI
 {
-    public delegate void FoundMountedDriveDelegate(String mountpoint, int devId, DiskType diskType, SourceType sourceType, String relatedDisk, String description, long totalBytes, long freeBytes, String pluginInfo);
-    public delegate void InternalRefreshMountedDiskDelegate();
-    public delegate void InternalDeleteMountedDiskDelegate(String mountpoint);
-    public delegate bool CanUseWritableModeDelegate(bool isWriteAccess);
     public class MountManager : IDisposable, IForensicStorageManager, IRemoteMountManager, IMountManager, IRemoteSourceManager
     {
         public delegate void InternalDeleteMountedDiskPerIdDelegate(int diskId);
@@ -377,7 +373,7 @@ namespace mm.GUI
         {
             ___log.Info("Create calling");
             int diskId = 0;
-            ComplexException.Dispatch(_loader, _mountManagerWraper.CreateForensicStorage(self, path, password, size, mountPoint, out diskId));
+            ComplexException.Dispatch(_loader, _mountManagerWraper.CreateForensicStorage(self, path, password, size, mountPoint, ref diskId));
             int res = -1;
             do
             {
@@ -423,7 +419,7 @@ namespace mm.GUI
         {
             long size = 0;
             ___log.Info("LogSize calling");
-            ComplexException.Dispatch(_loader, _mountManagerWraper.GetLogSizeForensicStorage(self, mountPoint, out size));
+            ComplexException.Dispatch(_loader, _mountManagerWraper.GetLogSizeForensicStorage(self, mountPoint, ref size));
             ___log.Info("LogSize called");
             return size;
         }
@@ -438,7 +434,7 @@ namespace mm.GUI
             }
             IntPtr buffer = IntPtr.Zero;
             int readed = 0;
-            ComplexException.Dispatch(_loader, _mountManagerWraper.ReadLogForensicStorage(self, mountPoint, out buffer, position, size, out readed));
+            ComplexException.Dispatch(_loader, _mountManagerWraper.ReadLogForensicStorage(self, mountPoint, ref buffer, position, size, ref readed));
             // A zero buffer pointer after a successful call yields an empty string rather than an
             // error.
             if (buffer != IntPtr.Zero)
@@ -465,7 +461,7 @@ namespace mm.GUI
         {
             ___log.Info("Mount calling");
             int diskId = 0;
-            ComplexException.Dispatch(_loader, _mountManagerWraper.MountPluginImage(self, imageName, password, pointName, pluginName, isPhysicalDrive ? 1 : 0, out diskId));
+            ComplexException.Dispatch(_loader, _mountManagerWraper.MountPluginImage(self, imageName, password, pointName, pluginName, isPhysicalDrive ? 1 : 0, ref diskId));
             if (info != null)
                 info.diskId = diskId;
 
@@ -561,7 +557,7 @@ namespace mm.GUI
                 if (pImage == null || pImage.Ptr == IntPtr.Zero)
                     throw new Exception("Can't create source image");
                 int diskId = 0;
-                ComplexException.Dispatch(_loader, _mountManagerWraper.MountRemoteImage(self, pImage.Ptr, PointName, out diskId));
+                ComplexException.Dispatch(_loader, _mountManagerWraper.MountRemoteImage(self, pImage.Ptr, PointName, ref diskId));
                 // The image handle is released once the native mount has returned; the finally
                 // block still calls Delete on it whether or not the mount succeeded.
                 pImage.Release();

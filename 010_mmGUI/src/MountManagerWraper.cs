@@ -1,7 +1,6 @@
 using System;
-using dorlafen.Framework.Utils;
+using UtilsLib.Native;
 using System.Runtime.InteropServices;
-using dorlafen.Framework;
 
 namespace mm.GUI
 {

@@ -91,6 +91,23 @@ namespace P2CTypes
         /// </summary>
         mgc_Unallocated,
 
+        // The names the reports, the search area and the report wizard use for the same categories,
+        // and the categories they add.
+        Unknown = mgc_Unknown, Other = mgc_Unknown,
+        Archive = mgc_Compressed, Archives = mgc_Compressed,
+        Database = mgc_Databases, Databases = mgc_Databases,
+        Office = mgc_Documents,
+        Email = mgc_Email, Mail = mgc_Email,
+        Program = mgc_Executable, Applications = mgc_Executable,
+        Image = mgc_Graphics, Images = mgc_Graphics, Graphics = mgc_Graphics,
+        Audio = mgc_Multimedia, Sounds = mgc_Multimedia,
+        Text = mgc_Text, TextString = mgc_Text,
+        Chat = mgc_Chats,
+        Specific = mgc_GameConsoleFiles, Games = mgc_GameConsoleFiles,
+        Unallocated = mgc_Unallocated,
+        Video = 1100, EDrivers, Libraries, WebPages, Registry, Regedit = Registry, Internet, Flash,
+        Accessibility, OperatingSystems, Outlook, SQLiteDB, PhysicalStore, EDiscovery, Storage, NTFS_System_Files,
+
     };
 
     /// <summary>

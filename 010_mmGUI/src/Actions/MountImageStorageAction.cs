@@ -1,6 +1,5 @@
 using dorlafen.Controls.Actions;
 using dorlafen.Controls.Forms;
-using mm.GUI.Forms;
 
 namespace mm.GUI.Actions
 {

@@ -1,9 +1,5 @@
 using System;
 using RennoVia.Controls;
-using dorlafen.Interfaces.Tools;
-using Common;
-using Common.Tools;
-using Common.ControlManager;
 using VXPLibrary;
 
 namespace BraviDex.Controls
@@ -21,7 +17,7 @@ namespace BraviDex.Controls
         {
             // The template is loaded once for all instances. Its "{0}" is replaced with the
             // preview text.
-            htmlTemplate = LanguareManager.GetMessage("HexSearchExpressionHTML");
+            htmlTemplate = Common.ControlManager.LanguareManager.GetMessage("HexSearchExpressionHTML");
         }
 
         public HexSearchTextBox()
@@ -39,7 +35,7 @@ namespace BraviDex.Controls
             }
             catch (SystemException e)
             {
-                ErrorObserver.onError(this, e);
+                Common.ControlManager.ErrorObserver.onError(this, e);
             }
         }
 
@@ -203,7 +199,7 @@ namespace BraviDex.Controls
             }
             catch(Exception ex)
             {
-                ErrorObserver.onError(this, ex);
+                Common.ControlManager.ErrorObserver.onError(this, ex);
             }
         }
 
@@ -219,7 +215,7 @@ namespace BraviDex.Controls
             }
             catch(Exception ex)
             {
-                ErrorObserver.onError(this, ex);
+                Common.ControlManager.ErrorObserver.onError(this, ex);
             }
         }
 
@@ -232,7 +228,7 @@ namespace BraviDex.Controls
             }
             catch(Exception ex)
             {
-                ErrorObserver.onError(this, ex);
+                Common.ControlManager.ErrorObserver.onError(this, ex);
             }
         }
 
@@ -248,7 +244,7 @@ namespace BraviDex.Controls
             }
             catch(Exception ex)
             {
-                ErrorObserver.onError(this, ex);
+                Common.ControlManager.ErrorObserver.onError(this, ex);
             }
         }
         
@@ -264,7 +260,7 @@ namespace BraviDex.Controls
             }
             catch(Exception ex)
             {
-                ErrorObserver.onError(this, ex);
+                Common.ControlManager.ErrorObserver.onError(this, ex);
             }
         }
     }

@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using SessionsWrapper;
 using System.Text;
+using Encoding = System.Text.Encoding;
 
 namespace BraviDex.Controls
 {

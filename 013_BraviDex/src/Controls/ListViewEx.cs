@@ -85,7 +85,7 @@ namespace BraviDex.Controls
 						public int iOrder;
 				}
 
-				private struct RECT
+				public struct RECT
 				{
 						public int left;
 						public int top;

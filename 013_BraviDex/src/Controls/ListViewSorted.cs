@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Common.ControlManager;
 using System.Globalization;
 
 namespace BraviDex.Controls {
@@ -22,7 +21,11 @@ namespace BraviDex.Controls {
 		public event CanStartSortingDelegate CanStartSorting;
 		public event ProcessCmdKeyDelegate ProcessCmdKeyEvent;
 
-		public enum SortingType { String, Int, DateTime, Double, ImageSize }
+		/// <summary>
+		/// Date and STRING_SORT are other names of DateTime and String; DOUBLE_DESC_SORT sorts as
+		/// Double but starts descending.
+		/// </summary>
+		public enum SortingType { String, Int, DateTime, Double, ImageSize, DOUBLE_DESC_SORT, Date = DateTime, STRING_SORT = String }
 
 		private bool ascending = true;
 		
@@ -74,6 +77,9 @@ namespace BraviDex.Controls {
 							break;
 						case SortingType.Double:
 							lastComparer = new DoubleComparer (e.Column, ascending);
+							break;
+						case SortingType.DOUBLE_DESC_SORT:
+							lastComparer = new DoubleComparer (e.Column, !ascending);
 							break;
 						case SortingType.ImageSize:
 							lastComparer = new ImageSizeComparer (e.Column, ascending);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
+using NodeRegion = RennoVia.Controls.TalnelorTreeView.NodeRegion;
 using System.Windows.Forms;
 
 namespace BraviDex.Controls

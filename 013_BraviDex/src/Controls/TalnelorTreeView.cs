@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using BraviDex;
+using NodeRegion = RennoVia.Controls.TalnelorTreeView.NodeRegion;
 
 namespace BraviDex.Controls
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Common.ControlManager;
 
 namespace BraviDex.Controls
 {
@@ -20,9 +19,9 @@ namespace BraviDex.Controls
 		/// </summary>
 		public TextBoxContextMenu (TextBox textBox){
 			this.textBox = textBox;
-			menuItemCopy      = new MenuItem (LanguareManager.GetHeader ("menuCopy"), new EventHandler (this.menuItemCopy_Click));
+			menuItemCopy      = new MenuItem (Common.ControlManager.LanguareManager.GetHeader ("menuCopy"), new EventHandler (this.menuItemCopy_Click));
 			menuItemSep1      = new MenuItem ("-");
-			menuItemSelectAll = new MenuItem (LanguareManager.GetHeader ("menuSelectAll"), new EventHandler (this.menuItemSelectAll_Click));
+			menuItemSelectAll = new MenuItem (Common.ControlManager.LanguareManager.GetHeader ("menuSelectAll"), new EventHandler (this.menuItemSelectAll_Click));
 			this.MenuItems.AddRange (new MenuItem[]{menuItemCopy, menuItemSep1, menuItemSelectAll});
 		}
 		

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UtilsLib.Utills
 {
-    public class ParseHelper
+    public static class ParseHelper
     {
         private const int ReadChunkSize = 4096;
 
@@ -67,7 +67,7 @@ namespace UtilsLib.Utills
         }
 
         //Чтение WString
-        public static string ReadWString(BinaryReader reader)
+        public static string ReadWString(this BinaryReader reader)
         {            
             int wideNameSize = reader.ReadInt32();
             if (wideNameSize > 0)
@@ -100,14 +100,14 @@ namespace UtilsLib.Utills
         /// Throws on null. The byte count is written, which is twice the character count for
         /// UTF-16.
         /// </summary>
-        public static void WriteWString(BinaryWriter writer, string s)
+        public static void WriteWString(this BinaryWriter writer, string s)
         {
             byte[] data = Encoding.Unicode.GetBytes(s);
             writer.Write(data.Length);
             writer.Write(data);
         }
 
-        public static void WriteString(BinaryWriter writer, string s)
+        public static void WriteString(this BinaryWriter writer, string s)
         {
             // ASCII writes '?' for characters outside 0-127, so the text may not read back as
             // written.

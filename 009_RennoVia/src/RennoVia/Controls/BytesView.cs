@@ -17,6 +17,10 @@ namespace RennoVia.Controls
 		/// <summary>
 		/// 4 байта - 32 бита.
 		/// </summary>
-		FourBytes = 4
+		FourBytes = 4,
+		/// <summary>
+		/// The plain hex view, one byte at a time (another name of OneByte).
+		/// </summary>
+		Hexadecimal = OneByte
 	}
 }

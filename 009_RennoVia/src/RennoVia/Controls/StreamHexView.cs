@@ -4,7 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using System.Text;
-using Norririo.Common;
+using Tarpan.Common;
 using RennoVia.Controls.Common;
 
 namespace RennoVia.Controls

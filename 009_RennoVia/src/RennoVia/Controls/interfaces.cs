@@ -25,7 +25,11 @@ namespace RennoVia.Controls
 		/// Backward is the negation of Forward.
 		/// </summary>
 		Forward = 1,
-		Backward = -1
+		Backward = -1,
+		/// <summary>
+		/// Another name of Forward: down the stream.
+		/// </summary>
+		Down = Forward
 	}
 
 	/// <summary>
@@ -39,7 +43,12 @@ namespace RennoVia.Controls
 		Begin = 0,
 		End = 1,
 		StartingPoint = 2,
-		NextPoint = 3
+		NextPoint = 3,
+		/// <summary>
+		/// Outcomes of a search in the stream views: a match found, or every match visited.
+		/// </summary>
+		FOUND = 4,
+		ENDFILE = 5
 	}
 
 	/// <summary>
@@ -52,7 +61,11 @@ namespace RennoVia.Controls
 		/// </summary>
 		Wildcard = 0,
 		RegularExpression = 1,
-		None = 2
+		None = 2,
+		/// <summary>
+		/// Another name of None: the bytes are searched as they are, with no pattern syntax.
+		/// </summary>
+		Binary = None
 	}
 
 	/// <summary>

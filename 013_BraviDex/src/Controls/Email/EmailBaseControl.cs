@@ -4,16 +4,15 @@ using System.ComponentModel;
 using System.Collections;
 using System.Drawing;
 using System.Text;
+using Encoding = System.Text.Encoding;
 using System.Windows.Forms;
 using System.IO;
 
 using SessionsWrapper;
 using dorlafen.Interfaces.Gui;
-using dorlafen.Interfaces.I18N;
 using dorlafen.Interfaces.Email;
 using System.Globalization;
 
-using P2FWGL;
 using UtilsLib.Generic;
 using dorlafen.Interfaces;
 

@@ -3,7 +3,7 @@ namespace RennoVia.Controls.TalnelorTreeView
 	/// <summary>
 	/// Регион ноды
 	/// </summary>
-	internal enum NodeRegion
+	public enum NodeRegion
 	{
 		/// <summary>
 		/// Регион кнопочки для расскрытия Expand\Collapse

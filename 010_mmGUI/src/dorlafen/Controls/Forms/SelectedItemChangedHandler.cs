@@ -1,0 +1,4 @@
+namespace dorlafen.Controls.Forms
+{
+    public delegate void SelectedItemChangedHandler(object SelectedItem);
+}

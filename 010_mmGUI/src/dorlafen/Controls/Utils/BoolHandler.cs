@@ -1,0 +1,4 @@
+namespace dorlafen.Controls.Utils
+{
+    public delegate void BoolHandler(bool fValue);
+}

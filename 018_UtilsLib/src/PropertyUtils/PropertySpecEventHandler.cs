@@ -1,0 +1,4 @@
+namespace UtilsLib.PropertyUtils
+{
+    public delegate void PropertySpecEventHandler(object sender, PropertySpecEventArgs e);
+}
