@@ -1,0 +1,31 @@
+/* Stand-in for P2CNative (the forensic engine): declarations shared by its files. */
+#ifndef ENGINE_H
+#define ENGINE_H
+#include "../include/text.h"
+#include <dirent.h>
+#include <sys/stat.h>
+
+/* Error objects; type is NativeExceptionType of 003's Constants.cs. */
+typedef struct { int type, number; char16_t *what; } nexc;
+enum { neUnknownError, neBadAlloc, neStdException, neWrongParams, neWin32Fail, neNotSupported, neOIError, neStorageError,
+       neGeneralNetworkError, neRequiredPluginSetings, neInterrupted, neOpenFailed, neWrongPassword, neInitError,
+       neFileError, neCantMountNetworkDrive, neSharingViolation, neNotFound, neReadOnlyError };
+nexc *p2c_error(int type, const char *what);
+
+/* Holders of managed callbacks (observers, contexts, log adapters). Session observer: progress,
+   started, paused, resumed, finished; enumeration observer: progress, progressExtended, finished,
+   ping, readNextFailed. */
+enum { K_CONN = 0x434f4e4e, K_PROC = 0x50524f43, K_OBJ = 0x4f424a20, K_MOS = 0x4d4f5320 };
+typedef struct { int kind; void *cb[10]; char *text; } obj;
+
+enum { vtStream = 1, vtRandomStream = 2, vtStorage = 3 };
+typedef void (*str_cb)(const char16_t *s, int size);
+typedef void *(*alloc_cb)(int count);
+typedef struct { void *p; int type; } vdesc;                 /* VariantDescriptorInfo / StreamData */
+
+/* A storage: a folder (root or sub-folder) or a file, by path. */
+enum { R_ROOT, R_FOLDER, R_FILE };
+typedef struct { int kind; char *path; int role; } storage;
+storage *st_new(const char *path, int role);
+int p2c_detect(p2c_stream *s, int *cat);
+#endif

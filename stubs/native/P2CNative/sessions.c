@@ -1,0 +1,272 @@
+/* Stand-in for P2CNative's long jobs: detect, find, export, index and acquisition sessions run on
+   a thread over the folders and files of the storages given, and report started, progress (in
+   the packets 003's Sessions and Tasks parse) and finished through the session observer; the
+   session manager stops, pauses and resumes them by id. */
+#define _GNU_SOURCE
+#include "engine.h"
+#include <pthread.h>
+#include <regex.h>
+#include <fnmatch.h>
+#include <stdio.h>
+
+typedef void (*prog_cb)(const void *data, int n);
+typedef void (*act_cb)(void);
+typedef void (*fin_cb)(int state, const void *data, int n);
+enum { sfsSuccess = 0, sfsError = 1, sfsSuccessWithLastProgress = 2, sfsStopped = 4 };
+
+/* ---- byte packets ---- */
+typedef struct { unsigned char *p; size_t n, cap; } buf;
+static void put(buf *b, const void *d, size_t n) { if (b->n + n > b->cap) { b->cap = (b->n + n) * 2 + 64; b->p = realloc(b->p, b->cap); } memcpy(b->p + b->n, d, n); b->n += n; }
+static void put32(buf *b, int32_t v) { put(b, &v, 4); }
+static void put64(buf *b, int64_t v) { put(b, &v, 8); }
+static void put8(buf *b, int v) { unsigned char c = v; put(b, &c, 1); }
+static void put_ws(buf *b, const char *utf8) { char16_t *w = u8to16(utf8); put32(b, (int)u16len(w) * 2); put(b, w, u16len(w) * 2); free(w); }
+
+/* ---- sessions ---- */
+typedef struct job job;
+struct job {
+    char *id; obj *obs; volatile int stop, pause; int rank; job *next;
+    void (*run)(job *); int n; storage **items; char **urls, **paths, *dest; int thumbs;
+    unsigned char *params; int psize;
+};
+static job *jobs; static pthread_mutex_t jmu = PTHREAD_MUTEX_INITIALIZER;
+static job *find_job(const char16_t *id) {
+    char *k = u16to8(id); job *j;
+    pthread_mutex_lock(&jmu); for (j = jobs; j && strcmp(j->id, k); j = j->next); pthread_mutex_unlock(&jmu);
+    free(k); return j;
+}
+static int halted(job *j) { while (j->pause && !j->stop) usleep(20000); return j->stop; }
+static void progress(job *j, buf *b) { if (j->obs && j->obs->cb[0] && b->n) ((prog_cb)j->obs->cb[0])(b->p, (int)b->n); b->n = 0; }
+static void *runner(void *arg) {
+    job *j = arg;
+    if (j->obs && j->obs->cb[1]) ((act_cb)j->obs->cb[1])();
+    j->run(j);
+    pthread_mutex_lock(&jmu); for (job **p = &jobs; *p; p = &(*p)->next) if (*p == j) { *p = j->next; break; } pthread_mutex_unlock(&jmu);
+    for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]); if (j->urls) free(j->urls[i]); if (j->paths) free(j->paths[i]); }
+    free(j->items); free(j->urls); free(j->paths); free(j->dest); free(j->params); free(j->id); free(j);
+    return NULL;
+}
+static void finish(job *j, int state, buf *b) {
+    if (j->stop) state = sfsStopped;
+    if (j->obs && j->obs->cb[4]) ((fin_cb)j->obs->cb[4])(state, b ? b->p : NULL, b ? (int)b->n : 0);
+}
+/* Copies what the caller pins only for the call, then runs the job on its own thread. */
+static job *start(const char16_t *id, void *observer, void (*run)(job *), vdesc **descs, storage **raw, int n) {
+    job *j = calloc(1, sizeof *j); j->id = u16to8(id ? id : u""); j->obs = observer; j->run = run; j->n = n;
+    j->items = calloc(n + 1, sizeof *j->items);
+    for (int i = 0; i < n; i++) { storage *s = descs ? (storage *)descs[i]->p : raw[i]; j->items[i] = st_new(s->path, s->role); }
+    return j;
+}
+static nexc *go(job *j) {
+    pthread_t t; pthread_mutex_lock(&jmu); j->next = jobs; jobs = j; pthread_mutex_unlock(&jmu);
+    if (pthread_create(&t, NULL, runner, j)) return p2c_error(neUnknownError, "Cannot start session");
+    pthread_detach(t); return NULL;
+}
+
+/* ---- walking folders ---- */
+static const char *base(const char *p) { const char *b = strrchr(p, '/'); return b && b[1] ? b + 1 : p; }
+static int not_dots(const struct dirent *d) { return strcmp(d->d_name, ".") && strcmp(d->d_name, ".."); }
+/* Calls fn for path and, for a folder, for what is in it (deeper levels when deep); stops when fn returns non-zero. */
+static int walk(const char *path, const char *rel, int deep, int top, int (*fn)(const char *, const char *, int, void *), void *ctx) {
+    struct stat st; if (stat(path, &st)) return 0;
+    if (!S_ISDIR(st.st_mode) || !top) { if (fn(path, rel, S_ISDIR(st.st_mode), ctx)) return 1; }
+    if (!S_ISDIR(st.st_mode) || (!top && !deep)) return 0;
+    struct dirent **l; int n = scandir(path, &l, not_dots, alphasort), r = 0;
+    for (int i = 0; i < n; i++) {
+        if (!r) {
+            char *p = malloc(strlen(path) + strlen(l[i]->d_name) + 2), *q = malloc(strlen(rel) + strlen(l[i]->d_name) + 2);
+            sprintf(p, "%s/%s", path, l[i]->d_name); sprintf(q, *rel ? "%s/%s" : "%s%s", rel, l[i]->d_name);
+            r = walk(p, q, deep, 0, fn, ctx); free(p); free(q);
+        }
+        free(l[i]);
+    }
+    if (n >= 0) free(l);
+    return r;
+}
+
+/* ---- detect: int count; per item: name, int n, int types[n], bool hasThumbnail, bool image, long size ---- */
+typedef struct { job *j; buf b; int count; } dctx;
+static void detect_flush(dctx *c) {
+    if (!c->count) return;
+    buf out = { 0 }; put32(&out, c->count); put(&out, c->b.p, c->b.n); progress(c->j, &out); free(out.p); c->b.n = 0; c->count = 0;
+}
+static int detect_one(const char *path, const char *rel, int dir, void *arg) {
+    dctx *c = arg; struct stat st; int cat = 0, id = 0;
+    if (halted(c->j)) return 1;
+    if (!dir) { p2c_stream *s = p2c_stream_open(path); if (s) { id = p2c_detect(s, &cat); p2c_stream_free(s); } }
+    put_ws(&c->b, base(path)); put32(&c->b, id ? 1 : 0); if (id) put32(&c->b, id);
+    put8(&c->b, 0); put8(&c->b, 0); put64(&c->b, dir || stat(path, &st) ? -1 : st.st_size);
+    if (++c->count == 100) detect_flush(c);
+    return 0;
+}
+static void run_detect(job *j) {
+    dctx c = { j };
+    for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, "", 0, 1, detect_one, &c);
+    detect_flush(&c); free(c.b.p); finish(j, sfsSuccess, NULL);
+}
+nexc *StartDetectSession_DetectProcessor(void *self, void *obs, const char16_t *id, const char16_t *desc, storage *owner, int thumbs) {
+    return go(start(id, obs, run_detect, NULL, &owner, 1));
+}
+nexc *StartDetectSession_DetectProcessor2(void *self, void *obs, const char16_t *id, const char16_t *desc, vdesc **st, int n, int thumbs) {
+    return go(start(id, obs, run_detect, st, NULL, n));
+}
+
+/* ---- find: the parameter block of 003's SearchInfo.CreateBuffer; one result packet per file ---- */
+typedef struct { const unsigned char *p, *end; int bad; } rd;
+static const void *take(rd *r, size_t n) { if (r->bad || (size_t)(r->end - r->p) < n) { r->bad = 1; return NULL; } const void *v = r->p; r->p += n; return v; }
+static int32_t get32(rd *r) { const void *v = take(r, 4); int32_t x = 0; if (v) memcpy(&x, v, 4); return x; }
+static int get8(rd *r) { const unsigned char *v = take(r, 1); return v ? *v : 0; }
+static char *get_ws(rd *r) {                                   /* int byte length + UTF-16 */
+    int n = get32(r); if (n < 0) n = 0, r->bad = 1;
+    const char16_t *v = take(r, n); char16_t *w = calloc(n / 2 + 1, 2);
+    if (v) memcpy(w, v, n / 2 * 2);
+    char *s = u16to8(w); free(w); return s;
+}
+static char *geta(rd *r) {
+    int n = get32(r); if (n < 0) n = 0, r->bad = 1;
+    const char *v = take(r, n); char *s = calloc(n + 1, 1); if (v) memcpy(s, v, n); return s; }
+typedef struct {
+    job *j; int type, ww, mc, recursive, maxPlaces; char *enc, *mask; bnode *expr; regex_t re; int has_re;
+    unsigned char *pat; int patn; int files, hitFiles; const char *url, *path;
+} fctx;
+static int find_one(const char *path, const char *rel, int dir, void *arg) {
+    fctx *c = arg; if (halted(c->j)) return 1;
+    if (dir || (c->mask && fnmatch(c->mask, base(path), FNM_CASEFOLD))) return 0;
+    p2c_stream *s = p2c_stream_open(path); if (!s) return 0;
+    int64_t len; unsigned char *b = p2c_read_all(s, &len); p2c_stream_free(s); b[len] = 0;
+    tlocs l = { 0 }; c->files++;
+    if (c->type == 2) { for (int64_t i = 0; c->patn && i + c->patn <= len; i++) if (!memcmp(b + i, c->pat, c->patn)) tl_push(&l, (tloc){ i, c->patn, 0 }); }
+    else if (c->type == 1) { regmatch_t m; for (int64_t o = 0; c->has_re && o < len && !regexec(&c->re, (char *)b + o, 1, &m, o ? REG_NOTBOL : 0); o += m.rm_eo > m.rm_so ? m.rm_eo : m.rm_so + 1) tl_push(&l, (tloc){ o + m.rm_so, m.rm_eo - m.rm_so, 0 }); }
+    else if (c->expr) {
+        dtext t; if (!dt_decode(b, len, c->enc, &t, 0)) {
+            b_search(c->expr, &t, c->mc, c->ww, 0, &l);
+            for (int64_t i = 0; i < l.n; i++) l.v[i].length = t.off[l.v[i].u_start + l.v[i].length] - l.v[i].start;
+            dt_free(&t);
+        }
+    }
+    free(b);
+    if (c->maxPlaces > 0 && l.n > c->maxPlaces) l.n = c->maxPlaces;
+    if (l.n) {
+        buf o = { 0 }; char *u = malloc(strlen(c->url) + strlen(rel) + 2), *p = malloc(strlen(c->path) + strlen(rel) + 2);
+        sprintf(u, "%s/%s", c->url, rel); sprintf(p, "%s/%s", c->path, rel);
+        put32(&o, 1); put32(&o, 3 /* exIdFS */); put32(&o, 1); put32(&o, (int)l.n); put32(&o, ++c->hitFiles); put32(&o, 1);
+        put_ws(&o, u); put_ws(&o, "FS/File"); put_ws(&o, base(path)); put_ws(&o, p);
+        put64(&o, 1); put8(&o, 0); put8(&o, 1); put_ws(&o, "binary_file"); put8(&o, 1); put_ws(&o, "FS/File"); put8(&o, 1); put_ws(&o, base(path));
+        put64(&o, l.n); for (int64_t i = 0; i < l.n; i++) { put64(&o, l.v[i].start); put32(&o, (int)l.v[i].length); }
+        put8(&o, 0); progress(c->j, &o); free(o.p); free(u); free(p);
+    }
+    free(l.v); return 0;
+}
+static void run_find(job *j) {
+    rd r = { j->params, j->params + j->psize }; fctx c = { j };
+    int nu = get32(&r); char **urls = calloc(nu > 0 ? nu : 1, sizeof *urls), **paths = calloc(nu > 0 ? nu : 1, sizeof *paths);
+    for (int i = 0; i < nu && !r.bad; i++) { urls[i] = get_ws(&r); paths[i] = get_ws(&r); }
+    c.recursive = get8(&r); int dn = get32(&r); const unsigned char *data = dn > 0 ? take(&r, dn) : NULL;
+    c.type = get32(&r);
+    if (c.type != 2) { c.ww = get8(&r); c.mc = get8(&r); char *cp = geta(&r); free(geta(&r));
+        c.enc = malloc(strlen(cp) + 3); sprintf(c.enc, cp[0] >= '0' && cp[0] <= '9' ? "CP%s" : "%s", cp); free(cp); }
+    get8(&r); c.maxPlaces = get32(&r); get32(&r); get32(&r);
+    int mn = get32(&r); const char16_t *m = mn > 0 ? take(&r, mn) : NULL;
+    if (m) { char16_t *w = calloc(mn / 2 + 1, 2); memcpy(w, m, mn / 2 * 2); c.mask = u16to8(w); free(w); }
+    if (r.bad || (!data && c.type != 3)) { finish(j, sfsError, NULL); goto out; }
+    char16_t *text = calloc(dn / 2 + 1, 2); memcpy(text, data, dn / 2 * 2);
+    if (c.type == 2) { c.pat = (unsigned char *)data; c.patn = dn; }
+    else if (c.type == 1) { char *s = u16to8(text); c.has_re = !regcomp(&c.re, s, REG_EXTENDED | (c.mc ? 0 : REG_ICASE)); free(s); }
+    else c.expr = b_parse(text);
+    free(text);
+    for (int i = 0; i < j->n && !j->stop; i++) {
+        c.url = i < nu && urls[i] ? urls[i] : ""; c.path = i < nu && paths[i] ? paths[i] : "";
+        walk(j->items[i]->path, base(j->items[i]->path), c.recursive, 0, find_one, &c);
+    }
+    finish(j, sfsSuccess, NULL);
+    b_free(c.expr); if (c.has_re) regfree(&c.re);
+out:
+    for (int i = 0; i < nu; i++) { free(urls[i]); free(paths[i]); }
+    free(urls); free(paths); free(c.enc); free(c.mask);
+}
+nexc *find_processor_start(void *self, const char16_t *id, const char16_t *desc, const unsigned char *params, int psize, vdesc **items, void **ctxs, int count, void *obs) {
+    job *j = start(id, obs, run_find, items, NULL, count);
+    j->params = malloc(psize + 1); memcpy(j->params, params, psize); j->psize = psize; return go(j);
+}
+
+/* ---- export: copies the items into the target folder; progress is a long count of items ---- */
+typedef struct { job *j; const char *dest; int64_t count; } ectx;
+static int export_one(const char *path, const char *rel, int dir, void *arg) {
+    ectx *c = arg; if (halted(c->j)) return 1;
+    char *to = malloc(strlen(c->dest) + strlen(rel) + 2); sprintf(to, "%s/%s", c->dest, rel);
+    if (dir) mkdir(to, 0755);
+    else {
+        FILE *in = fopen(path, "rb"), *out = in ? fopen(to, "wb") : NULL; char b[65536]; size_t n;
+        while (out && (n = fread(b, 1, sizeof b, in)) > 0) fwrite(b, 1, n, out);
+        if (in) fclose(in);
+        if (out) fclose(out);
+    }
+    free(to); c->count++;
+    if (c->count % 50 == 0) { buf b = { 0 }; put64(&b, c->count); progress(c->j, &b); free(b.p); }
+    return 0;
+}
+static void run_export(job *j) {
+    ectx c = { j, j->dest }; char *p = strdup(j->dest);
+    for (char *s = p + 1; *s; s++) if (*s == '/') { *s = 0; mkdir(p, 0755); *s = '/'; }
+    mkdir(p, 0755); free(p);
+    for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, base(j->items[i]->path), 1, 0, export_one, &c);
+    buf b = { 0 }; put64(&b, c.count); finish(j, sfsSuccessWithLastProgress, &b); free(b.p);
+}
+nexc *ExportByPath_ExportProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, void *options, const char16_t *dest, void *obs, const char16_t **dbUrls) {
+    job *j = start(id, obs, run_export, items, NULL, n); j->dest = u16to8(dest); return go(j);
+}
+/* The buffer lists URLs, then paths (relative to the root storage) of the items to copy. */
+nexc *ExportByURL_ExportProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, const char16_t *plugin, const unsigned char *b, int64_t size, storage *root, int rootType, void *options, const char16_t *dest, void *obs) {
+    rd r = { b, b + size }; int nu = get32(&r);
+    for (int i = 0; i < nu && !r.bad; i++) free(get_ws(&r));
+    int np = get32(&r); storage **items = calloc(np > 0 ? np : 1, sizeof *items); int k = 0;
+    for (int i = 0; i < np && !r.bad; i++) {
+        char *p = get_ws(&r), *full = malloc(strlen(root->path) + strlen(p) + 2); struct stat st;
+        for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
+        sprintf(full, "%s/%s", root->path, p[0] == '/' ? p + 1 : p);
+        if (!stat(full, &st)) items[k++] = st_new(full, S_ISDIR(st.st_mode) ? R_FOLDER : R_FILE);
+        free(p); free(full);
+    }
+    job *j = start(id, obs, run_export, NULL, items, k); j->dest = u16to8(dest);
+    for (int i = 0; i < k; i++) { free(items[i]->path); free(items[i]); }
+    free(items); return go(j);
+}
+/* The enumeration observer's finished(status) ends a direct export, which runs before returning. */
+nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, void *options, const char16_t *dest, obj *enumObs, const char16_t **dbUrls) {
+    job *j = start(u"", NULL, run_export, items, NULL, n); j->dest = u16to8(dest);
+    ectx c = { j, j->dest };
+    for (int i = 0; i < n; i++) walk(j->items[i]->path, base(j->items[i]->path), 1, 0, export_one, &c);
+    if (enumObs && enumObs->cb[2]) ((void (*)(int))enumObs->cb[2])(0);
+    for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]); }
+    free(j->items); free(j->dest); free(j->id); free(j); return NULL;
+}
+
+/* ---- index and acquisition: count the files of the items, reporting a long count ---- */
+static int count_one(const char *path, const char *rel, int dir, void *arg) { ectx *c = arg; if (halted(c->j)) return 1; c->count += !dir; return 0; }
+static void run_count(job *j) {
+    ectx c = { j };
+    for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, "", 1, 1, count_one, &c);
+    buf b = { 0 }; put64(&b, c.count); finish(j, sfsSuccessWithLastProgress, &b); free(b.p);
+}
+nexc *IndexByStorages_IndexProcessor(void *self, const char16_t *id, const char16_t *desc, const char16_t *path, void **ctxs, vdesc **items, int n, const unsigned char *opt, int optn, void *obs) {
+    return go(start(id, obs, run_count, items, NULL, n));
+}
+nexc *ClearIndexByStorages_IndexProcessor(void *self, const char16_t *id, const char16_t *desc, const char16_t *path, void **urls, int n, void *obs) {
+    return go(start(id, obs, run_count, NULL, NULL, 0));
+}
+nexc *DataAcquisition_IndexProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, vdesc *item, const unsigned char *opt, int optn, void *obs, void *writer) {
+    return go(start(id, obs, run_count, &item, NULL, 1));
+}
+nexc *FreeResorces_IndexProcessor(void *self) { return NULL; }
+
+/* ---- session manager ---- */
+nexc *StopSession_SessionManager(void *self, const char16_t *id) { job *j = find_job(id); if (j) j->stop = 1; return NULL; }
+nexc *PauseSession_SessionManager(void *self, const char16_t *id) {
+    job *j = find_job(id); if (j && !j->pause) { j->pause = 1; if (j->obs && j->obs->cb[2]) ((act_cb)j->obs->cb[2])(); } return NULL;
+}
+nexc *ResumeSession_SessionManager(void *self, const char16_t *id) {
+    job *j = find_job(id); if (j && j->pause) { j->pause = 0; if (j->obs && j->obs->cb[3]) ((act_cb)j->obs->cb[3])(); } return NULL;
+}
+nexc *AbortSessions_SessionManager(void *self, const char16_t **ids, int n) { for (int i = 0; i < n; i++) StopSession_SessionManager(self, ids[i]); return NULL; }
+nexc *SetRank_SessionManager(void *self, const char16_t *id, int rank) { job *j = find_job(id); if (j) j->rank = rank; return NULL; }
+nexc *GetRank_SessionManager(void *self, const char16_t *id, int *rank) { job *j = find_job(id); *rank = j ? j->rank : 0; return j ? NULL : p2c_error(neNotFound, "No such session"); }
