@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using ViewersLib.Generic.Utils;
+using UtilsLib.PropertyUtils;
 
 namespace ViewersLib.Controls
 {

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using ViewersLib.Generic;
 using ViewersLib.Generic.Utils;
+using UtilsLib.PropertyUtils;
 
 namespace ViewersLib.ExifLib
 {

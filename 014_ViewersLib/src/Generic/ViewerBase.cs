@@ -10,7 +10,7 @@ namespace ViewersLib.Generic
 	/// <summary>
 	/// Defines interface for input data viewer
 	/// </summary>
-	public interface IViewer
+	public interface IViewer : IDisposable
 	{
 		/// <summary>
 		/// Event. Raised when LoadFile has started.
@@ -44,6 +44,9 @@ namespace ViewersLib.Generic
 		/// Closes open file and frees resources. Called when tree node changes
 		/// </summary>
 		void CloseFile();
+		void LoadFile (Stream input,Object callerContext);
+		void AbortReadingAsync();
+		IRichBoxManager GetRichBoxManager();
 	}
 
 	/// <summary>

@@ -199,7 +199,7 @@ namespace ViewersLib.Controls.DocCtl
                                 {
                                     if (!isDisposed)
                                     {
-                                        this.BeginInvoke(new EventHandler(this.ConvertThread_InvokeRes), new object[] { receiver.String });
+                                        this.BeginInvoke(new EventHandler(this.ConvertThread_InvokeRes), new object[] { receiver.String, EventArgs.Empty });
                                     }
                                 }
                             }
@@ -212,7 +212,7 @@ namespace ViewersLib.Controls.DocCtl
                     {
                         if (!isDisposed)
                         {
-                            this.BeginInvoke(new EventHandler(this.ConvertThread_InvokeResFail), new object[] { excep });
+                            this.BeginInvoke(new EventHandler(this.ConvertThread_InvokeResFail), new object[] { excep, EventArgs.Empty });
                         }
                     }
                 }

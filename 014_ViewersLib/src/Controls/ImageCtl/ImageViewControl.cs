@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using ViewersLib.ExifLib;
 using ViewersLib.Generic.Utils;
+using UtilsLib.PropertyUtils;
 
 namespace ViewersLib.Controls.ImageCtl
 {

@@ -198,7 +198,7 @@ namespace ViewersLib.Controls.PdfCtl
                 lock (disposed_)
                 {
                     if (!disposed_.Value)
-                        BeginInvoke(new EventHandler(LoadFileImpl_InvokeResFail), new object[] { ex });
+                        BeginInvoke(new EventHandler(LoadFileImpl_InvokeResFail), new object[] { ex, EventArgs.Empty });
                 }     
             }
             finally

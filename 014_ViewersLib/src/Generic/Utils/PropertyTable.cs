@@ -2,6 +2,7 @@ using System.ComponentModel.Design;
 using System.Collections;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
+using UtilsLib.PropertyUtils;
 
 namespace ViewersLib.Generic.Utils
 {

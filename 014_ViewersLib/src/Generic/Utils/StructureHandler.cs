@@ -1,0 +1,4 @@
+namespace ViewersLib.Generic.Utils
+{
+    public delegate void StructureHandler<T>(T value);
+}
