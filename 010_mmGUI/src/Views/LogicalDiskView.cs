@@ -135,7 +135,9 @@ namespace mm.GUI.Views
 
             // Subscribe before Refresh so the first collection reported is not missed.
             _controler.RefreshCollection += new MountControler.DiskColectionDeleage(FillList);
-            _controler.Refresh();
+            // Posted to run after Load: Mono marks the handle's thread only once Load is over, and
+            // until then FillList sees no InvokeRequired and drops the first fill.
+            BeginInvoke(new MethodInvoker(_controler.Refresh));
 
             list_disk.Enabled = true;
         }

@@ -55,7 +55,7 @@ namespace BraviDex.Forms
             // Menus must be built before the loader is created, since the loader receives this
             // form and may expect the menu template to exist.
             InitMenuTemplate(menus);
-            loader = new MountManagerLoader(this);
+            loader = new MountManagerLoader(this, true);
             this.Load += MountStorageForm_Load;
             this.FormClosed += MountStorageForm_FormClosed;
         }
