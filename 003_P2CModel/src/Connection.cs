@@ -3,25 +3,21 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Net;
 using System.Runtime.InteropServices;
-using Common.Generic;
 using SessionsWrapper;
 using UtilsLib.Utills;
 using P2CModel.NativeWrappers;
 using P2CModel.Sessions;
-using P2CModel.Plugin;
 using P2CModel.NodesLogic;
 using P2CModel.PluginContexts;
-using P2CTypes.Data;
-using P2CModel.Plugin.Scan;
 using System.Net.Sockets;
 
-namespace P2CModel
+namespace P2CModel.NativeWrappers
 {
 	/// <summary>
 	/// Base for local and remote agent connections. It owns the processor wrappers taken from the
 	/// native connection and is reference counted through IncRefCounter and Dispose.
 	/// </summary>
-	public abstract class Connection : IConnection
+	public abstract class Connection : IConnection, IDisposable
 	{
 		protected ConnectionManager connectionManager;
 

@@ -58,7 +58,7 @@ namespace P2CModel
             get
             { 
                 var dict = new List<string>() { Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), companyName, FullProductName };
-                return Utills.NameChecker.PathCombineList(dict);
+                return UtilsLib.Utills.NameChecker.PathCombineList(dict);
             }
         }
 
@@ -71,7 +71,7 @@ namespace P2CModel
             get
             {
                 var dict = new List<string>() { Environment.GetFolderPath(Environment.SpecialFolder.Personal), companyName, FullProductName};
-                return Utills.NameChecker.PathCombineList(dict);
+                return UtilsLib.Utills.NameChecker.PathCombineList(dict);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using dorlafen.Interfaces;
 using dorlafen.Interfaces.CaseDB;
 
 namespace P2CDatabase

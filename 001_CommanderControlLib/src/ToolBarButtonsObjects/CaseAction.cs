@@ -12,6 +12,12 @@ namespace CommanderControlLib.ToolBarButtonsObjects
 		SaveAs,
 		Options,
 		CaseHistory,
-		Exit
+		Exit,
+		// The names the main window (012) reads.
+		New = CreateNewCase,
+		Open = OpenCase,
+		Close = CloseCase,
+		ViewOptions = Options,
+		History = CaseHistory
 	}
 }

@@ -15,5 +15,15 @@ namespace CommanderControlLib.ToolBarButtonsObjects
 		HashRelink,
 		HashDeleteGroup,
 		HashDeleteAllGroups,
+		CreateNSRLHashDatabase,
+		// The names the main window (012) reads.
+		CreateHash = CreateNewDatabase,
+		AttachHashDatabase = AttachNewDatabase,
+		CreateMd5HashDatabase = ImportDatabase,
+		AddNewGroup = HashAddGroup,
+		AddHashMd5 = HashAddMd5,
+		RelinkDatabase = HashRelink,
+		DeleteHashGroup = HashDeleteGroup,
+		DeleteAllGroups = HashDeleteAllGroups,
 	}
 }

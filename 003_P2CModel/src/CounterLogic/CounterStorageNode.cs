@@ -1,5 +1,4 @@
 using dorlafen.Interfaces;
-using dorlafen.Logging;
 using P2CModel;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;

@@ -1,5 +1,4 @@
 using System;
-using P2CTypes.EnumTypes;
 
 namespace P2CModel.LogLogic
 {

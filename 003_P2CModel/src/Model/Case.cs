@@ -11,6 +11,7 @@ using P2CModel.Nodes.Types;
 using P2CModel.Tasks;
 using P2CModel.Utils;
 using UtilsLib.Generic;
+using static P2CModel.Model.Model;
 
 namespace P2CModel.Model
 {

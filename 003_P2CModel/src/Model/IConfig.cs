@@ -1,5 +1,5 @@
 using System.Drawing;
-using P2CModel.Utils.TimeZones;
+using static P2CModel.Utils.TimeZones;
 
 namespace P2CModel.Model
 {

@@ -6,23 +6,18 @@ using System.Threading;
 
 using P2CModel.Nodes;
 using P2CModel.Nodes.Hashes;
-using P2CModel.Nodes.NativeGroup;
 using P2CModel.Nodes.Storage;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.Processing;
-using P2CModel.Processing.Interfaces;
 using P2CModel.PluginContexts;
 using P2CModel.Resources;
 using P2CModel.Tasks;
 using P2CModel.Utils;
 
 using UtilsLib.Generic;
-using dorlafen.Interfaces.Host;
 using dorlafen.Interfaces.Gui;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Nodes.Bookmarks;
-using P2CModel.Nodes.SearchResults;
 using dorlafen.Interfaces;
 using P2CModel.CounterLogic;
 using P2CTypes;

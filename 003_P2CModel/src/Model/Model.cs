@@ -1,7 +1,4 @@
-using dorlafen.Common;
 using dorlafen.Interfaces;
-using dorlafen.Logging;
-using dorlafen.Tasks;
 using System;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;

@@ -21,6 +21,8 @@ namespace P2CModel.Model
     {
         Local,
         GTM,
-        UserDefined
+        UserDefined,
+        // The names 001's search controls use.
+        LocalToUtc = Local, UtcOnly = GTM, PrefferedToUtc = UserDefined
     }
 }

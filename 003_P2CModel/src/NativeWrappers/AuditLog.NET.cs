@@ -1,9 +1,6 @@
 using System;
-using dorlafen.Logging;
-using dorlafen.Tasks;
 using dorlafen.Interfaces;
 using P2CModel.LogLogic;
-using P2CTypes.EnumTypes;
 using P2CModel.NodesLogic;
 
 namespace P2CModel.NativeWrappers

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using P2CModel.Localization;
 
 namespace P2CModel.NativeWrappers
 {

@@ -289,7 +289,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -305,7 +305,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -318,7 +318,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -346,7 +346,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -371,7 +371,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -394,7 +394,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -429,7 +429,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -452,7 +452,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -485,7 +485,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }
@@ -570,7 +570,7 @@ namespace P2CModel.NativeWrappers
             }
             catch (Exception exception)
             {
-                MainModel main = Model.Model.MainModel;
+                Model.Model main = Model.Model.MainModel;
                 main.OnProcessException(exception);
             }
         }

@@ -19,7 +19,8 @@ namespace P2CModel.NativeWrappers
         Firefox, InternetExplorer, Chrome, BrowsersEnd,
         MyDocuments, RecentlyFiles,
         ApplePhone, BlackBerryPhone, CellPhoneBackupsEnd,
-        SaMaxType
+        SaMaxType,
+        eDefault = None
     }
 
     /// <summary>
@@ -191,14 +192,36 @@ namespace P2CModel.NativeWrappers
         DongleSubscriptionExpired,
         DongleKeyDeletedSubscriptionExpired,
         NoMoreHwdChanges,
-        Portable
+        Portable,
+        // The names the GUI parts (001, 012) read; the numbers above are the native engine's.
+        TrialExpired,
+        TemporaryKeyUsed,
+        TemporaryKeyNotAllowed,
+        InvalidSeveralHardwareLicense,
+        HardwareLicenseMaxCount,
+        USBMissing,
+        InvalidServerName,
+        InvalidServerMAC,
+        CloudSubscriptionExpired,
+        CloudSubscriptionDisabled,
+        CloudSubscriptionExpiredButInitialized,
+        CloudSubscriptionDisabledButInitialized,
+        DevelopmentRegistered,
+        Registered,
+        RegisteredEnterprise,
+        DemoWSettings,
+        Unknown,
+        TRIAL = Trial,
+        Demo = Trial,
+        DEMO_EXPIRED = TrialExpired
     }
 
     public enum VersionType
     {
         vtNone,
         vtFull,
-        vtDongle
+        vtDongle,
+        Extended
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 
-using P2CModel.Localization;
 using P2CModel.NodesLogic;
 using P2CModel.Parsers;
 

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
 
-using P2C.Exceptions;
-using P2C.Sessions;
-using P2C.Types;
 
 
 namespace P2CModel.NativeWrappers

@@ -2,12 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.IO;
 
-using P2C.DataRecover;
-using P2C.Exceptions;
-using P2C.Nodes;
-using P2C.Profiling;
-using P2C.Sessions;
-using P2C.TextConversion;
 using P2CModel.Parsers;
 
 namespace P2CModel.NativeWrappers

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 
 using System.Runtime.InteropServices;
 
-using P2C;
-using P2C.Sessions;
-using P2C.Types;
-using P2CModel.Localization;
 
 using UtilsLib.Native;
 

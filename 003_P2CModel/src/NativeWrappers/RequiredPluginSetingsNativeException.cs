@@ -1,6 +1,5 @@
 using System;
 
-using P2CModel.Localization;
 
 namespace P2CModel.NativeWrappers
 {

@@ -1,4 +1,4 @@
-using Sessions;
+using P2CModel.Sessions;
 
 namespace P2CModel.NativeWrappers
 {

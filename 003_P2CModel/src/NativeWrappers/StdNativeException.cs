@@ -1,9 +1,9 @@
 using System;
 using System.Runtime.InteropServices;
 
-using P2CModel.Localization;
 
 using UtilsLib.Native;
+using ViewersLib.Generic.Utils;
 
 namespace P2CModel.NativeWrappers
 {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Runtime.InteropServices;
-using P2CApplication.Commands;
 using P2CModel.Nodes;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
 using P2CModel.PluginContexts;
-using P2CModel.ProjectInfo;
-using P2CModel.Services;
 using UtilsLib.Native;
+using ViewersLib.Generic.Utils;
 
 namespace P2CModel.NativeWrappers
 {

@@ -5,6 +5,7 @@ using UtilsLib.Native;
 using System.IO;
 using UtilsLib.Utills;
 using P2CTypes;
+using ViewersLib.Generic.Utils;
 
 namespace P2CModel.NativeWrappers
 {

@@ -5,6 +5,7 @@ using System.Text;
 using P2CModel.Parsers;
 using UtilsLib;
 using UtilsLib.Native;
+using ViewersLib.Generic.Utils;
 
 namespace P2CModel.NativeWrappers
 {
@@ -127,7 +128,7 @@ namespace P2CModel.NativeWrappers
 				// Kept so the report shows the name as received before CheckNameAndCorrect
 				// rewrites it.
 				string oldName = name;
-				if (!Utills.NameChecker.CheckNameAndCorrect(ref name))
+				if (!UtilsLib.Utills.NameChecker.CheckNameAndCorrect(ref name))
 				{
 					Model.Model.MainModel.OnProcessException(new Exception("Wrong symbols in stream name : " + oldName));
 				}
@@ -280,8 +281,7 @@ namespace P2CModel.NativeWrappers
 			// The buffer is pinned so the native side can write into it while the call runs.
 			using (GCHandleGuard guard = new GCHandleGuard(buffer))
 			{
-				// ToInt32 truncates the address, so this only holds in a 32-bit process.
-				IntPtr ptr = (IntPtr)(guard.Ptr.ToInt32() + offset);
+				IntPtr ptr = guard.Ptr + offset;
 				BaseNativeException.Dispatch(StreamRead(self, ptr, bufferSize, ref iReaded));
 			}
 

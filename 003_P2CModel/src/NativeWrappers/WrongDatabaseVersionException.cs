@@ -1,6 +1,5 @@
 using System;
 
-using P2CModel.Localization;
 using P2CModel.Model;
 
 namespace P2CModel.NativeWrappers

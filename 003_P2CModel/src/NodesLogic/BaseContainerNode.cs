@@ -9,10 +9,7 @@ using System.ComponentModel;
 
 using System.Threading;
 
-using P2C2.SimpleCommTypes;
-using P2C2.Presenters;
 
-using P2C2;
 
 using System.Diagnostics;
 
@@ -20,7 +17,6 @@ using System.Diagnostics;
 using UtilsLib.Generic;
 using P2CModel.NativeWrappers;
 
-using GspLibWrapper;
 
 using P2CModel.Model;
 

@@ -1,10 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Resources;
 
 namespace P2CModel.NodesLogic
 {
-	public class INodeCollection : CollectionBase
+	public class INodeCollection : CollectionBase, IEnumerable<INode>
 	{
 		public INode this[int index]
 		{
@@ -23,6 +24,15 @@ namespace P2CModel.NodesLogic
         {
             this.AddRange(value);
         }
+
+		/// <summary>
+		/// Enumerates the nodes typed, so callers can use the node members on each item.
+		/// </summary>
+		public new IEnumerator<INode> GetEnumerator()
+		{
+			foreach (INode node in List)
+				yield return node;
+		}
 
 		public int Add(INode value)
 		{

@@ -9,7 +9,6 @@ using System.Drawing;
 using P2CModel.PluginContexts;
 using P2CModel.Tasks.Helpers;
 using System.Collections.Generic;
-using UtilsLib.Time;
 using P2CModel.LogLogic;
 using UtilsLib.Generic;
 
@@ -117,6 +116,8 @@ namespace P2CModel.NodesLogic
         /// Intermediate means a container whose children are only partly checked.
         /// </summary>
         Intermediate = 2,
+        // The names of 001's check box header column.
+        Uncheched = Unchecked, AllChecked = Checked, NeedUpdate = Intermediate, UncheckedPartially = Intermediate,
     }
 
     public enum NodeCategory
@@ -125,7 +126,9 @@ namespace P2CModel.NodesLogic
         Case,
         Hashes,
         Types,
-        AuditLog
+        AuditLog,
+        Evidence,
+        FiltersGroup
     }
 
     public interface IGridNode

@@ -25,7 +25,7 @@ namespace P2CModel.NodesLogic
 
         #region Events
 
-        public event DetectFinishedDelegate DetectFinished;
+        public event DetectSession.DetectFinishedDelegate DetectFinished;
 
         #endregion
 

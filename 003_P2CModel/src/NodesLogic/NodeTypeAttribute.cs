@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using P2CTypes.UI;
 
 namespace P2CModel.NodesLogic
 {
@@ -14,6 +13,20 @@ namespace P2CModel.NodesLogic
     {
         string nodeType = null;
         object data = null;
+
+        /// <summary>
+        /// The node type names that the attributes on the node classes give by name.
+        /// </summary>
+        public static class Types
+        {
+            public const string CHAT = "CHAT";
+            public const string ContainsNoBinaryData = "ContainsNoBinaryData";
+            public const string EXT = "EXT";
+            public const string FS = "FS";
+            public const string FSFolder = "FSFolder";
+            public const string NEMX = "NEMX";
+            public const string SkipItem = "SkipItem";
+        }
 
         public NodeTypeAttribute(string nodeType)
         {

@@ -19,14 +19,11 @@ using P2CTypes;
 using UtilsLib.Generic;
 using UtilsLib.PropertyUtils;
 using UtilsLib.Utills;
-using dorlafen.Interfaces.CaseDB.Bookmarks;
 using P2CModel.Utils;
 using P2CModel.Nodes.Storage;
 using System.ComponentModel;
 using System.Globalization;
-using P2CModel.FullTextSearch;
 using P2CModel.Nodes.Types;
-using P2CModel.Parsers.Roles;
 
 namespace P2CModel.NodesLogic
 {
@@ -1882,6 +1879,23 @@ namespace P2CModel.NodesLogic
         }
 
         public MountPointNode MountPointNode { get { return mountPointNode; } }
+
+        /// <summary>
+        /// Whether this node, or one of its children read so far, is of the node type (e.g. "FS" for
+        /// an evidence whose content is a file system).
+        /// </summary>
+        public bool ContainsNodeType(string nodeType)
+        {
+            if (NodeTypeAttribute.ContainsNodeType(this, nodeType))
+                return true;
+            lock (nodes)
+            {
+                foreach (INode node in nodes)
+                    if (NodeTypeAttribute.ContainsNodeType(node, nodeType))
+                        return true;
+            }
+            return false;
+        }
 
         public string SourceStreamName { get { return sourceStreamName; } }
 

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Diagnostics;
-using HTMLReportClasses;
 using dorlafen.Interfaces;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using P2CModel.Utils;
-using dorlafen.Interfaces.ContentAnalysis;
 using System.Xml.Serialization;
-using File = HTMLReportClasses.File;
+using static P2CModel.Reports.HTMLReportClasses;
+using File = P2CModel.Reports.HTMLReportClasses.File;
+using Bookmark = P2CModel.Reports.HTMLReportClasses.Bookmark;
 
 namespace P2CModel.Reports
 {

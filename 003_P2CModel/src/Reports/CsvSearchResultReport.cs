@@ -1,11 +1,10 @@
 using System.Xml.Serialization;
 
 using dorlafen.Interfaces;
-using dorlafen.Interfaces.Plugin;
 using UtilsLib.Generic;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Tasks.Helpers;
-using P2CModel.SearchReportClasses;
+using static P2CModel.Reports.SearchReportClasses;
 using UtilsLib.Utills;
 
 namespace P2CModel.Reports

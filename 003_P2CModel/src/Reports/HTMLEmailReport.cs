@@ -6,33 +6,18 @@ using System.Linq;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.Nodes;
-using Zenvador.NemxLib;
 using P2CModel.Resources;
 using System.Windows.Forms;
 using System.Resources;
-using Zenvador.BrowserRecords;
 using System.Drawing.Imaging;
 using System.Text;
-using Zenvador.ExportPerformer;
-using Zenvador.Geolocations;
-using Zenvador.Miscellaneous;
 using P2CModel.Model;
 using UtilsLib.Generic;
 using System.Windows.Forms.VisualStyles;
-using P2CTypes.Handlers;
-using Zenvador.Utility;
-using Zenvador.Thumbnails;
 using System.Net.NetworkInformation;
 using System.Xml.Serialization;
 using System.Text.RegularExpressions;
-using Zenvador.Google.EarthHistory;
 using Options = System.Text.RegularExpressions.RegexOptions;
-using UtilsLib.GenericCollections;
-using Zenvador.Dispatchers;
-using Zenvador.Utility.Exif;
-using Zenvador.ImageWriter.Generic;
-using SearchNode = P2CModel.Nodes.Storage.NEMX.SearchNode;
-using DeletedNode = P2CModel.Nodes.Storage.NEMX.DeletedNode;
 
 namespace P2CModel.Reports
 {
@@ -263,7 +248,7 @@ namespace P2CModel.Reports
                             // With Including.Selected every child is reported. With
                             // Including.Checked only checked children are reported, and unchecked
                             // subtrees are skipped entirely.
-                            if ((child.IsChecked && reportSettings.IncludeNEMX == Including.Checked) || reportSettings.IncludeNEMX == Including.Selected)
+                            if ((child.IsChecked && reportSettings.IncludeNEMX == Including.Checked) || reportSettings.IncludeNEMX == Including.All)
                             {
                                 // Only the outermost fully checked node exports its messages.
                                 // Clearing innerExport stops its descendants from exporting the
@@ -428,7 +413,7 @@ namespace P2CModel.Reports
                                     //fill out attachments
                                     if (node2.AttachedMessages != null)
                                     {
-                                        foreach (var emb in node2.AttachedMessages)
+                                        foreach (NEMX_MessageNode emb in node2.AttachedMessages)
                                         {
                                             // The export folder is rebuilt for each embedded
                                             // message, because ExportMessages can change the

@@ -7,7 +7,6 @@ using System.Threading;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX;
-using P2CModel.Nodes.Storage.DetectingGeneric;
 using P2CModel.Nodes.Storage.DSCaseStorage;
 using P2CModel.Nodes.Types;
 using dorlafen.Interfaces.CaseDB;
@@ -19,8 +18,6 @@ using P2CTypes;
 using P2CModel.Nodes.Storage.NTFS;
 using dorlafen.Interfaces.Email;
 using UtilsLib.PropertyUtils;
-using P2CTypes.FileTypeDetection;
-using SessionsWrapper.Factory;
 using SessionsWrapper;
 using P2CModel.Nodes.Storage.Chat;
 using P2CModel.Nodes.Storage.Chat.Hello;
@@ -39,6 +36,7 @@ using P2CModel.Nodes.Storage.FilePropertyStorage;
 using P2CModel.NativeWrappers;
 using P2CModel.Utils;
 using P2CModel.Nodes.Storage.Archive;
+using Encoding = System.Text.Encoding;
 
 namespace P2CModel.Reports
 {

@@ -6,14 +6,13 @@ using System.IO;
 using System.Text;
 using System.Xml.Serialization;
 using P2CModel.Tasks.Helpers;
-using P2CModel.SearchReportClasses;
+using static P2CModel.Reports.SearchReportClasses;
 using P2CModel.NodesLogic;
 using UtilsLib.Utills;
 using UtilsLib.Generic;
 
 using dorlafen.Interfaces;
 using dorlafen.Interfaces.CaseDB;
-using dorlafen.Interfaces.Plugin;
 using System.Diagnostics;
 
 namespace P2CModel.Reports

@@ -16,7 +16,6 @@ using P2CModel.Nodes.Storage.NTFS;
 using System.Drawing;
 using System.Xml;
 using System.Runtime.Serialization;
-using P2CModel.Reports.Filters;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX;
@@ -29,7 +28,6 @@ using System.Xml.XPath;
 using System.Xml.Xsl;
 using System.Threading;
 using system = System;
-using P2CModelTextReport;
 
 namespace P2CModel.Reports
 {
@@ -363,11 +361,11 @@ namespace P2CModel.Reports
             switch (reportType)
             {
                 case ReportTypes.HTML_Summary:
-                    report = new Filters.SummaryReport();
+                    report = new SummaryReport();
                     break;
 
                 case ReportTypes.HTML_Investigator:
-                    report = new Filters.HTMLReport();
+                    report = new HTMLReport();
                     break;
 
                 case ReportTypes.RTF_SimpleText:
@@ -383,7 +381,7 @@ namespace P2CModel.Reports
                     break;
 
                 case ReportTypes.HTML_SearchResult:
-                    report = new Filters.HTMLSearchResultReport();
+                    report = new HTMLSearchResultReport();
                     break;
 
                 case ReportTypes.CSV_SearchResult:
@@ -391,7 +389,7 @@ namespace P2CModel.Reports
                     break;
 
                 case ReportTypes.HTML_Email:
-                    report = new Filters.HTMLEmailReport();
+                    report = new HTMLEmailReport();
                     break;
 
                 case ReportTypes.CSV_MalwareScanResultsReport:
@@ -1158,7 +1156,7 @@ namespace P2CModel.Reports
             int bufSize = 512 * 1000;
             if (wrapper.Value != null)
             {
-                using (Stream inStrm = wrapper.Value)
+                using (Stream inStrm = (Stream)wrapper.Value)
                 {
                     using (FileStream outStrm = File.Create(path))
                     {

@@ -122,7 +122,7 @@ namespace P2CModel.Reports
         public class ChatFolder : Folder, HTMLReportClasses.IListMultiRow
         {
             public List<HTMLReportClasses.MultiRow> Properties;
-            public List<Zenvador.Thumbnails.ImageItem> HelloThumbs;
+            public List<ImageItem> HelloThumbs;
             public List<ChatHistoryItem> Items;
 
             #region IListMultiRow Members
@@ -344,7 +344,7 @@ namespace P2CModel.Reports
             public List<Item> Attributes = new List<Item>();
             public List<HTMLReportClasses.MultiRow> Prop = new List<HTMLReportClasses.MultiRow>();
             public List<Attachment> Atts = new List<Attachment>();
-            public List<Zenvador.Thumbnails.ImageItem> Thumbs = new List<Zenvador.Thumbnails.ImageItem>();
+            public List<ImageItem> Thumbs = new List<ImageItem>();
 
             #region IListMultiRow Members
 
@@ -369,7 +369,7 @@ namespace P2CModel.Reports
             public string Name;
 
             public List<Attachment> Atts = new List<Attachment>();
-            public List<Zenvador.Thumbnails.ImageItem> Thumbs = new List<Zenvador.Thumbnails.ImageItem>();
+            public List<ImageItem> Thumbs = new List<ImageItem>();
             public List<MultiRow> Prop = new List<MultiRow>();
 
             #region IListMultiRow Members

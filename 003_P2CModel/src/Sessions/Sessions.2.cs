@@ -1,4 +1,3 @@
-using P2CModel.Nodes.Storage.RootNode;
 using P2CModel.Nodes.Storage;
 using System.Xml.Serialization;
 using P2CModel.NativeWrappers;

@@ -4,7 +4,6 @@ using dorlafen.Interfaces.CaseDB;
 using System.Runtime.Serialization.Formatters.Binary;
 using dorlafen.Interfaces;
 using P2CModel.Nodes;
-using P2CModel.SelectedRecords;
 
 namespace P2CModel.Tasks
 {

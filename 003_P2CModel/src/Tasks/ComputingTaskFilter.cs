@@ -1,4 +1,5 @@
 using System.Runtime.Serialization.Formatters.Binary;
+using P2CModel.Tasks.Storage;
 
 namespace P2CModel.Tasks
 {

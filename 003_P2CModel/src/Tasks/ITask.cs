@@ -180,7 +180,14 @@ namespace P2CModel.Tasks
         /// </summary>
         tsStopped,
         tsFinished,
-        tsError
+        tsError,
+        /// <summary>
+        /// A task on its way out of the pool, and one that has left it.
+        /// </summary>
+        Removing,
+        Removed,
+        // The names 001 uses.
+        Queuing = tsQueuedToRun, Executing = tsRunning, Executed = tsRunning, Paused = tsPaused
     }
 
     public delegate void TaskUpdateDelegate(TaskInfo taskInfo);

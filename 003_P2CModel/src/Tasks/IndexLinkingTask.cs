@@ -10,11 +10,6 @@ using P2CModel.Model;
 using P2CModel.NodesLogic;
 using dorlafen.Interfaces;
 using P2CModel.Nodes;
-using P2CModel.Conditions;
-using P2CModel.Nodes.Files;
-using P2CModel.NodesLogic.StorageNodes;
-using P2CModel.Nodes.Files.StorageStructure;
-using P2CModel.Tasks.Structure;
 
 namespace P2CModel.Tasks
 {
@@ -35,9 +30,9 @@ namespace P2CModel.Tasks
         private int lastId;
         private LinkingMode linkingMode;
         private List<DatabaseRootNode> hashesDBNodes = new List<DatabaseRootNode>();
-        private static string strName = Model.MainModel.ResourceManager.GetMessage("IndexLinkingTask.Name");
-        private static string strAlreadyRunning = Model.MainModel.ResourceManager.GetMessage("IndexLinkingTask.AlreadyRunning");
-        private static string strHashesLinked = Model.MainModel.ResourceManager.GetMessage("IndexLinkingTask.HashesLinked");
+        private static string strName = Model.Model.MainModel.ResourceManager.GetMessage("IndexLinkingTask.Name");
+        private static string strAlreadyRunning = Model.Model.MainModel.ResourceManager.GetMessage("IndexLinkingTask.AlreadyRunning");
+        private static string strHashesLinked = Model.Model.MainModel.ResourceManager.GetMessage("IndexLinkingTask.HashesLinked");
 
         /// <summary>
         /// Files with this hash are skipped in progress, linking and counting.
@@ -60,7 +55,7 @@ namespace P2CModel.Tasks
         {
             // Checked here and again in WorkFunc, because another linking task can start between
             // construction and run.
-            if (Model.MainModel.TaskPool.CheckRunningIndexLinkingTask())
+            if (Model.Model.MainModel.TaskPool.CheckRunningIndexLinkingTask())
                 throw new Exception(strAlreadyRunning);
             this.linkingMode = linkingMode;
             this.lastId = lastId;
@@ -94,11 +89,11 @@ namespace P2CModel.Tasks
 
         protected override void WorkFunc()
         {
-            if (Model.MainModel.TaskPool.CheckRunningIndexLinkingTask())
+            if (Model.Model.MainModel.TaskPool.CheckRunningIndexLinkingTask())
                 throw new Exception(strAlreadyRunning);
 
             StringBuilder strBuilder = new StringBuilder();
-            string category = Model.MainModel.ResourceManager.GetHeader("LinkinWithHashesDB");
+            string category = Model.Model.MainModel.ResourceManager.GetHeader("LinkinWithHashesDB");
 
             strBuilder.Append("Linking task started");
             Trace.WriteLine(strBuilder.ToString(), category);
@@ -135,7 +130,7 @@ namespace P2CModel.Tasks
                 dorlafen.Interfaces.CaseDB.IDataProvider provider;
                 {
                     Case caseGroup;
-                    Model.MainModel.GetActiveCaseThrow(out caseGroup);
+                    Model.Model.MainModel.GetActiveCaseThrow(out caseGroup);
                     provider = caseGroup.Provider;
                 }
 

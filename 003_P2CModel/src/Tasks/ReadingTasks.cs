@@ -3,15 +3,11 @@ using P2CModel;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes.Storage;
-using P2CModel.Nodes.Evidence;
 using P2CModel.NativeWrappers;
 using P2CModel.CounterLogic;
 using P2CModel.Exceptions;
 using UtilsLib;
-using dorlafen.Tasks;
 using dorlafen.Interfaces;
-using dorlafen.Common;
-using dorlafen.Logging;
 using P2CModel.LogLogic;
 
 namespace P2CModel.Tasks

@@ -20,6 +20,7 @@ using P2CModel.Exceptions;
 using SessionsWrapper;
 using UtilsLib.Generic;
 using UtilsLib.Mount;
+using Encoding = System.Text.Encoding;
 
 namespace P2CModel.Tasks
 {

@@ -68,7 +68,7 @@ namespace P2CModel.Tasks
         {
             // Uses the enum name as the resource key, so renaming a TaskState member needs a
             // matching resource entry.
-            return Model.MainModel.ResourceManager.GetHeader(state.ToString());
+            return Model.Model.MainModel.ResourceManager.GetHeader(state.ToString());
         }
     }
 }

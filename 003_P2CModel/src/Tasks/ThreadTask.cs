@@ -3,38 +3,16 @@ using System.Linq;
 using System.Diagnostics;
 using System.Threading;
 using dorlafen.Interfaces;
-using P2CModel.Nodes.Files;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Tasks.Helpers;
 using P2CModel.Utils;
 using P2CModel.NativeWrappers;
 using P2CModel.Model;
-using P2CModel.Filtering;
-using P2CModel.Filtering.Masks;
-using P2CModel.Conditions;
 using UtilsLib.Utills;
 using System.Runtime.Serialization.Formatters.Binary;
-using Provider.Cases.CompoundNodes;
-using Provider.Cases.XMLExport;
-using P2CModel.Reports.Categorization;
-using dorlafen.Settings;
-using P2CModel.NodesLogic.StorageNodes;
 using P2CModel.Reports;
-using MeldaraFramework.Serialization;
-using P2CModel.Model.Reports;
-using Meldara.SerializationHelper;
-using P2CModel.SelectedRecords;
-using P2CModel.IndexLinking;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes.Hashes;
-using MDB;
-using P2CModel.Conditions.StringConditions;
-using P2CModel.Reports.Extraction;
-using P2CModel.Nodes.Files.StorageStructure;
-using P2CModel.Tasks.Structure;
-using LightStreams.BaseTypes;
-using LightStreams.Extraction;
-using LightStreams;
 
 namespace P2CModel.Tasks
 {
@@ -282,7 +260,7 @@ namespace P2CModel.Tasks
             // Native error 53 gets the localized lost-network-connection message; every other
             // exception shows its own message.
             if (ex2 != null && ex2.Number == 53)
-                return Model.MainModel.ResourceManager.GetMessage("Exception.NetworkConnectionLost");
+                return Model.Model.MainModel.ResourceManager.GetMessage("Exception.NetworkConnectionLost");
             else
                 return ex.Message;
         }
@@ -290,7 +268,7 @@ namespace P2CModel.Tasks
         protected virtual void ProcessException(Exception ex)
         {
             taskInfo.Progress = GetExceptionMessage(ex);
-            Trace.WriteLine(new Exception("Error while executing task", ex), Model.MainModel.ResourceManager.GetHeader("TaskListControl.Title"));
+            Trace.WriteLine(new Exception("Error while executing task", ex), Model.Model.MainModel.ResourceManager.GetHeader("TaskListControl.Title"));
         }
 
         /// <summary>

@@ -1,19 +1,13 @@
 using System;
 using System.Collections.Generic;
-using P2CModel.Classes;
 using P2CModel.NativeWrappers;
 using P2CModel.Nodes;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
-using P2CModel.Services;
 using SessionsWrapper;
-using UtilsLib.Crypto;
 using UtilsLib.Generic;
 using UtilsLib.Native;
-using P2CModel.NodesLogic.Alerts;
-using NAlerts=P2CModel.NodesLogic.Alerts;
 using P2CModel.Model;
-using UtilsLib.Common;
 using P2CTypes;
 
 namespace P2CModel.Utils

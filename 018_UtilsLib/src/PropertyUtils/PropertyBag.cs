@@ -51,6 +51,12 @@ namespace UtilsLib.PropertyUtils
 
         public PropertySpecCollection Properties { get; } = new PropertySpecCollection();
 
+        /// <summary>
+        /// The name of the property a grid selects first when it shows the bag; the first property
+        /// when unset or not in the bag.
+        /// </summary>
+        public string DefaultProperty { get; set; }
+
         public event PropertySpecEventHandler GetValue;
         public event PropertySpecEventHandler SetValue;
 
@@ -100,7 +106,12 @@ namespace UtilsLib.PropertyUtils
         public string GetComponentName() { return TypeDescriptor.GetComponentName(this, true); }
         public TypeConverter GetConverter() { return TypeDescriptor.GetConverter(this, true); }
         public EventDescriptor GetDefaultEvent() { return TypeDescriptor.GetDefaultEvent(this, true); }
-        public PropertyDescriptor GetDefaultProperty() { return Properties.Count > 0 ? GetProperties()[0] : null; }
+        public PropertyDescriptor GetDefaultProperty()
+        {
+            PropertyDescriptorCollection props = GetProperties();
+            PropertyDescriptor named = DefaultProperty != null ? props.Find(DefaultProperty, false) : null;
+            return named ?? (props.Count > 0 ? props[0] : null);
+        }
         public object GetEditor(Type editorBaseType) { return TypeDescriptor.GetEditor(this, editorBaseType, true); }
         public EventDescriptorCollection GetEvents() { return TypeDescriptor.GetEvents(this, true); }
         public EventDescriptorCollection GetEvents(Attribute[] attributes) { return TypeDescriptor.GetEvents(this, attributes, true); }

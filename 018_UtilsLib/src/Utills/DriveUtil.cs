@@ -31,5 +31,40 @@ namespace UtilsLib.Utills
             }
             return Path.Combine(remote.ToString(), path.Substring(2).TrimStart('\\', '/'));
         }
+
+        /// <summary>
+        /// The drive mounted at the letter ("C" for C:\), or null when no drive has it.
+        /// </summary>
+        public static DriveInfo GetDriveByLetter(char letter)
+        {
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                string name = drive.Name;
+                if (name.Length >= 2 && name[1] == ':' && char.ToUpperInvariant(name[0]) == char.ToUpperInvariant(letter))
+                    return drive;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The drive that holds the path: the one whose root is the longest start of the full path
+        /// (a mount point within another drive wins over that drive).
+        /// </summary>
+        public static DriveInfo GetDriveByPath(string path)
+        {
+            string fullPath = Path.GetFullPath(path);
+            DriveInfo result = null;
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                string root = drive.RootDirectory.FullName;
+                bool within = fullPath.StartsWith(root, StringComparison.OrdinalIgnoreCase)
+                    && (fullPath.Length == root.Length || root.EndsWith("\\") || root.EndsWith("/")
+                        || fullPath[root.Length] == '\\' || fullPath[root.Length] == '/');
+                if (within
+                    && (result == null || root.Length > result.RootDirectory.FullName.Length))
+                    result = drive;
+            }
+            return result ?? new DriveInfo(Path.GetPathRoot(fullPath));
+        }
     }
 }

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace UtilsLib.Utills
 {
-    public class NumberWithSeparator
+    public static class NumberWithSeparator
     {
         static Dictionary<Type, object> integerTypes;
         static CultureInfo locale;
@@ -54,7 +54,7 @@ namespace UtilsLib.Utills
         /// <summary>
         /// Конвертировать объект
         /// </summary>
-        public static string Convert(object intVal)
+        public static string Convert(this object intVal)
         {
             // Throws NullReferenceException for null.
             if (IsIntegerType(intVal.GetType()))

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using dorlafen.Interfaces.CaseDB;
-using dorlafen.Interfaces.CaseDB.Bookmark;
+using static dorlafen.Interfaces.CaseDB.Bookmark;
 using P2CModel.Model;
 using P2CModel.Nodes.Types;
 using P2CModel.NodesLogic;

@@ -6,7 +6,7 @@ using UtilsLib.PropertyUtils;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
-using P2CModel.Model.Model;
+using static P2CModel.Model.Model;
 using P2CModel.Tasks;
 
 namespace P2CModel.Nodes.Hashes

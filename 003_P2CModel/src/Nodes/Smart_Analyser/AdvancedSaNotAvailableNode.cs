@@ -8,14 +8,15 @@ using P2CModel.NodesLogic;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using UtilsLib.PropertyUtils;
-using dorlafen = dorlafen.Interfaces;
+using dorlafen.Interfaces;
+using static P2CModel.Model.Model;
 
 namespace P2CModel.Nodes.Smart_Analyser
 {
 	#region Smart File Node definition
 
 	[NodeTypeAttribute("AdvancedSA")]
-	public class AdvancedSaNotAvailableNode : AdvancedSaBaseDetectedNode, dorlafen.ICallUpdatable, IDetectingNode
+	public class AdvancedSaNotAvailableNode : AdvancedSaBaseDetectedNode, ICallUpdatable, IDetectingNode
 	{
 		#region Construstors
 
@@ -115,7 +116,7 @@ namespace P2CModel.Nodes.Smart_Analyser
 		/// Does nothing and never raises Detected, because detection results have nothing to attach
 		/// to on this node.
 		/// </summary>
-		public void SetDetectData(dorlafen.IDetectManager detectManager, IEnumerable<int> types, Image thumbnail, long size, bool hasThumbnail)
+		public void SetDetectData(IDetectManager detectManager, IEnumerable<int> types, Image thumbnail, long size, bool hasThumbnail)
 		{
 			
 		}

@@ -6,7 +6,8 @@ using P2CModel.NodesLogic;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using UtilsLib.PropertyUtils;
-using dorlafen = dorlafen.Interfaces;
+using dorlafen.Interfaces;
+using static P2CModel.Model.Model;
 
 namespace P2CModel.Nodes.Smart_Analyser
 {
@@ -16,7 +17,7 @@ namespace P2CModel.Nodes.Smart_Analyser
 	/// Category node that lists one child per registry root storage passed in.
 	/// </summary>
 	[NodeTypeAttribute("AdvancedSA")]
-	public class AdvancedSaRegCategoryNode : CheckableNode, dorlafen.ICallUpdatable, IDeterminatedNode
+	public class AdvancedSaRegCategoryNode : CheckableNode, ICallUpdatable, IDeterminatedNode
 	{
 		#region Construstors
 		List<KeyValuePair<string, INode>> rootStorageNodesMap = new List<KeyValuePair<string, INode>>();

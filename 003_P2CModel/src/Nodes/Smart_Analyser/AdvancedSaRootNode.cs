@@ -8,7 +8,6 @@ using P2CModel.Model;
 using UtilsLib;
 using UtilsLib.PropertyUtils;
 using UtilsLib.Generic;
-using P2CModel.NativeWrappers.DetectorsAgents;
 
 namespace P2CModel.Nodes.Smart_Analyser
 {
@@ -276,7 +275,7 @@ namespace P2CModel.Nodes.Smart_Analyser
                         node.OnAddedChilds(sa_node.Categories);
                     }
                 }
-                catch (NativeWrappers.NodeIsDisposedException)
+                catch (NodeIsDisposedException)
                 {
                     // Disposal during a read is expected and swallowed. The same exception on a
                     // live node is rethrown.

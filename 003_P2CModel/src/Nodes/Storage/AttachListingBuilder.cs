@@ -3,22 +3,13 @@ using System.Linq;
 using System.Text;
 
 using UtilsLib.Generic;
-using UtilsLib.Generic.HashCalc;
-using UtilsLib.Generic.HashCalc.Results;
 using P2CModel.Nodes.Storage.NTFS;
 using P2CModel.Nodes.Storage.FAT;
-using P2CModel.Nodes.Storage.FAT.Temp;
-using P2CModel.Nodes.Storage.FAT.Data;
-using P2CModel.Nodes.Storage.NTFS.Temp;
-using P2CModel.Nodes.Storage.NTFS.Data;
 using P2CModel.NodesLogic;
-using P2CModel.Settings;
 using UtilsLib.PropertyUtils;
-using UtilsLib.Properties;
 using Enc = System.Text.Encoding;
 using Env = System.Environment;
 using P2CModel.Model;
-using Be = P2CModel.NativeWrappers.BackingExceptions;
 namespace P2CModel.Nodes.Storage
 {
     /// <summary>

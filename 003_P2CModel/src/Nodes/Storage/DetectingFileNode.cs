@@ -5,14 +5,11 @@ using System.Drawing;
 using System.IO;
 
 using UtilsLib;
-using UtilsLib.Logger;
 using UtilsLib.Generic;
 using UtilsLib.PropertyUtils;
 
 using P2CTypes;
-using P2CTypes.DescriptionAttributes;
 
-using dorlafen.Protocol;
 using dorlafen.Interfaces;
 using dorlafen.Interfaces.CaseDB;
 

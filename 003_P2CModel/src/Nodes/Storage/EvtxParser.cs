@@ -1,29 +1,9 @@
-using dorlafen.Interfaces.CaseDB.Bookmark;
-using dorlafen.Interfaces.CaseDB.Graph;
-using dorlafen.Interfaces.Configuration;
-using dorlafen.Interfaces.Globalization;
-using dorlafen.Interfaces.Graph;
-using dorlafen.Interfaces.PropertyDataLoader;
-using dorlafen.Interfaces.Tagging;
-using dorlafen.Interfaces.WorkItemLog;
-using P2CModel.CaseDBLogic;
+using static dorlafen.Interfaces.CaseDB.Bookmark;
 using P2CModel.CounterLogic;
-using P2CModel.DetectLogic;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
 using P2CModel.Parsers;
-using P2CModel.PropertyDataLoaderLogic;
-using P2CModel.ReportLogic;
-using P2CModel.ReportLogic.Helpers;
-using P2CModel.TaggingLogic;
-using P2CTypes.FileFilters;
-using P2CTypes.ReportGeneration;
-using P2CTypes.RowFilter;
-using P2CTypes.SortingKeySelector;
-using P2CTypes.SortingPropertyValueSelector;
-using P2CTypes.SortingValueSelector;
-using P2CTypes.TagFilter;
 using SessionsWrapper;
 using System;
 using System.Diagnostics;
@@ -32,7 +12,6 @@ using UtilsLib;
 using UtilsLib.Generic;
 using UtilsLib.PropertyUtils;
 using UtilsLib.Utills;
-using dorlafen.Interfaces.DocumentParser;
 using dorlafen.Interfaces;
 
 namespace P2CModel.Nodes.Storage

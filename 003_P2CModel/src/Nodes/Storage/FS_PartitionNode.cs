@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
-using dorlafen.Exceptions;
 using UtilsLib.PropertyUtils;
 using SessionsWrapper;
 using UtilsLib;
@@ -142,7 +141,7 @@ namespace P2CModel.Nodes.Storage
                     // The length is parsed from its string form so any numeric boxed type is
                     // accepted; a non-numeric value throws.
                     var length = long.Parse(val.ToString());
-                    result = Utills.DriveSizeToStringConvertor.sizeStringFromLong(length, true);
+                    result = UtilsLib.Utills.DriveSizeToStringConvertor.sizeStringFromLong(length, true);
                 }
                 else if (propertyName == "hidden_type")
                 {

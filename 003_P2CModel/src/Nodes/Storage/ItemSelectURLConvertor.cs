@@ -1,13 +1,6 @@
 using System;
 using P2CModel.NodesLogic;
-using P2CModel.NodeEvidences;
-using P2CModel.Nodes.Container;
-using P2CModel.Nodes.Archive.P2C;
-using P2CModel.Nodes.Container.Disk;
-using P2CModel.Nodes.Container.File;
-using P2CModel.Nodes.Container.File.Folder;
 using P2CModel.Nodes.Storage.NTFS;
-using P2CModel.Nodes.Mount;
 using P2CModel.Nodes.Storage.Registry;
 using P2CModel.Nodes.Storage.IECache;
 using P2CModel.Nodes.Storage.Firefox;
@@ -16,14 +9,12 @@ using P2CModel.Nodes.Storage.Chat.Yahoo;
 using P2CModel.Nodes.Storage.Chat.ICQ;
 using P2CModel.Nodes.Storage.Chat.ICQold;
 using P2CModel.Nodes.Storage.Chat.Skype;
-using P2CModel.Nodes.Storage.Chat.Skype.Records;
 using P2CModel.Nodes.Storage.Chat.Trillian;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.Nodes.Storage.NEMX.Calendar;
 using P2CModel.Nodes.Storage.NEMX.Contacts;
 using P2CModel.Nodes.Storage.NEMX.Task;
 using P2CModel.Nodes.Storage.Chat.Hello;
-using P2CModel.Nodes.Storage.System;
 
 
 namespace P2CModel.Nodes.Storage

@@ -1273,7 +1273,7 @@ namespace P2CModel.Nodes.Storage
                 else
                 {
                     // The last argument tells the UI whether the source is a folder drive.
-                    Model.Model.MainModel.OnGetNTFSParams(imageContext, param, MountSourceType == Nodes.Storage.MountSourceType.FolderDrive);
+                    Model.Model.MainModel.OnGetNTFSParams(imageContext, param, MountSourceType == P2CModel.Nodes.Storage.MountSourceType.FolderDrive);
                     if (param.Value != null)
                     {
                         contextData.AddParameter(param.Value);

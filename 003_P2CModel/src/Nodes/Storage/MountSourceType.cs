@@ -6,6 +6,12 @@ namespace P2CModel.Nodes.Storage
         DrivePath,
         FolderDrive,
         FolderStandAlone,
-        PAPFolderPath
+        PAPFolderPath,
+        // The names the evidence mounting in 001 and 012 uses.
+        stFile = FilePath, Disk = FilePath,
+        stEmbedded = DrivePath,
+        stLocal = FolderDrive, Local = FolderDrive,
+        stNetwork = FolderStandAlone, Share = FolderStandAlone, ContentFolder = FolderStandAlone,
+        stPAPTree = PAPFolderPath
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using P2CModel.Model;
-using P2CModel.Nodes.Storage.Evidences;
 using P2CModel.NodesLogic;
 using dorlafen.Interfaces;
 using P2CModel.NativeWrappers;
@@ -14,7 +13,7 @@ namespace P2CModel.Nodes.Storage {
     /// Folder node in the evidence tree. It is its own detect target and virtual folder mounter, so
     /// containers found inside it appear as child nodes whose source stream is "VFM".
     /// </summary>
-    public class StorageFolderNode : StorageNode, IDetectingNode, IVirtualFolderMounter {
+    public class StorageFolderNode : StorageNode, IDetectingNode, IVirtualFolderMounter, IDetectManagerProvider {
 
         /// <summary>
         /// Each call builds a new folder node with its own detect manager.
@@ -219,7 +218,7 @@ namespace P2CModel.Nodes.Storage {
             try {
                 // data is a native handle. The finally block hands it to the reader so the
                 // reader's Dispose destroys it, even if a later step throws.
-                storages = Connection.StorageProcessor.MountVirtualFolder(UserContext, Storage, vfmPlugins, out data, URL, null);
+                storages = Connection.StorageProcessor.MountVirtualFolder(UserContext, Storage, vfmPlugins, ref data, URL, null);
                 INodeCollection nodes = null;
                 if (storages != null && storages.Count > 0) {
                     nodes = new INodeCollection();
@@ -420,7 +419,7 @@ namespace P2CModel.Nodes.Storage {
                             virtualStorages = new INodeCollection(node.Nodes);
                         } else {
                             List<string> vtfPlugins = null;
-                            if (storageNode.MountPointNode.EvidenceContextData.IsVirtualFolder(node.URL, out vtfPlugins)) {
+                            if (storageNode.MountPointNode.EvidenceContextData.IsVirtualFolder(node.URL, ref vtfPlugins)) {
                                 try {
                                     // This runs while vtfAdded is held. AddVirtualFolderNodes
                                     // locks it again, which Monitor allows on the same thread.

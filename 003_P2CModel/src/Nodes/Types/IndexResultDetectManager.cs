@@ -4,8 +4,6 @@ using P2CModel.NodesLogic;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using System.Threading;
-using P2CModel.Model.AbstractModel;
-using P2CModel.Properties;
 using dorlafen.Interfaces;
 
 
@@ -59,7 +57,7 @@ namespace P2CModel.Nodes.Types
 
 		#endregion
 
-		public event DetectFinishedDelegate DetectFinished;
+		public event P2CModel.Sessions.DetectSession.DetectFinishedDelegate DetectFinished;
 		/// <summary>
 		/// createThumbnails is ignored; detection always starts from page 0.
 		/// </summary>

@@ -9,16 +9,11 @@ using System.Diagnostics;
 using dorlafen.Interfaces;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
-using P2CModel.Model.ReportRendered;
 using P2CModel.NativeWrappers;
-using P2CModel.Nodes.SpecialNodes;
 using P2CModel.NodesLogic;
 using P2CModel.Utils;
 using P2CTypes;
-using UtilsLib.DebugUtils;
 using UtilsLib.PropertyUtils;
-using P2CModel.Properties;
-using P2CModel.Xml;
 using UtilsLib.Generic;
 
 namespace P2CModel.Nodes.Types

@@ -4,7 +4,6 @@ using dorlafen.Interfaces.CaseDB;
 using P2CModel.NodesLogic;
 using UtilsLib.PropertyUtils;
 using P2CTypes;
-using P2CModel.Properties;
 
 namespace P2CModel.Nodes.Types
 {

@@ -3,10 +3,8 @@ using dorlafen.Interfaces;
 using P2CModel.NodesLogic;
 using UtilsLib.PropertyUtils;
 using UtilsLib.Utills;
-using Utils.FileType;
 using P2CTypes;
 using P2CModel.Model;
-using P2CModel.Properties;
 
 namespace P2CModel.Nodes.Types
 {

@@ -2,10 +2,9 @@ using System.Collections.Generic;
 using P2CModel.NodesLogic;
 using UtilsLib.PropertyUtils;
 using UtilsLib.Utills;
-using Utils.FileType;
 using P2CTypes;
 using P2CModel.Model;
-using P2CModel.Properties;
+using dorlafen.Interfaces.CaseDB;
 
 namespace P2CModel.Nodes.Types
 {

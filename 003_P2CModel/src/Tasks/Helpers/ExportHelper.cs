@@ -6,7 +6,7 @@ namespace P2CModel.Tasks.Helpers
 	using System.Threading;
 	using P2CModel.NodesLogic;
 	using P2CModel.Sessions;
-	using P2CModel.Tasks.Storage.ExportTask;
+	using static P2CModel.Tasks.Storage.ExportTask;
 	using UtilsLib.Utills;
 	using P2CModel.Utils;
 	using P2CModel.Model;

@@ -5,7 +5,6 @@ using P2CTypes;
 using P2CModel.Model;
 using System.IO;
 using UtilsLib.Utills;
-using P2CModel.Common;
 using P2CModel.NodesLogic;
 using System.ComponentModel;
 namespace P2CModel.Tasks.Helpers

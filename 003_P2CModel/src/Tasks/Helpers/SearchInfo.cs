@@ -6,7 +6,6 @@ using UtilsLib.Utills;
 using P2CModel.Model;
 using System.Collections;
 using System.Xml.Serialization;
-using P2CModel.Common;
 using System.Text;
 
 namespace P2CModel.Tasks.Helpers

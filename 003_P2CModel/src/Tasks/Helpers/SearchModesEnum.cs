@@ -8,6 +8,12 @@ namespace P2CModel.Tasks.Helpers
 		BooleanSearch = 0,
 		RegexSearch,
 		SimpleSearch,
-		FullTextSearch
+		FullTextSearch,
+		/// <summary>
+		/// A query chosen from the preconfigured list: it is taken as it stands, unchecked.
+		/// </summary>
+		PreconfiguredBooleans,
+		// The names of 001's search text box.
+		Boolean = BooleanSearch, Regex = RegexSearch, Text = SimpleSearch
 	}
 }

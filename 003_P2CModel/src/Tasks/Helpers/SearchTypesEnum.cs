@@ -20,7 +20,9 @@ namespace P2CModel.Tasks.Helpers
 		BooleanSearch = 0,
 		RegexSearch,
 		HexSearch,
-		FullTextSearch
+		FullTextSearch,
+		// The names of 001's export filters: a text search is a boolean one.
+		SearchTypeNativeText = BooleanSearch, SearchTypeNativeHex = HexSearch
 	}
 
 	[Serializable]
@@ -32,5 +34,19 @@ namespace P2CModel.Tasks.Helpers
 		MSG,
 		PST,
 		MHT,
+		Html,
+		Html_mht,
+		Rtf,
+		Emlx,
+		Mbox,
+		none,
+		zip,
+		// The names the export and search wizards (001) use.
+		eAttachOnly = AttachOnly, ATTACH = AttachOnly,
+		eEML = EML, Eml = EML,
+		eEMX = EMX, Pmx = EMX,
+		eMSG = MSG, Msg = MSG,
+		ePST = PST, Pst = PST, Microsoft_Outlook_PST = PST,
+		eMHT = MHT, mht = MHT, Mhtml = MHT,
 	}
 }

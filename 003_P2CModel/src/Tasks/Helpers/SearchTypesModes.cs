@@ -1,4 +1,3 @@
-using P2CModel.Utilities;
 using P2CModel.Model;
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +23,7 @@ namespace P2CModel.Tasks.Helpers
                             Model.Model.MainModel.ResourceManager.GetHeader("SrhCtl.StCommon.cmbSearchType.itHexSearch"));
             SearchModes.Add(SearchModesEnum.BooleanSearch,
                             Model.Model.MainModel.ResourceManager.GetHeader("SrhCtl.StCommon.cmbSearchUse.itBooleanSearch"));
-            SearchModes.Add(SearchModesEnum.RegExeSearch,
+            SearchModes.Add(SearchModesEnum.RegexSearch,
                             Model.Model.MainModel.ResourceManager.GetHeader("SrhCtl.StCommon.cmbSearchUse.itRegExSearch"));
             SearchModes.Add(SearchModesEnum.SimpleSearch,
                             Model.Model.MainModel.ResourceManager.GetHeader("SrhCtl.StCommon.cmbSearchUse.itSimpleSearch"));            

@@ -1,45 +1,18 @@
 using System;
 using System.Linq;
-using P2CModel.SafeStrings;
-using P2CModel.Nodes.Aggregation.UICreator;
 using System.Diagnostics;
 using P2CModel.Utils;
 using P2CModel.Nodes;
 using P2CModel.NodesLogic;
-using P2CModel.Conditions;
-using P2CModel.NodesLogic.Transform.StorageOLE;
 using P2CModel.Tasks.Helpers;
 using P2CModel.NativeWrappers;
 using System.IO;
 using P2CModel.Model;
-using P2CModel.Nodes.Files;
 using UtilsLib.Utills;
-using P2CModel.Reports.Extraction;
 using P2CModel.Reports;
-using P2CModel.Reports.Categorization;
-using P2CModel.Filtering;
-using P2CModel.SelectedRecords;
-using P2CModel.NodesLogic.StorageNodes;
 using dorlafen.Interfaces.CaseDB;
 using dorlafen.Interfaces;
-using P2CModel.Nodes.Files.StorageStructure;
-using P2CModel.IndexLinking;
 using P2CModel.Nodes.Hashes;
-using P2CModel.Filtering.Masks;
-using P2CModel.Reports.Specific;
-using P2CModel.NodesLogic.Transform.Interfaces;
-using P2CModel.NodesLogic.Dictionaries;
-using MeldaraFramework.Serialization;
-using P2CModel.Nodes.Aggregation.UICreator.ImageCreator;
-using P2CModel.Nodes.DatabaseNode;
-using P2CModel.Model.Reports;
-using P2CModel.Metadata.Export;
-using P2CModel.Conditions.Formats;
-using P2CModel.Tasks.Store;
-using LightStreams.Extraction;
-using LightStreams.BaseTypes;
-using LightStreams;
-using P2CCommon.Compression;
 
 namespace P2CModel.Tasks.Storage
 {
@@ -53,7 +26,7 @@ namespace P2CModel.Tasks.Storage
         /// </summary>
         private const int bufferSize = 1024 * 100; //100kb
 
-        private static string strAcquiring = Model.MainModel.ResourceManager.GetMessage("StreamAcquiringTask.Acquiring");
+        private static string strAcquiring = Model.Model.MainModel.ResourceManager.GetMessage("StreamAcquiringTask.Acquiring");
         
         protected BaseStreamAcquiringTask()
         { 
@@ -251,7 +224,7 @@ namespace P2CModel.Tasks.Storage
             }
 
             DataSizeType sizeType = (DataSizeType)units;
-            string num = Model.MainModel.ResourceManager.GetHeader(sizeType.ToString());
+            string num = Model.Model.MainModel.ResourceManager.GetHeader(sizeType.ToString());
 
             if (fileLength == -1)
             {

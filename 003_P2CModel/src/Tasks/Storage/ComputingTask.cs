@@ -8,11 +8,9 @@ using P2CModel.CounterLogic;
 using P2CModel.NativeWrappers;
 using System.Diagnostics;
 using P2CModel.Model;
-using P2CModel.SubTasks;
 using P2CModel.Tasks.Helpers;
 using P2CModel.Utils;
 using dorlafen.Interfaces;
-using P2CModel.Tasks.Helpers.Attributes;
 
 using UtilsLib.Utills;
 

@@ -11,14 +11,10 @@ using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NFS;
-using P2CModel.Actions;
 using P2CModel.Model;
 using P2CModel.Sessions;
 using P2CModel.Tasks.Helpers;
 using P2CModel.Utils;
-using P2CModel.ItemPlugins;
-using P2CModel.Nodes.Storage.Mobile;
-using P2CModel.Nodes.Storage.FileSystems;
 using P2CModel.Reports;
 
 namespace P2CModel.Tasks.Storage
@@ -591,7 +587,7 @@ namespace P2CModel.Tasks.Storage
             // Finish the whole task when the session was stopped, ended in any state other than
             // success, or ran the last source; otherwise move on to the next source. With three
             // sources, taskIndex 0 and 1 chain on and only taskIndex 2 reports the finish.
-            if (session != null && session.Stopped || state != SessionFinishState.sfsOk || taskIndex >= tasks.Count - 1)
+            if (session != null && session.Stopped || state != SessionFinishState.sfsSuccess || taskIndex >= tasks.Count - 1)
             {
                 Model.Model.MainModel.OnDataAcquisitionTaskFinished(taskInfo.Destination.ToLower(), this);
 

@@ -10,7 +10,6 @@ using P2CModel.Tasks.Helpers;
 using System.Diagnostics;
 using P2CModel.Model;
 using dorlafen.Interfaces;
-using P2CModel.Tasks.Helpers.Attributes;
 
 namespace P2CModel.Tasks.Storage
 {

@@ -6,24 +6,16 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using dorlafen.Interfaces;
-using dorlafen.Interfaces.Atomys;
-using dorlafen.Interfaces.BasicTypes;
 using dorlafen.Interfaces.CaseDB;
-using dorlafen.Interfaces.DataBridgeInterface;
-using dorlafen.Interfaces.P2Chkup;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
-using P2CModel.NodesLogic.Atomys.XNodes;
 using P2CModel.Nodes.Storage;
 using P2CModel.Sessions;
 using P2CModel.Tasks.Helpers;
 using UtilsLib.Utills;
-using P2CModel.Tasks.Logical;
 using P2CModel.NativeWrappers;
 using P2CModel.PluginContexts;
-using P2CModel.PluginsLogic.Help;
 using P2CTypes;
-using Message = dorlafen.Interfaces.DataBridgeInterface.Message;
 
 
 namespace P2CModel.Tasks.Storage
@@ -810,7 +802,7 @@ namespace P2CModel.Tasks.Storage
                                             // FolderData reads its own fields from the same
                                             // reader, so it must stay the last read for this
                                             // marker.
-                                            folderData.folderData = new FolderData(reader);
+                                            folderData.folderData = new dorlafen.Interfaces.CaseDB.FolderData(reader);
                                             provider.UpdateFolderData(URL, folderData);
                                             provider.UpdateFeaturesByURL(URL, checkpointFeature);
                                             // A completed folder is dropped from the map. A later
@@ -1236,7 +1228,7 @@ namespace P2CModel.Tasks.Storage
                 baseNode.Disposed -= baseNode_Disposed;
                 lock (syncTask)
                 {
-                    if (taskState.IsNotStarted())
+                    if (TaskStates.IsNotStarted(taskState))
                         Model.Model.MainModel.TaskPool.Delete(this);
                 }
             }

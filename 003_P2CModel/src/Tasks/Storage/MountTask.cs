@@ -4,17 +4,11 @@ using System.Linq;
 using System.Threading;
 using UtilsLib.Generic;
 using P2CModel.NativeWrappers;
-using P2CModel.NodesLogic.ReportClasses;
 using P2CModel.Reports;
-using P2CModel.Utilities;
 using P2CModel.Nodes.Storage.NEMX;
-using P2CModel.Utilities.HelperClasses;
 using System.Xml.Serialization;
 using P2CModel.NodesLogic;
-using P2CModel.Nodes.Carvers.ContentRelatedCarver;
-using P2CModel.BufferUtils.Buffers;
 using P2CModel.Nodes.Storage.SQLite;
-using P2CModel.Nodes.Storage.ICloud;
 using P2CModel.Nodes.Storage;
 
 namespace P2CModel.Tasks.Storage

@@ -7,13 +7,11 @@ using P2CModel.Sessions;
 
 using P2CModel.NodesLogic;
 using P2CModel.Tasks.Helpers;
-using P2CModel.Dialogs;
 using P2CModel.NativeWrappers;
 using P2CModel.Tasks;
 using dorlafen.Interfaces;
 using UtilsLib.Generic;
 using System.Diagnostics;
-using P2CModel.Sessions.Storage;
 using P2CModel.Nodes.Storage;
 
 namespace P2CModel.Tasks.Storage

@@ -1,10 +1,12 @@
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace dorlafen.Interfaces
 {
     /// <summary>
-    /// Turns an object into the XML text that the case database stores, and back.
+    /// Turns an object into the XML text that the case database stores, and back. The text has no
+    /// XML declaration, so it starts with the root element (SerializableList.typeName relies on it).
     /// </summary>
     public static class Serializer<T>
     {
@@ -14,7 +16,8 @@ namespace dorlafen.Interfaces
         {
             using (StringWriter writer = new StringWriter())
             {
-                serializer.Serialize(writer, value);
+                using (XmlWriter xml = XmlWriter.Create(writer, new XmlWriterSettings { OmitXmlDeclaration = true, Indent = true }))
+                    serializer.Serialize(xml, value);
                 return writer.ToString();
             }
         }

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using dorlafen.Interfaces.CaseDB.Bookmark;
+using static dorlafen.Interfaces.CaseDB.Bookmark;
 
 namespace P2CModel.Nodes.Bookmarks.Tools
 {

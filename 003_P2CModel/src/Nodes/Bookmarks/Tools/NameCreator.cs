@@ -1,7 +1,7 @@
 using System.Text;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
-using dorlafen.Interfaces.CaseDB.Bookmark;
+using static dorlafen.Interfaces.CaseDB.Bookmark;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.Nodes.Types;
 using P2CModel.Model;

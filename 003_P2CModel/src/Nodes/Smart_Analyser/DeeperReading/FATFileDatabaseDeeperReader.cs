@@ -1,10 +1,10 @@
 using UtilsLib.Generic;
 
 using P2CModel.Nodes.Storage;
-using P2CModel.NadesExtensions;
 using P2CModel.NodesLogic;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
+using static P2CModel.Model.Model;
 
 namespace P2CModel.Nodes.Smart_Analyser.DeeperReading
 {

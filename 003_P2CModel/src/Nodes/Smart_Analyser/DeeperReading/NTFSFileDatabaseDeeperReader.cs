@@ -3,10 +3,10 @@ using P2CModel.NodesLogic;
 using UtilsLib.Generic;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
-using P2CModel.NadesExtensions;
 using P2CModel.Nodes.Storage.NTFS;
 using P2CModel.Nodes.Storage.FAT;
 using P2CModel.NativeWrappers;
+using static P2CModel.Model.Model;
 
 namespace P2CModel.Nodes.Smart_Analyser.DeeperReading
 {

@@ -6,6 +6,7 @@ using P2CModel.Model;
 using UtilsLib.Generic;
 using P2CModel.Nodes.Storage;
 using P2CModel.NativeWrappers;
+using static P2CModel.Model.Model;
 
 namespace P2CModel.Nodes.Smart_Analyser.DeeperReading
 {

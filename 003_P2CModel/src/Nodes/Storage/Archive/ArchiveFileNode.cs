@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using TypesResources;
 
 namespace P2CModel.Nodes.Storage.Archive
 {

@@ -4,7 +4,6 @@ using UtilsLib.Generic;
 using P2CModel.PluginContexts;
 using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
-using DSCase.Native;
 
 namespace P2CModel.Nodes.Storage.DSCaseStorage
 {

@@ -4,7 +4,6 @@ using P2CModel.CounterLogic;
 using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
 using P2CModel.Parsers;
-using P2CModel.CCTask;
 using UtilsLib.Generic;
 
 namespace P2CModel.Nodes.Storage.DSCaseStorage

@@ -7,6 +7,7 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
     {
         Unknown,
         IPhoneBackup,
-        DSCase
+        DSCase,
+        iOS = IPhoneBackup
     }
 }

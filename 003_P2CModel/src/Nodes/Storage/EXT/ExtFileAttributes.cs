@@ -28,6 +28,13 @@ namespace P2CModel.Nodes.Storage.EXT
         /// </summary>
         RegularFile = 0x10000,
         SymbolicLink = 0x20000,
-        UnixSocket = 0x40000
+        UnixSocket = 0x40000,
+        // The names of 001's attribute form.
+        xoth = OtherExecute, woth = OtherWrite, roth = OtherRead,
+        xgrp = GroupExecute, wgrp = GroupWrite, rgrp = GroupRead,
+        xusr = UserExecute, wusr = UserWrite, rusr = UserRead,
+        vtx = StickyBit, gid = SGID, uid = SUID,
+        fifo = FIFO, fchr = CharacterDevice, fdir = Directory, fblk = BlockDevice,
+        freg = RegularFile, flink = SymbolicLink, fsock = UnixSocket
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using P2CModel.Nodes.Storage.EventLogParser;
 using P2CModel.NodesLogic;
-using P2CModel.Nodes.Storage.ExportLogic;
 
 namespace P2CModel.Nodes.Storage.EventLogParser
 {

@@ -7,13 +7,9 @@ using P2CTypes;
 
 using UtilsLib.PropertyUtils;
 
-using P2CModel.NodeActions;
 using P2CModel.NodesLogic;
-using P2CModel.NodeActions.PluginActions.FileActions;
 using P2CModel.NativeWrappers;
-using P2CModel.NativeWrappers.Fields;
 using P2CModel.Utils;
-using Field = P2CModel.NativeWrappers.Fields.Field;
 
 namespace P2CModel.Nodes.Storage.FAT
 {/// <summary>

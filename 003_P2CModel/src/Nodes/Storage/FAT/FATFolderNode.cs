@@ -8,7 +8,6 @@ using P2CModel.Utils;
 using P2CModel.Model;
 
 using System.Resources;
-using UtilsLib.UIController.Model.StructurePropertyPage;
 using P2CModel.NodesLogic;
 
 using UtilsLib.PropertyUtils;

@@ -1,11 +1,6 @@
 using System.Collections.Generic;
 using dorlafen.Interfaces;
-using NativeInterfaces;
-using NativeWrappers;
-using P2CModel.Factories;
 using P2CModel.NativeWrappers;
-using P2CModel.Nodes.Common;
-using P2CModel.Nodes.Report;
 using P2CModel.Nodes.Smart_Analyser;
 using P2CModel.Nodes.Storage.FS;
 using P2CModel.NodesLogic;
@@ -94,7 +89,7 @@ namespace P2CModel.Nodes.Storage.FAT
         /// </summary>
         public bool IsSystemDisc()
         {
-            if (Nodes.Smart_Analyser.SARootNode.OpenNodeByPath(this, "windows\\system32\\config\\system", this) != null)
+            if (SARootNode.OpenNodeByPath(this, "windows\\system32\\config\\system", this) != null)
                 return true;
             return false;
         }

@@ -1,5 +1,4 @@
 using System;
-using P2CModel.Nodes.Report;
 using P2CModel.NodesLogic;
 
 namespace P2CModel.Nodes.Storage.FAT

@@ -1,7 +1,5 @@
 using System;
 using P2CModel.NativeWrappers;
-using P2CModel.Nodes.Common;
-using P2CModel.Nodes.Report;
 using P2CModel.NodesLogic;
 
 namespace P2CModel.Nodes.Storage.FAT

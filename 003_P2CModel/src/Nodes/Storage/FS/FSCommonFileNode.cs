@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using P2CModel.Nodes.Storage.Typed.DataObjects;
 using P2CModel.NodesLogic;
 using P2CModel.Utils;
 using UtilsLib.PropertyUtils;

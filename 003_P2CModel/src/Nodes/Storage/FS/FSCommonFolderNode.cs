@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using P2CModel.NativeWrappers;
-using P2CModel.Nodes.Storage.Typed.DataObjects;
 using P2CModel.NodesLogic;
 using UtilsLib.PropertyUtils;
 using P2CModel.Utils;

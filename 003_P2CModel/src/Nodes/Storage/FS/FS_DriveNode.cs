@@ -1,12 +1,8 @@
 using System;
 using dorlafen.Interfaces;
-using NativeWrappers;
-using P2CModel.Debug;
 using P2CModel.NativeWrappers;
-using P2CModel.Nodes.Live;
 using P2CModel.Nodes.Smart_Analyser;
 using P2CModel.NodesLogic;
-using P2CModel.settings;
 using SessionsWrapper;
 using UtilsLib.Generic;
 

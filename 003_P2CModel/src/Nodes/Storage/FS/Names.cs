@@ -1,4 +1,3 @@
-using UtilsLib.Localization;
 
 namespace P2CModel.Nodes.Storage.FS
 {

@@ -1,6 +1,5 @@
 using P2CModel;
 using P2CModel.NodesLogic;
-using P2CModel.NodesLogic.CommandHandlers;
 using P2CModel.NativeWrappers;
 using dorlafen.Interfaces;
 using UtilsLib.PropertyUtils;

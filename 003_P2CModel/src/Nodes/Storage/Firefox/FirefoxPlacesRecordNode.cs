@@ -3,7 +3,6 @@ using System.IO;
 using P2CModel;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.NodesLogic.CommandHandlers;
 using System;
 using UtilsLib.PropertyUtils;
 namespace P2CModel.Nodes.Storage.Firefox

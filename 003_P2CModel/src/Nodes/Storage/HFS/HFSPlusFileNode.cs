@@ -1,11 +1,7 @@
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using UtilsLib.XMLUtils;
 using UtilsLib.PropertyUtils;
 using System.Collections.Generic;
-using P2CModel.Nodes.StoragesNodes.Collections;
-using P2CModel.NodeEvidences;
-using UtilsLib.MemoryUtils;
 
 namespace P2CModel.Nodes.Storage.HFS
 {

@@ -3,7 +3,6 @@ using System.Linq;
 
 using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
-using P2CModel.DataTypes;
 using UtilsLib;
 using P2CModel.Nodes.Storage;
 

@@ -32,6 +32,13 @@ namespace P2CModel.Nodes.Storage.HFS
         Whiteout = 0x10000,
         Invisible = 0x20000,
         Locked = 0x40000,
-        NameLocked = 0x80000
+        NameLocked = 0x80000,
+        // The names of 001's attribute form.
+        ExecutePermissionsOther = OtherExecute, WritePermissionsOther = OtherWrite, ReadPermissionsOther = OtherRead,
+        ExecutePermissionsGroup = GroupExecute, WritePermissionsGroup = GroupWrite, ReadPermissionsGroup = GroupRead,
+        ExecutePermissionsOwner = UserExecute, WritePermissionsOwner = UserWrite, ReadPermissionsOwner = UserRead,
+        FifoPipe = FIFO, FchrCharacterSpecial = CharacterDevice, FdirDirectory = Directory, FblkBlockSpecial = BlockDevice,
+        FregRegularFile = RegularFile, FlinkSymblolicLink = SymbolicLink, FsockSocket = UnixSocket,
+        FwhiteoutObject = Whiteout, NeInvisible = Invisible, NeLocked = Locked, NeNameLocked = NameLocked
     }
 }

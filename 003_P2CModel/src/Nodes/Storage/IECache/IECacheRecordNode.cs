@@ -6,12 +6,9 @@ using P2CModel.NativeWrappers;
 using dorlafen.Interfaces;
 using UtilsLib.Generic;
 using System.Drawing;
-using P2CModel.Nodes.Storage.GNR;
 using System.Security.Cryptography;
 using System.Security;
-using UtilsLib.DMVisitor;
 using UtilsLib.PropertyUtils;
-using P2CModel.NodesLogic.Viewers.Interfaces;
 
 namespace P2CModel.Nodes.Storage.IECache {
 	[NodeType("IECache")]

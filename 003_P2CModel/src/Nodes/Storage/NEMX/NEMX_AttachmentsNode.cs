@@ -3,25 +3,8 @@ using dorlafen.Interfaces.Email;
 using P2CModel.NativeWrappers;
 using UtilsLib;
 using P2CModel.NodesLogic;
-using P2CModel.AttachmentLogic;
 using P2CModel.Model;
-using P2CModel.Model.ObjectModel;
-using P2CModel.LogObjects;
-using P2CModel.ContentInformation;
-using P2CModel.Nodes.Storage.POP;
-using P2CModel.Nodes.Storage.POP.IMF;
-using dorlafen.Interfaces.Email.IMF;
-using P2CModel.SaveLogic;
-using P2CModel.Nodes.Storage.OST;
-using P2CModel.Async;
-using P2CModel.ContentInformation.Gui.Parsers;
-using P2CModel.LogObjects.Logical.OST;
-using P2CModel.LogObjects.Logical.Ethernet;
-using P2CModel.LogObjects.Logical;
-using PluginShared;
 using P2CModel.PluginContexts;
-using P2CModel.ComputingTaskLogic;
-using P2CModel.Nodes.Storage.UnAcquired;
 
 namespace P2CModel.Nodes.Storage.NEMX
 {

@@ -3,7 +3,6 @@ using dorlafen.Interfaces.Email;
 using P2CModel.NativeWrappers;
 using UtilsLib;
 using P2CModel.NodesLogic;
-using dorlafen.Interfaces.Email.IMF;
 
 namespace P2CModel.Nodes.Storage.NEMX
 {

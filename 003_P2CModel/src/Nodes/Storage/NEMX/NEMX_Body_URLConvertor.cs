@@ -1,7 +1,5 @@
 using System;
 using P2CModel.NodesLogic;
-using P2CModel.SaveLogic;
-using P2CModel.Model.ObjectModel;
 
 
 namespace P2CModel.Nodes.Storage.NEMX
@@ -33,7 +31,7 @@ namespace P2CModel.Nodes.Storage.NEMX
             // Search results link straight to the message, e.g. "<msgURL>?page=rtf". Otherwise the
             // address goes through the message's parent with an item selector, e.g.
             // "<parentURL>?item=<URLName>&page=text".
-            if (param is P2CModel.SaveLogic.Search_URLParameter)
+            if (param is P2CModel.Nodes.Storage.Search_URLParameter)
             {
                 URL = string.Format("{0}?page={1}", messageNode.URL, bodyPage);
                 node = messageNode;

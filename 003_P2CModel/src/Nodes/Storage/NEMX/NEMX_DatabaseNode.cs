@@ -2,7 +2,6 @@ using System;
 using dorlafen.Interfaces;
 using P2CModel.NativeWrappers;
 using UtilsLib;
-using P2CModel.LogObjects;
 using P2CModel.NodesLogic;
 using P2CModel.Model;
 using P2CModel.CounterLogic;
@@ -15,7 +14,7 @@ namespace P2CModel.Nodes.Storage.NEMX
     /// icon from the plugin that produced it.
     /// </summary>
     [NodeType("NEMX")]
-    public class NEMX_DatabaseNode : StorageNode, ICounterManager
+    public class NEMX_DatabaseNode : StorageNode, ICounterManager, ICounterContainer
     {
         private int totalSkippedCount;
         private int skippedCount;

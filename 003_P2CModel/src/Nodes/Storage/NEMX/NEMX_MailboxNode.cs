@@ -7,17 +7,12 @@ using System.Threading;
 using dorlafen.Interfaces;
 
 using P2CModel.CounterLogic;
-using P2CModel.Filtering;
-using P2CModel.Sorting;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
 using P2CModel.PluginContexts;
-using P2CModel.PluginGroupLogic;
-using P2CModel.PluginOptions;
 
 using UtilsLib;
-using UtilsLib.Logic;
 using UtilsLib.Utills;
 
 namespace P2CModel.Nodes.Storage.NEMX

@@ -1,12 +1,10 @@
 using System.Collections;
 
-using P2CModel.AttachNode;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
 using P2CModel.Model;
 
 using dorlafen.Interfaces.Email;
-using P2CModel.Nodes.NormalExtended;
 
 namespace P2CModel.Nodes.Storage.NEMX
 {
@@ -52,7 +50,7 @@ namespace P2CModel.Nodes.Storage.NEMX
 
         #region IRecipients implementation
 
-        public IEnumerable To
+        public ICollection To
         {
             get
             {
@@ -63,7 +61,7 @@ namespace P2CModel.Nodes.Storage.NEMX
                 return ((NEMX_RecipientsNodeReader)reader).To;
             }
         }
-        public IEnumerable Cc
+        public ICollection Cc
         {
             get
             {
@@ -72,7 +70,7 @@ namespace P2CModel.Nodes.Storage.NEMX
                 return ((NEMX_RecipientsNodeReader)reader).Cc;
             }
         }
-        public IEnumerable Bcc
+        public ICollection Bcc
         {
             get
             {
@@ -134,15 +132,15 @@ namespace P2CModel.Nodes.Storage.NEMX
 
             }
 
-            public IEnumerable To
+            public ICollection To
             {
                 get { return toNodes; }
             }
-            public IEnumerable Cc
+            public ICollection Cc
             {
                 get { return ccNodes; }
             }
-            public IEnumerable Bcc
+            public ICollection Bcc
             {
                 get { return bccNodes; }
             }

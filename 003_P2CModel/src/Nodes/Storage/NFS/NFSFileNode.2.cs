@@ -10,12 +10,10 @@ using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
 using P2CModel.Parsers;
-using P2CModel.RefreshManager;
 using P2CModel.Utils;
 
 using UtilsLib;
 using UtilsLib.PropertyUtils;
-using P2CModel.Nodes.System.LastExaminedList;
 using System.Runtime;
 
 namespace P2CModel.Nodes.Storage.NFS

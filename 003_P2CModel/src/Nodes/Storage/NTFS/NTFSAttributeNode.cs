@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.RefreshManager;
 using System.Drawing;
 using System.Security.AccessControl;
 using P2CModel.Parsers;

@@ -5,7 +5,6 @@ using System.Text;
 
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.RefreshManager;
 using System.Diagnostics;
 
 using P2CModel.Model;
@@ -225,7 +224,7 @@ namespace P2CModel.Nodes.Storage.NTFS
             get
             {
                 // atr.FileAttributes.Attributes.Compressed     0x00000800L
-                if ((attr & (UInt32)FileAttributes.Compressed) > 0 && indexFolderResult == null && !da)
+                if ((attr & (UInt32)FileAttributes.Compressed) > 0 && indexFolderResult == null && !IsADS)
                     return Model.Model.MainModel.Config.CompressedItemColor;
                 else
                     return base.Color;
@@ -390,7 +389,7 @@ namespace P2CModel.Nodes.Storage.NTFS
                         observer = new EnumObserver();
                         // Обработчик на получение полного пути
                         observer.ProgressExtended += new EnumObserver.ProgressExtendedDelegate(BuildTrashPath_ProgressExtended);
-                        Storage.DoAction(observer);
+                        Storage.DoAction(observer, null);
                     }
                     catch (Exception ex)
                     {

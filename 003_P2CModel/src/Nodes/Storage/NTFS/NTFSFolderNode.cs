@@ -62,12 +62,12 @@ namespace P2CModel.Nodes.Storage.NTFS
 			get
 			{
 				if (ItemIndexed)
-					return Model.Model.MainModel.Config.IndexedItemColor;
+					return Model.MainModel.Config.IndexedItemColor;
 				// Indexing outranks compression, so an indexed compressed folder takes the indexed
 				// colour.
 				if ((this.attr & 0x800u) > 0)
-					return Model.Model.MainModel.Config.CompressedItemColor;
-				return Model.Model.MainModel.Config.DefaultItemColor;
+					return Model.MainModel.Config.CompressedItemColor;
+				return Model.MainModel.Config.DefaultItemColor;
 			}
 		}
 

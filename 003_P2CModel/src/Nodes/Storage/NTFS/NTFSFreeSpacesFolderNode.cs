@@ -5,8 +5,6 @@ using dorlafen.Interfaces;
 
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.TreeControl;
-using P2CModel.SessionsWrapper;
 
 namespace P2CModel.Nodes.Storage.NTFS
 {

@@ -2,8 +2,6 @@ using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
 using UtilsLib;
 using UtilsLib.PropertyUtils;
-using UtilsLib.TypeConverters;
-using P2CModel.Nodes.OLEStorage;
 
 namespace P2CModel.Nodes.Storage.OLEStorage
 {

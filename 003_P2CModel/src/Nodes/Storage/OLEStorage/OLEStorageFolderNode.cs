@@ -5,7 +5,6 @@ using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
 using System.Text.RegularExpressions;
 using UtilsLib.PropertyUtils;
-using P2CModel.Nodes.OLEStorage;
 using System.ComponentModel;
 
 namespace P2CModel.Nodes.Storage.OLEStorage

@@ -1,6 +1,5 @@
 using P2CModel.NodesLogic;
 using P2CModel.NativeWrappers;
-using P2CModel.OLE;
 
 namespace P2CModel.Nodes.Storage.OLEStorage
 {

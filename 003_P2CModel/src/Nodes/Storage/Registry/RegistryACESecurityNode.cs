@@ -1,7 +1,6 @@
 using System;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.SessionsWrapper;
 
 namespace P2CModel.Nodes.Storage.Registry
 {

@@ -5,7 +5,6 @@ namespace P2CModel.Nodes.Storage.Registry
 	using System.Collections;
 
 	using P2CTypes;
-	using P2CModel.Utils.Analyser;
 	using UtilsLib.PropertyUtils;
 	using P2CModel.NativeWrappers;
 	using P2CModel.NodesLogic;

@@ -13,5 +13,9 @@ namespace dorlafen.Interfaces.CaseDB
         void GetTaskData(int id, int last_Id, int maxCount, ResultDataDelegate del);
         void GetCheckedTaskData(ResultDataDelegate del);
         void ClearTaskData(int id);
+        // The task records themselves, which 003's TaskPool saves (TasksDataProvider has them).
+        int AddTask(string sessionId, string type, string value);
+        void UpdateTaskValue(int id, string value);
+        void DeleteTask(int id);
     }
 }

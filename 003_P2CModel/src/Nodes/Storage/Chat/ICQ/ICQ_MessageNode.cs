@@ -4,7 +4,6 @@ namespace P2CModel.Nodes.Storage.Chat.ICQ
 
     using NativeWrappers;
     using NodesLogic;
-    using Properties;
     [NodeType("CHAT")]
 	[NodeType("ContainsNoBinaryData")]
     public	class ICQ_MessageNode : StorageNode, IChatMessageNode 

@@ -62,7 +62,7 @@ namespace P2CModel.Nodes.Storage.Chat.ICQold
         /// not a DateTimeCaster (null included, since "as" yields null), goes to the base
         /// unchanged.
         /// </summary>
-        protected override PropertyUtils.PropertySpec CreatePropertySpec(string propertyName, string category, object val)
+        protected override UtilsLib.PropertyUtils.PropertySpec CreatePropertySpec(string propertyName, string category, object val)
         {
             var v = val;
             switch (propertyName)

@@ -5,7 +5,6 @@ namespace P2CModel.Nodes.Storage.Chat.ICQold
 
     using NativeWrappers;
     using NodesLogic;
-    using Properties;
 	[NodeType("CHAT")]
 	[NodeType("ContainsNoBinaryData")]
     public class ICQold_MessageNode : StorageNode , IChatMessageNode 

@@ -4,7 +4,6 @@ using System;
 using System.Drawing.Design;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
-using P2CModel.Ui;
 using UtilsLib.PropertyUtils;
 using UtilsLib.Utills;
 

@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.IO;
+using dorlafen.Interfaces.CaseDB;
+
+namespace P2CModel.Nodes.Hashes
+{
+    /// <summary>
+    /// An NSRL or hash set database, kept open through the case database provider.
+    /// </summary>
+    public class TablesRootNode : DatabaseRootNode
+    {
+        private IDataProvider provider;
+
+        public TablesRootNode(HashesRootNode parent, AttachedHash attachedHash)
+            : base(parent, attachedHash)
+        {
+            if (File.Exists(attachedHash.Path))
+            {
+                provider = P2CModel.Model.Model.MainModel.DataProviderManager.Open(attachedHash.Path);
+                hashProperties = provider.GetHashProperties();
+            }
+        }
+
+        public override bool IsConnected
+        {
+            get { return provider != null; }
+        }
+
+        public override void UpdateHashProperties()
+        {
+            hashProperties = provider.GetHashProperties();
+        }
+
+        public override void DisableProvider()
+        {
+            if (provider != null)
+            {
+                provider.Dispose();
+                provider = null;
+            }
+        }
+
+        public override int CheckMd5(string md5)
+        {
+            return provider.CheckMd5(md5);
+        }
+
+        public List<HashMd5Info> GetMD5Info(string md5)
+        {
+            return provider.GetMD5Info(md5);
+        }
+    }
+}

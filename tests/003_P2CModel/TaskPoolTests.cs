@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using P2CModel.Tasks;
+using Xunit;
+
+namespace Security.Tests.P2CModel
+{
+    public class TaskPoolTests
+    {
+        [Fact]
+        public void QueuedTasksRunOneAfterAnotherUpToTheLimit()
+        {
+            var pool = new TaskPool(1);
+            int added = 0;
+            pool.TaskAdded += () => added++;
+            var first = new TestTask("first", -495);
+            var second = new TestTask("second", 0);
+
+            pool.Add(first, second);
+
+            Assert.Equal(2, added);
+            Assert.Equal(1, pool.RunningTasksCount);
+            Assert.Equal(TaskState.tsQueuedToRun, second.TaskState);
+            Assert.Same(second, pool.FindTaskByID(second.Id));
+            Assert.True(WaitFor(() => first.TaskState == TaskState.tsFinished && TaskStates.IsRunning(second.TaskState)));
+
+            pool.Stop(second);
+            Assert.True(WaitFor(() => second.TaskState == TaskState.tsStopped && pool.RunningTasksCount == 0));
+            var completed = new List<ITask>();
+            pool.CompletedTasksInterlockedAccess((tasks, filter) => completed.AddRange(tasks), null);
+            Assert.Equal(new ITask[] { first, second }, completed);
+        }
+
+        [Fact]
+        public void AWaitingTaskStoppedOrDeletedNeverStarts()
+        {
+            var pool = new TaskPool(1);
+            var running = new TestTask("running", 0);
+            var waiting = new TestTask("waiting", 0);
+            var deleted = new List<int>();
+            pool.TaskDeleted += id => deleted.Add(id);
+            pool.Add(running, waiting);
+
+            pool.Stop(waiting);
+            Assert.Equal(TaskState.tsStopped, waiting.TaskState);
+            pool.Delete(waiting);
+            Assert.Equal(new[] { waiting.Id }, deleted);
+            Assert.Null(pool.FindTaskByID(waiting.Id));
+            Assert.False(pool.CheckRunningIndexTasks());
+
+            pool.Dispose();
+            Assert.True(WaitFor(() => running.TaskState == TaskState.tsStopped));
+            Assert.Equal(TaskState.tsStopped, waiting.TaskState);
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(10))
+                    return false;
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+    }
+}
