@@ -1192,7 +1192,7 @@ namespace P2CDatabase
 				              	{
 				              		GroupCount count = new GroupCount();
 				              		count.GroupId = (int)reader["Group_Id"];
-				              		count.Count = (int)reader["Count"];
+				              		count.Count = Convert.ToInt32(reader["Count"]);
 				              		res.Add(count);
 				              	}
 				              });
@@ -1794,7 +1794,7 @@ namespace P2CDatabase
 			{
 				return 0;
 			}
-			return (int)obj;
+			return Convert.ToInt32(obj);
 		}
 		
 		public int GetBookmarkFolderCount()
@@ -1806,7 +1806,7 @@ namespace P2CDatabase
 			{
 				return 0;
 			}
-			return (int)obj;
+			return Convert.ToInt32(obj);
 		}
 		
 		#region Attached data

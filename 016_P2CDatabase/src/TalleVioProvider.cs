@@ -383,7 +383,7 @@ namespace P2CDatabase
             {
                 while (reader.Read())
                 {
-                    hashesCount = (int)reader["Count"];
+                    hashesCount = Convert.ToInt32(reader["Count"]);
                 }
             });
             return hashesCount;

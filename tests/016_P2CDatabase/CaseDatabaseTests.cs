@@ -126,6 +126,8 @@ namespace Security.Tests.P2CDatabase
             Assert.Equal(Bookmark.BookmarkDataType.MESSAGE, read.DataType);
             Assert.Equal("7", read.DataProperties.Single().Value);
             Assert.Equal("Inbox", Assert.Single(p.GetBookmarkFolders(folder)).Name);
+            Assert.Equal(2, p.GetBookmarkCount());
+            Assert.Equal(2, p.GetBookmarkFolderCount());
 
             p.DeleteBookmarkFolder(folder);
             Assert.Equal("Root note", Assert.Single(p.GetAllBookmarks()).Name);
