@@ -7,8 +7,6 @@ using P2CModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using UtilsLib.Utills;
-using UtilsLib.Utills.Ports;
-using UtilsLib.Managers;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using Microsoft.Win32;
@@ -16,8 +14,6 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using CommanderControlLib.Images;
 using System.Net.NetworkInformation;
-using CommanderControlLib.ExecutePlugin;
-using Elegant.Auxilary;
 using CommanderControlLib.Managers;
 using dorlafen.Interfaces.Gui;
 using Tarpan.Common;
@@ -63,7 +59,7 @@ namespace CommanderControlLib
         {
             #region IGuiManager Members
 
-            public IImageKeeper ImageKeeper
+            public dorlafen.Interfaces.Gui.IImageKeeper ImageKeeper
             {
                 get { return Common.ImageKeeper; }
             }
@@ -124,7 +120,7 @@ namespace CommanderControlLib
         /// Each control's text is looked up by the prefix joined to the control name, so renaming a
         /// control changes the resource key it reads.
         /// </summary>
-        internal static void GetHeaderFromResources(String prefics, Control[] controls)
+        internal static void GetHeaderFromResources(String prefics, params Control[] controls)
         {
             foreach (Control control in controls)
             {
@@ -165,7 +161,7 @@ namespace CommanderControlLib
             get { return Model.MainModel; }
         }
 
-        internal static Resources.ResourceManager ResourceManager
+        internal static P2CModel.Resources.ResourceManager ResourceManager
         {
             get { return Model.MainModel.ResourceManager; }
         }

@@ -200,3 +200,32 @@ public delegate void ViewerFocusChangeDelegate(SelectViewerMenu viewerType, bool
 public delegate void ViewerItemSelectedDelegate(SelectViewerMenu viewerType, int countItemSelected);
 
 public delegate void ViewerTextChangeDelegate(SelectViewerMenu viewerType, bool isEnabel);
+
+public delegate bool AddNewCaseDelegate();
+
+public delegate bool AddNewEvidenceDelegate();
+
+public delegate void ApplicationMenuCommandClickDelegate(CaseAction caseAction);
+
+public delegate void CloseApplicationDelegate();
+
+public delegate void CloseIndexReportDelegate();
+
+public delegate void DefaultEventDelegate(object sender, EventArgs e);
+
+public delegate void DeleteAllBookmarkEventDelegate(object sender, EventArgs e);
+
+public delegate void CheckCasePermissionsDelegate(ObjectRef<bool> result);
+
+public delegate void CheckIsHideEmptyFoldersDelegate(ObjectRef<bool> isHideEmptyFolders);
+
+public delegate void DockContentChangedDelegate(IDocumentContent dockContent);
+
+public delegate void ActiveTreeViewChangedDelegate(ITreeControl treeControl);
+
+public delegate void BranchTreeDelegate(INode node, int id, int parentId);
+
+
+public delegate void OpenSearchDelegate(INodeCollection nodes);
+
+public delegate void AddThumbnailDelegate(IDetectingNode node);

@@ -12,6 +12,8 @@ namespace CommanderControlLib
 
 		int GetIconIndexLarge(string name);
 
+		System.Drawing.Image GetImageEx(string name);
+
 		/// <summary>
 		/// The key is returned and added reports through ref whether a new image went in, so the
 		/// same data can be added twice without a second entry.

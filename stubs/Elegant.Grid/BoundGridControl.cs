@@ -12,6 +12,13 @@ namespace Elegant.Grid
     /// </summary>
     public class BoundGridControl : GridControlBase
     {
+        public BoundGridControl()
+        {
+            View.SelectionChanged += delegate { if (SelectionChanged != null) SelectionChanged(this, EventArgs.Empty); };
+        }
+
+        public event EventHandler SelectionChanged;
+
         public object DataSource
         {
             get { return View.DataSource; }

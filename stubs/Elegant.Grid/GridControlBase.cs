@@ -74,6 +74,16 @@ namespace Elegant.Grid
             View.ColumnHeaderMouseClick += View_ColumnHeaderMouseClick;
             View.DataError += delegate (object s, DataGridViewDataErrorEventArgs e) { e.ThrowException = false; };
             View.MouseDown += delegate (object s, MouseEventArgs e) { OnMouseDown(e); };
+            View.MouseUp += delegate (object s, MouseEventArgs e) { OnMouseUp(e); };
+            View.DoubleClick += delegate { OnDoubleClick(EventArgs.Empty); };
+            View.KeyUp += delegate (object s, KeyEventArgs e) { OnKeyUp(e); };
+            View.CellFormatting += View_CellFormatting;
+            View.ColumnWidthChanged += delegate (object s, DataGridViewColumnEventArgs e)
+            {
+                Column column = ColumnOf(e.Column.Index);
+                if (column != null && ColumnWidthChanged != null)
+                    ColumnWidthChanged(this, new ColumnEventArgs(column));
+            };
             Controls.Add(View);
         }
 
@@ -115,6 +125,24 @@ namespace Elegant.Grid
         /// A click on a column header: the header cell and the point in grid coordinates.
         /// </summary>
         public event Action<object, Cell, Point> ColumnHeaderClicked;
+        /// <summary>
+        /// A cell is about to be drawn; handlers may change its style (colours, font, left image).
+        /// </summary>
+        public event EventHandler<ModifyCellStyleEventArgs> ModifyCellStyle;
+        /// <summary>
+        /// A cell's value is about to be shown; handlers may give the text to show.
+        /// </summary>
+        public event EventHandler<CellDataEventArgs> ModifyCellDisplayValue;
+        public event EventHandler<ColumnEventArgs> ColumnWidthChanged;
+
+        /// <summary>
+        /// The cell at a point in grid coordinates, or null.
+        /// </summary>
+        public Cell GetCellAt(Point p)
+        {
+            DataGridView.HitTestInfo hit = View.HitTest(p.X, p.Y);
+            return hit.Type == DataGridViewHitTestType.Cell ? CellAt(hit.RowIndex, hit.ColumnIndex) : null;
+        }
 
         /// <summary>
         /// The cell with the focus, or null; setting null removes the focus.
@@ -222,6 +250,20 @@ namespace Elegant.Grid
             ColumnHeaderClicked(this, new ColumnHeaderCell(this, column), new Point(r.X + e.X, r.Y + e.Y));
         }
 
+        private void View_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            Cell cell = ModifyCellDisplayValue == null ? null : CellAt(e.RowIndex, e.ColumnIndex);
+            if (cell == null)
+                return;
+            var args = new CellDataEventArgs(cell);
+            ModifyCellDisplayValue(this, args);
+            if (!ReferenceEquals(args.NewValue, cell.DataValue))
+            {
+                e.Value = Convert.ToString(args.NewValue);
+                e.FormattingApplied = true;
+            }
+        }
+
         private ICellContentViewer Viewer(Type type)
         {
             ICellContentViewer viewer;
@@ -245,6 +287,8 @@ namespace Elegant.Grid
             if (cell == null)
                 return;
             CellStyle style = cell.GetInheritedStyleClone();
+            if (ModifyCellStyle != null && e.RowIndex >= 0)
+                ModifyCellStyle(this, new ModifyCellStyleEventArgs(cell, style));
             Type viewerType = style is TextCellStyle ? ((TextCellStyle)style).CustomContentViewerType
                 : style is ColumnHeaderCellStyle ? ((ColumnHeaderCellStyle)style).CustomContentViewerType : null;
             var text = style as TextCellStyle;

@@ -14,6 +14,8 @@ namespace Elegant.Grid
             {
                 return Find(c => c.Column == column);
             }
+
+            public Cell this[Column column] { get { return FindByColumn(column); } }
         }
 
         private readonly CellCollection children = new CellCollection();

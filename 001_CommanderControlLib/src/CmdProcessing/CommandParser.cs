@@ -119,7 +119,7 @@ namespace CommanderControlLib.CmdProcessing
                         case "/create":
                             casePath = cmdOption.CommandParameter;
                             if (File.Exists(casePath))
-                                casePath = FileUtil.CreateUniqueFileName(casePath);
+                                casePath = NameChecker.CreateUniqueFileName(casePath);
                             createCase = true;
                             break;
 

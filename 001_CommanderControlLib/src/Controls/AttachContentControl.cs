@@ -10,7 +10,6 @@ using CommanderControlLib.Forms;
 using CommanderControlLib.NodeControls;
 using CommanderControlLib.NodeControls.ContextMenus;
 using CommanderControlLib.NodeControls.ListControls;
-using Common;
 using BraviDex.Controls;
 using DevExpress.XtraEditors;
 using P2CModel;
@@ -19,7 +18,9 @@ using P2CModel.NodesLogic;
 using dorlafen.Interfaces;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.SQLite;
+using P2CModel.Model;
 
+using static CommanderControlLib.Common;
 namespace CommanderControlLib.Controls
 {
     public class AttachContentControl : XtraUserControl, IDockViewer, IDockPanel

@@ -9,6 +9,7 @@ using P2CModel.NativeWrappers;
 using P2CModel.Tasks.Helpers;
 
 using VXPLibrary;
+using ViewersLib.Generic.Utils;
 
 namespace CommanderControlLib.Controls
 {

@@ -1,7 +1,7 @@
 using System;
-using Common;
 using WeifenLuo.WinFormsUI.Docking;
 
+using static CommanderControlLib.Common;
 namespace CommanderControlLib.Controls
 {
     /// <summary>

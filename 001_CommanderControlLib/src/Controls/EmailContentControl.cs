@@ -11,7 +11,6 @@ using CommanderControlLib.NodeControls.ContextMenus;
 using CommanderControlLib.NodeControls.ListControls;
 using CommanderControlLib.NodeControls.SelectProcessors;
 using DevExpress.XtraEditors;
-using Elegant.Ui;
 using P2CModel;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
@@ -24,7 +23,7 @@ using UtilsLib.Utills;
 using Control = System.Windows.Forms.Control;
 using BraviDex.Controls;
 using BraviDex.Controls.Email;
-using BraviDex.Controls.ListViewSorted;
+using static BraviDex.Controls.ListViewSorted;
 
 namespace CommanderControlLib.Controls
 {
@@ -1226,7 +1225,7 @@ namespace CommanderControlLib.Controls
                     {
                         Trace.WriteLine(
                             Common.ResourceManager.GetHeader("Warning"),
-                            string.Format("Could not find start index for selection recipient \"{0}\"", recData.Recipient.Name));
+                            string.Format("Could not find start index for selection recipient \"{0}\"", recData.Recipient.EmailName));
 
                         return;
                     }

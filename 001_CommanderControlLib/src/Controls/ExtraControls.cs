@@ -1,11 +1,7 @@
 using System.Windows.Forms;
 using CommanderControlLib.NodeControls.TreeControls;
-using Elegant.AppAuxilary;
-using P2CDatabase.Model.Settings;
-using P2CModel.Autorization;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
-using Tarpan.Common.Model;
 
 namespace CommanderControlLib.Controls
 {

@@ -4,14 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using CommonControlLib;
 using P2CModel;
-using P2CModel.Helpers;
 using P2CModel.Model;
-using P2CModel.Nodes.Folders;
 using P2CModel.Nodes.Types;
 using P2CModel.NodesLogic;
-using Elegant.Ui;
 
 namespace CommanderControlLib.Controls
 {

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using CommanderControlLib.Controls.Search;
 using CommanderControlLib.Controls.Search.Tabs;
 using CommanderControlLib.Managers;
-using Common;
 
+using static CommanderControlLib.Common;
 namespace CommanderControlLib.Controls
 {
     public class KeywordSearchControl : SearchControlBase

@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Common;
 using GlacialComponents.Controls.GlacialTreeList;
 using GlacialComponents.Controls.GTLTools;
 using CommanderControlLib.NodeControls.TreeControls;
-using P2CUI.TreeMap;
 
 
 namespace CommanderControlLib.Controls
@@ -27,8 +25,8 @@ namespace CommanderControlLib.Controls
         {
             this.columnItems.CheckBoxStyle = GTLCheckBoxTypes.TriStateCheckBoxes;
             this.columnItems.CheckBoxes = true;
-            this.CheckBoxImageList = ImageKeeper.CheckBoxesIconsList;
-            this.PlusMinusImageList = ImageKeeper.PlusMinusImagesList;
+            this.CheckBoxImageList = Common.ImageKeeper.CheckBoxesIconsList;
+            this.PlusMinusImageList = Common.ImageKeeper.PlusMinusImagesList;
             this.ShowRootLines = false;
             Common.SetCommonFormOptions(this);
         }
@@ -83,7 +81,7 @@ namespace CommanderControlLib.Controls
                     // Walks up to the root, copying each ancestor's state from the model, which
                     // may be indeterminate after a partial change below it.
                     for (BaseTreeNode parent = node.ParentNode as BaseTreeNode; parent != null; parent = parent.ParentNode as BaseTreeNode)
-                        parent.CheckState = parent.INode.CheckState;
+                        parent.CheckState = (CheckState)parent.INode.CheckState;
                 }
                 finally
                 {

@@ -10,14 +10,12 @@ using P2CModel.NodesLogic;
 
 using UtilsLib.Generic;
 using UtilsLib.PropertyUtils;
-using UtilsLib.Value;
 using UtilsLib.Utills;
 using System.IO;
 using P2CModel.NativeWrappers;
 
 using P2CModel.Tasks.Storage;
 
-using File = P2CModel.Nodes.File;
 using P2CStorage = P2CModel.NativeWrappers.StorageWrapper;
 using System.ComponentModel;
 using System.ComponentModel.Design;

@@ -5,13 +5,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using BraviDex.Controls;
-using BraviDex.Controls.ListViewSorted;
+using static BraviDex.Controls.ListViewSorted;
 
-using Common;
 using P2CModel.Tasks;
 using P2CModel.Tasks.Storage;
-using CommanderControlLib.Utils;
 
+using static CommanderControlLib.Common;
 namespace CommanderControlLib.Controls
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CommanderControlLib.NodeControls.TreeControls;
-using Tarpan.Common.Model;
 
 namespace CommanderControlLib.Controls
 {

@@ -2,29 +2,17 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using mm.GUI;
-using Common;
-using TreeViewAdv.Tree;
 using CommanderControlLib.Managers;
 using UtilsLib.Utills;
-using TreeViewAdv.Tree.Grid.Columns;
-using Common.Model;
-using Common.Model.DataObjects;
 using CommanderControlLib.Views;
-using CommanderControlLib.Utills;
-using TreeViewAdv.Tree.NodeControls;
 using P2CModel.NativeWrappers;
 using dorlafen.Controls.Forms;
 using System.Drawing.Imaging;
-using DevExpress.XtraBars.ToolbarForm;
 using P2CModel;
 using CommanderControlLib.Forms;
-using Common.Model.Registry;
-using P2CModel.KeywordsSearching;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Views;
-using CommanderControlLib.Localisation;
-using Common.Localisatiion;
 
 namespace CommanderControlLib.EventProcessors
 {
@@ -40,6 +28,23 @@ namespace CommanderControlLib.EventProcessors
 
 		private MountManagerLoader loader;
 		private XtraUserControl control;
+
+		/// <summary>
+		/// Without the mount driver no loader can be built; loader then stays null.
+		/// </summary>
+		public MountStorageControler(Form parentForm, DocumentTabManager documentTabManager)
+		{
+			this.parentForm = parentForm;
+			this.documentTabManager = documentTabManager;
+			try
+			{
+				loader = new MountManagerLoader(this, UacLauncher.IsRunAsAdmin());
+			}
+			catch(Exception exc)
+			{
+				System.Diagnostics.Trace.WriteLine(exc);
+			}
+		}
 		
 		/// <summary>
 		/// Subscriptions are forwarded to the loader and not stored here, so any made while loader

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using System.Resources;
 using System;
-using Common;
-using Common.Model;
 
 namespace CommanderControlLib.Forms
 {

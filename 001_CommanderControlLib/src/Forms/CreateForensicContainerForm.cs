@@ -3,17 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Common;
 using DevExpress.XtraEditors;
-using TreeViewAdv.Tree.Arguments;
-using TreeViewAdv.Tree.Columns;
-using TreeViewAdv.Tree;
-using CommanderControlLib.Utills;
-using Common.Model.DataObjects;
-using Tarpan.Common.Controls;
-using DevExpress.XtraEditors.DXErrorProvider;
 using P2CModel.NativeWrappers;
 using UtilsLib.Utills;
+using static CommanderControlLib.Common;
 
 namespace CommanderControlLib.Forms
 {

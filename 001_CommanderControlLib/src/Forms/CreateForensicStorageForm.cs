@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
-using CommanderControlLib.Model;
 using P2CModel.NativeWrappers;
-using P2CTypes.Utils;
 using UtilsLib.Utills;
 using mm.GUI;
-using Common=CommanderControlLib.Model.Common;
+using Common = CommanderControlLib.Common;
 
 namespace CommanderControlLib.Forms
 {
@@ -474,7 +472,7 @@ namespace CommanderControlLib.Forms
                     if( _mountMangerLoader.ListMountPoints.ContainsKey( mount ) )
                     {
                         mm.GUI.MountControler.DiskColection.Disk d = _mountMangerLoader.ListMountPoints[mount] as mm.GUI.MountControler.DiskColection.Disk;
-                        if( d != null && d.sourceType == SourceType.p2s )
+                        if( d != null && d.sourceType == SourceType.Storage )
                         {
                             cmb_mount_point.Items.Add( d.mountPoint );
                         }

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using CommanderControlLib.Controls.SettingsPages.NEMXControls;
-using P2CModel.PluginContexts.NEMXContext;
+using static P2CModel.PluginContexts.NEMXContext;
 using System.Drawing;
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;

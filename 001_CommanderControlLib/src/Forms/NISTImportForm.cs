@@ -54,7 +54,7 @@ namespace CommanderControlLib.Forms
         {
             try
             {
-                Model.MainModel.DataProviderManager.ProcessException += new ProcessExceptionDelegate(DataProvider_ProcessException);
+                Model.MainModel.DataProviderManager.ProcessException += new dorlafen.Interfaces.ProcessExceptionDelegate(DataProvider_ProcessException);
                 Model.MainModel.DataProviderManager.NISTProgress += new NISTProgressDelegate(DataProvider_NISTProgress);
                 Model.MainModel.DataProviderManager.NISTError += new NISTErrorDelegate(DataProvider_NISTError);
 
@@ -78,7 +78,7 @@ namespace CommanderControlLib.Forms
                 // stop waiting once the import has returned or failed.
                 waitTillEnd.Set();
 
-                Model.MainModel.DataProviderManager.ProcessException -= new ProcessExceptionDelegate(DataProvider_ProcessException); ;
+                Model.MainModel.DataProviderManager.ProcessException -= new dorlafen.Interfaces.ProcessExceptionDelegate(DataProvider_ProcessException); ;
                 Model.MainModel.DataProviderManager.NISTProgress -= new NISTProgressDelegate(DataProvider_NISTProgress);
                 Model.MainModel.DataProviderManager.NISTError -= new NISTErrorDelegate(DataProvider_NISTError);
 

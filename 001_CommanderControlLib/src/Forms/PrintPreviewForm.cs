@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Commander;
 using CommanderControlLib.Printing;
-using Commander.LogsHandling;
 using P2CModel.NodesLogic;
 
 namespace CommanderControlLib.Forms

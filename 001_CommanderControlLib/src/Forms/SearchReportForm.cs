@@ -130,7 +130,7 @@ namespace CommanderControlLib.Forms
 
                     // The folder is named after the active case node's path. The text box then
                     // holds the final folder, which DestinationPath returns to the caller.
-                    textBoxDest.Text = FileUtil.CreateUniqueFolderName(textBoxDest.Text + folderName);
+                    textBoxDest.Text = NameChecker.CreateUniqueDirName(textBoxDest.Text + folderName);
                     textBoxDest.Text += "\\";
                 }
                 else

@@ -14,12 +14,10 @@ using UtilsLib.Generic;
 using CommanderControlLib.NodeControls.StorageFactories.NEMX.Calendar;
 using P2CModel.Nodes.Storage.NEMX.Calendar;
 using P2CModel.Nodes.Storage.NEMX.Task;
-using CommanderControlLib.NodeControls.StorageFactories.NEMX.Task;
 using P2CModel.Nodes.Storage.NEMX;
 using CommanderControlLib.NodeControls.StorageFactories.NEMX;
 using P2CModel.Nodes.Storage.NEMX.Contacts;
 using CommanderControlLib.NodeControls.StorageFactories.NEMX.Contacts;
-using CommanderControlLib.NodeControls.StorageFactories.Advanced_SA;
 
 namespace CommanderControlLib.NodeControls
 {

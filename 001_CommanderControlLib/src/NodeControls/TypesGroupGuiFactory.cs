@@ -1,7 +1,6 @@
 using P2CModel.Nodes.Types;
 using P2CModel.NodesLogic;
 using CommanderControlLib.NodeControls.GridControls;
-using CommanderControlLib.NodeControls.GridControls.Types;
 using CommanderControlLib.NodeControls.ContextMenus;
 using CommanderControlLib.Views;
 using CommanderControlLib.NodeControls.SelectProcessors;

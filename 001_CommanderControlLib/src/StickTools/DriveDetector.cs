@@ -36,6 +36,37 @@ namespace StickTools
 				NativeMethods.AddMessageFilter(this);
 		}
 
+		/// <summary>
+		/// For a window that passes its messages to WndProc; no message filter goes in.
+		/// </summary>
+		public DriveDetector(Control control)
+			: this(false)
+		{
+		}
+
+		public event DriveDetectorEventHandler DeviceArrived
+		{
+			add { DeviceArrivedMethod += value; }
+			remove { DeviceArrivedMethod -= value; }
+		}
+
+		public event DriveDetectorEventHandler DeviceRemoved
+		{
+			add { DeviceRemovedMethod += value; }
+			remove { DeviceRemovedMethod -= value; }
+		}
+
+		private DriveDetectorEventHandler DeviceArrivedMethod = delegate { };
+		private DriveDetectorEventHandler DeviceRemovedMethod = delegate { };
+
+		/// <summary>
+		/// Takes a message of the window given to the constructor.
+		/// </summary>
+		public void WndProc(ref Message m)
+		{
+			WaitForMessage(m);
+		}
+
         /// <summary>
         /// A null list means a drive went away; anything else is a drive arriving.
         /// </summary>
@@ -43,8 +74,7 @@ namespace StickTools
         {
             // Stored before the events are raised so handlers can read the current letter.
             DriveLetter = drivesList;
-            // Both events are invoked with no null check, so each needs a handler before a drive
-            // changes.
+            // Both events start with an empty handler, so a change with no subscriber is harmless.
             if (DriveLetter != null)
                 DeviceArrivedMethod(this, new DriveDetectorEventArgs(DriveLetter));
             else

@@ -3,30 +3,20 @@ using DevExpress.XtraBars.Ribbon;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using CommanderControlLib.NodeControls.SelectProcessors;
-using DevExpress.XtraSpreadsheet.Menu;
 using P2CModel.Model;
-using P2CModel.Forms.SelectDatabase;
-using P2CModel.Forms.UpdateDatabase;
-using P2CModel.Logic;
-using P2C.ForensicsLog;
 using System.Drawing.Imaging;
 using P2CModel.Nodes.Hashes;
 using BraviDex;
 using DevExpress.XtraEditors;
 using P2CModel.NativeWrappers;
 using UtilsLib;
-using P2CDatabase;
 using System.Security.Cryptography;
 using CommanderControlLib.NodeControls;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes;
-using CommanderControlLib.ViewersControl;
-using P2CModel.P2CLogger.Source;
 using System.ComponentModel;
 using System.Drawing;
 using CommanderControlLib.Forms;
-using P2CModel.Cmd.Framework;
-using P2C.ForensicsLog.Export;
 
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using DevExpress.XtraBars.Ribbon;
 using System.Windows.Forms;
-using P2CModel.P2CLogger.Source;
 using P2CModel.Model;
 using System.Drawing;
 using DevExpress.XtraEditors;

@@ -1,6 +1,5 @@
 using System;
 using DevExpress.XtraBars.Ribbon;
-using P2CModel.P2CLogger.Source;
 
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

@@ -6,7 +6,6 @@ using P2CModel.NodesLogic;
 using P2CModel.Nodes;
 using CommanderControlLib.Controls;
 using System;
-using P2CModel.P2CLogger.Source;
 
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

@@ -5,17 +5,10 @@ using CommanderControlLib.NodeControls.SelectProcessors;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
-using DevExpress.XtraSpreadsheet.Menu;
-using P2C.ForensicsLog;
-using P2C.ForensicsLog.Export;
-using P2CModel.Forms.SelectDatabase;
-using P2CModel.Forms.UpdateDatabase;
-using P2CModel.Logic;
 using P2CModel.Model;
 using P2CModel.Nodes;
 using P2CModel.Nodes.Hashes;
 using P2CModel.NodesLogic;
-using P2CModel.P2CLogger.Source;
 using System.Windows.Forms;
 
 

@@ -7,7 +7,6 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Docking;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
-using P2CModel.P2CLogger.Source;
 
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

@@ -9,8 +9,6 @@ using P2CTypes;
 using RennoVia.Controls;
 using CommanderControlLib.Forms;
 using DevExpress.XtraBars;
-using P2CModel.P2CLogger.Source;
-using RennoVia.IconComboBox;
 using System.Drawing;
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

@@ -1,7 +1,6 @@
 using System;
 using DevExpress.XtraBars.Ribbon;
 using P2CModel.Model;
-using P2CModel.P2CLogger.Source;
 using DevExpress.XtraBars;
 
 namespace CommanderControlLib.ToolBarButtonsObjects

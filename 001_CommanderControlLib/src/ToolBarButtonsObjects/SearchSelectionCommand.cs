@@ -4,10 +4,8 @@ using CommanderControlLib.Controls.Search;
 using CommanderControlLib.NodeControls.SelectProcessors;
 using GlacialComponents.Controls.GlacialTreeList;
 using System.Windows.Forms;
-using CommanderControlLib.DevExpresscontrol;
 using CommanderControlLib.NodeControls;
 using P2CTypes;
-using CommanderControlLib.PresenterControl;
 
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

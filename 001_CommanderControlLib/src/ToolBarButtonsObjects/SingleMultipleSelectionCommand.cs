@@ -3,7 +3,6 @@ using DevExpress.XtraBars.Ribbon;
 using CommanderControlLib.NodeControls;
 using P2CTypes;
 using CommanderControlLib.NodeControls.ContextMenus;
-using CommanderControlLib.PresenterControl;
 using P2CModel.NodesLogic;
 
 namespace CommanderControlLib.ToolBarButtonsObjects

@@ -3,7 +3,6 @@ using CommanderControlLib.NodeControls.SelectProcessors;
 using DevExpress.XtraBars.Ribbon;
 using P2CModel.Nodes;
 using P2CModel.NodesLogic;
-using P2CModel.P2CLogger.Source;
 
 namespace CommanderControlLib.ToolBarButtonsObjects
 {

@@ -10,14 +10,13 @@ using UtilsLib.Generic;
 using P2CModel;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
-using P2CModel.SubscribersLogic;
 
 namespace CommanderControlLib.Views
 {
     /// <summary>
 	/// View showing the audit log of a node.
 	/// </summary>
-	public class AuditLogView : BaseView, ITableView
+	public partial class AuditLogView : BaseView, ITableView
 	{        
 		private INode activeNode;
         private CommanderControlLib.Controls.AuditLogViewerControl viewerControl;

@@ -5,7 +5,6 @@ using P2CModel.NodesLogic;
 using BraviDex.Controls;
 using dorlafen;
 using CommanderControlLib.NodeControls;
-using P2CModel.NodesLogic.Categories;
 using System.Collections.Generic;
 using System.Drawing;
 using dorlafen.Interfaces;

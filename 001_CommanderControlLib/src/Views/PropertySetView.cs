@@ -5,7 +5,6 @@ using System.Text;
 using P2CModel;
 using Elegant.Grid;
 using P2CModel.NativeWrappers;
-using Elegant.Auxilary;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes.Storage.OLEStorage;
 using CommanderControlLib.NodeControls.SelectProcessors;

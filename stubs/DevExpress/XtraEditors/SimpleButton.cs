@@ -40,7 +40,7 @@ namespace DevExpress.XtraEditors
             if (Appearance.Options.UseBorderColor)
             {
                 FlatStyle = FlatStyle.Flat;
-                FlatAppearance.BorderColor = Appearance.BorderColor;
+                if (Appearance.BorderColor.A != 0) FlatAppearance.BorderColor = Appearance.BorderColor;
                 FlatAppearance.BorderSize = Appearance.BorderColor.A == 0 ? 0 : 1;
             }
         }

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Common;
-using CommanderControlLib.CommonUI;
 using P2CModel.Nodes.Storage.Registry;
 using P2CModel.NodesLogic;
 using SessionsWrapper;
-using TarpanLib;
-using UtilsLib.Filters;
 
 namespace CommanderControlLib.Controls.Registry
 {

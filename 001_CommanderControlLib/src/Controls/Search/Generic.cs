@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
-using Common;
 using P2CModel.Tasks.Helpers;
 using P2CModel.Model;
 using P2CModel.Utils;
 
+using static CommanderControlLib.Common;
 namespace CommanderControlLib.Controls.Search
 {
 	/// <summary>
@@ -116,7 +116,7 @@ namespace CommanderControlLib.Controls.Search
 		/// </summary>
 		/// <param name="containerName">Container ID, used as a prefix for control name</param>
 		/// <param name="controls">Array of controls</param>
-		public static void GetHeaderFromResources(string containerName, Control[] controls)
+		public static void GetHeaderFromResources(string containerName, params Control[] controls)
 		{
 			foreach (Control control in controls)
 				control.Text = Common.Model.ResourceManager.GetHeader(containerName + control.Name);

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CommanderControlLib.Components;
 using P2CModel.NativeWrappers;
 using System.Diagnostics;
 using P2CModel;
+using Model = P2CModel.Model;
 using UtilsLib.Utills;
 
 namespace CommanderControlLib.Controls.SettingsPages

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using P2CModel.Model.Model;
+using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using UtilsLib.Generic;
 

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Common = Elegant.Ui.Common;
-using Databases = Elegant.Ui.Databases;
 using System.Linq;
 using System.Text;
 using System.IO;
 using System.Windows.Forms;
-using ResourceManager = Elegant.Ui.Common.ResourceManager;
-using Config = Elegant.Ui.Common.Config;
+using static CommanderControlLib.Common;
 using P2CModel.NativeWrappers;
 using UtilsLib.Generic;
 using P2CTypes;

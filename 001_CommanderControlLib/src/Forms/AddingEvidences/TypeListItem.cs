@@ -1,6 +1,4 @@
-using Elegant.Ui;
-using Common = Elegant.Ui.Common;
-using ResourceManager = Elegant.Ui.Common.ResourceManager;
+using static CommanderControlLib.Common;
 
 namespace CommanderControlLib.Forms.AddingEvidences
 {

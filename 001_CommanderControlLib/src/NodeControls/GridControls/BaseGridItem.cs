@@ -115,7 +115,7 @@ namespace CommanderControlLib.NodeControls.GridControls {
 		/// <summary>
 		/// Строка
 		/// </summary>
-		public DataRow Row {
+		public System.Data.DataRow Row {
 			get { return this.row; }
 		}
 

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Elegant.Grid;
-using Elegant.Utils;
-using Elegant.SpreadSheet;
 using P2CModel.NodesLogic;
 
 namespace CommanderControlLib.NodeControls.GridControls

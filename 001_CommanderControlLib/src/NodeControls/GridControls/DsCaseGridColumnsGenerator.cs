@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using CommanderControlLib.NodeControls.GridControls.ContentViewers;
 using CommanderControlLib.NodeControls.GridControls.DSCase;
-using Common;
 using Elegant.Grid;
 using P2CModel.NodesLogic;
 

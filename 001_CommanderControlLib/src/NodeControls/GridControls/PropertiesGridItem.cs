@@ -1,7 +1,6 @@
 #define TRACE
 using System;
 using P2CModel.NodesLogic;
-using Common;
 using UtilsLib;
 using UtilsLib.PropertyUtils;
 

@@ -1,4 +1,4 @@
-using BraviDex.Controls.ListViewSorted;
+using static BraviDex.Controls.ListViewSorted;
 
 namespace CommanderControlLib.NodeControls.ListControls
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using CommanderControlLib.Views;
 using P2CModel.NodesLogic;
-using TarpanViewManager;
 
 namespace CommanderControlLib.NodeControls.ListControls
 {

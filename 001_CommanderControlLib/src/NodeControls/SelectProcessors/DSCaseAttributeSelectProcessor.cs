@@ -1,17 +1,8 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using P2CModel.NodesLogic;
-using P2CModel.Nodes.ModelingNodes;
-using UtilsLib.UIUtils;
-using P2CModel.Nodes.Design;
-using P2CDatabase.SerializeUtils;
 using UtilsLib;
 using System.Xml.Serialization;
-using UtilsLib.UIUtils.DataBoundControls;
-using P2CModel.Nodes.CommonNodes;
-using P2CModel.Types;
-using SimNodesExport;
-using P2CModel.Nodes.Design.Windows;
 using P2CModel.Nodes.Storage.DSCaseStorage;
 
 namespace CommanderControlLib.NodeControls.SelectProcessors

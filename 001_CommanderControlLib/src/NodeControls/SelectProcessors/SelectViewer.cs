@@ -26,7 +26,18 @@ namespace CommanderControlLib.NodeControls.SelectProcessors
         LogViewer,
         ChatViewer,
 		ExtractedText,
-		ExtractedTextAttach
+		ExtractedTextAttach,
+		// The names the main window's viewer toggles (012) use.
+		FileViewer = File,
+		FileAttachViewer = FileAttach,
+		SlackViewer = TextFileSlack,
+		HEX = Hex,
+		HEXAttach = HexAttach,
+		SlackHEX = HexFileSlack,
+		RTF = Email,
+		Image = Thumbnail,
+		Thumbnails = Thumbnail,
+		Log = LogViewer
 	}
 
 }

@@ -1,27 +1,10 @@
 using System;
 using CommanderControlLib.Forms;
-using CommanderControlLib.Forms.VisualizationForm.ViewModels;
 using CommanderControlLib.Views;
-using CommanderControlLib.Views.MainForm; 
-using DevExpress.Data.Filtering;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using Elegant;
-using Elegant.Auxilary;
-using P2CModel.Enums;
-using P2CModel.Managing;
 using P2CModel.Model;
-using P2CModel.Tasks.Analysis;
-using P2CModel.Tasks.Files;
-using P2CModel.Tasks.MessagePool;
-using P2CModel.Tasks.Tools;
-using P2CModel.Tasks.Tools.PhoneWork;
-using P2CModel.Tasks.Visualization;
-using P2CModel.Tasks.Visualization.InnerLink;
-using P2CModel.Tasks.Visualization.Visual2D;
-using UtilsLib.CopyAndPathFormer;
-using UtilsLib.CopyAndPathFormer.Visualization.Visual2D.Size;
-using XGraphLib;
 using System.Windows.Forms;
 
 namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePage

@@ -1,9 +1,7 @@
 using System;
 using CommanderControlLib.Forms;
-using CommanderControlLib.Views.MainForm;
 using DevExpress.XtraBars;
 using Elegant;
-using Elegant.Auxilary;
 using P2CModel.Model;
 
 namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePage

@@ -1,16 +1,10 @@
 using CommanderControlLib.Forms;
 using CommanderControlLib.Views;
-using CommanderControlLib.Views.MainForm;
 using DevExpress.XtraBars;
 using Elegant;
-using Elegant.Auxilary;
-using P2CModel.Managing;
 using P2CModel.Model;
-using P2CModel.Tasks.PostProcess.Hash;
-using P2CModel.Tasks.PostProcess.Hash.Access;
 using P2CModel.Tasks.Storage;
 using System.Windows.Forms;
-using DevExpress.XtraGrid.Views.Grid;
 
 namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarHashesPage
 {

@@ -1,11 +1,8 @@
 using System;
 using CommanderControlLib.Forms;
 using CommanderControlLib.Views;
-using CommanderControlLib.Views.MainForm;
 using DevExpress.XtraBars;
 using Elegant;
-using Elegant.Auxilary;
-using P2CModel.Managing;
 using P2CModel.Model;
 using P2CModel.Tasks.Storage;
 using System.Windows.Forms;

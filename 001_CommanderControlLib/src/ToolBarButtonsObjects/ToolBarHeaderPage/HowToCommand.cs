@@ -1,6 +1,5 @@
 using System;
 using CommanderControlLib.Forms;
-using CommanderControlLib.Views.MainForm;
 using DevExpress.XtraBars;
 using Elegant;
 using P2CModel.Model;

@@ -8,7 +8,6 @@ using CommanderControlLib.Forms;
 using System.Threading;
 using System.IO;
 using P2CModel.Tasks.Helpers;
-using dorlafen.Framework.Generic;
 
 namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarSearchPage
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CommanderControlLib.Controls.Search;
 using CommanderControlLib.Forms;
 using GlacialComponents.Controls.GlacialTreeList;
-using dorlafen.Framework.Generic;
+using UtilsLib.Generic;
 
 namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarSearchPage
 {

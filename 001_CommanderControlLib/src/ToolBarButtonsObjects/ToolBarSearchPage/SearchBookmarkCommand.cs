@@ -7,7 +7,7 @@ using CommanderControlLib.Forms;
 using dorlafen.Interfaces.CaseDB;
 using System.Text;
 using P2CModel.Tasks.Helpers;
-using dorlafen.Framework.Generic;
+using UtilsLib.Generic;
 
 
 namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarSearchPage

@@ -1,8 +1,6 @@
 using System;
 using P2CModel.NativeWrappers;
-using CommanderControlLib.Model;
 using P2CModel.NodesLogic;
-using P2CModel.Notifications;
 using P2CModel.Model;
 using P2CModel.Nodes;
 using mm.GUI;

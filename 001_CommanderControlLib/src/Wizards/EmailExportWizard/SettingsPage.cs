@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using P2CModel;
 using P2CModel.Tasks;
 using P2CModel.Tasks.Helpers;
-using Common;
 
 #endregion
 

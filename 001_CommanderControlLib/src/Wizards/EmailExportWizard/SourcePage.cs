@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Common;
-using TarpanClasses;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
 using P2CModel.Tasks.Helpers;

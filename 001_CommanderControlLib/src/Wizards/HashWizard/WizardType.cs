@@ -12,6 +12,10 @@ namespace CommanderControlLib.Wizards.HashWizard
         /// <summary>
         /// Tallevio md5 wizard
         /// </summary>
-        Tallevio
+        Tallevio,
+        /// <summary>
+        /// The name the hash wizard's pages use for NIST.
+        /// </summary>
+        Nist = NIST
 	}
 }

@@ -46,7 +46,7 @@ namespace CommanderControlLib.Wizards.NewWizard
 			}
 		}
 
-		public void AddPages(BasePage[] PagesToAdd)
+		public void AddPages(params BasePage[] PagesToAdd)
 		{
 			foreach (BasePage page in PagesToAdd)
 			{

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using CommanderControlLib.Wizards.NewWizard;
 using CommanderControlLib.Wizards.NewWizard.ExportWizard.FormatLogic;
-using P2CModel.Common;
 using P2CModel.NativeWrappers;
 using P2CModel.Utils;
 

@@ -4,14 +4,9 @@ namespace CommanderControlLib.Wizards.SearchWizard
     using CommanderControlLib.Wizards;
     using CommanderControlLib.Wizards.NewWizard;
     using DevExpress.XtraEditors;
-    using DevExpress.XtraEditors.DXErrorProvider;
-    using DevExpress.XtraEditors.Repository;
-    using DevExpress.XtraLayout;
-    using DevExpress.XtraLayout.Utils;
     using P2CModel;
     using P2CModel.Tasks;
     using P2CModel.Tasks.Helpers;
-    using P2CModel.Tasks.Restorer;
     using P2CModel.Tasks.Storage;
     using System;
     using System.Collections.Generic;
@@ -20,10 +15,6 @@ namespace CommanderControlLib.Wizards.SearchWizard
     using System.Drawing;
     using System.Windows.Forms;
     using P2CModel.NativeWrappers;
-    using Tarpan.Controls;
-    using Tarpan.Controls.GridList;
-    using Tarpan.Database.Core;
-    using Tarpan.Logger;
     using UtilsLib;
     using UtilsLib.Utills;
 

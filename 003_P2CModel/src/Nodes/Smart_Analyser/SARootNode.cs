@@ -33,14 +33,16 @@ namespace P2CModel.Nodes.Smart_Analyser
 
         /// <summary>
         /// Follows a backslash separated path of child names (compared without case) from the
-        /// root, reading each node on the way; null when a step is not found.
+        /// root, reading each node on the way; null when a step is not found. The requester is the
+        /// node asking while it reads its own children, which are listed already: it is not read again.
         /// </summary>
         public static INode OpenNodeByPath(INode root, string path, INode requester)
         {
             INode current = root;
             foreach (string step in path.Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                current.Read();
+                if (current != requester)
+                    current.Read();
                 INode next = null;
                 lock (current.Nodes)
                 {

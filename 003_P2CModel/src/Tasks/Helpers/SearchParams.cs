@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
@@ -497,7 +498,8 @@ namespace P2CModel.Tasks.Helpers
             StringBuilder attrs = new StringBuilder();
             try
             {
-                foreach (T atrEnum in Enum.GetValues(typeof(T)))
+                // Distinct: a value that has other names (the GUI's) is listed once.
+                foreach (T atrEnum in Enum.GetValues(typeof(T)).Cast<T>().Distinct())
                 {
                     int intVal = Convert.ToInt32(atrEnum);
                     // The test is "> 0", not "!= 0", so a member whose int value has the sign bit

@@ -25,6 +25,10 @@ namespace ViewersLib.Generic.Utils
             {
                 return m_string;
             }
+            set
+            {
+                m_string = value;
+            }
         }
 
         public override string ToString()

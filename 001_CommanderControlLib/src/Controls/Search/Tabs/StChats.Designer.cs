@@ -1,4 +1,3 @@
-using CommanderControlLib.Model;
 using P2CModel.Tasks.Helpers;
 using System.Windows.Forms;
 namespace CommanderControlLib.Controls.Search.Tabs

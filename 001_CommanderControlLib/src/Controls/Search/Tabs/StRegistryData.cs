@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using P2CModel.Managers;
 using P2CModel.Tasks.Helpers;
 using System.Linq;
 

@@ -10,7 +10,6 @@ namespace CommanderControlLib.NodeControls.GridControls.Chat
 
   using Elegant.Grid;
 
-  using Common;
   using System.Drawing;
 
 
@@ -85,7 +84,7 @@ namespace CommanderControlLib.NodeControls.GridControls.Chat
           if (cell != null && cell.Column == columnsGenerator.columnCheck && e.Button == MouseButtons.Left &&
             CommanderControlLib.NodeControls.GridControls.ContentViewers.CheckBoxContentViewer.InCheckBox(cell, e.Location))
           {
-            this.OnChangeCheck(cell.DataValue);
+            this.OnChangeCheck((DataValue)cell.DataValue);
           }
         }
       }

@@ -2,9 +2,9 @@ namespace CommanderControlLib.NodeControls.GridControls.ContentViewers
 {
   using P2CModel.NodesLogic;
 
+  using static CommanderControlLib.Common;
   using Elegant.Grid;
 
-  using Common;
   using System.Security.Policy;
 
   using System.Drawing;

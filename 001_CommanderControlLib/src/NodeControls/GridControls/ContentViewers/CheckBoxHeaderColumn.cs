@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Data;
 using Elegant.Grid;
 using System.Windows.Forms;
-using Elegant.Auxilary;
 using P2CModel.NodesLogic;
 
 namespace CommanderControlLib.NodeControls.GridControls.ContentViewers

@@ -1,8 +1,8 @@
 namespace CommanderControlLib.NodeControls.GridControls.ContentViewers
 {
   using P2CModel.NodesLogic;
+  using static CommanderControlLib.Common;
   using Elegant.Grid;
-  using Common;
 
   using System.Drawing;
 

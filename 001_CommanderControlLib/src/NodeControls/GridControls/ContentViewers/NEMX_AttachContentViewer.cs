@@ -1,7 +1,7 @@
+using static CommanderControlLib.Common;
 using System;
 using System.Drawing;
 using System.Diagnostics;
-using Common;
 using P2CModel.Nodes.Storage.NEMX;
 using Elegant.Grid;
 

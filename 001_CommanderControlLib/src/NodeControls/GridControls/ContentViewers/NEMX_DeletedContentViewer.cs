@@ -1,5 +1,5 @@
+using static CommanderControlLib.Common;
 using System.Drawing;
-using Common;
 using Elegant.Grid;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.NodesLogic;

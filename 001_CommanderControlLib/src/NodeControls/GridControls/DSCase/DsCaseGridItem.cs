@@ -1,24 +1,12 @@
+using static CommanderControlLib.Common;
 using System;
 using System.Drawing;
 using P2CModel.NodesLogic;
-using P2CModel.NodeControls.GridControls;
 using UtilsLib.PropertyUtils;
-using Common;
-using UtilsLib.UIUtils.DataBoundControls;
 using System.Windows.Forms;
 using Elegant.Grid;
 using CommanderControlLib.NodeControls.SelectProcessors;
-using MessageWindows;
-using BraviLixLibs.NodeControls;
 using P2CModel.Nodes.Storage.DSCaseStorage;
-using P2CCommonControls.CusomDataTable;
-using P2CModel.Nodes.Design;
-using P2CModel.Nodes.CommonNodes;
-using P2CModel.Nodes.DistributedApplication.Sessions;
-using P2CModel.Nodes.Simulation;
-using P2CDatabase.ElementsDBStructure;
-using P2CModel.Nodes.Construction;
-using P2CModel.Controls;
 namespace CommanderControlLib.NodeControls.GridControls.DSCase
 {
     /// <summary>

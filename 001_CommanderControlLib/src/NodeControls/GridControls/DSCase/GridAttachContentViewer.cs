@@ -1,16 +1,11 @@
+using static CommanderControlLib.Common;
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using UtilsLib;
 using System.Net.Mail;
-using UtilsLib.UIUtils.MessageWindows;
 using System.Drawing;
-using P2CModel.Nodes.Email;
-using UtilsLib.UIUtils;
-using P2CModel.Nodes.Design.Windows;
-using Common;
 using Elegant.Grid;
-using UtilsLib.UIUtils.DataBoundControls;
 using P2CModel.Nodes.Storage.DSCaseStorage;
 using P2CModel.NodesLogic;
 using CommanderControlLib.NodeControls.SelectProcessors;

@@ -3,11 +3,7 @@ using System.Windows.Forms;
 using Elegant.Grid;
 using UtilsLib;
 using System.Net.Mail;
-using UtilsLib.UIUtils.MessageWindows;
 using System.Drawing;
-using P2CModel.Nodes.Email;
-using UtilsLib.UIUtils;
-using P2CModel.Nodes.Design.Windows;
 
 namespace CommanderControlLib.NodeControls.GridControls.DSCase
 {

@@ -1,4 +1,3 @@
-using Common;
 using P2CModel.NodesLogic;
 using Elegant.Grid;
 using System.Windows.Forms;

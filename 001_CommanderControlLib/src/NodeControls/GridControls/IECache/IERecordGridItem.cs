@@ -3,7 +3,6 @@ using P2CModel.Nodes.Storage.IECache;
 using P2CModel.NodesLogic;
 using CommanderControlLib.NodeControls.GridControls;
 using Elegant.Grid;
-using Common;
 
 namespace CommanderControlLib.NodeControls.GridControls.IECache
 {

@@ -1,7 +1,6 @@
 using P2CModel.NodesLogic;
 using CommanderControlLib.Views;
 using CommanderControlLib.NodeControls.ContextMenus;
-using P2CModel.ReportManager;
 using CommanderControlLib.NodeControls.GridControls;
 using CommanderControlLib.NodeControls.SelectProcessors;
 using P2CModel.CounterLogic;

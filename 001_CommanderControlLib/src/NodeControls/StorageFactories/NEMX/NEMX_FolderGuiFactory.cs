@@ -1,10 +1,10 @@
-using CommanderControlLib.NodeControls.ContextMenus;
+using CommanderControlLib.NodeControls.TreeControls.NEMX;
 using CommanderControlLib.NodeControls.ContextMenus.Storage.NEMX;
+using CommanderControlLib.NodeControls.ContextMenus;
 using CommanderControlLib.NodeControls.GridControls;
 using CommanderControlLib.NodeControls.GridControls.NEMX;
 using CommanderControlLib.NodeControls.SelectProcessors;
 using CommanderControlLib.NodeControls.TreeControls;
-using CommanderControlLib.NodeControls.TreeControls.Nemx;
 using CommanderControlLib.Views;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.CounterLogic;

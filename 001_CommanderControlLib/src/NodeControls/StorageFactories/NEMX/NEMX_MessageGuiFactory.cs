@@ -1,11 +1,11 @@
-using CommanderControlLib.NodeControls.ContextMenus;
+using CommanderControlLib.NodeControls.TreeControls.NEMX;
 using CommanderControlLib.NodeControls.ContextMenus.Storage.NEMX;
+using CommanderControlLib.NodeControls.ContextMenus;
 using CommanderControlLib.NodeControls.GridControls;
 using CommanderControlLib.NodeControls.GridControls.NEMX;
 using CommanderControlLib.NodeControls.ListControls;
 using CommanderControlLib.NodeControls.SelectProcessors;
 using CommanderControlLib.NodeControls.TreeControls;
-using CommanderControlLib.NodeControls.TreeControls.NEMX;
 using CommanderControlLib.Views;
 using P2CModel;
 using P2CModel.Nodes.Storage.NEMX;

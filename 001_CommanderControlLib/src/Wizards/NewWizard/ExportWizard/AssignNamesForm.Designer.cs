@@ -6,11 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using P2CModel;
 using P2CModel.Nodes.Storage.NEMX;
-using P2CModel.Migration;
-using Elegant.Auxilary;
 using P2CModel.NodesLogic;
-using TarpanViewManager;
-using P2CModel.MailBoxes;
 using Elegant.Grid;
 
 namespace CommanderControlLib.Wizards.NewWizard.ExportWizard

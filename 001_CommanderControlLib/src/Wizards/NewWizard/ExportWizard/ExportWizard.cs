@@ -4,8 +4,6 @@ using System.IO;
 
 using System.Threading;
 using System.Windows.Forms;
-using dorlafen.Framework;
-using CommanderControlLib.UI;
 using P2CModel.NodesLogic;
 using System.Drawing;
 using dorlafen.Interfaces;
@@ -15,7 +13,7 @@ using P2CModel.Tasks.Helpers;
 using UtilsLib.Utills;
 
 using P2CModel.NativeWrappers;
-using P2CModel.Tasks.Storage.ExportTask;
+using static P2CModel.Tasks.Storage.ExportTask;
 using P2CModel;
 
 namespace CommanderControlLib.Wizards.NewWizard.ExportWizard

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using P2CModel.Tasks.Storage.IndexTask;
+using static P2CModel.Tasks.Storage.IndexTask;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
 using P2CTypes;

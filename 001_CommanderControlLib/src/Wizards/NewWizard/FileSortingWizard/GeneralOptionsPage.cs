@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using P2CModel.Tasks.Storage.IndexTask;
+using static P2CModel.Tasks.Storage.IndexTask;
 using DevExpress.XtraEditors;
 using P2CModel.NodesLogic;
 using P2CTypes;
@@ -57,7 +57,7 @@ namespace CommanderControlLib.Wizards.NewWizard.FileSortingWizard
             {
                 // Disk hashing can only apply when the node holds a node of type "FS"; otherwise
                 // it is cleared and locked.
-                if (!this.node.ContainsNodeType("FS"))
+                if (!NodeTypeAttribute.ContainsNodeType(this.node, "FS"))
                 {
                     this.checkBoxIndexDiskHash.Checked = false;
                     this.checkBoxIndexDiskHash.Enabled = false;
@@ -135,7 +135,7 @@ namespace CommanderControlLib.Wizards.NewWizard.FileSortingWizard
             {
                 // Disk hashing follows the file-content box only for nodes that contain "FS"; for
                 // other nodes LoadSettings has already locked it.
-                if (this.node.ContainsNodeType("FS"))
+                if (NodeTypeAttribute.ContainsNodeType(this.node, "FS"))
                     this.checkBoxIndexDiskHash.Enabled = this.checkEditSortData.Checked;
             }
             catch (Exception ex)

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using P2CModel.Tasks.Storage.IndexTask;
+using static P2CModel.Tasks.Storage.IndexTask;
 using UtilsLib;
 
 namespace CommanderControlLib.Wizards.NewWizard.FileSortingWizard

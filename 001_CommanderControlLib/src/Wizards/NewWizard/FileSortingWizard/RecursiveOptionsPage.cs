@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using P2CModel.NodesLogic;
-using P2CModel.Tasks.Storage.IndexTask;
+using static P2CModel.Tasks.Storage.IndexTask;
 
 
 namespace CommanderControlLib.Wizards.NewWizard.FileSortingWizard

@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using P2CModel.FileSystem;
-using P2CModel.LogicalNodes;
 using P2CModel.NodesLogic;
 using P2CModel.Reports;
 using P2CModel.Resources;
 using P2CModel.Tasks.Helpers;
 using System.Drawing;
 using Elegant.Grid;
-using Elegant.Auxilary;
 using CommanderControlLib.NodeControls.GridControls.ContentViewers;
 
 namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
@@ -240,6 +237,14 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
 			{
 				Common.ExplorerManager.OnProcessException(ex);
 			}
+		}
+
+		/// <summary>
+		/// A click may toggle an Include check; once it is applied, the header check box follows the rows.
+		/// </summary>
+		private void PropertiesGrid_MouseUp(object sender, MouseEventArgs e)
+		{
+			PropertiesGrid.BeginInvoke((MethodInvoker)delegate { columnInclude.UpdateCheckState(PropertiesGrid); PropertiesGrid.Invalidate(true); });
 		}
 
 		private void treeViewProperties_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)

@@ -10,7 +10,7 @@ using P2CModel.Nodes.Storage.DSCaseStorage;
 using P2CModel.Nodes.Types;
 using P2CModel.NodesLogic;
 using P2CModel.Reports;
-using P2CModel.Reports.ReportBase;
+using static P2CModel.Reports.ReportBase;
 using P2CModel.Model;
 using P2CTypes;
 using UtilsLib.Utills;
@@ -361,7 +361,7 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
                     oldFolderName = (currentCase.CaseNode as BaseContainerNode).Path;
 
                     // FixWinName makes the case path usable as a single Windows folder name.
-                    OutputPath = FileUtil.CreateUniqueFolderName(OutputPath + NameChecker.FixWinName(oldFolderName));
+                    OutputPath = NameChecker.CreateUniqueDirName(OutputPath + NameChecker.FixWinName(oldFolderName));
                     OutputPath += "\\";
                 }
                 else

@@ -5,7 +5,6 @@ namespace CommanderControlLib.NodeControls.GridControls.NEMX.Contacts
   using P2CModel.Nodes.Storage.NEMX.Contacts;
   using System.Collections.Generic;
   using Elegant.Grid;
-  using Common;
   using System.Data;
   using CommanderControlLib.NodeControls.GridControls.ContentViewers;
 

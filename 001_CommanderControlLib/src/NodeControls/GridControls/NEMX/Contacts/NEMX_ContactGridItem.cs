@@ -5,7 +5,6 @@ namespace CommanderControlLib.NodeControls.GridControls.NEMX.Contacts
 
   using System.Windows.Forms;
   using Elegant.Grid;
-  using Common;
 
   using System.Security.Cryptography;
   using System.Drawing;

@@ -1,5 +1,5 @@
-using CommanderControlLib.NodeControls.GridControls;
 using CommanderControlLib.NodeControls.GridControls.NEMX.Calendar;
+using CommanderControlLib.NodeControls.GridControls;
 using CommanderControlLib.NodeControls.TreeControls;
 using P2CModel.NodesLogic;
 

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using P2CModel.NodesLogic;
+
+namespace CommanderControlLib.NodeControls.SelectProcessors
+{
+    /// <summary>
+    /// A folder shows its properties and the thumbnails of its pictures.
+    /// </summary>
+    public class FolderSelectProcessor : StorageSelectProcessor
+    {
+        public override List<SelectViewer> GetSelectViewers(INode node)
+        {
+            var list = base.GetSelectViewers(node);
+            list.Add(SelectViewer.Thumbnail);
+            return list;
+        }
+    }
+}
