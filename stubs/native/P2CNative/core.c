@@ -24,7 +24,6 @@ nexc *DispatchNativeException(int status, int data) {
 
 /* ---- engine start, connections, processors ---- */
 static obj *mk(int kind) { obj *o = calloc(1, sizeof *o); o->kind = kind; return o; }
-typedef void (*log_cb)(const char16_t *msg);
 static struct { void *log, *error, *exc, *dongleFail, *dongleClose, *dongleFound, *conn[6]; int init; } g;
 static obj processor = { K_PROC };   /* one object serves as every processor of the one connection */
 
@@ -32,6 +31,11 @@ nexc *P2cGlobalInit(void *log, void *err, void *exc, void *dfail, void *dclose, 
     g.log = log; g.error = err; g.exc = exc; g.dongleFail = dfail; g.dongleClose = dclose; g.dongleFound = dfound; g.init = 1; return NULL;
 }
 nexc *P2cGlobalUninit(void) { g.init = 0; return NULL; }
+/* A line to the program's engine log, when full logging is on (SetLogOptions). */
+void p2c_log(const char *category, const char *msg) {
+    if (!(p2c_log_options & 1) || !g.log) return;
+    char16_t *m = u8to16(msg), *c = u8to16(category); ((void (*)(const char16_t *, const char16_t *))g.log)(m, c); free(m); free(c);
+}
 void RegisterConnectionCallbacks(void *on, void *off, void *cs, void *cls, void *na, void *da) {
     void *v[6] = { on, off, cs, cls, na, da }; memcpy(g.conn, v, sizeof v);
 }

@@ -28,4 +28,7 @@ enum { R_ROOT, R_FOLDER, R_FILE };
 typedef struct { int kind; char *path; int role; } storage;
 storage *st_new(const char *path, int role);
 int p2c_detect(p2c_stream *s, int *cat);
+extern int p2c_log_options;
+extern const char *p2c_folder_plugin;
+void p2c_log(const char *category, const char *msg);
 #endif

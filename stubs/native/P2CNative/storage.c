@@ -209,12 +209,13 @@ nexc *CanMountSource_StorageProcessor(void *self, void *ctx, const char16_t *src
 }
 nexc *GetPluginIdSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, str_cb cb) {
     char *p = u16to8(src); int d = isdir(p); free(p);
-    if (d) { char16_t *w = u8to16("storage_plugin"); cb(w, (int)u16len(w)); free(w); }
+    if (d) { char16_t *w = u8to16(p2c_folder_plugin); cb(w, (int)u16len(w)); free(w); }
     return NULL;
 }
 static nexc *mount(const char16_t *path, alloc_cb alloc) {
     void *st; nexc *e = GetFolderStorage(path, NULL, &st);
     if (e) return e;
+    p2c_log("Mount", ((storage *)st)->path);
     vdesc *d = alloc(1); d->p = st; d->type = vtStorage; return NULL;
 }
 nexc *CreateMountPoint_StorageProcessor(void *self, void *ctx, const char16_t *path, int type, alloc_cb alloc) { return mount(path, alloc); }

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using dorlafen.Interfaces.CaseDB;
+using P2CDatabase;
+using P2CModel.CounterLogic;
+using P2CModel.Model;
+using P2CModel.Nodes.Storage;
+using P2CModel.NodesLogic;
+using UtilsLib.Generic;
+using Xunit;
+
+namespace Security.Tests.P2CModel
+{
+    public class EvidenceTests
+    {
+        /// <summary>
+        /// Answers the program settings with their type's default, and a temp folder for paths.
+        /// </summary>
+        private class DefaultConfig : RealProxy
+        {
+            public DefaultConfig() : base(typeof(IConfig)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                Type type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object value = type == typeof(string) ? Path.GetTempPath()
+                    : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void AFolderAddedAsEvidenceIsReadBackThroughItsNodesStreamsAndCounters()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(Path.Combine(evidence, "sub"));
+            File.WriteAllText(Path.Combine(evidence, "sub", "note.txt"), "hello evidence");
+
+            Model model = Model.MainModel;
+            var errors = new List<Exception>();
+            model.ProcessException += errors.Add;
+            model.Init((IConfig)new DefaultConfig().GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            model.InitTaskPool(1);
+            Assert.Empty(errors);
+            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
+            model.ActiveCase = activeCase;
+
+            var mountPoint = new ObjectRef<MountPointNode>(null);
+            var connection = model.ConnectionManager.LocalConnection;
+            activeCase.CaseNode.CreateMountPoint(evidence, null, MountSourceType.FolderStandAlone, connection.IpAddress, connection.Port, null, mountPoint);
+
+            Assert.NotNull(mountPoint.Value);
+            INode folder = Find(mountPoint.Value, "sub");
+            INode file = Find(folder, "note.txt");
+            using (var stream = ((IFileStreamNode)file).GetFileRandomStream())
+                Assert.Equal("hello evidence", stream.ReadToEndEx());
+
+            var counter = (ICounterContainer)folder;
+            counter.ReadMessageCount();
+            Assert.Equal(1, counter.MessageCount);
+            Assert.Null(Find(mountPoint.Value, "missing.txt"));
+            model.ActiveCase = null;
+        }
+
+        private static INode Find(INode parent, string name)
+        {
+            parent.Read();
+            foreach (INode child in parent.Nodes)
+            {
+                if (child.Name == name)
+                    return child;
+                INode found = Find(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
+}
