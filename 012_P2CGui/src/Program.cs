@@ -24,7 +24,6 @@ using P2CModel.Model;
 using CommanderControlLib.Forms;
 using DevExpress.Skins;
 using DevExpress.UserSkins;
-using NamedPipeHelper;
 
 namespace P2CGui
 {
@@ -70,7 +69,7 @@ namespace P2CGui
 
 				CheckUserConfigFile();
 
-				SkinManager.Default.RegisterAssembly(typeof(P2cSkins).Assembly);
+				SkinManager.Default.RegisterAssembly(typeof(RenreRex).Assembly);
 
 				var arguments = new List<string>(args);
 				ParseArgumentList(arguments);
@@ -189,7 +188,7 @@ namespace P2CGui
 		private static Mutex CreateMainAppInstance()
 		{
 			bool tmp;
-			Mutex mutex = new Mutex(true, Common.AppInstanceMutexName, out tmp);
+			Mutex mutex = new Mutex(true, CommanderControlLib.Common.AppInstanceMutexName, out tmp);
 			// If another process already owns this mutex, the zero-timeout wait fails. The throw
 			// then reaches Main's catch and is logged.
 			if (!mutex.WaitOne(0, true))
@@ -346,7 +345,7 @@ namespace P2CGui
 					// Only the first LimitPstSizeMb: argument is used. A value that is not a
 					// number throws here, and Main catches and logs it.
 					tmp = Convert.ToInt32(argumentValue);
-					((IConfig)Common.Config).LimitPstSizeMb = tmp;
+					((P2CModel.Model.IConfig)Common.Config).LimitPstSizeMb = tmp;
 					break;
 				}
 			}
@@ -511,8 +510,8 @@ namespace P2CGui
 							}
 							break;
 					}
-					Common.CurrentRegistrationStatus = (RegistrationStatus)licenseCode;
-					Common.InitToolbarMenuCommand();
+					CommanderControlLib.Common.CurrentRegistrationStatus = (RegistrationStatus)licenseCode;
+					CommanderControlLib.Common.InitToolbarMenuCommand();
 					if (message != null)
 					{
 						// Every icon other than Warning, including Stop, gets the Information

@@ -65,7 +65,8 @@ namespace CommanderControlLib.Managers
         public ToolBarMenuCommands()
         {
             Add(HeaderCommands, new BackCommand(), new ForwardCommand(), new ActivationCommand(), new HowToCommand(), new HelpCommand());
-            Add(AppMenuCommands, new ActivationTabPageCommand(), new HowToTabCommand(), new HelpTabPageCommand());
+            Add(AppMenuCommands, new CreateNewCaseCommand(), new OpenCaseCommand(), new CloseCaseCommand(), new OptionsCommand(), new CaseHistoryCommand(), new ExitCommand(),
+                new ActivationTabPageCommand(), new HowToTabCommand(), new HelpTabPageCommand());
             tabCommands.Add(new CaseInformationTabCommand());
 
             Add(AdditionalTools, new CreateForensicContainerCommand());

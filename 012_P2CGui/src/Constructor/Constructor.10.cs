@@ -9,9 +9,7 @@ using dorlafen.Interfaces.CaseDB;
 using CommanderControlLib.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars.Ribbon;
-using P2C.Support;
 using P2CDatabase;
-using P2CGui.Client;
 using P2CModel;
 using P2CModel.Model;
 using P2CModel.Utils;
@@ -20,10 +18,7 @@ using P2CModel.NodesLogic;
 using P2CTypes;
 using UtilsLib.Generic;
 using UtilsLib.Utills;
-using BasicCommander;
 using CommanderControlLib;
-using TarpanViewManager;
-using TarpanViewManager.Utils;
 using RennoVia.Controls;
 
 namespace P2CGui.Constructor {

@@ -11,14 +11,12 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking2010.Views;
-using DevExpress.XtraBars.Docking2010.Views.Widget;
 
 using CommanderControlLib.Views;
 using CommanderControlLib.CmdProcessing;
 using CommanderControlLib.Controls;
 using CommanderControlLib.Forms;
 using CommanderControlLib.Managers;
-using CommanderControlLib.Common;
 using CommanderControlLib.EventProcessors;
 using UtilsLib.Generic;
 using CommanderControlLib;
@@ -42,7 +40,7 @@ namespace P2CGui.Constructor
 		{
 			// Cleared first so no hot key reaches handlers while they are being detached.
 			hotKeysMap.Clear();
-			ToolBarMenuCommands.Unhook();
+			Common.ToolBarMenuCommands.Unhook();
 			treeViewExplorer.Unhook();
 			treeViewTypes.Unhook();
 			treeViewHashes.Unhook();

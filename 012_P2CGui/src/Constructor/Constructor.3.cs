@@ -11,12 +11,8 @@ using CommanderControlLib;
 using CommanderControlLib.Controls;
 using CommanderControlLib.EventProcessors;
 using CommanderControlLib.Forms;
-using CommanderControlLib.HotKeysClasses;
-using CommanderControlLib.HotKeysProcessors;
 using CommanderControlLib.Managers;
 using CommanderControlLib.NodeControls.SelectProcessors;
-using CommanderControlLib.Popup;
-using CommanderControlLib.ToolBarButtonsControls;
 using CommanderControlLib.ToolBarButtonsObjects;
 using CommanderControlLib.Views;
 using DevExpress.XtraBars;
@@ -24,50 +20,24 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraEditors;
-using P2cSkins;
-using P2CGui.Common;
 using P2CModel;
-using P2CModel.Bundles.BundleFS;
-using P2CModel.Common;
-using P2CModel.Enums;
 using P2CModel.Exceptions;
-using P2CModel.Helpers;
-using P2CModel.Indexing;
-using P2CModel.Indexing.Hashes;
-using P2CModel.Interfaces;
 using P2CModel.Model;
 using P2CModel.NodesLogic;
 using P2CModel.Nodes;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX.Listing;
-using P2CModel.Preview;
-using P2CModel.Rules;
 using P2CModel.Tasks;
 using UtilsLib.Utills;
 using P2CTypes;
 using RennoVia.Controls.Common;
 using RennoVia.Controls;
-using dorlafen.Interfaces.SlackDB;
 using Common = CommanderControlLib.Common;
 
 namespace P2CGui.Constructor
 {
     public partial class Constructor
     {
-        private RibbonForm parentForm;
-
-        private DockViewEventProcessor dockViewEventProcessor;
-
-        private ContextParamsProcessor contextParamsProcessor;
-
-        private bool appClosed;
-
-        private WaitingForm waitingForm;
-
-        private DockPanelManager dockPanelManager;
-
-        private DocumentTabManager documentTabManager;
-
         #region Explorer Manager events
 
         private void Inv_ExplorerManager_OpenIndexReport()
@@ -894,7 +864,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case activeCase = null;
-                Common.Model.GetActiveCase(ref activeCase);
+                Common.Model.GetActiveCase(out activeCase);
                 // IsClosing guards against re-entry: the warning and the close happen once even if
                 // several failures report in before the case has finished closing.
                 if (null != activeCase && !activeCase.IsClosing)
@@ -992,7 +962,7 @@ namespace P2CGui.Constructor
                 try
                 {
                     Case activeCase = null;
-                    Common.Model.GetActiveCase(ref activeCase);
+                    Common.Model.GetActiveCase(out activeCase);
                     // Ignores stale notifications: an event for a case that is no longer active,
                     // or one that is closing, must not rebuild the UI.
                     if (_case != activeCase)

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using CommanderControlLib.CaseCreator;
-using CommanderControlLib.CaseOptions;
 using CommanderControlLib.CmdProcessing;
 using CommanderControlLib.Controls;
 using CommanderControlLib.DevExpressForms.WelcomeFormWizard;
@@ -15,16 +13,13 @@ using CommanderControlLib.Forms;
 using CommanderControlLib.Managers;
 using CommanderControlLib.NavigationBarGroups;
 using CommanderControlLib.Views;
-using DevExpress.XtraBars.Docking2010.Base;
 using DevExpress.XtraBars.Docking2010.Views;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraNavBar;
-using P2CGui.Progress;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
-using P2ExplorerGui;
 using UtilsLib.Generic;
 using UtilsLib.Utills;
 using dorlafen.Controls;
@@ -372,10 +367,9 @@ namespace P2CGui.Constructor
 
                     delegate()
                     {
-                        // The cast assumes the connection's storage node is a StorageNode from the
-                        // storage namespace. Any other type throws here and is reported through
-                        // the catch.
-                        P2CModel.Nodes.Storage.StorageNode storageNode = (P2CModel.Nodes.Storage.StorageNode)connection.StorageNode;
+                        // The cast assumes the connection's storage node is a StorageNode. Any
+                        // other type throws here and is reported through the catch.
+                        P2CModel.NodesLogic.StorageNode storageNode = (P2CModel.NodesLogic.StorageNode)connection.StorageNode;
                         storageNode.ParentCase.CaseSettings.RemoveConnection(storageNode.Parent, storageNode.Id, connection.Parameters);
                     },
                     delegate()
@@ -875,6 +869,11 @@ namespace P2CGui.Constructor
                 waitingForm.Message = Common.ResourceManager.GetHeader("WaitingForm.CloseApp");
                 waitingForm.ShowDialog(parentForm);
                 waitingForm = null;
+                // Under Mono the disabled form ignores the close posted by ClosingThreadRun, and a close
+                // taken inside this dialog's loop would not end the program; so the form is enabled and
+                // closed here, once the dialog's loop has returned.
+                EnableParentForm();
+                parentForm.Close();
             }
             catch (Exception exc)
             {
@@ -979,7 +978,9 @@ namespace P2CGui.Constructor
                 Common.Config.DefaultIndexingOptions.KeywordIndexing = commandParser.NeedKeywordIndexing;
 
                 commonLog.TraceListener.useExtendedLogs = commandParser.ExtendedLogs;
-                
+
+                // Hook subscribes to the task pool's events, so the pool is made first.
+                Common.Model.InitTaskPool(Common.Config.RunningTasksMaxCount);
                 Hook();
 
                 if (commandParser.ShowSplash)

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using CommanderControlLib;
 using CommanderControlLib.CmdProcessing;
 using CommanderControlLib.Controls;
-using CommanderControlLib.Controls.DevExpressControls;
 using CommanderControlLib.DevExpressForms.WelcomeFormWizard;
 using CommanderControlLib.EventProcessors;
 using CommanderControlLib.Forms;
@@ -25,8 +24,6 @@ using P2CModel.Nodes;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.NodesLogic;
-using P2CModel.NodesLogic.Chat;
-using P2CModel.NodesLogic.Email;
 using P2CModel.Tasks;
 using P2CModel.Tasks.Storage;
 using UtilsLib.Generic;
@@ -41,42 +38,12 @@ namespace P2CGui.Constructor
     {
         #region fields
 
-        /// <summary>
-        /// Form that is constructed - after constructor's job is done it becames MainForm instance.
-        /// </summary>
-        private RibbonForm parentForm;
-        /// <summary>
-        /// Class for processing DockViewEvent - handles selection on view and forwards handling to processors.
-        /// </summary>
-        private DockViewEventProcessor dockViewEventProcessor;
-        private ContextParamsProcessor contextParamsProcessor;
-        /// <summary>
-        /// Class that processes command line parameters.
-        /// </summary>
-        private CommandParser commandParser;
-        private DongleProcessor dongleProcessor;
-        private P2CModel.NativeWrappers.DongleFailDelegate dongleFailCallback;
-        private P2CModel.NativeWrappers.DongleForceCloseDelegate dongleForceCloseCallback;
-        private P2CModel.NativeWrappers.DongleForceCloseDelegate dongleFoundCallback;
-
-        private MountStorageControler mountStorageControler;
-
-        /// <summary>
-        /// Flag that signals application closing - it is viewable by change notification threads.
-        /// </summary>
-        private bool appClosed;
-
-        private WelcomeForm welcomeForm;
-
-        private DockPanelManager dockPanelManager;
-        private DocumentTabManager documentTabManager;
-
         private void StartAutoWork()
         {
             try
             {
                 Case curCase = null;
-                Common.Model.GetActiveCase(ref curCase);
+                Common.Model.GetActiveCase(out curCase);
                 if (curCase == null)
                     return;
 
@@ -161,10 +128,10 @@ namespace P2CGui.Constructor
 
             Common.Model.Init(Common.Config, Common.ImageKeeper, 
                 UtilsLib.Utills.NameChecker.PathCombine(AppDomain.CurrentDomain.BaseDirectory, "plugins"),
-                Common.AppInstanceMutexName,
+                CommanderControlLib.Common.AppInstanceMutexName,
                 UtilsLib.Utills.NameChecker.PathCombine(P2CModel.ProjectsDefinition.LogFolder, "Logs"),
                 P2CDatabase.DataProviderManager.Self,
-                dongleFailCallback, dongleForceCloseCallback, dongleFoundCallback, Common.ExifProvider);
+                dongleFailCallback, dongleForceCloseCallback, dongleFoundCallback, (P2CModel.Model.IExifProvider)Common.ExifProvider);
             // Init does its work before this call, and the end of init is marshalled to the form's
             // thread with a blocking Invoke, so InitFinished runs on the UI thread and only after
             // Model.Init has returned.
@@ -321,7 +288,7 @@ namespace P2CGui.Constructor
             // Branched URLs are restored for the active case; curCase stays null when no case is
             // open.
             Case curCase = null;
-            Common.Model.GetActiveCase(ref curCase);
+            Common.Model.GetActiveCase(out curCase);
             this.RestoreBranchedURLs(curCase);
         }
 
@@ -546,7 +513,7 @@ namespace P2CGui.Constructor
                     }
                 }
                 Case curCase = null;
-                Common.Model.GetActiveCase(ref curCase);
+                Common.Model.GetActiveCase(out curCase);
                 if (curCase == null)
                     return;
 
@@ -606,7 +573,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case curCase = null;
-                Common.Model.GetActiveCase(ref curCase);
+                Common.Model.GetActiveCase(out curCase);
                 if (curCase == null)
                     return;
 
@@ -638,7 +605,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case curCase = null;
-                Common.Model.GetActiveCase(ref curCase);
+                Common.Model.GetActiveCase(out curCase);
                 if (curCase == null)
                     return;
 
@@ -851,7 +818,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case curCase = null;
-                Common.Model.GetActiveCaseThrow(ref curCase);
+                Common.Model.GetActiveCaseThrow(out curCase);
                 // A changed case has to be saved before a report is built. Answering No cancels
                 // the report.
                 if (curCase.Changed)

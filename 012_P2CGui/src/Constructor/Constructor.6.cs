@@ -8,17 +8,11 @@ using CommanderControlLib.NodeControls.SelectProcessors;
 using CommanderControlLib.Views;
 using CommanderControlLib.Wizards.NewCaseWizard;
 using dorlafen.Interfaces.CaseDB;
-using P2CModel.MailContent;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
-using P2CModel.Nodes.Network;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
 using P2CTypes;
-using P2CTypes.Common;
-using P2CTypes.Searching;
-using P2CTypes.Searching.FileManager;
-using P2CTypes.Searching.Snapshot;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,13 +22,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking2010.Views;
-using P2CModel.MailContent.Grid;
-using P2CTypes.Analization;
-using P2CModel.NodesLogic.Tags;
-using UtilsLib.Searching;
-using UtilsLib.Searching.Detection.Types;
 using UtilsLib.Utills;
-using P2CModel.NodesLogic.Nodes.Anlz;
 
 namespace P2CGui.Constructor
 {
@@ -112,7 +100,7 @@ namespace P2CGui.Constructor
             // CreateUniqueFileName yields a file name in CasesFolder that does not clash with an
             // existing file. Because the path already lies in CasesFolder, the delegate below does
             // not update it.
-            string path = FileUtil.CreateUniqueFileName(NameChecker.PathCombine(Common.Config.CasesFolder, "Case.p2c"));
+            string path = NameChecker.CreateUniqueFileName(NameChecker.PathCombine(Common.Config.CasesFolder, "Case.p2c"));
 
             CaseInfo info = new CaseInfo();
             // The case name follows the file name, e.g. a path ending in "Case.p2c" gives "Case".
@@ -143,7 +131,7 @@ namespace P2CGui.Constructor
         private bool isIndexDirExist()
         {
             Case activeCase = null;
-            Common.Model.GetActiveCaseThrow(ref activeCase);
+            Common.Model.GetActiveCaseThrow(out activeCase);
             return Directory.Exists(activeCase.GetIndexFolderPath());
         }
 
@@ -152,7 +140,7 @@ namespace P2CGui.Constructor
             if (isIndexDirExist())
             {
                 Case activeCase = null;
-                Model.MainModel.GetActiveCaseThrow(ref activeCase);
+                Model.MainModel.GetActiveCaseThrow(out activeCase);
                 Directory.Delete(activeCase.GetIndexFolderPath(), true);
             }
         }
@@ -160,7 +148,7 @@ namespace P2CGui.Constructor
         private void CopyIndexDir(string oldIndexDirPath)
         {
             Case activeCase = null;
-            Model.MainModel.GetActiveCaseThrow(ref activeCase);
+            Model.MainModel.GetActiveCaseThrow(out activeCase);
             // The copy is skipped when both paths are equal, because DeleteIndexDir would
             // otherwise remove the source before it is copied. This is exact string equality, so
             // paths that differ only in letter case count as different.
@@ -242,7 +230,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case ea = null;
-                Common.Model.GetActiveCaseThrow(ref ea);
+                Common.Model.GetActiveCaseThrow(out ea);
 
                 // Paths starting with "\" or "//" are treated as network paths, and the free space
                 // check is skipped for them. Otherwise the first character is taken as the drive,
@@ -286,7 +274,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case ea = null;
-                Common.Model.GetActiveCaseThrow(ref ea);
+                Common.Model.GetActiveCaseThrow(out ea);
                 ea.Save();
             }
             catch (ThreadAbortException)
@@ -308,7 +296,7 @@ namespace P2CGui.Constructor
             {
                 Case ea = null;
                 // GetActiveCase is used, so with no active case the click does nothing.
-                Common.Model.GetActiveCase(ref ea);
+                Common.Model.GetActiveCase(out ea);
                 if (ea != null)
                 {
                     // Save As is refused while serializable tasks run in the task pool.
@@ -673,7 +661,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case ea = null;
-                Model.MainModel.GetActiveCaseThrow(ref ea);
+                Model.MainModel.GetActiveCaseThrow(out ea);
                 List<string> parHashIdentity = new List<string>();
                 Dictionary<string, List<SkipItemInfo>> res = (Dictionary<string, List<SkipItemInfo>>)par;
                 // The foreach casts each child to MountPointNode; any other node type throws
@@ -702,7 +690,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case ea = null;
-                Model.MainModel.GetActiveCase(ref ea);
+                Model.MainModel.GetActiveCase(out ea);
                 // With no active case, the skip list is not built.
                 if (ea == null) return;
                 Dictionary<string, List<SkipItemInfo>> res = new Dictionary<string, List<SkipItemInfo>>();
@@ -878,7 +866,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case active = null;
-                Common.Model.GetActiveCaseThrow(ref active);
+                Common.Model.GetActiveCaseThrow(out active);
                 HashesRootContextMenu mCollection = new HashesRootContextMenu(active.HashesRootNode);
                 mCollection.CreateNewDatabase(sender, e);
                 // Listeners are notified after the database was created, so the hash views pick it
@@ -896,7 +884,7 @@ namespace P2CGui.Constructor
             try
             {
                 Case active = null;
-                Common.Model.GetActiveCaseThrow(ref active);
+                Common.Model.GetActiveCaseThrow(out active);
                 HashesRootContextMenu mCollection = new HashesRootContextMenu(active.HashesRootNode);
                 mCollection.AttachDatabase(sender, e);
                 Common.Model.OnUpdateHashesDatabase(active);
@@ -946,7 +934,7 @@ namespace P2CGui.Constructor
                     return;
 
                 Case active = null;
-                Common.Model.GetActiveCaseThrow(ref active);
+                Common.Model.GetActiveCaseThrow(out active);
                 HashesRootContextMenu mCollection = new HashesRootContextMenu(active.HashesRootNode);
                 mCollection.ImportNistDatabase(sender, e);
             }
@@ -964,7 +952,7 @@ namespace P2CGui.Constructor
                     return;
 
                 Case active = null;
-                Common.Model.GetActiveCaseThrow(ref active);
+                Common.Model.GetActiveCaseThrow(out active);
                 HashesRootContextMenu mCollection = new HashesRootContextMenu(active.HashesRootNode);
                 mCollection.ImportTallevioDatabase(sender, e);
             }

@@ -243,7 +243,7 @@ namespace P2CGui.Constructor
 		private bool CaseHasSpecifiedEvidence( string evType, bool testCheckedState )
 		{
 			Case _case = null;
-			Common.Model.GetActiveCase( ref _case );
+			Common.Model.GetActiveCase( out _case );
 			if ( _case != null && _case.CaseNode != null )
 			{
 				foreach ( INode node in _case.CaseNode.Nodes )
@@ -323,7 +323,7 @@ namespace P2CGui.Constructor
 		bool CheckCaseProduct()
 		{
 			Case _case = null;
-			Common.Model.GetActiveCase( ref _case );
+			Common.Model.GetActiveCase( out _case );
 
 			// A case of a different product is accepted only after the user agrees to save a copy
 			// with a .p2c extension, for example "C:\cases\a.xyz" becomes "C:\cases\a.p2c"; Cancel
@@ -397,7 +397,7 @@ namespace P2CGui.Constructor
 			try
 			{
 				Case _case = null;
-				Common.Model.GetActiveCase( ref _case );
+				Common.Model.GetActiveCase( out _case );
 
 				if ( _case != null )
 				{
@@ -428,7 +428,7 @@ namespace P2CGui.Constructor
 			try
 			{
 				Case _case = null;
-				Common.Model.GetActiveCase( ref _case );
+				Common.Model.GetActiveCase( out _case );
 
 				if ( _case != null )
 				{
@@ -457,7 +457,7 @@ namespace P2CGui.Constructor
 		private bool CloseActivateCase()
 		{
 			Case _case = null;
-			Common.Model.GetActiveCaseThrow( ref _case );
+			Common.Model.GetActiveCaseThrow( out _case );
 
 			// Yes saves and allows closing, No drops the changes and allows closing, Cancel or a
 			// failed save check keeps the case open.
@@ -794,7 +794,7 @@ namespace P2CGui.Constructor
 			try
 			{
 				Case _case = null;
-				Common.Model.GetActiveCaseThrow( ref _case );
+				Common.Model.GetActiveCaseThrow( out _case );
 
 				object[] args = (object[])obj;
 
@@ -834,7 +834,7 @@ namespace P2CGui.Constructor
 					afterRefresh();
 
 				Case activeCase = null;
-				Model.MainModel.GetActiveCase( ref activeCase );
+				Model.MainModel.GetActiveCase( out activeCase );
 			
 				if ( activeCase != null )
 				{

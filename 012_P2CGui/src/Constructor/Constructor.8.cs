@@ -22,6 +22,7 @@ namespace P2CGui.Constructor
 	using DevExpress.XtraBars;
 	using CommanderControlLib;
 	using CommanderControlLib.EventProcessors;
+	using Common = P2CGui.Common;
 
 	public partial class Constructor
 	{
@@ -89,7 +90,7 @@ namespace P2CGui.Constructor
 			try
 			{
 				Case originCase = null;
-				Common.Model.GetActiveCaseThrow(ref originCase);
+				Common.Model.GetActiveCaseThrow(out originCase);
 				// The index folder path is read before SaveAs, so it still points at the folder of
 				// the case as it was opened.
 				string indexFolder = originCase.GetIndexFolderPath();
@@ -137,7 +138,7 @@ namespace P2CGui.Constructor
 			{
 				parentForm.Enabled = true;
 				Case newCase = null;
-				Common.Model.GetActiveCaseThrow(ref newCase);
+				Common.Model.GetActiveCaseThrow(out newCase);
 				parentForm.Text = CommanderControlLib.CommonProjectDefinitions.GetApplicationTitle + " - " + 
 					System.IO.Path.GetFileName(newCase.Path);
 				if (filepath != null)
@@ -204,7 +205,7 @@ namespace P2CGui.Constructor
             ObjectRef<bool> suceeded = (ObjectRef<bool>)args[3];
 
 			Case originCase = null;
-			Common.Model.GetActiveCase(ref originCase);
+			Common.Model.GetActiveCase(out originCase);
 			if (originCase != null)
 			{
 				// Path[0] is the drive letter, so the old case's drive stops being watched for low
@@ -248,7 +249,7 @@ namespace P2CGui.Constructor
 				suceeded.Value = true;
 				// originCase is reused here to hold the case that is now active, whose evidence
 				// mount points are written to the log.
-				Common.Model.GetActiveCase(ref originCase);
+				Common.Model.GetActiveCase(out originCase);
 				foreach (MountPointNode mpNode in originCase.CaseNode.Nodes)
 				{
 					AddEvidenceMountOptionstoLog(mpNode);
@@ -449,7 +450,7 @@ namespace P2CGui.Constructor
 			if (!storageNode.MountPointNode.Saved)
 			{
 				Case activeCase = null;
-				Common.Model.GetActiveCase(ref activeCase);
+				Common.Model.GetActiveCase(out activeCase);
 				mes = String.Format(Common.ResourceManager.GetMessage("IndexingFailedCauseEvidenceNotSaved"),
 					activeCase != null ? activeCase.CaseNode.Name : "Null Case");
 			}
@@ -483,7 +484,7 @@ namespace P2CGui.Constructor
 			try
 			{
 				Case activeCase = null;
-				Common.Model.GetActiveCase(ref activeCase);
+				Common.Model.GetActiveCase(out activeCase);
 				
 				string caption = "Low disk space";
 

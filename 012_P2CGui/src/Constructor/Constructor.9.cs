@@ -1,21 +1,15 @@
 using System.Collections.Generic;
-using P2C.Managers;
 using System.Resources;
 using DevExpress.XtraBars;
 using dorlafen.Interfaces.Gui;
 using DevExpress.XtraBars.Ribbon;
 using CommanderControlLib.ToolBarPageObjects;
-using Common = P2C.Managers.Common;
-using Constants = dorlafen.Constants;
 
 
-using C = CommanderControlLib.Constants;
 using CommanderControlLib.ToolBarButtonsObjects;
 using CommanderControlLib;
 using System.Windows.Forms;
-using DevExpress.XtraBars.Ribbon.Customization;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePageTabs;
-using CommanderControlLib.ToolBarButtonsObjects.ToolBarBackstageTabs;
 
 
 namespace P2CGui.Constructor {
@@ -244,7 +238,7 @@ namespace P2CGui.Constructor {
             // The controller carries the skin set above, so assigning it here makes the ribbon
             // take on that look and feel.
             ribbonControl.Controller = barAndDockingController;
-            ribbonControl.OptionsCustomizationForm.FormIcon = ((IImageKeeper)Common.ImageKeeper).GetIcon("p2c");
+            ribbonControl.OptionsCustomizationForm.FormIcon = ((dorlafen.Interfaces.Gui.IImageKeeper)Common.ImageKeeper).GetIcon("p2c");
 
             // The handler is attached to the shared default tooltip controller, so it runs before
             // every tooltip that controller shows, not only ribbon tooltips. Each call of this

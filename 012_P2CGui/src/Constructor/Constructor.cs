@@ -9,74 +9,31 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
-using DevExpress.XtraBars.Ribbon.Gallery;
 using DevExpress.XtraBars.Docking2010;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars.Docking2010.Views;
-using DevExpress.XtraBars.Docking2010.Views.Widget;
-using DevExpress.XtraBars.Customization;
-using DevExpress.XtraBars.Docking.Helpers;
 using DevExpress.Utils;
 using TarpanViewManager;
 using P2CModel;
-using P2CModel.Tools;
-using P2CModel.Projects;
 using P2CModel.Model;
 using P2CModel.Tasks;
-using P2CModel.Tasks.Catalogs;
 using P2CModel.Tasks.Storage;
-using P2CModel.Tasks.Abstract;
 using P2CModel.NodesLogic;
-using P2CModel.NodesLogic.Virtualisation;
-using P2CModel.Virtualisation;
-using P2CModel.Gui;
-using P2CModel.Indexing;
-using P2CModel.Search;
-using P2CModel.Database;
-using P2CModel.Database.HelperClasses;
-using P2CModel.FileAccess;
-using P2CModel.Utils.SearchMetadata;
-using P2CModel.Mounters;
-using P2CModel.Mounters.Catalogs;
-using P2CModel.Logging.TextSerializers;
 using P2CModel.Tasks.Helpers;
-using P2CModel.Tasks.Analysis;
-using P2CModel.Tasks.Analysis.PrefetchFiles;
-using P2CModel.Tasks.Mounting;
-using P2CModel.Tasks.Export;
-using P2CModel.Tasks.Export.MailboxExport;
-using P2CModel.Tasks.Export.NativeFormatExport;
-using P2CModel.Tasks.HashesLogic;
-using P2CModel.Tasks.FileProcessors;
-using P2CModel.Tasks.Snapshots;
-using P2CModel.Tasks.VmMounting;
-using P2CModel.Tasks.VhdMounting;
-using P2CModel.Tasks.Virtualization;
-using P2CModel.Utils.Reports;
 using P2CModel.Resources;
-using Common = P2CGui.Constructor.Common;
-using P2CGui.Constructor.States;
+using Common = P2CGui.Common;
 using UtilsLib.Utills;
-using UtilsLib.Form;
-using UtilsLib.Utills.ImageUtils;
-using UtilsLib.Directory;
 using P2CTypes;
 using CommanderControlLib;
 using CommanderControlLib.Managers;
 using CommanderControlLib.Controls;
 using CommanderControlLib.Controls.Registry;
-using CommanderControlLib.Controls.NoScrollbarsControls;
 using CommanderControlLib.EventProcessors;
 using CommanderControlLib.CmdProcessing;
-using CommanderControlLib.Notifications;
-using CommanderControlLib.Resources;
-using CommanderControlLib.EventProcessors.IndexBrowser;
 using CommanderControlLib.DevExpressForms.WelcomeFormWizard;
 using CommanderControlLib.Forms;
 
-using NativeFormatExportEventArgs = P2CModel.Tasks.Export.NativeFormatExport.NativeFormatExportEventArgs;
 
-using SearchDataSourceEventArgs = RennoVia.SearchDataSourceEventArgs;
 
 namespace P2CGui.Constructor
 {
@@ -138,9 +95,9 @@ namespace P2CGui.Constructor
 		private ContextParamsProcessor contextParamsProcessor;
 		private CommandParser commandParser = null;
 		private DongleProcessor dongleProcessor;
-		private NativeWrappers.DongleFailDelegate dongleFailCallback;
-		private NativeWrappers.DongleForceCloseDelegate dongleForceCloseCallback;
-		private NativeWrappers.DongleForceCloseDelegate dongleFoundCallback;
+		private P2CModel.NativeWrappers.DongleFailDelegate dongleFailCallback;
+		private P2CModel.NativeWrappers.DongleForceCloseDelegate dongleForceCloseCallback;
+		private P2CModel.NativeWrappers.DongleForceCloseDelegate dongleFoundCallback;
 		private MountStorageControler mountStorageControler = null;
 		private bool appClosed = false;
 		private Thread pipeProcessingThread = null;
@@ -285,7 +242,7 @@ namespace P2CGui.Constructor
 
 			// Read once at construction, so a licence change made while the app is running is not
 			// picked up.
-			isTrial = NativeWrappers.LicenseInfo.RegistrationStatus == NativeWrappers.RegistrationStatus.TRIAL ? true : false;
+			isTrial = P2CModel.NativeWrappers.LicenseInfo.RegistrationStatus == P2CModel.NativeWrappers.RegistrationStatus.TRIAL ? true : false;
 
 			// Processors are added in this order, and Hook later visits them in the same order.
 			contextParamsProcessor = new ContextParamsProcessor(this.parentForm);
@@ -425,7 +382,7 @@ namespace P2CGui.Constructor
 			this.eventProcessors.Add(this.mountStorageControler);
 
 			// Runs at the end of Build, once every control that may host an ActiveX viewer exists.
-			P2CGui.Constructor.Common.TestActiveXLibraries();
+			P2CGui.Common.TestActiveXLibraries();
 			CommanderControlLib.Common.SetCommonFormOptions(this.parentForm);
 		}
 
@@ -496,13 +453,13 @@ namespace P2CGui.Constructor
 			Common.ExplorerManager.HotKeyPressed += ExplorerManager_HotKeyPressed;
 
 			// Log
-			Common.Model.GuiLog.Log += new NativeWrappers.LogWrapper.LogDelegate(guiLog_Log);
+			Common.Model.GuiLog.Log += new P2CModel.NativeWrappers.LogWrapper.LogDelegate(guiLog_Log);
 
 			// ReconnectionError
-			Common.Model.ReconnectionError += new NativeWrappers.ReconnectionErrorDelegate(Model_ReconnectionError);
+			Common.Model.ReconnectionError += new P2CModel.NativeWrappers.ReconnectionErrorDelegate(Model_ReconnectionError);
 
 			// UseLocalConnection
-			Common.Model.UseLocalConnection += new NativeWrappers.UseLocalConnectionDelegate(Model_UseLocalConnection);
+			Common.Model.UseLocalConnection += new P2CModel.NativeWrappers.UseLocalConnectionDelegate(Model_UseLocalConnection);
 
 			Common.Model.ReplaceDefaultDatabase += Model_ReplaceDefaultDatabase;
 			Common.Model.PipeConnectionDisconnected += Model_PipeConnectionDisconnected;
