@@ -331,6 +331,14 @@ namespace P2CModel.NativeWrappers
 			get { throw new NotSupportedException( "available only for local connection" ); }
 		}
 
+		/// <summary>
+		/// The address and port the connection was made to.
+		/// </summary>
+		public string Parameters
+		{
+			get { return ipaddress + ":" + port; }
+		}
+
 		public StorageNode LocalSystemNode
 		{
 			get

@@ -44,7 +44,7 @@ namespace Security.Tests.P2CGui
         public void LimitPstSizeMbSetsTheConfigFromTheFirstSuchArgumentAndANonNumberFailsTheStart()
         {
             Start("ParseArgumentList", new List<string> { "/x", "LimitPstSizeMb:42", "LimitPstSizeMb:7" });
-            Assert.Equal(42, ((P2CModel.Model.IConfig)CommanderControlLib.Common.Config).LimitPstSizeMb);
+            Assert.Equal(42, ((global::P2CModel.Model.IConfig)global::CommanderControlLib.Common.Config).LimitPstSizeMb);
 
             var e = Assert.Throws<TargetInvocationException>(() => Start("ParseArgumentList", new List<string> { "LimitPstSizeMb:many" }));
             Assert.IsType<FormatException>(e.InnerException);
@@ -86,8 +86,8 @@ namespace Security.Tests.P2CGui
             Assert.IsType<TrialWarningForm>(shown);
             Assert.False(restartRequested);
             Assert.False(isTrial.Value);
-            Assert.Equal(RegistrationStatus.TrialExpired, CommanderControlLib.Common.CurrentRegistrationStatus);
-            Assert.NotNull(CommanderControlLib.Common.ToolBarMenuCommands);
+            Assert.Equal(RegistrationStatus.TrialExpired, global::CommanderControlLib.Common.CurrentRegistrationStatus);
+            Assert.NotNull(global::CommanderControlLib.Common.ToolBarMenuCommands);
         }
     }
 

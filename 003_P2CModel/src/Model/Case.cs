@@ -113,6 +113,7 @@ namespace P2CModel.Model
 
         private IDataProvider provider;
         private CaseInfo info;
+        private readonly CaseSettings caseSettings = new CaseSettings();
         private CaseNode caseNode;
         private BookmarkFolderNode rootBookmarkFolderNode;
         private TypesRootNode typesRootNode;
@@ -333,6 +334,11 @@ namespace P2CModel.Model
         public CaseNode CaseNode
         {
             get { return caseNode; }
+        }
+
+        public CaseSettings CaseSettings
+        {
+            get { return caseSettings; }
         }
 
         public BookmarkFolderNode RootBookmarkFolderNode

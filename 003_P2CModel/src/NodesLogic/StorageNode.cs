@@ -1768,6 +1768,24 @@ namespace P2CModel.NodesLogic
             return c.Provider.GetIndexFolderId(URL);
         }
 
+        /// <summary>
+        /// The node's id in its case: the index folder id.
+        /// </summary>
+        public int Id { get { return GetIndexFolderId(); } }
+
+        /// <summary>
+        /// The case the node is read in: the active one, as GetIndexFolderId takes it.
+        /// </summary>
+        public Case ParentCase
+        {
+            get
+            {
+                Case c = null;
+                Model.Model.MainModel.GetActiveCaseThrow(out c);
+                return c;
+            }
+        }
+
         public bool HasSortedFileResult { get { return hasIndexResults; } }
         public bool HasSortedFolderResult { get { return indexFolderResult != null && indexFolderResult.Features.Contains(FeatureType.TextDet); } }
 

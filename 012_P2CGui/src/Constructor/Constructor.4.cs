@@ -367,9 +367,8 @@ namespace P2CGui.Constructor
 
                     delegate()
                     {
-                        // The cast assumes the connection's storage node is a StorageNode. Any
-                        // other type throws here and is reported through the catch.
-                        P2CModel.NodesLogic.StorageNode storageNode = (P2CModel.NodesLogic.StorageNode)connection.StorageNode;
+                        // The connection's storage node is its local system node.
+                        P2CModel.NodesLogic.StorageNode storageNode = (P2CModel.NodesLogic.StorageNode)connection.LocalSystemNode;
                         storageNode.ParentCase.CaseSettings.RemoveConnection(storageNode.Parent, storageNode.Id, connection.Parameters);
                     },
                     delegate()
