@@ -96,7 +96,7 @@ namespace CommanderControlLib
         public int ThumbnailsMaxCountToAdd { get { return 50; } }
         public int ThumbnailsPageSize { get { return 100; } }
         public int ThumbnailsSendLimit { get { return 1000; } }
-        [UserScopedSetting] public string TempFolder { get { return Get<string>() ?? System.IO.Path.GetTempPath(); } set { Set(value); } }
+        [UserScopedSetting] public string TempFolder { get { string folder = Get<string>(); return string.IsNullOrEmpty(folder) ? System.IO.Path.GetTempPath() : folder; } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool UseSeparateProcess { get { return Get<bool>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("True")] public bool EnableTaskQueue { get { return Get<bool>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("True")] public bool EnableTypesTreeUpdate { get { return Get<bool>(); } set { Set(value); } }
@@ -110,7 +110,7 @@ namespace CommanderControlLib
 
         #region Folders, windows and panels
         [UserScopedSetting, DefaultSettingValue("")] public string LastForensicContainerFolder { get { return Get<string>(); } set { Set(value); } }
-        [UserScopedSetting] public string CasesFolder { get { return Get<string>() ?? P2CModel.ProjectsDefinition.DefaultCaseFolder; } set { Set(value); } }
+        [UserScopedSetting] public string CasesFolder { get { string folder = Get<string>(); return string.IsNullOrEmpty(folder) ? P2CModel.ProjectsDefinition.DefaultCaseFolder : folder; } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("")] public string EMAIL_ExportFolderLocation { get { return Get<string>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("")] public string AcquiringFolder { get { return Get<string>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("")] public string LastEvidenceFolder { get { return Get<string>(); } set { Set(value); } }

@@ -11,7 +11,7 @@ namespace CommanderControlLib.EventProcessors
 {
     /// <summary>
     /// Starts indexing (content analysis) when the explorer manager asks for it: with the options
-    /// wizard where requested, then one index task per node in the task pool.
+    /// wizard where requested, then an index task for the nodes in the task pool.
     /// </summary>
     public class IndexEventProcessor : IEventProcessor
     {
@@ -49,12 +49,24 @@ namespace CommanderControlLib.EventProcessors
             }
         }
 
+        /// <summary>
+        /// One task for the collection: a single node is its own base node, several have their
+        /// parent as the base (as MountPointThread checks it); every storage node is a source. The
+        /// index goes into the active case's index folder.
+        /// </summary>
         private static void AddTasks(INodeCollection nodes, IndexTask.IndexingOptions options)
         {
-            List<ITask> tasks = new List<ITask>();
+            P2CModel.Model.Case activeCase;
+            Common.Model.GetActiveCaseThrow(out activeCase);
+            options.IndexFolderPath = activeCase.GetIndexFolderPath();
+            IndexTask task = new IndexTask(nodes.Count > 1 ? nodes[0].Parent : nodes[0], options);
             foreach (INode node in nodes)
-                tasks.Add(new IndexTask(node, options));
-            Common.Model.TaskPool.Add(tasks.ToArray());
+            {
+                StorageNode storageNode = node as StorageNode;
+                if (storageNode != null)
+                    task.Sources.Add(storageNode);
+            }
+            Common.Model.TaskPool.Add(task);
         }
 
         private void ExplorerManager_StartIndexing(INodeCollection nodes, IndexTask.IndexingOptions options)

@@ -178,16 +178,19 @@ namespace P2CModel.Tasks
 
         /// <summary>
         /// Writes a serializable task into the case: the first save adds it and gives the task its
-        /// id, later saves update the stored value.
+        /// id, later saves update the stored value. A task with no state to save yet is skipped.
         /// </summary>
         public void SaveTaskState(ITask task, Case activeCase)
         {
             if (activeCase == null || task.MarkAsDeleted || !task.IsSerializable)
                 return;
+            string value = task.TaskSerializationInfo;
+            if (value == null)
+                return;
             if (task.Id < 0)
-                task.SetId(activeCase.Provider.AddTask(task.SessionId, task.GetType().FullName, task.TaskSerializationInfo));
+                task.SetId(activeCase.Provider.AddTask(task.SessionId, task.GetType().FullName, value));
             else
-                activeCase.Provider.UpdateTaskValue(task.Id, task.TaskSerializationInfo);
+                activeCase.Provider.UpdateTaskValue(task.Id, value);
         }
 
         public bool CheckRunningIndexTasks()

@@ -1,7 +1,7 @@
 CREATE PROCEDURE p2c_AddProperty ("Name" VARCHAR(50), "Value" BLOB SUB_TYPE TEXT)
 AS
 BEGIN
-  INSERT INTO "p2c_Properties" ("Name", "Value") VALUES (:"Name", :"Value");
+  UPDATE OR INSERT INTO "p2c_Properties" ("Name", "Value") VALUES (:"Name", :"Value") MATCHING ("Name");
 END
 #
 CREATE PROCEDURE p2c_UpdateProperty ("Name" VARCHAR(50), "Value" BLOB SUB_TYPE TEXT)

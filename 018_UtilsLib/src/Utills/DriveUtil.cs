@@ -12,12 +12,13 @@ namespace UtilsLib.Utills
 
         /// <summary>
         /// A path on a mapped network drive ("Z:\dir") becomes its UNC form ("\\server\share\dir");
-        /// any other path, or one whose mapping cannot be read, is returned as it is.
+        /// any other path, or one whose mapping cannot be read, is returned as it is, with this
+        /// system's separators, since native code such as the database server gets it.
         /// </summary>
         public static string ResolveMappedPath(string path)
         {
             if (path == null || path.Length < 2 || path[1] != ':')
-                return path;
+                return path == null ? null : path.Replace('\\', Path.DirectorySeparatorChar);
             StringBuilder remote = new StringBuilder(512);
             int length = remote.Capacity;
             try
