@@ -50,13 +50,17 @@ namespace Security.Tests.P2CDatabase
             p.AddCaseInfo(new CaseInfo { CaseName = "Burglary", InvestigatorName = "Kim", Comments = "two disks" });
             p.Dispose();
 
-            CaseInfo info = Open(p.DBPath).GetCaseInfo();
+            DataProvider opened = Open(p.DBPath);
+            CaseInfo info = opened.GetCaseInfo();
             Assert.Equal("Burglary", info.CaseName);
             Assert.Equal("Kim", info.InvestigatorName);
             Assert.Equal("two disks", info.Comments);
             Assert.Equal(p.GetDatabaseVersion(), info.Version);
             Assert.Empty(info.VfsDetected);
             Assert.Empty(info.OpenedTabs);
+            // Opening a case with no product tags it, over the empty value the new case stored.
+            opened.AddProperty("Product", "EMX");
+            Assert.Equal("EMX", opened.GetCaseInfo().Product);
         }
 
         [Fact]
@@ -83,8 +87,7 @@ namespace Security.Tests.P2CDatabase
         {
             DataProvider p = NewCase();
             Assert.ThrowsAny<DbException>(() => Open(Path.Combine(dir, "missing.p2c")));
-            p.AddProperty("CaseName", "a");
-            FbExceptionWrapped e = Assert.Throws<FbExceptionWrapped>(() => p.AddProperty("CaseName", "b"));
+            FbExceptionWrapped e = Assert.Throws<FbExceptionWrapped>(() => p.AddTask("session", "type", null));
             Assert.Contains("FbErrorsCount", e.Message);
         }
 
