@@ -31,4 +31,6 @@ int p2c_detect(p2c_stream *s, int *cat);
 extern int p2c_log_options;
 extern const char *p2c_folder_plugin;
 void p2c_log(const char *category, const char *msg);
+void *p2x_CalculateImageMD5(const char16_t *path, unsigned char **md5, int *size, void (*progress)(int));   /* mount.c; error: complexException_dtor */
+void *complexException_dtor(void *e);
 #endif

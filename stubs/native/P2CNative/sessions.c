@@ -241,15 +241,125 @@ nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *
     free(j->items); free(j->dest); free(j->id); free(j); return NULL;
 }
 
-/* ---- index and acquisition: count the files of the items, reporting a long count ---- */
+/* ---- acquisition and clearing an index: count the files of the items, reporting a long count ---- */
 static int count_one(const char *path, const char *rel, int dir, void *arg) { ectx *c = arg; if (halted(c->j)) return 1; c->count += !dir; return 0; }
 static void run_count(job *j) {
     ectx c = { j };
     for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, "", 1, 1, count_one, &c);
     buf b = { 0 }; put64(&b, c.count); finish(j, sfsSuccessWithLastProgress, &b); free(b.p);
 }
+
+/* ---- index: the parameter block of 003's IndexTask.StartingThread (folder hashes per evidence, the
+   sources, IndexingOptions.PackIndexOptions). Per folder: smEnumerationStarted, its files as
+   smIndexResouceData records (size, FILETIMEs, attributes, detected type, MD5, SHA-1), its sub-folders,
+   then smIndexCheckpoint with the features done and the folder's totals (FolderData). ---- */
+enum { smIndexResouceData, smEnumerationStarted, smIndexCheckpoint, smProgressURL, smStartedNewRootStorage = 6 };
+enum { feSorting = 1, feIndex = 2, feHashes = 0x10 };   /* FeatureType of 015: what this engine does */
+typedef struct { uint32_t h[5]; uint64_t n; unsigned char b[64]; } sha1_ctx;
+#define ROL(x, r) ((x) << (r) | (x) >> (32 - (r)))
+static void sha1_block(sha1_ctx *c) {
+    uint32_t w[80], a = c->h[0], b = c->h[1], d = c->h[2], e = c->h[3], g = c->h[4];
+    for (int i = 0; i < 80; i++) {
+        w[i] = i < 16 ? (uint32_t)c->b[4*i] << 24 | c->b[4*i+1] << 16 | c->b[4*i+2] << 8 | c->b[4*i+3] : ROL(w[i-3] ^ w[i-8] ^ w[i-14] ^ w[i-16], 1);
+        uint32_t f = i < 20 ? ((b & d) | (~b & e)) + 0x5A827999 : i < 40 ? (b ^ d ^ e) + 0x6ED9EBA1 : i < 60 ? ((b & d) | (b & e) | (d & e)) + 0x8F1BBCDC : (b ^ d ^ e) + 0xCA62C1D6;
+        uint32_t t = ROL(a, 5) + f + g + w[i]; g = e; e = d; d = ROL(b, 30); b = a; a = t;
+    }
+    c->h[0] += a; c->h[1] += b; c->h[2] += d; c->h[3] += e; c->h[4] += g;
+}
+static void sha1_put(sha1_ctx *c, unsigned char x) { c->b[c->n++ & 63] = x; if (!(c->n & 63)) sha1_block(c); }
+static int sha1_file(const char *path, unsigned char out[20]) {                 /* SHA-1 (FIPS 180-1) of a file's bytes */
+    FILE *f = fopen(path, "rb"); if (!f) return -1;
+    sha1_ctx c = { { 0x67452301, 0xEFCDAB89, 0x98BADCFE, 0x10325476, 0xC3D2E1F0 } }; unsigned char b[65536]; size_t k;
+    while ((k = fread(b, 1, sizeof b, f)) > 0) for (size_t i = 0; i < k; i++) sha1_put(&c, b[i]);
+    fclose(f); uint64_t bits = c.n * 8; sha1_put(&c, 0x80);
+    while ((c.n & 63) != 56) sha1_put(&c, 0);
+    for (int i = 7; i >= 0; i--) sha1_put(&c, bits >> (8 * i));
+    for (int i = 0; i < 20; i++) out[i] = c.h[i / 4] >> (24 - 8 * (i % 4));
+    return 0;
+}
+static int64_t filetime(struct timespec t) { return (int64_t)t.tv_sec * 10000000 + t.tv_nsec / 100 + 116444736000000000LL; }
+static char *cat3(const char *a, const char *sep, const char *b) { char *r = malloc(strlen(a) + strlen(sep) + strlen(b) + 1); sprintf(r, "%s%s%s", a, sep, b); return r; }
+typedef struct { job *j; int md5, sha1, unknown, filter, minSize, maxSize, feat, evidence, count; buf rec; } ictx;
+typedef struct { int64_t size, in, total; } totals;
+static void index_flush(ictx *c) {
+    if (!c->count) return;
+    buf o = { 0 }; put8(&o, smIndexResouceData); put32(&o, c->count); put(&o, c->rec.p, c->rec.n); progress(c->j, &o); free(o.p); c->rec.n = 0; c->count = 0;
+}
+static void index_file(ictx *c, const char *f, const char *url, const char *path, struct stat *st) {
+    p2c_stream *s = p2c_stream_open(f); int cat, id = s ? p2c_detect(s, &cat) : 0; p2c_stream_free(s);
+    if ((!id && !c->unknown) || (c->filter && (st->st_size < c->minSize || st->st_size > c->maxSize))) return;
+    p2c_stream byName = { K_STREAM, -1, (unsigned char *)"", 0, 0, NULL, (char *)base(f) };   /* the type the extension alone gives */
+    int ext = p2c_detect(&byName, &cat), attrs = (st->st_mode & 0222 ? 0 : 1) | (base(f)[0] == '.' ? 2 : 0);
+    buf *r = &c->rec; unsigned char *md5 = NULL, sha1[20]; int n = 0;
+    put_ws(r, base(f)); put_ws(r, "FS/File"); put_ws(r, url); put_ws(r, path); put64(r, st->st_size);
+    put64(r, filetime(st->st_ctim)); put64(r, filetime(st->st_atim)); put64(r, filetime(st->st_mtim)); put32(r, attrs ? attrs : 0x80 /* NORMAL */);
+    put32(r, id ? 12 : 0); if (id) { put32(r, 1); put32(r, id); put32(r, 0); }   /* types: count, then id + data length + data */
+    if (c->md5) { char16_t *w = u8to16(f); void *e = p2x_CalculateImageMD5(w, &md5, &n, NULL); free(w); if (e) { complexException_dtor(e); n = 0; } }
+    put32(r, n); put(r, md5, n); free(md5);
+    n = c->sha1 && !sha1_file(f, sha1) ? 20 : 0; put32(r, n); put(r, sha1, n);
+    put32(r, 0); put8(r, !id || ext == id); put32(r, c->feat);                    /* no thumbnail, valid extension, features */
+    if (++c->count == 100) index_flush(c);
+}
+static void index_folder(ictx *c, const char *fs, const char *url, const char *path, totals *t) {
+    buf b = { 0 }; const char *name = base(fs);
+    put8(&b, smProgressURL); put_ws(&b, url); put_ws(&b, name); put32(&b, c->evidence);
+    put8(&b, smEnumerationStarted); put_ws(&b, url); put_ws(&b, name); put32(&b, c->evidence); progress(c->j, &b);
+    struct dirent **l; int n = scandir(fs, &l, not_dots, alphasort);
+    for (int pass = 0; pass < 2; pass++) {                                        /* files, then sub-folders */
+        for (int i = 0; i < n && !halted(c->j); i++) {
+            char *f = cat3(fs, "/", l[i]->d_name), *u = cat3(url, "/", l[i]->d_name), *p = cat3(path, "/", l[i]->d_name); struct stat st; totals s = { 0 };
+            if (pass ? !lstat(f, &st) && S_ISDIR(st.st_mode) : !stat(f, &st) && S_ISREG(st.st_mode)) {   /* no link is followed into a folder */
+                if (pass) index_folder(c, f, u, p, &s); else { index_file(c, f, u, p, &st); s.size = st.st_size; }
+                t->in++; t->total += s.total + 1; t->size += s.size;
+            }
+            free(f); free(u); free(p);
+        }
+        index_flush(c);
+    }
+    for (int i = 0; i < n; i++) free(l[i]);
+    if (n >= 0) free(l);
+    if (c->j->stop) { free(b.p); return; }
+    int k = 0; for (int f = c->feat; f; f &= f - 1) k++;
+    put8(&b, smIndexCheckpoint); put_ws(&b, url); put_ws(&b, name); put32(&b, c->evidence); put32(&b, k);
+    for (int f = c->feat; f; f &= f - 1) put32(&b, f & -f);
+    put64(&b, t->size); put64(&b, t->in); put64(&b, t->total); put64(&b, 1 /* a file system folder */); progress(c->j, &b); free(b.p);
+}
+static void run_index(job *j) {
+    rd r = { j->params, j->params + j->psize }; ictx c = { j, 1, 1, 1 }; int req = feIndex;
+    for (int e = get32(&r); e > 0 && !r.bad; e--) {                               /* folders indexed before: indexed again */
+        get32(&r); for (int f = get32(&r); f > 0 && !r.bad; f--) { free(geta(&r)); take(&r, 4 * (size_t)get32(&r)); }
+    }
+    int ns = get32(&r); if (ns < 0 || ns > j->psize) ns = 0, r.bad = 1;
+    char **purl = calloc(ns + 1, sizeof *purl), **ppath = calloc(ns + 1, sizeof *ppath), **part = calloc(ns + 1, sizeof *part); int *ev = calloc(ns + 1, sizeof *ev), *root = calloc(ns + 1, sizeof *root);
+    for (int i = 0; i < ns; i++) { purl[i] = get_ws(&r); ppath[i] = get_ws(&r); ev[i] = get32(&r); part[i] = get_ws(&r); root[i] = get32(&r); free(get_ws(&r)); }
+    if (get8(&r)) {                                                               /* IndexingOptions, after its stamp */
+        c.md5 = get8(&r); c.sha1 = get8(&r); get8(&r); c.unknown = get8(&r); take(&r, 8); get32(&r);
+        c.filter = get8(&r); get8(&r); c.minSize = get32(&r); c.maxSize = get32(&r); take(&r, 17); free(get_ws(&r)); get8(&r);
+        for (int k = get32(&r); k > 0 && !r.bad; k--) free(get_ws(&r));
+        take(&r, 4 * (size_t)get32(&r)); free(get_ws(&r));
+        for (int k = get32(&r); k > 0 && !r.bad; k--) req |= get32(&r);
+    }
+    c.feat = (req & (feSorting | feHashes)) | feIndex;                            /* the index feature always: results are stored */
+    if (r.bad) { buf b = { 0 }; put(&b, "Wrong index parameters", 22); finish(j, sfsError, &b); free(b.p); }
+    else {
+        for (int i = 0, last = -1; i < ns && !j->stop; i++) {
+            if (root[i] < 0 || root[i] >= j->n) continue;
+            char *fs = *part[i] ? cat3(j->items[root[i]]->path, "/", part[i]) : strdup(j->items[root[i]]->path);
+            char *u = cat3(purl[i], "/", base(fs)), *p = cat3(ppath[i], "/", base(fs)); struct stat st; totals t = { 0 };
+            if (root[i] != last) { buf b = { 0 }; put8(&b, smStartedNewRootStorage); progress(j, &b); free(b.p); last = root[i]; }
+            c.evidence = ev[i];
+            if (!stat(fs, &st) && S_ISDIR(st.st_mode)) index_folder(&c, fs, u, p, &t);
+            else if (!stat(fs, &st) && S_ISREG(st.st_mode)) { index_file(&c, fs, u, p, &st); index_flush(&c); }   /* a file goes to its parent's folder */
+            free(fs); free(u); free(p);
+        }
+        finish(j, sfsSuccess, NULL);
+    }
+    for (int i = 0; i < ns; i++) { free(purl[i]); free(ppath[i]); free(part[i]); }
+    free(purl); free(ppath); free(part); free(ev); free(root); free(c.rec.p);
+}
 nexc *IndexByStorages_IndexProcessor(void *self, const char16_t *id, const char16_t *desc, const char16_t *path, void **ctxs, vdesc **items, int n, const unsigned char *opt, int optn, void *obs) {
-    return go(start(id, obs, run_count, items, NULL, n));
+    job *j = start(id, obs, run_index, items, NULL, n);
+    j->params = malloc(optn + 1); if (optn) memcpy(j->params, opt, optn); j->psize = optn; return go(j);
 }
 nexc *ClearIndexByStorages_IndexProcessor(void *self, const char16_t *id, const char16_t *desc, const char16_t *path, void **urls, int n, void *obs) {
     return go(start(id, obs, run_count, NULL, NULL, 0));
