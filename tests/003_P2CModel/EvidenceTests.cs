@@ -64,6 +64,13 @@ namespace Security.Tests.P2CModel
             counter.ReadMessageCount();
             Assert.Equal(1, counter.MessageCount);
             Assert.Null(Find(mountPoint.Value, "missing.txt"));
+
+            // Opening the folder in a view detects the types of what is in it.
+            ((dorlafen.Interfaces.IDetectManagerProvider)folder).DetectManager.StartDetection(false);
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!((IDetectingNode)file).IsDetected && watch.ElapsedMilliseconds < 10000)
+                System.Threading.Thread.Sleep(50);
+            Assert.True(((IDetectingNode)file).IsDetected);
             model.ActiveCase = null;
         }
 

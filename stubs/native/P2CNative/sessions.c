@@ -104,8 +104,8 @@ static void run_detect(job *j) {
     for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, "", 0, 1, detect_one, &c);
     detect_flush(&c); free(c.b.p); finish(j, sfsSuccess, NULL);
 }
-nexc *StartDetectSession_DetectProcessor(void *self, void *obs, const char16_t *id, const char16_t *desc, storage *owner, int thumbs) {
-    return go(start(id, obs, run_detect, NULL, &owner, 1));
+nexc *StartDetectSession_DetectProcessor(void *self, void *obs, const char16_t *id, const char16_t *desc, vdesc *owner, int thumbs) {
+    return go(start(id, obs, run_detect, &owner, NULL, 1));
 }
 nexc *StartDetectSession_DetectProcessor2(void *self, void *obs, const char16_t *id, const char16_t *desc, vdesc **st, int n, int thumbs) {
     return go(start(id, obs, run_detect, st, NULL, n));
