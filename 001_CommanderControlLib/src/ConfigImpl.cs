@@ -116,7 +116,7 @@ namespace CommanderControlLib
         [UserScopedSetting, DefaultSettingValue("")] public string LastEvidenceFolder { get { return Get<string>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("0, 0")] public Point MainFormLocation { get { return Get<Point>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("1024, 700")] public Size MainFormSize { get { return Get<Size>(); } set { Set(value); } }
-        [UserScopedSetting, DefaultSettingValue("400, 300")] public Size BookmarksFormSize { get { return Get<Size>(); } set { Set(value); } }
+        [UserScopedSetting, DefaultSettingValue("0, 0")] public Size BookmarksFormSize { get { return Get<Size>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("400, 300")] public Size BookmarksFolderFormSize { get { return Get<Size>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("255")] public int SearchFieldMaxLength { get { return Get<int>(); } set { Set(value); } }
         [UserScopedSetting, DefaultSettingValue("104857600")] public long MinCaseSize { get { return Get<long>(); } set { Set(value); } }

@@ -27,7 +27,7 @@ namespace CommanderControlLib.Forms
         public AddBookmarkForm()
         {
             TableLayoutPanel table = new TableLayoutPanel();
-            table.Dock = DockStyle.Top;
+            table.Bounds = new Rectangle(0, 0, 494, 380);
             table.ColumnCount = 2;
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110F));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
