@@ -11,8 +11,13 @@ namespace Elegant.Grid
     /// What bound and unbound grids share: columns, styles, focus, editing, header clicks and the
     /// drawing of images and content viewers, over an inner DataGridView.
     /// </summary>
-    public class GridControlBase : UserControl
+    public class GridControlBase : UserControl, System.ComponentModel.ISupportInitialize
     {
+        /// <summary>The designer's initialisation bracket: layout waits until EndInit.</summary>
+        public void BeginInit() { SuspendLayout(); }
+
+        public void EndInit() { ResumeLayout(); }
+
         public class ColumnCollection : Collection<Column>
         {
             private readonly GridControlBase grid;

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
 using CommanderControlLib.ToolBarButtonsObjects;
+using CommanderControlLib.ToolBarButtonsObjects.ToolBarBookmarksPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePageTabs;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarHashesPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarHeaderPage;
+using CommanderControlLib.ToolBarButtonsObjects.ToolBarHomePage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarSearchPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarToolsPage;
+using CommanderControlLib.ToolBarButtonsObjects.ToolBarViewPage;
 
 namespace CommanderControlLib.Managers
 {
@@ -64,16 +67,21 @@ namespace CommanderControlLib.Managers
 
         public ToolBarMenuCommands()
         {
-            Add(HeaderCommands, new BackCommand(), new ForwardCommand(), new ActivationCommand(), new HowToCommand(), new HelpCommand());
+            Add(HeaderCommands, new BackCommand(), new ForwardCommand(), new RefreshCommand(), new RefreshAllCommand(), new ActivationCommand(), new HowToCommand(), new HelpCommand());
             Add(AppMenuCommands, new CreateNewCaseCommand(), new OpenCaseCommand(), new CloseCaseCommand(), new OptionsCommand(), new CaseHistoryCommand(), new ExitCommand(),
                 new ActivationTabPageCommand(), new HowToTabCommand(), new HelpTabPageCommand());
             tabCommands.Add(new CaseInformationTabCommand());
 
+            Add(HomeReports, new GenerateReportCommand());
+            Add(HomeSearch, new SortedFilesSearchCommand());
             Add(AdditionalTools, new CreateForensicContainerCommand());
+            Add(LayoutManagement, new RestoreLayoutCommand());
+            Add(ViewTabs, new AddNewTabCommand(), new CloseAllTabsCommand());
 
             Add(SelectedDatabase, new UpdateDatabaseCommand());
             Add(SubButtonsHashesRemove, new RemoveSelectedGroupCommand());
 
+            Add(Bookmarks, new DeleteAllBookmarksCommand());
             Add(FoundData, new SearchBookmarkCommand(), new SearchAddBookmarkToSearchCommand());
             Add(SearchExport, new SearchExportSelectedCommand(), new SearchExportAllFoundDataCommand(), new SaveToXmlCommand());
             Add(SearchResults, new GenerateSearchResultsReportCommand());
