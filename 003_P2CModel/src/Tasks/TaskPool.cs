@@ -256,7 +256,7 @@ namespace P2CModel.Tasks
 
         /// <summary>
         /// The tasks belong to the case that closes: each is saved, running ones are stopped, and
-        /// all lists are emptied.
+        /// all lists are emptied; the dropped tasks are disposed.
         /// </summary>
         public void ActiveCaseClosing(Case closingCase)
         {
@@ -277,6 +277,7 @@ namespace P2CModel.Tasks
                 SaveTaskState(task, closingCase);
                 if (TaskDeleted != null)
                     TaskDeleted(task.Id);
+                task.Dispose();
             }
         }
 
