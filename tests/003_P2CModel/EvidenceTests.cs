@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using dorlafen.Interfaces.CaseDB;
 using P2CDatabase;
 using P2CModel.CounterLogic;
@@ -16,23 +14,6 @@ namespace Security.Tests.P2CModel
 {
     public class EvidenceTests
     {
-        /// <summary>
-        /// Answers the program settings with their type's default, and a temp folder for paths.
-        /// </summary>
-        private class DefaultConfig : RealProxy
-        {
-            public DefaultConfig() : base(typeof(IConfig)) { }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                Type type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
-                object value = type == typeof(string) ? Path.GetTempPath()
-                    : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         [Fact]
         public void AFolderAddedAsEvidenceIsReadBackThroughItsNodesStreamsAndCounters()
         {
@@ -44,7 +25,7 @@ namespace Security.Tests.P2CModel
             Model model = Model.MainModel;
             var errors = new List<Exception>();
             model.ProcessException += errors.Add;
-            model.Init((IConfig)new DefaultConfig().GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
             model.InitTaskPool(1);
             Assert.Empty(errors);
             Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });

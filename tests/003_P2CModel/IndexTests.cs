@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using dorlafen.Interfaces.CaseDB;
 using P2CDatabase;
@@ -20,25 +18,6 @@ namespace Security.Tests.P2CModel
 {
     public class IndexTests
     {
-        /// <summary>
-        /// Answers the settings with their type's default, a temp folder for paths, and the same for
-        /// settings groups (LogOptions and the like).
-        /// </summary>
-        private class DefaultSettings : RealProxy
-        {
-            public DefaultSettings(Type type) : base(type) { }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                var call = (IMethodCallMessage)msg;
-                Type type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
-                object value = type == typeof(string) ? Path.GetTempPath()
-                    : type.IsInterface ? new DefaultSettings(type).GetTransparentProxy()
-                    : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
-            }
-        }
-
         [Fact]
         public void ContentAnalysisOfAFolderStoresItsFilesWithSizeHashAndFolder()
         {
