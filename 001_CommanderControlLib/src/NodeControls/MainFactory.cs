@@ -172,6 +172,7 @@ namespace CommanderControlLib.NodeControls
             Register(typeof(P2CModel.Nodes.Storage.StorageFileNode), typeof(StorageFactories.StorageFileGuiFactory));
             Register(typeof(P2CModel.Nodes.Storage.PseudoStreamNode), typeof(StorageFactories.StorageNoGuiFactory));
             Register(typeof(P2CModel.Nodes.Storage.NonGuiStorageNode), typeof(StorageFactories.StorageNoGuiFactory));
+            Register(typeof(P2CModel.Nodes.Storage.ForensicStorage.ForensicStorageAuditLogNode), typeof(StorageFactories.ForensicStorage.ForensicStorageAuditLogGuiFactory));
             Register(typeof(P2CModel.Nodes.Storage.Converted.ConvertedTextFileNode), typeof(StorageFactories.ConvertedTextGuiFactory));
             Register(typeof(P2CModel.Nodes.Storage.NEMX.Calendar.NEMX_AppointmentNode), typeof(StorageFactories.NEMX.Calendar.NEMX_AppointmentGuiFactory));
             Register(typeof(P2CModel.Nodes.Storage.NEMX.Calendar.NEMX_CalendarNode), typeof(StorageFactories.NEMX.Calendar.NEMX_CalendarGuiFactory));

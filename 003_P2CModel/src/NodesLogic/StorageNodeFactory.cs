@@ -268,6 +268,8 @@ namespace P2CModel.NodesLogic
             Register("FAT/FreeSpace", typeof(P2CModel.Nodes.Storage.FAT.FATFreeSpaceNode.FATFreeSpaceNodeGenerator));
             Register("FAT/FreeSpace/Content", typeof(P2CModel.Nodes.Storage.FAT.FATFreeSpaceContentNode.FATFreeSpaceContentNodeGenerator));
 
+            Register("FbForensicStorage/AuditLog", typeof(P2CModel.Nodes.Storage.ForensicStorage.ForensicStorageAuditLogNode.ForensicStorageAuditLogNodeGenerator));
+
             Register("FS/Root", typeof(P2CModel.Nodes.Storage.FS.FSCommonRootNode.FSCommonRootNodeGenerator));
             Register("FS/File", typeof(P2CModel.Nodes.Storage.FS.FSCommonFileNode.FSCommonFileNodeGenerator));
             Register("FS/Folder", typeof(P2CModel.Nodes.Storage.FS.FSCommonFolderNode.FSCommonFolderNodeGenerator));

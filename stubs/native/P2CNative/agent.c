@@ -9,7 +9,8 @@ const char *p2c_folder_plugin = FOLDER_PLUGIN;
 
 typedef void (*plugin_info_cb)(const char16_t *name, const char16_t *desc, const char16_t *version, int64_t heap, int64_t committed, char enabled);
 nexc *GetPluginsInfo_AgentInfoProcessor(void *self, plugin_info_cb cb) {
-    cb(u"" FOLDER_PLUGIN, u"Folders on disk (engine stand-in)", u"1.0", 0, 0, 1); return NULL;
+    cb(u"" FOLDER_PLUGIN, u"Folders on disk (engine stand-in)", u"1.0", 0, 0, 1);
+    cb(u"fb_forensic_storage_plugin", u"Forensic containers: folders with a password and an audit log", u"1.0", 0, 0, 1); return NULL;
 }
 /* Open-file filters of the plugins that mount files: the folder handling mounts none. */
 nexc *GetFileFilters_AgentInfoProcessor(void *self, void *cb) { return NULL; }

@@ -33,4 +33,8 @@ extern const char *p2c_folder_plugin;
 void p2c_log(const char *category, const char *msg);
 void *p2x_CalculateImageMD5(const char16_t *path, unsigned char **md5, int *size, void (*progress)(int));   /* mount.c; error: complexException_dtor */
 void *complexException_dtor(void *e);
+nexc *p2c_container_mount(obj *userContext, const char16_t *path, void **out);   /* container.c */
+const char *p2c_container_type(const storage *s);
+int p2c_container_hidden(const char *name);
+void p2c_writer_put(void *writer, const char *path, const char *rel, int dir);
 #endif

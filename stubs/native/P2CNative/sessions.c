@@ -27,7 +27,7 @@ typedef struct job job;
 struct job {
     char *id; obj *obs; volatile int stop, pause; int rank; job *next;
     void (*run)(job *); int n; storage **items; char **urls, **paths, *dest; int thumbs;
-    unsigned char *params; int psize;
+    unsigned char *params; int psize; void *writer;
 };
 static job *jobs; static pthread_mutex_t jmu = PTHREAD_MUTEX_INITIALIZER;
 static job *find_job(const char16_t *id) {
@@ -242,7 +242,11 @@ nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *
 }
 
 /* ---- acquisition and clearing an index: count the files of the items, reporting a long count ---- */
-static int count_one(const char *path, const char *rel, int dir, void *arg) { ectx *c = arg; if (halted(c->j)) return 1; c->count += !dir; return 0; }
+static int count_one(const char *path, const char *rel, int dir, void *arg) {
+    ectx *c = arg; if (halted(c->j)) return 1;
+    if (c->j->writer) p2c_writer_put(c->j->writer, path, rel, dir);   /* acquisition into a forensic container */
+    c->count += !dir; return 0;
+}
 static void run_count(job *j) {
     ectx c = { j };
     for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, "", 1, 1, count_one, &c);
@@ -365,7 +369,7 @@ nexc *ClearIndexByStorages_IndexProcessor(void *self, const char16_t *id, const 
     return go(start(id, obs, run_count, NULL, NULL, 0));
 }
 nexc *DataAcquisition_IndexProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, vdesc *item, const unsigned char *opt, int optn, void *obs, void *writer) {
-    return go(start(id, obs, run_count, &item, NULL, 1));
+    job *j = start(id, obs, run_count, &item, NULL, 1); j->writer = writer; return go(j);
 }
 nexc *FreeResorces_IndexProcessor(void *self) { return NULL; }
 

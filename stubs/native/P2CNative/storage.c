@@ -26,7 +26,7 @@ static const char *props[] = { "storage_type", "p2c_gui_node", "is_directory", "
 static p2c_stream *st_stream(storage *s, const char *name) {
     struct stat st; if (stat(s->path, &st)) return NULL;
     int64_t v; char b = S_ISDIR(st.st_mode);
-    if (!strcmp(name, "storage_type")) return text_stream(name, s->role == R_ROOT ? "FS/Root" : s->role == R_FOLDER ? "FS/Folder" : "FS/File");
+    if (!strcmp(name, "storage_type")) return text_stream(name, p2c_container_type(s) ? p2c_container_type(s) : s->role == R_ROOT ? "FS/Root" : s->role == R_FOLDER ? "FS/Folder" : "FS/File");
     if (!strcmp(name, "p2c_gui_node")) return text_stream(name, base(s->path));
     if (!strcmp(name, "is_directory")) return mem_stream(name, &b, 1, 13 /* enNativeBool */);
     if (!strcmp(name, "creation_time")) { v = filetime(st.st_ctim); return mem_stream(name, &v, 8, 14 /* enNativeDate */); }
@@ -139,7 +139,7 @@ nexc *GetStreamBufferDirect(storage *s, alloc_cb alloc) {
 static int dirs_first(const struct dirent **a, const struct dirent **b) {
     int da = (*a)->d_type == DT_DIR, db = (*b)->d_type == DT_DIR; return da != db ? db - da : strcmp((*a)->d_name, (*b)->d_name);
 }
-static int not_dots(const struct dirent *d) { return strcmp(d->d_name, ".") && strcmp(d->d_name, ".."); }
+static int not_dots(const struct dirent *d) { return strcmp(d->d_name, ".") && strcmp(d->d_name, "..") && !p2c_container_hidden(d->d_name); }
 nexc *GetMoveableObjectSource_StorageProcessor(void *self, void *ctx, storage *s, int type, void *observer, const void *params, int psize, void **out, str_cb recv, const char16_t *url) {
     mos *m = calloc(1, sizeof *m); m->kind = K_MOS; m->parent = s;
     m->n = s->role == R_FILE ? 0 : scandir(s->path, &m->list, not_dots, dirs_first);
@@ -219,7 +219,12 @@ static nexc *mount(const char16_t *path, alloc_cb alloc) {
     vdesc *d = alloc(1); d->p = st; d->type = vtStorage; return NULL;
 }
 nexc *CreateMountPoint_StorageProcessor(void *self, void *ctx, const char16_t *path, int type, alloc_cb alloc) { return mount(path, alloc); }
-nexc *MountByPlugin_StorageProcessor(void *self, void *ctx, const char16_t *path, const char16_t *plugin, int type, alloc_cb alloc) { return mount(path, alloc); }
+nexc *MountByPlugin_StorageProcessor(void *self, void *ctx, const char16_t *path, const char16_t *plugin, int type, alloc_cb alloc) {
+    char *p = u16to8(plugin); int container = !strcmp(p, "fb_forensic_storage_plugin"); free(p); void *st; nexc *e;
+    if (!container) return mount(path, alloc);
+    if ((e = p2c_container_mount(ctx, path, &st))) return e;
+    vdesc *d = alloc(1); d->p = st; d->type = vtStorage; return NULL;
+}
 nexc *CreateStopper_StorageProcessor(void *self, void **out) { *out = calloc(1, sizeof(int)); return NULL; }
 nexc *find_processor_CreateConvertStopper(void *self, void **out) { return CreateStopper_StorageProcessor(self, out); }
 nexc *Stop_Stopper(int *s) { if (s) *s = 1; return NULL; }
