@@ -62,6 +62,7 @@ static void md5_final(md5_ctx *c, unsigned char out[16]) {
     md5_update(c, l, 8);
     for (int i = 0; i < 16; i++) out[i] = c->h[i >> 2] >> (8 * (i & 3));
 }
+void p2c_md5(const void *data, size_t n, unsigned char out[16]) { md5_ctx c; md5_init(&c); md5_update(&c, data, n); md5_final(&c, out); }   /* convert.c */
 static void hex(const unsigned char *d, char *out) { for (int i = 0; i < 16; i++) sprintf(out + 2*i, "%02X", d[i]); }
 static int md5_file(const char *path, md5_ctx *c) {
     FILE *f = fopen(path, "rb"); if (!f) return -1;
