@@ -241,10 +241,11 @@ nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *
     free(j->items); free(j->dest); free(j->id); free(j); return NULL;
 }
 
-/* ---- acquisition and clearing an index: count the files of the items, reporting a long count ---- */
+/* ---- acquisition and clearing an index: count the files of the items, reporting a long count; an
+   acquisition with a storage writer copies them into its forensic container (container.c) ---- */
 static int count_one(const char *path, const char *rel, int dir, void *arg) {
     ectx *c = arg; if (halted(c->j)) return 1;
-    if (c->j->writer) p2c_writer_put(c->j->writer, path, rel, dir);   /* acquisition into a forensic container */
+    if (c->j->writer) p2c_writer_put(c->j->writer, path, rel, dir);
     c->count += !dir; return 0;
 }
 static void run_count(job *j) {
