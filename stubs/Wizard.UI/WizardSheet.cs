@@ -1,7 +1,9 @@
 // Stand-in for Wizard.UI.WizardSheet (Wizard.UI wizard framework): the form that shows its pages one at
-// a time, with Back, Next and Cancel buttons; Next on the last page closes it with DialogResult.OK.
+// a time, with Back, Next and Cancel buttons; Next on the last page closes it with DialogResult.OK. It opens
+// as large as its largest page above the buttons.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Wizard.UI
@@ -9,6 +11,7 @@ namespace Wizard.UI
     public class WizardSheet : Form
     {
         private readonly Panel pagePanel = new Panel { Dock = DockStyle.Fill };
+        private readonly FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
         private readonly Button backButton = new Button { Text = "< &Back", Name = "backButton" };
         private readonly Button nextButton = new Button { Text = "&Next >", Name = "nextButton" };
         private readonly Button cancelButton = new Button { Text = "Cancel", Name = "cancelButton", DialogResult = DialogResult.Cancel };
@@ -17,7 +20,6 @@ namespace Wizard.UI
 
         public WizardSheet()
         {
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             buttons.Controls.AddRange(new Control[] { cancelButton, nextButton, backButton });
             Controls.Add(pagePanel);
             Controls.Add(buttons);
@@ -39,6 +41,10 @@ namespace Wizard.UI
 
         protected override void OnLoad(EventArgs e)
         {
+            Size size = Size.Empty;
+            foreach (ExternalWizardPage page in pages)
+                size = new Size(Math.Max(size.Width, page.Width), Math.Max(size.Height, page.Height));
+            ClientSize = new Size(size.Width, size.Height + buttons.Height);
             base.OnLoad(e);
             MoveTo(0);
         }

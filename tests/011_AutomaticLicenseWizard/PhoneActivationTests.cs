@@ -39,6 +39,28 @@ namespace Security.Tests.AutomaticLicenseWizard
             }
         }
 
+        // The pages' .resx place each control beside the sidebar, apart from the others, and the sheet fits them.
+        [Fact]
+        public void EachPageShowsItsControlsApartBesideTheSidebarWithinTheSheet()
+        {
+            using (var wizard = new RegistrationWizard(new Registration("Security", "Trial expired", "6789")))
+            {
+                wizard.Show();
+                foreach (Control page in wizard.Pages)
+                {
+                    Control sidebar = page.Controls["Sidebar"];
+                    foreach (Control c in page.Controls)
+                    {
+                        if (c == sidebar) continue;
+                        Assert.True(c.Left >= sidebar.Right && page.ClientRectangle.Contains(c.Bounds), c.Name);
+                        foreach (Control other in page.Controls)
+                            Assert.True(other == c || !other.Bounds.IntersectsWith(c.Bounds), c.Name + " " + other.Name);
+                    }
+                    Find<Button>(wizard, "nextButton").PerformClick();
+                }
+            }
+        }
+
         [Theory]
         [InlineData("")]
         [InlineData("12G45")]
