@@ -146,7 +146,7 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
 			this.mainTable.Controls.Add(this.labelTypes, 0, 0);
 			this.mainTable.Controls.Add(this.typeReportTable, 0, 1);
 			this.mainTable.Controls.Add(this.optionsTable, 0, 3);
-			this.mainTable.Controls.Add(this.tableSeparator, 1, 2);
+			this.mainTable.Controls.Add(this.tableSeparator, 0, 2);
 			this.mainTable.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.mainTable.Location = new System.Drawing.Point(0, 0);
 			this.mainTable.Margin = new System.Windows.Forms.Padding(6);
