@@ -1,6 +1,8 @@
 // Stand-in for DevExpress.XtraEditors.PanelControl (DevExpress WinForms): a Panel that shows
-// Appearance.Image as its background and draws the border named by BorderStyles.
+// Appearance.Image as its background and draws the border named by BorderStyles. It paints its own
+// background colour (the control colour unless Appearance gives one), not its parent's.
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -16,6 +18,7 @@ namespace DevExpress.XtraEditors
         {
             Appearance = new AppearanceObject(ApplyAppearance);
             base.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            BackColor = SystemColors.Control;
         }
 
         public AppearanceObject Appearance { get; private set; }

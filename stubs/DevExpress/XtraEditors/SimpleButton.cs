@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraEditors.SimpleButton (DevExpress WinForms): a Button taking its colours from
-// Appearance (where the Use* option is set) and placing its image by ImageLocation.
+// Appearance (where the Use* option is set; a skin draws its own border, so the border colour counts only
+// where the look-and-feel is no skin) and placing its image by ImageLocation.
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -37,7 +38,7 @@ namespace DevExpress.XtraEditors
             if (Appearance == null) return;
             if (Appearance.Options.UseBackColor) BackColor = Appearance.BackColor;
             if (Appearance.Options.UseForeColor) ForeColor = Appearance.ForeColor;
-            if (Appearance.Options.UseBorderColor)
+            if (Appearance.Options.UseBorderColor && LookAndFeel.Style != LookAndFeelStyle.Skin)
             {
                 FlatStyle = FlatStyle.Flat;
                 if (Appearance.BorderColor.A != 0) FlatAppearance.BorderColor = Appearance.BorderColor;
