@@ -112,15 +112,15 @@ namespace CommanderControlLib.CmdProcessing
         {
             waitingForm.SafeMessage(String.Format("Mounting {0}", path));
 
-            // Builds the display name from the last path segment. A trailing backslash and a
-            // leading "\\.\" device prefix are stripped first, so "\\.\PhysicalDrive0" becomes
-            // "PhysicalDrive0".
+            // Builds the display name from the last path segment (after a backslash or a slash).
+            // A trailing backslash and a leading "\\.\" device prefix are stripped first, so
+            // "\\.\PhysicalDrive0" becomes "PhysicalDrive0".
             string name = path;
             if (name.EndsWith("\\"))
                 name = name.Substring(0, name.Length - 1);
             if (name.StartsWith("\\\\.\\"))
                 name = name.Substring(4);
-            int id = name.LastIndexOf("\\");
+            int id = name.LastIndexOfAny(new char[] { '\\', '/' });
             if (id != -1)
                 name = name.Substring(id + 1);
 

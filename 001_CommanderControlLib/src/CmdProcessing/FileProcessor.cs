@@ -6,7 +6,8 @@ namespace CommanderControlLib.CmdProcessing
 {
     /// <summary>
     /// Expands each source "folder\mask" into the files and folders that match, raising an event
-    /// for each. Sources with no backslash, a missing folder or an empty mask are skipped silently.
+    /// for each. Sources with no backslash or slash, a missing folder or an empty mask are skipped
+    /// silently.
     /// </summary>
     public class FileProcessor
     {
@@ -19,9 +20,10 @@ namespace CommanderControlLib.CmdProcessing
         {
             foreach (SourceItem source in toOpen)
             {
-                // The mask is everything after the last backslash. For example, "C:\img\*.E01"
-                // gives folder "C:\img" and mask "*.E01".
-                int pos = source.SourcePath.LastIndexOf('\\');
+                // The mask is everything after the last backslash or slash. For example,
+                // "C:\img\*.E01" gives folder "C:\img" and mask "*.E01", and "/tmp/ev1" gives folder
+                // "/tmp" and mask "ev1".
+                int pos = source.SourcePath.LastIndexOfAny(new char[] { '\\', '/' });
                 if(pos == -1)
                     continue;
 

@@ -13,7 +13,11 @@ namespace CommanderControlLib.CmdProcessing
 	public class SearchOptions
 	{
 		private List<string> booleanOperators;
-		private SearchInfo searchInfo = new SearchInfo();
+		// SearchInfo reads the model's config, which is set up only after the command line is
+		// parsed, so the parsed keywords and dates are kept here and the SearchInfo is made on use.
+		private SearchInfo searchInfo;
+		private byte[] searchBytes;
+		private List<DateTimeFilter> dateTimeFilters = new List<DateTimeFilter>();
 
 		public SearchOptions()
 		{
@@ -76,7 +80,7 @@ namespace CommanderControlLib.CmdProcessing
 				searchData.Remove(searchData.Length - 1, 1);
 				// The keyword text is stored as UTF-16 bytes. SearchData is left unset when there
 				// are no keywords.
-				searchInfo.SearchData = Encoding.Unicode.GetBytes(searchData.ToString());
+				searchBytes = Encoding.Unicode.GetBytes(searchData.ToString());
 			}
 		}
 
@@ -253,7 +257,7 @@ namespace CommanderControlLib.CmdProcessing
 			if (!haveBeforeDate && !haveAfterDate)
 				return;
 
-			searchInfo.NEMXParams.NEMX_dateTimeFilters.Add(dtFilter);
+			dateTimeFilters.Add(dtFilter);
 		}
 
 		#endregion Filters
@@ -261,7 +265,17 @@ namespace CommanderControlLib.CmdProcessing
 		#region Props
 		public SearchInfo SearchInfo
 		{
-			get { return searchInfo; }
+			get
+			{
+				if (searchInfo == null)
+				{
+					searchInfo = new SearchInfo();
+					searchInfo.SearchData = searchBytes;
+					if (dateTimeFilters.Count > 0)
+						searchInfo.NEMXParams.NEMX_dateTimeFilters.AddRange(dateTimeFilters);
+				}
+				return searchInfo;
+			}
 		}
 		#endregion Props
 	}
