@@ -1,15 +1,18 @@
 /* Stand-in for P2CNative's AgentInfoProcessor: what the agent tells of its plugins, drives and
-   skip lists. The stand-in has no format plugins: its one "plugin" is its own folder handling
-   (storage.c), listed under the id the program gives drives and separate folders. It opens no
-   physical drive and skips no item. */
+   skip lists. The stand-in has no format plugins: its plugins are its own folder handling
+   (storage.c), listed under the id the program gives drives and separate folders, and the export
+   of items as they are (sessions.c), under the id of the "attachments only" format; it writes no
+   mail format. It opens no physical drive and skips no item. */
 #include "engine.h"
 
 #define FOLDER_PLUGIN "partition_plugin"
 const char *p2c_folder_plugin = FOLDER_PLUGIN;
+#define EXPORT_PLUGIN "att_export"
 
 typedef void (*plugin_info_cb)(const char16_t *name, const char16_t *desc, const char16_t *version, int64_t heap, int64_t committed, char enabled);
 nexc *GetPluginsInfo_AgentInfoProcessor(void *self, plugin_info_cb cb) {
-    cb(u"" FOLDER_PLUGIN, u"Folders on disk (engine stand-in)", u"1.0", 0, 0, 1); return NULL;
+    cb(u"" FOLDER_PLUGIN, u"Folders on disk (engine stand-in)", u"1.0", 0, 0, 1);
+    cb(u"" EXPORT_PLUGIN, u"Items as they are (engine stand-in)", u"1.0", 0, 0, 1); return NULL;
 }
 /* Open-file filters of the plugins that mount files: the folder handling mounts none. */
 nexc *GetFileFilters_AgentInfoProcessor(void *self, void *cb) { return NULL; }

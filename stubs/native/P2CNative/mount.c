@@ -63,6 +63,8 @@ static void md5_final(md5_ctx *c, unsigned char out[16]) {
     for (int i = 0; i < 16; i++) out[i] = c->h[i >> 2] >> (8 * (i & 3));
 }
 static void hex(const unsigned char *d, char *out) { for (int i = 0; i < 16; i++) sprintf(out + 2*i, "%02X", d[i]); }
+/* MD5 of a byte block as 32 hex digits (sessions.c names exported files by it). */
+void p2c_md5_hex(const void *data, size_t n, char out[33]) { md5_ctx c; unsigned char d[16]; md5_init(&c); md5_update(&c, data, n); md5_final(&c, d); hex(d, out); }
 static int md5_file(const char *path, md5_ctx *c) {
     FILE *f = fopen(path, "rb"); if (!f) return -1;
     unsigned char buf[65536]; size_t n;

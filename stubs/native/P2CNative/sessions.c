@@ -26,7 +26,7 @@ static void put_ws(buf *b, const char *utf8) { char16_t *w = u8to16(utf8); put32
 typedef struct job job;
 struct job {
     char *id; obj *obs; volatile int stop, pause; int rank; job *next;
-    void (*run)(job *); int n; storage **items; char **urls, **paths, *dest; int thumbs;
+    void (*run)(job *); int n; storage **items; char **urls, **paths, *dest; int thumbs, eopt;
     unsigned char *params; int psize;
 };
 static job *jobs; static pthread_mutex_t jmu = PTHREAD_MUTEX_INITIALIZER;
@@ -189,53 +189,82 @@ nexc *find_processor_start(void *self, const char16_t *id, const char16_t *desc,
     j->params = malloc(psize + 1); memcpy(j->params, params, psize); j->psize = psize; return go(j);
 }
 
-/* ---- export: copies the items into the target folder; progress is a long count of items ---- */
-typedef struct { job *j; const char *dest; int64_t count; } ectx;
+/* ---- export (att_export): writes the items as they are into the target folder, a folder with
+   its files (and its sub-folders when "recursive"), under their paths in the export ("paths in
+   export party"; save_folder_hierarchy) or by name, named by the MD5 of their full path when
+   "md5_file_name" asks, a taken name getting " (n)"; progress is a long count of items ---- */
+typedef struct { job *j; const char *dest; int64_t count; int deep, tree, md5; } ectx;
+static int opt(storage *options, const char *name) {                          /* a bool of the options container */
+    char *p = malloc(strlen(options->path) + strlen(name) + 2); int v = 0; FILE *f;
+    sprintf(p, "%s/%s", options->path, name); if ((f = fopen(p, "rb"))) { v = fgetc(f) == 1; fclose(f); }
+    free(p); return v;
+}
+static void export_setup(job *j, const char16_t *dest, storage *options) {
+    j->dest = u16to8(dest); j->eopt = opt(options, "recursive") | opt(options, "save_folder_hierarchy") << 1 | opt(options, "md5_file_name") << 2;
+    for (char *s = j->dest; *s; s++) if (*s == '\\') *s = '/';
+}
 static int export_one(const char *path, const char *rel, int dir, void *arg) {
     ectx *c = arg; if (halted(c->j)) return 1;
-    char *to = malloc(strlen(c->dest) + strlen(rel) + 2); sprintf(to, "%s/%s", c->dest, rel);
+    if (dir && !c->tree) return 0;
+    const char *name = base(rel), *ext = dir ? NULL : strrchr(name, '.'); char h[33] = "";
+    int dl = c->tree ? (int)(name - rel) : 0;                                  /* the folders before the name, kept with the hierarchy */
+    if (c->md5 && !dir) { p2c_md5_hex(path, strlen(path), h); name = h; }
+    char *to = malloc(strlen(c->dest) + strlen(rel) + 80), *t, *q; int n = 0; struct stat st;
+    sprintf(to, "%s/%.*s%s%s", c->dest, dl, rel, name, *h && ext ? ext : "");
+    for (q = to + 1; *q; q++) if (*q == '/') { *q = 0; mkdir(to, 0755); *q = '/'; }
     if (dir) mkdir(to, 0755);
     else {
-        FILE *in = fopen(path, "rb"), *out = in ? fopen(to, "wb") : NULL; char b[65536]; size_t n;
-        while (out && (n = fread(b, 1, sizeof b, in)) > 0) fwrite(b, 1, n, out);
+        const char *e = strrchr(base(t = strdup(to)), '.');
+        while (!stat(to, &st)) sprintf(to, "%.*s (%d)%s", (int)(e ? e - t : (long)strlen(t)), t, ++n, e ? e : "");
+        FILE *in = fopen(path, "rb"), *out = in ? fopen(to, "wb") : NULL; char b[65536]; size_t k;
+        while (out && (k = fread(b, 1, sizeof b, in)) > 0) fwrite(b, 1, k, out);
         if (in) fclose(in);
         if (out) fclose(out);
+        free(t);
     }
     free(to); c->count++;
     if (c->count % 50 == 0) { buf b = { 0 }; put64(&b, c->count); progress(c->j, &b); free(b.p); }
     return 0;
 }
+/* Item i goes under paths[i] (else its name), a folder's items under it. */
+static int64_t export_items(job *j) {
+    ectx c = { j, j->dest, 0, j->eopt & 1, j->eopt >> 1 & 1, j->eopt >> 2 & 1 };
+    for (int i = 0; i < j->n && !j->stop; i++) {
+        char *rel = j->paths && j->paths[i] && *j->paths[i] ? j->paths[i] : (char *)base(j->items[i]->path);
+        for (char *s = rel; *s; s++) if (*s == '\\') *s = '/';
+        while (*rel == '/') rel++;
+        walk(j->items[i]->path, rel, c.deep, 1, export_one, &c);
+    }
+    return c.count;
+}
 static void run_export(job *j) {
-    ectx c = { j, j->dest }; char *p = strdup(j->dest);
-    for (char *s = p + 1; *s; s++) if (*s == '/') { *s = 0; mkdir(p, 0755); *s = '/'; }
-    mkdir(p, 0755); free(p);
-    for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, base(j->items[i]->path), 1, 0, export_one, &c);
-    buf b = { 0 }; put64(&b, c.count); finish(j, sfsSuccessWithLastProgress, &b); free(b.p);
+    buf b = { 0 }; put64(&b, export_items(j)); finish(j, sfsSuccessWithLastProgress, &b); free(b.p);
 }
-nexc *ExportByPath_ExportProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, void *options, const char16_t *dest, void *obs, const char16_t **dbUrls) {
-    job *j = start(id, obs, run_export, items, NULL, n); j->dest = u16to8(dest); return go(j);
+static char **copy_paths(const char16_t **paths, int n) {
+    char **r = calloc(n + 1, sizeof *r); for (int i = 0; paths && i < n; i++) r[i] = paths[i] ? u16to8(paths[i]) : NULL; return r;
 }
-/* The buffer lists URLs, then paths (relative to the root storage) of the items to copy. */
-nexc *ExportByURL_ExportProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, const char16_t *plugin, const unsigned char *b, int64_t size, storage *root, int rootType, void *options, const char16_t *dest, void *obs) {
+nexc *ExportByPath_ExportProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, storage *options, const char16_t *dest, void *obs, const char16_t **dbUrls) {
+    job *j = start(id, obs, run_export, items, NULL, n); j->paths = copy_paths(paths, n); export_setup(j, dest, options); return go(j);
+}
+/* The buffer lists URLs, then the paths (below the root storage) of the items to copy. */
+nexc *ExportByURL_ExportProcessor(void *self, void *ctx, const char16_t *id, const char16_t *desc, const char16_t *plugin, const unsigned char *b, int64_t size, storage *root, int rootType, storage *options, const char16_t *dest, void *obs) {
     rd r = { b, b + size }; int nu = get32(&r);
     for (int i = 0; i < nu && !r.bad; i++) free(get_ws(&r));
-    int np = get32(&r); storage **items = calloc(np > 0 ? np : 1, sizeof *items); int k = 0;
+    int np = get32(&r); storage **items = calloc(np > 0 ? np : 1, sizeof *items); char **rels = calloc(np > 0 ? np + 1 : 1, sizeof *rels); int k = 0;
     for (int i = 0; i < np && !r.bad; i++) {
         char *p = get_ws(&r), *full = malloc(strlen(root->path) + strlen(p) + 2); struct stat st;
         for (char *c = p; *c; c++) if (*c == '\\') *c = '/';
         sprintf(full, "%s/%s", root->path, p[0] == '/' ? p + 1 : p);
-        if (!stat(full, &st)) items[k++] = st_new(full, S_ISDIR(st.st_mode) ? R_FOLDER : R_FILE);
-        free(p); free(full);
+        if (!stat(full, &st)) { items[k] = st_new(full, S_ISDIR(st.st_mode) ? R_FOLDER : R_FILE); rels[k++] = p; } else free(p);
+        free(full);
     }
-    job *j = start(id, obs, run_export, NULL, items, k); j->dest = u16to8(dest);
+    job *j = start(id, obs, run_export, NULL, items, k); j->paths = rels; export_setup(j, dest, options);
     for (int i = 0; i < k; i++) { free(items[i]->path); free(items[i]); }
     free(items); return go(j);
 }
 /* The enumeration observer's finished(status) ends a direct export, which runs before returning. */
-nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, void *options, const char16_t *dest, obj *enumObs, const char16_t **dbUrls) {
-    job *j = start(u"", NULL, run_export, items, NULL, n); j->dest = u16to8(dest);
-    ectx c = { j, j->dest };
-    for (int i = 0; i < n; i++) walk(j->items[i]->path, base(j->items[i]->path), 1, 0, export_one, &c);
+nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, storage *options, const char16_t *dest, obj *enumObs, const char16_t **dbUrls) {
+    job *j = start(u"", NULL, run_export, items, NULL, n); export_setup(j, dest, options); export_items(j);
     if (enumObs && enumObs->cb[2]) ((void (*)(int))enumObs->cb[2])(0);
     for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]); }
     free(j->items); free(j->dest); free(j->id); free(j); return NULL;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using CommanderControlLib.Wizards.NewWizard;
@@ -129,6 +130,7 @@ namespace CommanderControlLib.Wizards.SearchWizard
                 return;
             try
             {
+                Invoke((MethodInvoker)WriteReport);
                 searchWizard.SetSearchResult(success);
             }
             catch (Exception ex)
@@ -167,7 +169,8 @@ namespace CommanderControlLib.Wizards.SearchWizard
             {
                 SearchResultData result = SearchResultData.Deserialize(((TaskData)arg).Data);
                 urls.Add(result.Url);
-                paths.Add(result.Path);
+                // As ExportHelper gives them: the path below the storage that is exported.
+                paths.Add(result.Url.Replace(storage.URL, ""));
             });
             AddDetails(string.Format("{0}: {1}", storage.Name, urls.Count));
             if (urls.Count == 0)
@@ -179,7 +182,9 @@ namespace CommanderControlLib.Wizards.SearchWizard
                 SaveAttachments = searchWizard.SaveAttachments,
                 SaveFoldersHierarchy = searchWizard.SaveHierarchy,
                 MD5FileNames = searchWizard.MD5Filenames,
-                ToSeparateFiles = searchWizard.SeparateFiles
+                ToSeparateFiles = searchWizard.SeparateFiles,
+                // With separate files each storage goes to a folder (or file) of its own name.
+                SeparateFileNames = new List<string> { storage.Name }
             };
             return RunTask(new ExportTask(searchWizard.outputFormat, paths, urls, options, searchWizard.outputPath, storage));
         }
@@ -231,6 +236,20 @@ namespace CommanderControlLib.Wizards.SearchWizard
         private void AddDetails(string text)
         {
             OnUi(delegate { tbDetails.AppendText(text + Environment.NewLine); });
+        }
+
+        /// <summary>
+        /// The wizard's report, written beside what it exported: each stage and how it ended, the
+        /// time taken and the messages.
+        /// </summary>
+        private void WriteReport()
+        {
+            StringBuilder report = new StringBuilder();
+            foreach (ListViewItem item in listStages.Items)
+                report.AppendLine(item.Text + ": " + item.SubItems[1].Text);
+            report.AppendLine(lbElapsed.Text).AppendLine().Append(tbDetails.Text);
+            Directory.CreateDirectory(searchWizard.outputPath);
+            File.WriteAllText(Path.Combine(searchWizard.outputPath, "report.txt"), report.ToString());
         }
 
         private void ShowElapsed()

@@ -86,8 +86,9 @@ namespace CommanderControlLib.Wizards.SearchWizard
             toolTip.SetToolTip(cbAutoDetect, Common.ResourceManager.GetHeader(prefix + "cbAutoDetect.toolTip"));
             toolTip.SetToolTip(cbRecursive, Common.ResourceManager.GetHeader(prefix + "cbRecursive.toolTip"));
 
-            // Only the mail formats whose import plugin the engine has are offered.
-            string[] formats = { "pst_import", "edb_import", "edb_2013_import", "nsf_import_new", "gw_import", "dbx_import",
+            // Only the mail formats whose import plugin the engine has are offered, and its own
+            // folder handling, which opens a folder as its files.
+            string[] formats = { "partition_plugin", "pst_import", "edb_import", "edb_2013_import", "nsf_import_new", "gw_import", "dbx_import",
                 "aol_import", "eml_plugin", "emx_plugin", "eudora_plugin", "maildir_plugin", "thunderbird_plugin",
                 "windows_mail_plugin", "bat_plugin" };
             List<PluginInfo> plugins = connection.AgentInfoProcessor.GetPluginsInfo();
