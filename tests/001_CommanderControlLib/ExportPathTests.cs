@@ -16,6 +16,7 @@ namespace Security.Tests.CommanderControlLib
             Assert.False(PathCheckerFactory.Get(ExportOutputFormat.Pmx).PathCorrect("/out/mail.pmx", true));
             Assert.True(PathCheckerFactory.Get(ExportOutputFormat.Eml).PathCorrect("c:\\out\\", false));
             Assert.False(PathCheckerFactory.Get(ExportOutputFormat.Msg).PathCorrect("/out/mail.msg", false));
+            Assert.True(PathCheckerFactory.Get(ExportOutputFormat.AttachOnly).PathCorrect("/out/", true));
 
             Assert.True(PathCheckerFactory.IsSingleFileFormat(ExportOutputFormat.Pst));
             Assert.Equal(".pmx", PathCheckerFactory.GetExtension(ExportOutputFormat.Pmx));

@@ -121,7 +121,14 @@ namespace CommanderControlLib.EventProcessors
                     {
                         using (ExportWizard wizard = new ExportWizard(storage, urls))
                             if (wizard.ShowDialog(parentForm) == DialogResult.OK)
+                            {
+                                // The found items of this storage, by their paths below it, as
+                                // ExportHelper makes the tasks for search results.
+                                urls = urls.FindAll(url => url.StartsWith(storage.URL + "/", StringComparison.OrdinalIgnoreCase));
+                                if (wizard.TasksToExport.Count == 0)
+                                    wizard.TasksToExport.Add(new ExportTask.ExportTaskParams(urls.ConvertAll(url => url.Substring(storage.URL.Length)), urls, (StorageNode)storage));
                                 RunExport(wizard);
+                            }
                         return;
                     }
             });

@@ -14,6 +14,7 @@ namespace CommanderControlLib.Wizards.NewWizard.ExportWizard.FormatLogic
         {
             return new Dictionary<ExportOutputFormat, IPathChecker> 
                 {
+                    { ExportOutputFormat.AttachOnly, new MultipleFilePathChecker() },
                     { ExportOutputFormat.Emlx, new MultipleFilePathChecker() },
                     { ExportOutputFormat.Eml, new MultipleFilePathChecker() },
                     { ExportOutputFormat.Mbox, new MultipleFilePathChecker() },
