@@ -52,7 +52,6 @@ namespace Security.Tests.CommanderControlLib
             Assert.Contains("src/sub/note.txt", written);
             Assert.DoesNotContain(written, f => f.EndsWith("other.txt"));
             Assert.Equal("secret", File.ReadAllText(Path.Combine(outDir, "src", "letter.txt")));
-            Assert.Contains("Running: Done", File.ReadAllText(Path.Combine(outDir, "report.txt")));
         }
     }
 }

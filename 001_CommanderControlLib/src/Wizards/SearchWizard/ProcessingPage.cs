@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using CommanderControlLib.Wizards.NewWizard;
@@ -130,7 +129,6 @@ namespace CommanderControlLib.Wizards.SearchWizard
                 return;
             try
             {
-                Invoke((MethodInvoker)WriteReport);
                 searchWizard.SetSearchResult(success);
             }
             catch (Exception ex)
@@ -236,20 +234,6 @@ namespace CommanderControlLib.Wizards.SearchWizard
         private void AddDetails(string text)
         {
             OnUi(delegate { tbDetails.AppendText(text + Environment.NewLine); });
-        }
-
-        /// <summary>
-        /// The wizard's report, written beside what it exported: each stage and how it ended, the
-        /// time taken and the messages.
-        /// </summary>
-        private void WriteReport()
-        {
-            StringBuilder report = new StringBuilder();
-            foreach (ListViewItem item in listStages.Items)
-                report.AppendLine(item.Text + ": " + item.SubItems[1].Text);
-            report.AppendLine(lbElapsed.Text).AppendLine().Append(tbDetails.Text);
-            Directory.CreateDirectory(searchWizard.outputPath);
-            File.WriteAllText(Path.Combine(searchWizard.outputPath, "report.txt"), report.ToString());
         }
 
         private void ShowElapsed()
