@@ -17,6 +17,8 @@ using UtilsLib.Generic;
 
 public delegate void EnableRefreshDelegate(bool enable);
 
+public delegate void EnableCommandDelegate(bool enable);
+
 public delegate void EncodingListChangedDelegate();
 
 public delegate void ExportAllAttachmentsDelegate(INode parentNode);

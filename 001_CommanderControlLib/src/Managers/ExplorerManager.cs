@@ -123,6 +123,19 @@ namespace CommanderControlLib.Managers
         public event ExportAllAttachmentsDelegate ExportAllAttachments;
         public event ExportSearchResultsDelegate ExportSearchResults;
 
+        // The ribbon's search, index and export buttons: the main window does the work and reports
+        // whether the current selection allows it.
+        public event EventHandler StartSearchClick;
+        public event EventHandler StartKeywordSearchClick;
+        public event EventHandler SearchWizardClick;
+        public event EventHandler IndexingClick;
+        public event EventHandler ExportClick;
+        public event EventHandler ExportCheckedClick;
+        public event EnableCommandDelegate SearchEnable;
+        public event EnableCommandDelegate KeywordSearchEnable;
+        public event EnableCommandDelegate IndexingEnable;
+        public event EnableCommandDelegate ExportCheckedEnable;
+
         #endregion
 
         public void OnProcessException(Exception ex)
@@ -337,5 +350,25 @@ namespace CommanderControlLib.Managers
         public void OnExportAllAttachments(INode parentNode) { ExportAllAttachmentsDelegate h = ExportAllAttachments; if (h != null) h(parentNode); }
 
         public void OnExportSearchResults(IEnumerable<SearchResultData> results) { ExportSearchResultsDelegate h = ExportSearchResults; if (h != null) h(results); }
+
+        public void OnStartSearchClick(object sender, EventArgs e) { EventHandler h = StartSearchClick; if (h != null) h(sender, e); }
+
+        public void OnStartKeywordSearchClick(object sender, EventArgs e) { EventHandler h = StartKeywordSearchClick; if (h != null) h(sender, e); }
+
+        public void OnSearchWizardClick(object sender, EventArgs e) { EventHandler h = SearchWizardClick; if (h != null) h(sender, e); }
+
+        public void OnIndexingClick(object sender, EventArgs e) { EventHandler h = IndexingClick; if (h != null) h(sender, e); }
+
+        public void OnExportClick(object sender, EventArgs e) { EventHandler h = ExportClick; if (h != null) h(sender, e); }
+
+        public void OnExportCheckedClick(object sender, EventArgs e) { EventHandler h = ExportCheckedClick; if (h != null) h(sender, e); }
+
+        public void OnSearchEnable(bool enable) { EnableCommandDelegate h = SearchEnable; if (h != null) h(enable); }
+
+        public void OnKeywordSearchEnable(bool enable) { EnableCommandDelegate h = KeywordSearchEnable; if (h != null) h(enable); }
+
+        public void OnIndexingEnable(bool enable) { EnableCommandDelegate h = IndexingEnable; if (h != null) h(enable); }
+
+        public void OnExportCheckedEnable(bool enable) { EnableCommandDelegate h = ExportCheckedEnable; if (h != null) h(enable); }
     }
 }

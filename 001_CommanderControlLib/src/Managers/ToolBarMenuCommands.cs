@@ -3,6 +3,8 @@ using CommanderControlLib.ToolBarButtonsObjects;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarBookmarksPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePageTabs;
+using CommanderControlLib.ToolBarButtonsObjects.ToolBarEvidencePage;
+using CommanderControlLib.ToolBarButtonsObjects.ToolBarExportPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarHashesPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarHeaderPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarHomePage;
@@ -68,15 +70,18 @@ namespace CommanderControlLib.Managers
         public ToolBarMenuCommands()
         {
             Add(HeaderCommands, new BackCommand(), new ForwardCommand(), new RefreshCommand(), new RefreshAllCommand(), new ActivationCommand(), new HowToCommand(), new HelpCommand());
-            Add(AppMenuCommands, new CreateNewCaseCommand(), new OpenCaseCommand(), new CloseCaseCommand(), new OptionsCommand(), new CaseHistoryCommand(), new ExitCommand(),
+            Add(AppMenuCommands, new CreateNewCaseCommand(), new OpenCaseCommand(), new SaveCommand(), new SaveAsCommand(), new CloseCaseCommand(), new OptionsCommand(), new CaseHistoryCommand(), new ExitCommand(),
                 new ActivationTabPageCommand(), new HowToTabCommand(), new HelpTabPageCommand());
             tabCommands.Add(new CaseInformationTabCommand());
 
             Add(HomeReports, new GenerateReportCommand());
-            Add(HomeSearch, new SortedFilesSearchCommand());
+            Add(HomeSearch, new SearchCommand(), new SearchWizardCommand(), new KeywordSearchCommand(), new SortedFilesSearchCommand());
+            Add(HomeClipboard, new CopyCommand(), new SelectAllCommand());
+            Add(EvidenceContentAnalysis, new ContentAnalysisCommand());
+            Add(ExportCommon, new ExportCommand(), new ExportCheckedFilesCommand());
             Add(AdditionalTools, new CreateForensicContainerCommand());
             Add(LayoutManagement, new RestoreLayoutCommand());
-            Add(ViewTabs, new AddNewTabCommand(), new CloseAllTabsCommand());
+            Add(ViewTabs, new AddNewTabCommand(), new OpenedTabsCommand(), new CloseAllTabsCommand());
 
             Add(SelectedDatabase, new UpdateDatabaseCommand());
             Add(SubButtonsHashesRemove, new RemoveSelectedGroupCommand());

@@ -41,6 +41,7 @@ namespace P2CGui.Constructor
 			// Cleared first so no hot key reaches handlers while they are being detached.
 			hotKeysMap.Clear();
 			Common.ToolBarMenuCommands.Unhook();
+			UnhookRibbonCommands();
 			treeViewExplorer.Unhook();
 			treeViewTypes.Unhook();
 			treeViewHashes.Unhook();

@@ -151,8 +151,9 @@ namespace P2CGui.Constructor
             Model.MainModel.GetActiveCaseThrow(out activeCase);
             // The copy is skipped when both paths are equal, because DeleteIndexDir would
             // otherwise remove the source before it is copied. This is exact string equality, so
-            // paths that differ only in letter case count as different.
-            if (!oldIndexDirPath.Equals(activeCase.GetIndexFolderPath()))
+            // paths that differ only in letter case count as different. A case never indexed has
+            // no index folder to copy.
+            if (!oldIndexDirPath.Equals(activeCase.GetIndexFolderPath()) && Directory.Exists(oldIndexDirPath))
             {
                 DeleteIndexDir();
                 CopyDir(oldIndexDirPath, activeCase.GetIndexFolderPath());

@@ -489,6 +489,7 @@ namespace P2CGui.Constructor
 			treeViewBookmarks.Hook();
 			taskList.Hook();
 
+			HookRibbonCommands();
 			CommanderControlLib.Common.ToolBarMenuCommands.Hook();
 		}
 		#endregion

@@ -148,6 +148,14 @@ namespace CommanderControlLib.Wizards.SearchWizard
             return true;
         }
 
+        /// <summary>
+        /// Puts a file or folder in the source list before the wizard is shown.
+        /// </summary>
+        public void AddSource(string path)
+        {
+            this.sourcePage.AddSource(path, System.IO.Directory.Exists(path) ? SourceItem.SourceType.Folder : SourceItem.SourceType.File);
+        }
+
         public void SetOutputFormat(ExportOutputFormat outputFormat)
         {
             this.outputFormat = outputFormat;

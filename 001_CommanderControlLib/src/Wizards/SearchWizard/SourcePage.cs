@@ -107,7 +107,7 @@ namespace CommanderControlLib.Wizards.SearchWizard
                 SourceCountChanged(listBoxSource.Items.Count);
         }
 
-        private void AddSource(string path, SourceItem.SourceType type)
+        internal void AddSource(string path, SourceItem.SourceType type)
         {
             foreach (SourceItem item in listBoxSource.Items)
             {

@@ -152,6 +152,10 @@ namespace P2CModel.Tasks.Helpers
 		[XmlArray]
 		[XmlArrayItem(typeof(ChatSearchParams))]
 		[XmlArrayItem(typeof(NEMXSearchParams))]
+		[XmlArrayItem(typeof(FSSearchParams))]
+		[XmlArrayItem(typeof(CIESearchParams))]
+		[XmlArrayItem(typeof(FileTypesSearchParams))]
+		[XmlArrayItem(typeof(RegistrySearchParams))]
 		public ArrayList SearchParams = new ArrayList();
 
 		public SearchInfo()
