@@ -167,7 +167,8 @@ namespace CommanderControlLib.Wizards.SearchWizard
             {
                 SearchResultData result = SearchResultData.Deserialize(((TaskData)arg).Data);
                 urls.Add(result.Url);
-                paths.Add(result.Path);
+                // As ExportHelper gives them: the path below the storage that is exported.
+                paths.Add(result.Url.Replace(storage.URL, ""));
             });
             AddDetails(string.Format("{0}: {1}", storage.Name, urls.Count));
             if (urls.Count == 0)
@@ -179,7 +180,9 @@ namespace CommanderControlLib.Wizards.SearchWizard
                 SaveAttachments = searchWizard.SaveAttachments,
                 SaveFoldersHierarchy = searchWizard.SaveHierarchy,
                 MD5FileNames = searchWizard.MD5Filenames,
-                ToSeparateFiles = searchWizard.SeparateFiles
+                ToSeparateFiles = searchWizard.SeparateFiles,
+                // With separate files each storage goes to a folder (or file) of its own name.
+                SeparateFileNames = new List<string> { storage.Name }
             };
             return RunTask(new ExportTask(searchWizard.outputFormat, paths, urls, options, searchWizard.outputPath, storage));
         }
