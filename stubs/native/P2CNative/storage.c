@@ -227,16 +227,24 @@ nexc *Reset_Stopper(int *s) { if (s) *s = 0; return NULL; }
 
 /* ---- detection ---- */
 typedef struct { int id, cat, level; const char *sig; int siglen, sigoff; const char *exts, *plugin, *desc, *icon; } dtype;
-static const dtype types[] = {     /* categories: DetectCategoryType of 015 */
+/* Ids the code names for a kind (015 FileTypes, 014 ViewFactory) where it names one; categories: DetectCategoryType of 015.
+   A signature shared by several kinds (zip, OLE) goes to the kind of the file's extension, else to the first. */
+static const dtype types[] = {
     { 1, 1, -1, "PK\3\4", 4, 0, "|zip|jar|", "archive_plugin", "ZIP archive", "archive" },
+    { 1840, 3, 0, "PK\3\4", 4, 0, "|docx|", NULL, "Word document (DOCX)", "doc" },
+    { 1839, 8, 0, "PK\3\4", 4, 0, "|xlsx|", NULL, "Excel workbook (XLSX)", "doc" },
+    { 1704, 3, 0, "PK\3\4", 4, 0, "|odt|", NULL, "OpenDocument text", "doc" },
     { 2, 1, -1, "Rar!", 4, 0, "|rar|", "archive_plugin", "RAR archive", "archive" },
     { 3, 1, -1, "7z\xBC\xAF", 4, 0, "|7z|", "archive_plugin", "7-Zip archive", "archive" },
-    { 4, 3, 0, "%PDF", 4, 0, "|pdf|", NULL, "PDF document", "pdf" },
-    { 5, 3, 0, "\xD0\xCF\x11\xE0", 4, 0, "|doc|xls|ppt|msg|", NULL, "OLE compound document", "doc" },
-    { 6, 6, 0, "\xFF\xD8\xFF", 3, 0, "|jpg|jpeg|", NULL, "JPEG image", "image" },
-    { 7, 6, 0, "\x89PNG", 4, 0, "|png|", NULL, "PNG image", "image" },
-    { 8, 6, 0, "GIF8", 4, 0, "|gif|", NULL, "GIF image", "image" },
-    { 9, 6, 0, "BM", 2, 0, "|bmp|", NULL, "BMP image", "image" },
+    { 1351, 3, 0, "%PDF", 4, 0, "|pdf|", NULL, "PDF document", "pdf" },
+    { 5, 3, 0, "\xD0\xCF\x11\xE0", 4, 0, "|ppt|msg|", NULL, "OLE compound document", "doc" },
+    { 1691, 3, 0, "\xD0\xCF\x11\xE0", 4, 0, "|doc|", NULL, "Word document", "doc" },
+    { 1693, 8, 0, "\xD0\xCF\x11\xE0", 4, 0, "|xls|", NULL, "Excel workbook", "doc" },
+    { 1426, 3, 0, "{\\rtf", 5, 0, "|rtf|", NULL, "RTF document", "doc" },
+    { 895, 6, 0, "\xFF\xD8\xFF", 3, 0, "|jpg|jpeg|", NULL, "JPEG image", "image" },
+    { 877, 6, 0, "\x89PNG", 4, 0, "|png|", NULL, "PNG image", "image" },
+    { 966, 6, 0, "GIF8", 4, 0, "|gif|", NULL, "GIF image", "image" },
+    { 967, 6, 0, "BM", 2, 0, "|bmp|", NULL, "BMP image", "image" },
     { 10, 2, -1, "SQLite format 3", 16, 0, "|sqlite|db|", "sqlite_plugin", "SQLite database", "database" },
     { 11, 5, 0, "MZ", 2, 0, "|exe|dll|sys|", NULL, "Windows executable", "exe" },
     { 12, 5, 0, "\x7F" "ELF", 4, 0, "|so|", NULL, "ELF executable", "exe" },
@@ -244,7 +252,7 @@ static const dtype types[] = {     /* categories: DetectCategoryType of 015 */
     { 14, 7, 0, "ID3", 3, 0, "|mp3|", NULL, "MP3 audio", "audio" },
     { 15, 10, 0, "<?xml", 5, 0, "|xml|", NULL, "XML document", "xml" },
     { 16, 4, -1, NULL, 0, 0, "|eml|", "eml_plugin", "E-mail message", "email" },
-    { 17, 3, 0, NULL, 0, 0, "|htm|html|", NULL, "HTML document", "html" },
+    { 1461, 3, 0, NULL, 0, 0, "|htm|html|", NULL, "HTML document", "html" },
     { 18, 8, 0, NULL, 0, 0, "|csv|", NULL, "CSV table", "table" },
     { 19, 9, 0, NULL, 0, 0, "|txt|log|ini|", NULL, "Text", "text" },
 };
@@ -252,14 +260,16 @@ static const dtype types[] = {     /* categories: DetectCategoryType of 015 */
 static const dtype *by_id(int id) { for (int i = 0; i < NTYPES; i++) if (types[i].id == id) return &types[i]; return NULL; }
 const char *GetDetectDescriptionById(int id) { const dtype *t = by_id(id); return t ? t->desc : NULL; }
 const char *GetIconNameById(int id) { const dtype *t = by_id(id); return t ? t->icon : NULL; }
+/* Signature and extension, then signature, then extension. */
 static const dtype *detect(p2c_stream *s) {
     unsigned char h[32] = { 0 }; p2c_pread(s, 0, h, sizeof h);
-    for (int i = 0; i < NTYPES; i++) if (types[i].sig && !memcmp(h + types[i].sigoff, types[i].sig, types[i].siglen)) return &types[i];
-    const char *nm = s->path ? s->path : s->name, *dot = nm ? strrchr(nm, '.') : NULL; char e[40];
-    if (dot && strlen(dot) < 30) {
-        snprintf(e, sizeof e, "|%s|", dot + 1); for (char *c = e; *c; c++) *c = tolower(*c);
-        for (int i = 0; i < NTYPES; i++) if (strstr(types[i].exts, e)) return &types[i];
-    }
+    const char *nm = s->path ? s->path : s->name, *dot = nm ? strrchr(nm, '.') : NULL; char e[40] = "";
+    if (dot && strlen(dot) < 30) { snprintf(e, sizeof e, "|%s|", dot + 1); for (char *c = e; *c; c++) *c = tolower(*c); }
+    for (int pass = 0; pass < 3; pass++)
+        for (int i = 0; i < NTYPES; i++) {
+            int sig = types[i].sig && !memcmp(h + types[i].sigoff, types[i].sig, types[i].siglen), ext = *e && strstr(types[i].exts, e);
+            if (pass == 0 ? sig && ext : pass == 1 ? sig : ext) return &types[i];
+        }
     return NULL;
 }
 /* Detected type id of a stream (0 if none); *cat gets its DetectCategoryType. */
