@@ -58,6 +58,7 @@ namespace Security.Tests.P2CModel
             Assert.Equal("55CA6286E3E4F4FBA5D0448333FA99FC5A404A73", a.SHA1);
             var sub = provider.GetFolder(root.URL + "/sub");
             Assert.Equal(14, provider.GetIndexResultData(sub.Id, "b.txt").Size);
+            Assert.Equal(2, provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
             model.ActiveCase = null;
         }
     }

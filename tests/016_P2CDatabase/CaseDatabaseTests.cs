@@ -163,12 +163,13 @@ namespace Security.Tests.P2CDatabase
             Assert.Equal(0, p.GetTaskDataCount(task));
         }
 
+        /// <summary>Per type its id and, as its data, its category (type 1691 a document, else a picture).</summary>
         private static byte[] TypeBlock(params int[] types)
         {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
             w.Write(types.Length);
-            foreach (int t in types) { w.Write(t); w.Write(2); w.Write((short)7); }
+            foreach (int t in types) { w.Write(t); w.Write(4); w.Write(t == 1691 ? 3 : 6); }
             return ms.ToArray();
         }
 
@@ -190,8 +191,8 @@ namespace Security.Tests.P2CDatabase
             DataProvider p = NewCase();
             int root = p.AddIndexFolder(1, new IndexFolder { URL = "/e/1", Name = "1" }, FeatureType.Sorting);
             int docs = p.AddIndexFolder(1, new IndexFolder { URL = "/e/1/docs", Name = "docs" }, FeatureType.Sorting);
-            IndexResultData doc = AddFile(p, docs, "a.doc", "0123456789ABCDEF0123456789ABCDEF", 5, 9);
-            AddFile(p, docs, "b.jpg", "FEDCBA9876543210FEDCBA9876543210", 9);
+            IndexResultData doc = AddFile(p, docs, "a.doc", "0123456789ABCDEF0123456789ABCDEF", 1691, 895);
+            AddFile(p, docs, "b.jpg", "FEDCBA9876543210FEDCBA9876543210", 895);
             p.AddIndexCheckpoint("/e/1/docs", FeatureType.Sorting);
 
             Assert.Equal(docs, p.GetIndexFolderId("/e/1/docs"));
@@ -200,19 +201,19 @@ namespace Security.Tests.P2CDatabase
             List<IndexResultData> inFolder = p.SelectByFolder("/e/1/docs");
             Assert.Equal(2, inFolder.Count);
             IndexResultData first = inFolder.Single(r => r.Id == doc.Id);
-            Assert.Equal(new[] { 5, 9 }, first.Types);
+            Assert.Equal(new[] { 1691, 895 }, first.Types);
             Assert.True(first.ValidExtension);
             Assert.False(inFolder.Single(r => r.Id != doc.Id).ValidExtension);
             Assert.Equal(new DateTime(2020, 1, 2), first.CreationTime);
-            Assert.Equal(2, p.SelectByGroup(9).Count);
-            Assert.Equal(1, p.SelectGroupsCounts().Single(g => g.GroupId == 5).Count);
+            Assert.Equal(2, p.SelectByGroup(6).Count);
+            Assert.Equal(1, p.SelectGroupsCounts().Single(g => g.GroupId == 3).Count);
 
             string url, path; byte[] thumb;
             p.GetIndexResultParameters(doc.Id, out url, out path, out thumb);
             Assert.Equal("C:\\docs\\a.doc", path);
 
             List<IndexResultData> report = new List<IndexResultData>();
-            p.IndexReport(new IndexReportParams { Filename = "A.D", Groups = new List<int> { 5 }, FolderIdsToFilter = new List<int> { root } },
+            p.IndexReport(new IndexReportParams { Filename = "A.D", Groups = new List<int> { 3 }, FolderIdsToFilter = new List<int> { root } },
                 o => report.Add((IndexResultData)o));
             Assert.Equal(doc.Id, Assert.Single(report).Id);
             Assert.Equal("0123456789ABCDEF0123456789ABCDEF", report[0].MD5);

@@ -236,6 +236,8 @@ DECLARE VARIABLE b VARCHAR(8000) CHARACTER SET OCTETS;
 DECLARE VARIABLE n INTEGER;
 DECLARE VARIABLE p INTEGER;
 DECLARE VARIABLE t INTEGER;
+DECLARE VARIABLE l INTEGER;
+DECLARE VARIABLE g INTEGER;
 DECLARE VARIABLE s VARCHAR(4000);
 BEGIN
   SELECT "Id" FROM "p2c_Index_Md5" WHERE "Value" = COALESCE(:"Md5", '') INTO :m;
@@ -247,7 +249,8 @@ BEGIN
       :"CreationTime", :"LastAccessTime", :"LastModificationTime", :"Thumbnail", :"FileAttributes",
       IIF(:"ValidExtension" = 0, '0', '1'))
     RETURNING "Id" INTO :"Id";
-  /* Types: a 4-byte little-endian count, then per type its id, a data length and the data. */
+  /* Types: a 4-byte little-endian count, then per type its id, a data length and the data: its category
+     (DetectCategoryType), the group the Types view lists it under. */
   s = '';
   IF (:"Types" IS NOT NULL) THEN
   BEGIN
@@ -258,9 +261,14 @@ BEGIN
     BEGIN
       t = ASCII_VAL(SUBSTRING(b FROM p FOR 1)) + 256 * ASCII_VAL(SUBSTRING(b FROM p + 1 FOR 1))
         + 65536 * ASCII_VAL(SUBSTRING(b FROM p + 2 FOR 1));
-      INSERT INTO "p2c_Index_GroupsResources" ("Resource_Id", "Group_Id") VALUES (:"Id", :t);
+      l = ASCII_VAL(SUBSTRING(b FROM p + 4 FOR 1)) + 256 * ASCII_VAL(SUBSTRING(b FROM p + 5 FOR 1));
+      IF (l >= 4) THEN
+      BEGIN
+        g = ASCII_VAL(SUBSTRING(b FROM p + 8 FOR 1)) + 256 * ASCII_VAL(SUBSTRING(b FROM p + 9 FOR 1));
+        INSERT INTO "p2c_Index_GroupsResources" ("Resource_Id", "Group_Id") VALUES (:"Id", :g);
+      END
       s = s || t || ' ';
-      p = p + 8 + ASCII_VAL(SUBSTRING(b FROM p + 4 FOR 1)) + 256 * ASCII_VAL(SUBSTRING(b FROM p + 5 FOR 1));
+      p = p + 8 + l;
       n = n - 1;
     END
   END

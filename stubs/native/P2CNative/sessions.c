@@ -286,14 +286,14 @@ static void index_flush(ictx *c) {
     buf o = { 0 }; put8(&o, smIndexResouceData); put32(&o, c->count); put(&o, c->rec.p, c->rec.n); progress(c->j, &o); free(o.p); c->rec.n = 0; c->count = 0;
 }
 static void index_file(ictx *c, const char *f, const char *url, const char *path, struct stat *st) {
-    p2c_stream *s = p2c_stream_open(f); int cat, id = s ? p2c_detect(s, &cat) : 0; p2c_stream_free(s);
+    p2c_stream *s = p2c_stream_open(f); int cat, extCat, id = s ? p2c_detect(s, &cat) : 0; p2c_stream_free(s);
     if ((!id && !c->unknown) || (c->filter && (st->st_size < c->minSize || st->st_size > c->maxSize))) return;
     p2c_stream byName = { K_STREAM, -1, (unsigned char *)"", 0, 0, NULL, (char *)base(f) };   /* the type the extension alone gives */
-    int ext = p2c_detect(&byName, &cat), attrs = (st->st_mode & 0222 ? 0 : 1) | (base(f)[0] == '.' ? 2 : 0);
+    int ext = p2c_detect(&byName, &extCat), attrs = (st->st_mode & 0222 ? 0 : 1) | (base(f)[0] == '.' ? 2 : 0);
     buf *r = &c->rec; unsigned char *md5 = NULL, sha1[20]; int n = 0;
     put_ws(r, base(f)); put_ws(r, "FS/File"); put_ws(r, url); put_ws(r, path); put64(r, st->st_size);
     put64(r, filetime(st->st_ctim)); put64(r, filetime(st->st_atim)); put64(r, filetime(st->st_mtim)); put32(r, attrs ? attrs : 0x80 /* NORMAL */);
-    put32(r, id ? 12 : 0); if (id) { put32(r, 1); put32(r, id); put32(r, 0); }   /* types: count, then id + data length + data */
+    put32(r, id ? 16 : 0); if (id) { put32(r, 1); put32(r, id); put32(r, 4); put32(r, cat); }   /* types: count, then id + data length + data (its category) */
     if (c->md5) { char16_t *w = u8to16(f); void *e = p2x_CalculateImageMD5(w, &md5, &n, NULL); free(w); if (e) { complexException_dtor(e); n = 0; } }
     put32(r, n); put(r, md5, n); free(md5);
     n = c->sha1 && !sha1_file(f, sha1) ? 20 : 0; put32(r, n); put(r, sha1, n);
