@@ -95,7 +95,7 @@ static int detect_one(const char *path, const char *rel, int dir, void *arg) {
     if (halted(c->j)) return 1;
     if (!dir) { p2c_stream *s = p2c_stream_open(path); if (s) { id = p2c_detect(s, &cat); p2c_stream_free(s); } }
     put_ws(&c->b, base(path)); put32(&c->b, id ? 1 : 0); if (id) put32(&c->b, id);
-    put8(&c->b, 0); put8(&c->b, 0); put64(&c->b, dir || stat(path, &st) ? -1 : st.st_size);
+    put8(&c->b, cat == 6); put8(&c->b, 0); put64(&c->b, dir || stat(path, &st) ? -1 : st.st_size);   /* a picture (mgc_Graphics) has a thumbnail; none is sent */
     if (++c->count == 100) detect_flush(c);
     return 0;
 }
