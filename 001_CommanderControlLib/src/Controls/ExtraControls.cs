@@ -24,6 +24,8 @@ namespace CommanderControlLib.Controls
         public TypesTreeViewControl()
         {
             treeView.HideCountersColumns();
+            // The tree gets its handle when its group is first shown; the types read before that were not drawn.
+            treeView.HandleCreated += delegate { foreach (BaseTreeNode node in treeView.Nodes) { node.UpdateText(); node.NodeRefill(node.INode); } };
             Common.SetCommonFormOptions(this);
         }
         public override BaseTreeNode AddRootNode(INode node, bool withSelect)
