@@ -10,5 +10,7 @@ mkdir -p firebird
 for f in /usr/lib/$arch/firebird/3.0/*; do [ "$(basename "$f")" = firebird.conf ] || ln -sfn "$f" firebird/; done
 printf 'UdfAccess = Restrict %s\n' "$PWD" > firebird/firebird.conf
 export LD_LIBRARY_PATH="$PWD${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" FIREBIRD="$PWD/firebird" FIREBIRD_LOCK="$(mktemp -d)"
-export MONO_IOMAP=all
+# Cooperative thread suspension: Mono's default signals leave errno at EINTR, on which embedded
+# Firebird 3.0 loops for ever when it opens a shared file (closing a case), as in .ci/test.
+export MONO_IOMAP=all MONO_THREADS_SUSPEND=coop
 exec mono P2CGui.exe "$@"
