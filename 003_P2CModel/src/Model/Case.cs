@@ -168,11 +168,11 @@ namespace P2CModel.Model
             // The version conversion runs only after the upgrade prompt was not cancelled.
             provider.ChechVersionConvertor(info);
 
-            // A case with no Product value is tagged as EMX. Info is read again so the in-memory
+            // A case with no Product value is tagged as P2C. Info is read again so the in-memory
             // copy matches the database.
             if (info.Product == "")
             {
-                provider.AddProperty("Product", "EMX");
+                provider.AddProperty("Product", "P2C");
                 info = provider.GetCaseInfo();
             }
 
@@ -204,6 +204,9 @@ namespace P2CModel.Model
             // A new case gets its schema and case info written before any node is built. The
             // BranchedURL list stays empty.
             provider.CreateNewCase();
+            // A new case with no Product value is tagged as P2C, as an opened one is.
+            if (info.Product == "")
+                info.Product = "P2C";
             provider.AddCaseInfo(info);
             this.info = info;
 
@@ -662,9 +665,9 @@ namespace P2CModel.Model
                 {
                     try
                     {
-                        // The copy is always stamped with the EMX product before its info is
+                        // The copy is always stamped with the P2C product before its info is
                         // written.
-                        info.Product = "EMX";
+                        info.Product = "P2C";
                         provider.UpdateCaseInfo(info);
                         caseNode.Save();
                         changed = false;
