@@ -102,6 +102,23 @@ namespace Security.Tests.P2CModel
         }
 
         [Fact]
+        public void TheInvestigatorReportGivesEachSortedFileItsSizeUnderSize()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var model = global::P2CModel.Model.Model.MainModel;
+            model.Init((global::P2CModel.Model.IConfig)new DefaultSettings(typeof(global::P2CModel.Model.IConfig)).GetTransparentProxy(), null, dir, "h6", dir, global::P2CDatabase.DataProviderManager.Self, null, null, null, null);
+            model.ActiveCase = global::P2CModel.Model.Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
+            var result = new IndexResultData { Name = "red.png", Size = 277, MD5 = "B97D1FD4", SHA1 = "E8015D92" };
+            result.Types.Add(0);
+            Type html = typeof(ReportBase).Assembly.GetType("P2CModel.Reports.HTMLReport");
+            var files = (List<HTMLReportClasses.File>)html.GetMethod("WriteFilesOfType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Activator.CreateInstance(html, true), new object[] { null, new List<IndexResultData> { result } });
+            Assert.Equal("277", files[0].Size.V);
+            model.ActiveCase = null;
+        }
+
+        [Fact]
         public void AGridExportWritesItsRowsAsTabSeparatedLinesOrFailsOnABadPath()
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".csv");

@@ -3306,7 +3306,7 @@ namespace P2CModel.Reports
                 newFile.Icon = "images\\document";
                 newFile.MD5 = new Item("MD5", result.MD5);
                 newFile.SHA1 = new Item("SHA1", result.SHA1);
-                newFile.Size = new Item("Size", result.SHA1);
+                newFile.Size = new Item("Size", result.Size.ToString());
                 // Types[0] throws if a result has no types. The export branch below guards against
                 // that, but this line does not.
                 newFile.Type = new Item("Type", GetFileTypeDescr(new int[] { result.Types[0] })[0]);

@@ -332,7 +332,7 @@ namespace P2CGui.Constructor
 			{
 				// These Substring calls expect the path to contain a dot in the file name; without
 				// one LastIndexOf returns -1 and Substring throws.
-				string caseName = _case.Path.Substring( _case.Path.LastIndexOf( '\\' ) + 1 );
+				string caseName = _case.Path.Substring( _case.Path.Replace( '/', '\\' ).LastIndexOf( '\\' ) + 1 );
 				string saveName = caseName.Substring( 0, caseName.LastIndexOf( '.' ) );
 				DialogResult dlg = MessageBox.Show(
 					parentForm,

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using dorlafen.Interfaces;
 using GlacialComponents.Controls.GlacialTreeList;
@@ -11,7 +12,8 @@ namespace CommanderControlLib.NodeControls.TreeControls
     /// A tree entry for a model node: its name, icon, colour and check state. A container shows a
     /// placeholder child until it expands; then its children are read and each gets the entry that
     /// its factory creates (none when the factory gives null). Later updates of the node refill an
-    /// expanded entry, and a disposed node takes its entry out of the tree.
+    /// expanded entry, a child added to the node is shown at once, and a disposed node takes its
+    /// entry out of the tree.
     /// </summary>
     public class BaseTreeNode : GTLTreeNode
     {
@@ -135,6 +137,7 @@ namespace CommanderControlLib.NodeControls.TreeControls
         protected virtual void Hook()
         {
             node.Update += new ICallUpdatableFlagDelegate(node_Update);
+            node.Insert += new ICallInsertRemoveDelegate(node_Insert);
             node.Disposed += new ICallDisposableDelegate(node_Disposed);
             node.UpdateIcon += new INodeDelegate(node_UpdateIcon);
             node.UpdateColor += new INodeDelegate(node_UpdateColor);
@@ -144,6 +147,7 @@ namespace CommanderControlLib.NodeControls.TreeControls
         protected virtual void Unhook()
         {
             node.Update -= new ICallUpdatableFlagDelegate(node_Update);
+            node.Insert -= new ICallInsertRemoveDelegate(node_Insert);
             node.Disposed -= new ICallDisposableDelegate(node_Disposed);
             node.UpdateIcon -= new INodeDelegate(node_UpdateIcon);
             node.UpdateColor -= new INodeDelegate(node_UpdateColor);
@@ -177,6 +181,27 @@ namespace CommanderControlLib.NodeControls.TreeControls
                 {
                     UpdateText();
                     if (IsExpanded || filled)
+                        NodeRefill(node);
+                }
+                catch (Exception ex)
+                {
+                    Common.ExplorerManager.OnProcessException(ex);
+                }
+            });
+        }
+
+        /// <summary>
+        /// A filled entry shows a child added to its node at once; a child it already shows keeps
+        /// its entry.
+        /// </summary>
+        private void node_Insert(ICallInsertRemove child)
+        {
+            InvokeOnTree(delegate
+            {
+                try
+                {
+                    List<BaseTreeNode> shown;
+                    if (filled && !GTLTreeView.TreeMap.GetTreeNodes((INode)child, out shown))
                         NodeRefill(node);
                 }
                 catch (Exception ex)

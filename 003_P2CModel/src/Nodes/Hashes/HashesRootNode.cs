@@ -206,9 +206,9 @@ namespace P2CModel.Nodes.Hashes
                 File.Delete(path);
             else
             {
-                // Assumes a backslash in the path. With none, LastIndexOf returns -1 and Substring
+                // Assumes a '\\' or '/' in the path. With none, LastIndexOf returns -1 and Substring
                 // throws.
-                string dir = path.Substring(0, path.LastIndexOf('\\'));
+                string dir = path.Substring(0, path.Replace('/', '\\').LastIndexOf('\\'));
 
                 if (!Directory.Exists(dir))
                     Directory.CreateDirectory(dir);
