@@ -200,7 +200,8 @@ namespace P2CModel.Tasks
 
         public bool CheckRunningIndexLinkingTask()
         {
-            return Active().Any(t => t is IndexLinkingTask);
+            // A linking task asks again from its own thread; it does not count itself.
+            return Active().Any(t => t is IndexLinkingTask && !((IndexLinkingTask)t).IsOwnThread);
         }
 
         public bool CheckClearIndexInProgess()

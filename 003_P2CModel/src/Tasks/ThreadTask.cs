@@ -25,6 +25,15 @@ namespace P2CModel.Tasks
         /// Thread in which the task is running.
         /// </summary>
         protected System.Threading.Thread thread;
+
+        /// <summary>
+        /// Whether the caller runs on this task's own thread.
+        /// </summary>
+        internal bool IsOwnThread
+        {
+            get { return thread == System.Threading.Thread.CurrentThread; }
+        }
+
         /// <summary>
         /// Set by ThreadStop to ask the worker to stop; the worker only notices it when it calls
         /// CheckAbort.

@@ -82,5 +82,11 @@ namespace P2CModel.Nodes.Hashes
         {
             return null;
         }
+
+        public override void Dispose()
+        {
+            DisableProvider();
+            base.Dispose();
+        }
     }
 }

@@ -22,12 +22,32 @@ namespace P2CModel.Nodes.Hashes
             public HashesRootNodeReader(BaseContainerNode node) : base(node) { }
 
             /// <summary>
-            /// Only clears the child list. Database child nodes are not created here.
+            /// Lists the databases attached to the case: a TalleVio one, an NSRL or hash set one, or,
+            /// when it was denied or can't be opened, a disconnected one.
             /// </summary>
             protected override void ReadNodes()
             {
                 HashesRootNode rootNode = (HashesRootNode)node;
                 rootNode.Nodes.Clear();
+                foreach (AttachedHash attachedHash in rootNode.Provider.GetAttachedHashes())
+                {
+                    DatabaseRootNode database = new WrongDatabase(rootNode, attachedHash);
+                    try
+                    {
+                        if (!rootNode.Denied(attachedHash))
+                            database = new TablesRootNode(rootNode, attachedHash);
+                        if (database.HashProperties != null && database.HashProperties.databaseType == DatabaseType.TheTallevio_DB)
+                        {
+                            database.DisableProvider();
+                            database = new TallevioRootNode(rootNode, attachedHash);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.WriteLine(ex.Message, strCategoryHashes);
+                    }
+                    rootNode.Nodes.Add(database);
+                }
             }
         }
 
