@@ -40,6 +40,7 @@ namespace Security.Tests.P2CGui
         public void ANewCaseIsTaggedP2CAndTakesEvidenceWhileAnEmxCaseIsWarnedAbout()
         {
             Model model = StartedModel.Get();
+            model.InitTaskPool(1);
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "c1.p2c");
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             // As the new case wizard and /create= make it: a case info with no product.
@@ -52,9 +53,14 @@ namespace Security.Tests.P2CGui
 
             created.Provider.AddProperty("Product", "EMX");
             model.ActiveCase = null;
-            model.ActiveCase = new Case(path);
+            Case emx = new Case(path);
+            model.ActiveCase = emx;
             Assert.False(CheckCaseProduct(out shown));
             Assert.NotNull(shown);
+
+            // The copy that OK on the warning saves is a P2C case.
+            Assert.True(emx.SaveAs(Path.Combine(Path.GetDirectoryName(path), "c1 copy.p2c")));
+            Assert.True(CheckCaseProduct(out shown));
             model.ActiveCase = null;
         }
     }
