@@ -22,12 +22,32 @@ namespace P2CModel.Nodes.Hashes
             public HashesRootNodeReader(BaseContainerNode node) : base(node) { }
 
             /// <summary>
-            /// Only clears the child list. Database child nodes are not created here.
+            /// Lists the databases attached to the case: a TalleVio one, an NSRL or hash set one, or,
+            /// when it was denied or can't be opened, a disconnected one.
             /// </summary>
             protected override void ReadNodes()
             {
                 HashesRootNode rootNode = (HashesRootNode)node;
                 rootNode.Nodes.Clear();
+                foreach (AttachedHash attachedHash in rootNode.Provider.GetAttachedHashes())
+                {
+                    DatabaseRootNode database = new WrongDatabase(rootNode, attachedHash);
+                    try
+                    {
+                        if (!rootNode.Denied(attachedHash))
+                            database = new TablesRootNode(rootNode, attachedHash);
+                        if (database.HashProperties != null && database.HashProperties.databaseType == DatabaseType.TheTallevio_DB)
+                        {
+                            database.DisableProvider();
+                            database = new TallevioRootNode(rootNode, attachedHash);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.WriteLine(ex.Message, strCategoryHashes);
+                    }
+                    rootNode.Nodes.Add(database);
+                }
             }
         }
 
@@ -206,9 +226,9 @@ namespace P2CModel.Nodes.Hashes
                 File.Delete(path);
             else
             {
-                // Assumes a backslash in the path. With none, LastIndexOf returns -1 and Substring
+                // Assumes a '\\' or '/' in the path. With none, LastIndexOf returns -1 and Substring
                 // throws.
-                string dir = path.Substring(0, path.LastIndexOf('\\'));
+                string dir = path.Substring(0, path.Replace('/', '\\').LastIndexOf('\\'));
 
                 if (!Directory.Exists(dir))
                     Directory.CreateDirectory(dir);
