@@ -120,7 +120,7 @@ namespace CommanderControlLib.CmdProcessing
                 name = name.Substring(0, name.Length - 1);
             if (name.StartsWith("\\\\.\\"))
                 name = name.Substring(4);
-            int id = name.LastIndexOfAny(new char[] { '\\', '/' });
+            int id = name.Replace('/', '\\').LastIndexOf("\\");
             if (id != -1)
                 name = name.Substring(id + 1);
 

@@ -23,7 +23,7 @@ namespace CommanderControlLib.CmdProcessing
                 // The mask is everything after the last backslash or slash. For example,
                 // "C:\img\*.E01" gives folder "C:\img" and mask "*.E01", and "/tmp/ev1" gives folder
                 // "/tmp" and mask "ev1".
-                int pos = source.SourcePath.LastIndexOfAny(new char[] { '\\', '/' });
+                int pos = source.SourcePath.Replace('/', '\\').LastIndexOf('\\');
                 if(pos == -1)
                     continue;
 
