@@ -69,8 +69,8 @@ namespace CommanderControlLib.Controls
             buttonPrevPage.Click += delegate { OnUi(() => ShowSearchResultsPage(currentPage - 1)); };
             buttonNextPage.Click += delegate { OnUi(() => ShowSearchResultsPage(currentPage + 1)); };
             treeViewResults.Dock = DockStyle.Fill;
-            treeViewResults.Enter += delegate { OnUi(() => Common.ExplorerManager.OnViewerFocusChange(SelectViewerMenu.SearchResultsControl, true, CreateCommandOptions())); };
-            treeViewResults.Leave += delegate { OnUi(() => Common.ExplorerManager.OnViewerFocusChange(SelectViewerMenu.SearchResultsControl, false, null)); };
+            treeViewResults.GotFocus += delegate { OnUi(() => Common.ExplorerManager.OnViewerFocusChange(SelectViewerMenu.SearchResultsControl, true, CreateCommandOptions())); };
+            treeViewResults.LostFocus += delegate { OnUi(() => Common.ExplorerManager.OnViewerFocusChange(SelectViewerMenu.SearchResultsControl, false, null)); };
             treeViewResults.NodeMouseDoubleClick += treeViewResults_NodeMouseDoubleClick;
             Controls.AddRange(new Control[] { treeViewResults, pager, labelResults, searchManagement, searchTabs });
             Text = ControlTitle;

@@ -31,10 +31,16 @@ namespace DevExpress.XtraBars.Ribbon
     {
         private const int GroupHeight = 92;
         private readonly ToolStrip header = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
-        private readonly TabControl tabs = new TabControl { Dock = DockStyle.Fill, ShowToolTips = true };
+        private readonly TabControl tabs = new PageTabs { Dock = DockStyle.Fill, ShowToolTips = true };
         private readonly ToolStripButton appButton = new ToolStripButton { Font = new Font(Control.DefaultFont, FontStyle.Bold) };
         private int initCount;
         private List<KeyValuePair<RibbonPage, RibbonPageGroup[]>> defaultLayout;
+
+        /// <summary>The page tabs; like a ribbon they take no focus from the control the commands act on.</summary>
+        private sealed class PageTabs : TabControl
+        {
+            public PageTabs() { SetStyle(ControlStyles.Selectable, false); }
+        }
 
         public RibbonControl()
         {
