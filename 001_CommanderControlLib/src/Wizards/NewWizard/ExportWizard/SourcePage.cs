@@ -817,6 +817,7 @@ namespace CommanderControlLib.Wizards.NewWizard.ExportWizard {
             this.Controls.Add(this.groupBoxSource);
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "SourcePage";
+            this.Size = new System.Drawing.Size(410, 323);
             this.Load += new System.EventHandler(this.SourcePage_Load);
             this.groupBoxOutputFormat.ResumeLayout(false);
             this.tableLayoutPanelOutputFormat.ResumeLayout(false);
