@@ -114,24 +114,29 @@ namespace CommanderControlLib.EventProcessors
                 List<string> urls = new List<string>();
                 foreach (SearchResultData result in results)
                     urls.Add(result.Url);
-                if (urls.Count == 0)
-                    return;
-                foreach (INode storage in CheckedOrAllEvidence())
-                    if (urls[0].StartsWith(storage.URL, StringComparison.OrdinalIgnoreCase))
-                    {
-                        using (ExportWizard wizard = new ExportWizard(storage, urls))
-                            if (wizard.ShowDialog(parentForm) == DialogResult.OK)
-                            {
-                                // The found items of this storage, by their paths below it, as
-                                // ExportHelper makes the tasks for search results.
-                                urls = urls.FindAll(url => url.StartsWith(storage.URL + "/", StringComparison.OrdinalIgnoreCase));
-                                if (wizard.TasksToExport.Count == 0)
-                                    wizard.TasksToExport.Add(new ExportTask.ExportTaskParams(urls.ConvertAll(url => url.Substring(storage.URL.Length)), urls, (StorageNode)storage));
-                                RunExport(wizard);
-                            }
-                        return;
-                    }
+                ExportUrls(urls);
             });
+        }
+
+        private void ExportUrls(List<string> urls)
+        {
+            if (urls.Count == 0)
+                return;
+            foreach (INode storage in CheckedOrAllEvidence())
+                if (urls[0].StartsWith(storage.URL, StringComparison.OrdinalIgnoreCase))
+                {
+                    using (ExportWizard wizard = new ExportWizard(storage, urls))
+                        if (wizard.ShowDialog(parentForm) == DialogResult.OK)
+                        {
+                            // The items of this storage (or the storage itself), by their paths
+                            // below it, as ExportHelper makes the tasks for search results.
+                            urls = urls.FindAll(url => url.Equals(storage.URL, StringComparison.OrdinalIgnoreCase) || url.StartsWith(storage.URL + "/", StringComparison.OrdinalIgnoreCase));
+                            if (wizard.TasksToExport.Count == 0)
+                                wizard.TasksToExport.Add(new ExportTask.ExportTaskParams(urls.ConvertAll(url => url.Substring(storage.URL.Length)), urls, (StorageNode)storage));
+                            RunExport(wizard);
+                        }
+                    return;
+                }
         }
 
         private static IEnumerable<INode> CheckedOrAllEvidence()
@@ -147,6 +152,17 @@ namespace CommanderControlLib.EventProcessors
         {
             if (sources.Count == 0)
                 return;
+            // By node the wizard takes only the mail storages (NEMX) below the sources; the items of
+            // other evidence go by their URLs, as found items do.
+            foreach (INode evidence in CheckedOrAllEvidence())
+                if (sources[0].URL.StartsWith(evidence.URL, StringComparison.OrdinalIgnoreCase) && !NodeTypeAttribute.GetNodeTypes(evidence).Contains(NodeTypeAttribute.Types.NEMX))
+                {
+                    List<string> urls = new List<string>();
+                    foreach (INode source in sources)
+                        urls.Add(source.URL);
+                    ExportUrls(urls);
+                    return;
+                }
             StorageNode storage = StorageOf(sources[0]);
             using (ExportWizard wizard = new ExportWizard(parentNode, sources, nodeToCheckOnly, storage != null ? storage.Connection : null))
                 if (wizard.ShowDialog(parentForm) == DialogResult.OK)
