@@ -184,7 +184,12 @@ namespace CommanderControlLib.EventProcessors
                 ExportSubFolders = wizard.ExportSubFolder,
                 BookMarkMessagesWithErrorsLimit = wizard.BookMarkMessagesWithErrorsLimit
             };
-            ExportTask task = new ExportTask(wizard.OutputFormat, wizard.TasksToExport, options, wizard.Path);
+            // By node the wizard fills only SelectedNodes (the checked mail storages), each exported
+            // under its name.
+            List<StorageNode> nodes = wizard.SelectedNodes;
+            ExportTask task = wizard.TasksToExport.Count == 0 && nodes.Count > 0
+                ? new ExportTask(nodes[0].Connection, wizard.OutputFormat, nodes, nodes.ConvertAll(node => node.Name), null, options, wizard.Path)
+                : new ExportTask(wizard.OutputFormat, wizard.TasksToExport, options, wizard.Path);
             Common.Model.TaskPool.Add(new ITask[] { task });
         }
     }
