@@ -292,6 +292,8 @@ namespace Elegant.Grid
             if (cell == null)
                 return;
             CellStyle style = cell.GetInheritedStyleClone();
+            if (style is TextCellStyle && ((TextCellStyle)style).TextFont == null)
+                ((TextCellStyle)style).TextFont = e.CellStyle.Font;   // a text style keeps the cell's font unless set
             if (ModifyCellStyle != null && e.RowIndex >= 0)
                 ModifyCellStyle(this, new ModifyCellStyleEventArgs(cell, style));
             Type viewerType = style is TextCellStyle ? ((TextCellStyle)style).CustomContentViewerType

@@ -10,7 +10,8 @@ namespace CommanderControlLib.NodeControls
 {
     /// <summary>
     /// The factory of nodes that no other factory claims: containers get a tree entry, every node a
-    /// list entry and the default context menu, and a container opens as the list of its children.
+    /// list entry and the default context menu, and a container opens as the list of its children,
+    /// or as their grid when its node type says GridOptions (mail folders).
     /// </summary>
     public class DefaultGuiFactory : IGuiFactory
     {
@@ -33,6 +34,8 @@ namespace CommanderControlLib.NodeControls
 
         public virtual BaseView CreateView(INode node)
         {
+            if (NodeTypeAttribute.ContainsNodeType(node, "GridOptions"))
+                return new GridView(node, true, false);
             return new ExplorerView(node);
         }
 

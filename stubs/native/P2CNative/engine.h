@@ -23,9 +23,10 @@ typedef void (*str_cb)(const char16_t *s, int size);
 typedef void *(*alloc_cb)(int count);
 typedef struct { void *p; int type; } vdesc;                 /* VariantDescriptorInfo / StreamData */
 
-/* A storage: a folder (root or sub-folder) or a file, by path. */
-enum { R_ROOT, R_FOLDER, R_FILE };
-typedef struct { int kind; char *path; int role; } storage;
+/* A storage: a folder (root or sub-folder) or a file, by path; or an item of a mail file (eml.c):
+   the file's path and the item's place in it. */
+enum { R_ROOT, R_FOLDER, R_FILE, R_MAIL };
+typedef struct { int kind; char *path; int role; char *item; } storage;
 storage *st_new(const char *path, int role);
 int p2c_detect(p2c_stream *s, int *cat);
 extern int p2c_log_options;
@@ -38,4 +39,9 @@ nexc *p2c_container_mount(obj *userContext, const char16_t *path, void **out);  
 const char *p2c_container_type(const storage *s);
 int p2c_container_hidden(const char *name);
 void p2c_writer_put(void *writer, const char *path, const char *rel, int dir);
+storage **eml_mount(storage *file, int *n);                  /* eml.c */
+p2c_stream *eml_stream(storage *s, const char *name);
+p2c_stream **eml_values(storage *s, int *n);
+storage **eml_children(storage *s, const unsigned char *params, int psize, int *n);
+storage *eml_open(storage *s, const char *segment);
 #endif

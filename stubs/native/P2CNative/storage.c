@@ -4,7 +4,7 @@
 #include "engine.h"
 #include <strings.h>
 #include <ctype.h>
-typedef struct { int kind; storage *parent; struct dirent **list; int n, next; } mos;   /* a folder's listing */
+typedef struct { int kind; storage *parent; struct dirent **list; int n, next; storage **kids; } mos;   /* a folder's listing, or a mail item's children */
 
 static char *join(const char *a, const char *b) { char *r = malloc(strlen(a) + strlen(b) + 2); sprintf(r, strcmp(a, "/") ? "%s/%s" : "%s%s", a, b); return r; }
 static int isdir(const char *p) { struct stat st; return !stat(p, &st) && S_ISDIR(st.st_mode); }
@@ -24,6 +24,7 @@ static int64_t filetime(struct timespec t) { return (int64_t)t.tv_sec * 10000000
    StreamFormatType values, and binary_file (the bytes) for a file. */
 static const char *props[] = { "storage_type", "p2c_gui_node", "is_directory", "size", "creation_time", "last_access_time", "last_modification_time", "binary_file" };
 static p2c_stream *st_stream(storage *s, const char *name) {
+    if (s->role == R_MAIL) return eml_stream(s, name);
     struct stat st; if (stat(s->path, &st)) return NULL;
     int64_t v; char b = S_ISDIR(st.st_mode);
     if (!strcmp(name, "storage_type")) return text_stream(name, p2c_container_type(s) ? p2c_container_type(s) : s->role == R_ROOT ? "FS/Root" : s->role == R_FOLDER ? "FS/Folder" : "FS/File");
@@ -42,13 +43,14 @@ static p2c_stream *st_stream(storage *s, const char *name) {
 nexc *CloseResource(void *o) {
     if (!o) return NULL;
     if (*(int *)o == K_STREAM) p2c_stream_free(o);
-    else if (*(int *)o == K_STORAGE) { free(((storage *)o)->path); free(o); }
-    else if (*(int *)o == K_MOS) { mos *m = o; for (int i = 0; i < m->n; i++) free(m->list[i]); free(m->list); free(m); }
+    else if (*(int *)o == K_STORAGE) { free(((storage *)o)->path); free(((storage *)o)->item); free(o); }
+    else if (*(int *)o == K_MOS) { mos *m = o; for (int i = 0; i < m->n; i++) if (m->kids) CloseResource(m->kids[i]); else free(m->list[i]); free(m->list); free(m->kids); free(m); }
     return NULL;
 }
 nexc *CloneVariant(void *o, void **out) {
     if (!o || (*(int *)o != K_STREAM && *(int *)o != K_STORAGE)) return p2c_error(neWrongParams, "CloneVariant");
     *out = *(int *)o == K_STREAM ? (void *)p2c_stream_clone(o) : (void *)st_new(((storage *)o)->path, ((storage *)o)->role);
+    if (*(int *)o == K_STORAGE && ((storage *)o)->item) ((storage *)*out)->item = strdup(((storage *)o)->item);
     return NULL;
 }
 nexc *RandomNStream_ctor(void **self, p2c_stream *rs) { if (!rs) return p2c_error(neWrongParams, "stream"); *self = p2c_stream_clone(rs); return NULL; }
@@ -85,6 +87,10 @@ nexc *GetStreamAttribute(p2c_stream *s, const char16_t *name, str_cb cb) {
 }
 
 /* ---- storages ---- */
+static const char *plugin_of(storage *s, const void *params, int psize);
+static int mail_item(storage *s) {   /* an item of a mail file, or a mail file (which holds its mail database) */
+    const char *p = s->role == R_FILE ? plugin_of(s, NULL, 0) : NULL; return s->role == R_MAIL || (p && !strcmp(p, "eml_plugin"));
+}
 nexc *GetFolderStorage(const char16_t *path, void *filter, void **out) {
     char *p = u16to8(path); size_t n = strlen(p);
     while (n > 1 && p[n - 1] == '/') p[--n] = 0;
@@ -97,24 +103,28 @@ nexc *OpenFileDescriptor(const char16_t *path, void **out) {
     free(p); return ok ? NULL : p2c_error(neNotFound, "File not found");
 }
 nexc *OpenStorage(storage *s, const char16_t *name, void **out) {
-    char *n = u16to8(name), *p = join(s->path, n); struct stat st; free(n);
+    char *n = u16to8(name), *p = join(s->path, n); struct stat st;
+    if (mail_item(s)) { *out = eml_open(s, n); free(n); free(p); return *out ? NULL : p2c_error(neNotFound, "Storage not found"); }
+    free(n);
     if (s->role == R_FILE || stat(p, &st)) { free(p); return p2c_error(neNotFound, "Storage not found"); }
     *out = st_child(p); free(p); return NULL;
 }
 nexc *OpenStream(storage *s, const char16_t *name, void **out, int *isRandom) {
     char *n = u16to8(name); p2c_stream *r = st_stream(s, n); free(n);
     if (!r) return p2c_error(neNotFound, "Stream not found");
-    *out = r; *isRandom = r->mem == NULL; return NULL;
+    *out = r; *isRandom = r->mem == NULL || r->format == 11 /* a mail item's content */; return NULL;
 }
 nexc *HasStream(storage *s, const char16_t *name, int *has) {
     char *n = u16to8(name); p2c_stream *r = st_stream(s, n); free(n);
     *has = r != NULL; p2c_stream_free(r); return NULL;
 }
 nexc *ReadStorageStreams(storage *s, alloc_cb alloc) {
-    p2c_stream *v[8]; int k = 0;
-    for (int i = 0; i < 8; i++) if ((v[k] = st_stream(s, props[i]))) k++;
+    p2c_stream *f[8], **v = f; int k = 0;
+    if (s->role == R_MAIL) v = eml_values(s, &k);
+    else for (int i = 0; i < 8; i++) if ((v[k] = st_stream(s, props[i]))) k++;
     vdesc *d = k ? alloc(k) : NULL;
     for (int i = 0; i < k; i++) { d[i].p = v[i]; d[i].type = v[i]->mem ? vtStream : vtRandomStream; }
+    if (v != f) free(v);
     return NULL;
 }
 /* The storage's value streams in one block: per stream int format, int length, the bytes, then
@@ -124,14 +134,17 @@ static void wstr(unsigned char **b, size_t *n, const char *s) {
     char16_t *w = u8to16(s); int32_t k = *s ? (int32_t)(u16len(w) + 1) * 2 : 0; wput(b, n, &k, 4); wput(b, n, w, k); free(w);
 }
 nexc *GetStreamBufferDirect(storage *s, alloc_cb alloc) {
-    unsigned char *b = NULL; size_t n = 0;
-    for (int i = 0; i < 7; i++) {
-        p2c_stream *v = st_stream(s, props[i]); if (!v) continue;
+    unsigned char *b = NULL; size_t n = 0; int k = 7; p2c_stream **mv = s->role == R_MAIL ? eml_values(s, &k) : NULL;
+    for (int i = 0; i < k; i++) {
+        p2c_stream *v = mv ? mv[i] : st_stream(s, props[i]); if (!v) continue;
         int32_t f = v->format, len = (int32_t)v->size; wput(&b, &n, &f, 4); wput(&b, &n, &len, 4); wput(&b, &n, v->mem, len);
         wstr(&b, &n, "StreamName"); wstr(&b, &n, v->name);
-        if (i >= 2) { wstr(&b, &n, "Property"); wstr(&b, &n, "1"); }
+        if (mv ? strcmp(v->name, "storage_type") && strcmp(v->name, "p2c_gui_node") && strcmp(v->name, "p2c_id") && strcmp(v->name, "plugin_id") : i >= 2) {
+            wstr(&b, &n, "Property"); wstr(&b, &n, mv ? v->name : "1");
+        }
         wstr(&b, &n, ""); p2c_stream_free(v);
     }
+    free(mv);
     if (n) memcpy(alloc((int)n), b, n);
     free(b); return NULL;
 }
@@ -140,9 +153,14 @@ static int dirs_first(const struct dirent **a, const struct dirent **b) {
     int da = (*a)->d_type == DT_DIR, db = (*b)->d_type == DT_DIR; return da != db ? db - da : strcmp((*a)->d_name, (*b)->d_name);
 }
 static int not_dots(const struct dirent *d) { return strcmp(d->d_name, ".") && strcmp(d->d_name, "..") && !p2c_container_hidden(d->d_name); }
+/* A folder's items; a file opened as a container holds its mail items when its type (the one the
+   caller names, else the detected one) is a mail message (eml_plugin), else nothing. */
 nexc *GetMoveableObjectSource_StorageProcessor(void *self, void *ctx, storage *s, int type, void *observer, const void *params, int psize, void **out, str_cb recv, const char16_t *url) {
     mos *m = calloc(1, sizeof *m); m->kind = K_MOS; m->parent = s;
-    m->n = s->role == R_FILE ? 0 : scandir(s->path, &m->list, not_dots, dirs_first);
+    const char *plugin = s->role == R_FILE ? plugin_of(s, params, psize) : NULL;
+    if (s->role == R_MAIL) m->kids = eml_children(s, params, psize, &m->n);
+    else if (plugin && !strcmp(plugin, "eml_plugin")) m->kids = eml_mount(s, &m->n);
+    else m->n = s->role == R_FILE ? 0 : scandir(s->path, &m->list, not_dots, dirs_first);
     if (m->n < 0) { free(m); return p2c_error(neFileError, "Cannot read folder"); }
     *out = m; return NULL;
 }
@@ -150,6 +168,7 @@ nexc *ReadNext_MoveableObjectSource(mos *m, int count, alloc_cb alloc) {
     int k = m->n - m->next < count ? m->n - m->next : count;
     vdesc *d = k > 0 ? alloc(k) : NULL;
     for (int i = 0; i < k; i++, m->next++) {
+        if (m->kids) { d[i].p = m->kids[m->next]; m->kids[m->next] = NULL; d[i].type = vtStorage; continue; }
         char *p = join(m->parent->path, m->list[m->next]->d_name); d[i].p = st_child(p); d[i].type = vtStorage; free(p);
     }
     return NULL;
@@ -169,7 +188,8 @@ nexc *AddStream_ContainerStorage(storage *s, const char16_t *name, const void *d
 static storage *by_url(storage *parent, const char16_t *segment) {
     char *seg = u16to8(segment), *p = join(parent->path, seg); struct stat st; storage *r = NULL;
     size_t n = strlen(p); while (n > 1 && p[n - 1] == '/') p[--n] = 0;
-    if (!*seg) r = st_new(parent->path, parent->role); else if (!stat(p, &st)) r = st_child(p);
+    if (*seg && mail_item(parent)) r = eml_open(parent, seg);
+    else if (!*seg) r = st_new(parent->path, parent->role); else if (!stat(p, &st)) r = st_child(p);
     free(seg); free(p); return r;
 }
 nexc *OpenStorageByURL_StorageProcessor(void *self, void *ctx, storage *parent, int ptype, const char16_t *segment, alloc_cb storageAlloc, alloc_cb disposeAlloc, const char16_t *urlBegin, void *stopper, const char16_t **plugins, int n) {
@@ -180,7 +200,7 @@ nexc *OpenStreamByURL_StorageProcessor(void *self, void *ctx, storage *parent, i
     storage *r = by_url(parent, segment); if (!r) return p2c_error(neNotFound, "Not found");
     char *n = u16to8(name); p2c_stream *s = st_stream(r, n); free(n); CloseResource(r);
     if (!s) return p2c_error(neNotFound, "Stream not found");
-    vdesc *d = streamAlloc(1); d->p = s; d->type = s->mem ? vtStream : vtRandomStream; return NULL;
+    vdesc *d = streamAlloc(1); d->p = s; d->type = s->mem && s->format != 11 ? vtStream : vtRandomStream; return NULL;
 }
 /* A file of this engine holds no mountable folder inside it: a virtual folder has no children. */
 nexc *MountVirtualFolder_StorageProcessor(void *self, void *ctx, storage *s, int type, alloc_cb alloc, const char16_t **plugins, int n, void **receiver, const char16_t *url, void *stopper) {
@@ -266,6 +286,10 @@ static const dtype *detect(p2c_stream *s) {
         for (int i = 0; i < NTYPES; i++) if (strstr(types[i].exts, e)) return &types[i];
     }
     return NULL;
+}
+static const char *plugin_of(storage *s, const void *params, int psize) {
+    int32_t id; if (params && psize == 4) { memcpy(&id, params, 4); return by_id(id) ? by_id(id)->plugin : NULL; }
+    p2c_stream *f = p2c_stream_open(s->path); const dtype *t = f ? detect(f) : NULL; p2c_stream_free(f); return t ? t->plugin : NULL;
 }
 /* Detected type id of a stream (0 if none); *cat gets its DetectCategoryType. */
 int p2c_detect(p2c_stream *s, int *cat) { const dtype *t = detect(s); *cat = t ? t->cat : 0; return t ? t->id : 0; }
