@@ -147,16 +147,18 @@ namespace CommanderControlLib.Managers
         }
 
         /// <summary>
-        /// Shows the panel with its content in front of the panels it shares a place with (so its
-        /// controls are made, as a shown panel's are); a panel never laid out goes to the bottom
-        /// when it is a simple document, else to the right.
+        /// Shows the panel with its content; a panel that was hidden comes up in front of the
+        /// panels it shares a place with (so its controls are made, as a shown panel's are). A
+        /// panel never laid out goes to the bottom when it is a simple document, else to the right.
         /// </summary>
         public void ShowPanel(IDockPanel panel)
         {
             Entry entry = GetEntry(panel, simpleDocuments.Contains(panel) ? DockingStyle.Bottom : DockingStyle.Right);
+            bool hidden = entry.Page.Parent != Host(entry.Style);
             SetContent(entry, (Control)panel);
             Show(entry, true);
-            Host(entry.Style).SelectedTab = entry.Page;
+            if (hidden)
+                Host(entry.Style).SelectedTab = entry.Page;
         }
 
         /// <summary>

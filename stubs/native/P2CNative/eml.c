@@ -382,3 +382,25 @@ storage *eml_open(storage *s, const char *segment) {
     pthread_mutex_lock(&fmu); mitem *m = find(s->path, place); pthread_mutex_unlock(&fmu);
     storage *r = m ? mail(s->path, place) : NULL; free(place); return r;
 }
+/* Writes the attachments in a mail item (the item itself, when it is one) into the folder dest (made
+   when missing), under their names; a name taken already gets " (2)", " (3)"... before its extension. Returns
+   how many were written. */
+static int64_t save_attachments(mitem *m, const char *dest) {
+    int64_t n = 0; char *type = u16to8((char16_t *)mi_get(m, "storage_type")->d); mval *v = mi_get(m, "binary_file");
+    if (!strcmp(type, "NEMX/Attachment") && v) {
+        char *name = u16to8((char16_t *)mi_get(m, "p2c_gui_node")->d), *dot = strrchr(name, '.'), *p = malloc(strlen(dest) + strlen(name) + 32);
+        if (!dot || dot == name) dot = name + strlen(name);
+        sprintf(p, "%s/%s", dest, name);
+        for (int k = 2; !access(p, F_OK); k++) sprintf(p, "%s/%.*s (%d)%s", dest, (int)(dot - name), name, k, dot);
+        FILE *f = fopen(p, "wb"); if (f) { fwrite(v->d, 1, v->n, f); fclose(f); n++; }
+        free(name); free(p);
+    }
+    for (int i = 0; i < m->nk; i++) n += save_attachments(m->k[i], dest);
+    free(type); return n;
+}
+int64_t eml_export(storage *s, const char *dest) {
+    char *d = strdup(dest); for (char *q = d + 1; *q; q++) if (*q == '/') { *q = 0; mkdir(d, 0755); *q = '/'; }
+    mkdir(d, 0755); free(d);
+    pthread_mutex_lock(&fmu); mitem *m = find(s->path, s->item); int64_t n = m ? save_attachments(m, dest) : 0; pthread_mutex_unlock(&fmu);
+    return n;
+}

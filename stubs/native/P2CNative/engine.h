@@ -44,4 +44,5 @@ p2c_stream *eml_stream(storage *s, const char *name);
 p2c_stream **eml_values(storage *s, int *n);
 storage **eml_children(storage *s, const unsigned char *params, int psize, int *n);
 storage *eml_open(storage *s, const char *segment);
+int64_t eml_export(storage *s, const char *dest);
 #endif

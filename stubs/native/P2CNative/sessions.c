@@ -42,7 +42,7 @@ static void *runner(void *arg) {
     if (j->obs && j->obs->cb[1]) ((act_cb)j->obs->cb[1])();
     j->run(j);
     pthread_mutex_lock(&jmu); for (job **p = &jobs; *p; p = &(*p)->next) if (*p == j) { *p = j->next; break; } pthread_mutex_unlock(&jmu);
-    for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]); if (j->urls) free(j->urls[i]); if (j->paths) free(j->paths[i]); }
+    for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]->item); free(j->items[i]); if (j->urls) free(j->urls[i]); if (j->paths) free(j->paths[i]); }
     free(j->items); free(j->urls); free(j->paths); free(j->dest); free(j->params); free(j->id); free(j);
     return NULL;
 }
@@ -54,7 +54,7 @@ static void finish(job *j, int state, buf *b) {
 static job *start(const char16_t *id, void *observer, void (*run)(job *), vdesc **descs, storage **raw, int n) {
     job *j = calloc(1, sizeof *j); j->id = u16to8(id ? id : u""); j->obs = observer; j->run = run; j->n = n;
     j->items = calloc(n + 1, sizeof *j->items);
-    for (int i = 0; i < n; i++) { storage *s = descs ? (storage *)descs[i]->p : raw[i]; j->items[i] = st_new(s->path, s->role); }
+    for (int i = 0; i < n; i++) { storage *s = descs ? (storage *)descs[i]->p : raw[i]; j->items[i] = st_new(s->path, s->role); if (s->item) j->items[i]->item = strdup(s->item); }
     return j;
 }
 static nexc *go(job *j) {
@@ -226,10 +226,12 @@ static int export_one(const char *path, const char *rel, int dir, void *arg) {
     if (c->count % 50 == 0) { buf b = { 0 }; put64(&b, c->count); progress(c->j, &b); free(b.p); }
     return 0;
 }
-/* Item i goes under paths[i] (else its name), a folder's items under it. */
+/* Item i goes under paths[i] (else its name), a folder's items under it; a mail item's attachments go
+   into the destination. */
 static int64_t export_items(job *j) {
     ectx c = { j, j->dest, 0, j->eopt & 1, j->eopt >> 1 & 1, j->eopt >> 2 & 1 };
     for (int i = 0; i < j->n && !j->stop; i++) {
+        if (j->items[i]->role == R_MAIL) { c.count += eml_export(j->items[i], j->dest); continue; }   /* a mail item gives its attachments */
         char *rel = j->paths && j->paths[i] && *j->paths[i] ? j->paths[i] : (char *)base(j->items[i]->path);
         for (char *s = rel; *s; s++) if (*s == '\\') *s = '/';
         while (*rel == '/') rel++;
@@ -266,7 +268,7 @@ nexc *ExportByURL_ExportProcessor(void *self, void *ctx, const char16_t *id, con
 nexc *ExportByPathDirect_ExportProcessor(void *self, void *ctx, const char16_t *plugin, vdesc **items, const char16_t **paths, int n, storage *options, const char16_t *dest, obj *enumObs, const char16_t **dbUrls) {
     job *j = start(u"", NULL, run_export, items, NULL, n); export_setup(j, dest, options); export_items(j);
     if (enumObs && enumObs->cb[2]) ((void (*)(int))enumObs->cb[2])(0);
-    for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]); }
+    for (int i = 0; i < j->n; i++) { free(j->items[i]->path); free(j->items[i]->item); free(j->items[i]); }
     free(j->items); free(j->dest); free(j->id); free(j); return NULL;
 }
 
