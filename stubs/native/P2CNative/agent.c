@@ -1,8 +1,8 @@
 /* Stand-in for P2CNative's AgentInfoProcessor: what the agent tells of its plugins, drives and
-   skip lists. The stand-in has no format plugins: its plugins are its own folder handling
-   (storage.c), listed under the id the program gives drives and separate folders, and the export
-   of items as they are (sessions.c), under the id of the "attachments only" format; it writes no
-   mail format. It opens no physical drive and skips no item. */
+   skip lists. Its plugins are its own folder handling (storage.c), listed under the id the
+   program gives drives and separate folders, the mail message files of eml.c (eml_plugin), and
+   the export of items as they are (sessions.c), under the id of the "attachments only" format; it
+   writes no mail format. It opens no physical drive and skips no item. */
 #include "engine.h"
 
 #define FOLDER_PLUGIN "partition_plugin"
@@ -13,6 +13,7 @@ typedef void (*plugin_info_cb)(const char16_t *name, const char16_t *desc, const
 nexc *GetPluginsInfo_AgentInfoProcessor(void *self, plugin_info_cb cb) {
     cb(u"" FOLDER_PLUGIN, u"Folders on disk (engine stand-in)", u"1.0", 0, 0, 1);
     cb(u"" EXPORT_PLUGIN, u"Items as they are (engine stand-in)", u"1.0", 0, 0, 1);
+    cb(u"eml_plugin", u"E-mail message files (engine stand-in)", u"1.0", 0, 0, 1);
     cb(u"fb_forensic_storage_plugin", u"Forensic containers: folders with a password and an audit log", u"1.0", 0, 0, 1); return NULL;
 }
 /* Open-file filters of the plugins that mount files: the folder handling mounts none. */

@@ -77,7 +77,7 @@ static char *b64(const char *s, size_t n, size_t *outn) {
 static char *qp(const char *s, size_t n, size_t *outn, int underscore) {
     char *r = malloc(n + 1); size_t o = 0;
     for (size_t i = 0; i < n; i++) {
-        if (s[i] == '=' && i + 2 < n + 0 && hexv(s[i+1]) >= 0 && hexv(s[i+2]) >= 0) { r[o++] = hexv(s[i+1]) << 4 | hexv(s[i+2]); i += 2; }
+        if (s[i] == '=' && i + 2 < n && hexv(s[i+1]) >= 0 && hexv(s[i+2]) >= 0) { r[o++] = hexv(s[i+1]) << 4 | hexv(s[i+2]); i += 2; }
         else if (s[i] == '=' && (i + 1 == n || s[i+1] == '\r' || s[i+1] == '\n')) { if (i + 1 < n && s[i+1] == '\r') i++; if (i + 1 < n && s[i+1] == '\n') i++; }   /* soft line break */
         else r[o++] = underscore && s[i] == '_' ? ' ' : s[i];
     }

@@ -11,6 +11,7 @@ enum { neUnknownError, neBadAlloc, neStdException, neWrongParams, neWin32Fail, n
        neGeneralNetworkError, neRequiredPluginSetings, neInterrupted, neOpenFailed, neWrongPassword, neInitError,
        neFileError, neCantMountNetworkDrive, neSharingViolation, neNotFound, neReadOnlyError };
 nexc *p2c_error(int type, const char *what);
+void dtor_INativeException(nexc *e);
 
 /* Holders of managed callbacks (observers, contexts, log adapters). Session observer: progress,
    started, paused, resumed, finished; enumeration observer: progress, progressExtended, finished,

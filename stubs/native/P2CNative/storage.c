@@ -223,17 +223,23 @@ nexc *GetWritableHandleCall(const char16_t *path, int openExisting, intptr_t *ha
 }
 nexc *CloseHandleCall(const char16_t *path, const char16_t *source) { return NULL; }   /* the FileStream owns and closes the handle */
 
-/* ---- mounting: a folder, or the folder of a file, becomes a storage ---- */
+/* ---- mounting: a folder, or the folder of a file, becomes a storage; a mail message file mounts as its
+   mail database (eml.c) ---- */
 nexc *CanMountSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, const char16_t *plugin, int *can) {
     char *p = u16to8(src); struct stat st; *can = !stat(p, &st); free(p); return NULL;
 }
 nexc *GetPluginIdSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, str_cb cb) {
-    char *p = u16to8(src); int d = isdir(p); free(p);
-    if (d) { char16_t *w = u8to16(p2c_folder_plugin); cb(w, (int)u16len(w)); free(w); }
-    return NULL;
+    char *p = u16to8(src); int d = isdir(p); storage f = { K_STORAGE, p, R_FILE }; const char *plugin = d ? p2c_folder_plugin : plugin_of(&f, NULL, 0);
+    if (plugin && (d || !strcmp(plugin, "eml_plugin"))) { char16_t *w = u8to16(plugin); cb(w, (int)u16len(w)); free(w); }
+    free(p); return NULL;
 }
 static nexc *mount(const char16_t *path, alloc_cb alloc) {
-    void *st; nexc *e = GetFolderStorage(path, NULL, &st);
+    void *st; nexc *e = GetFolderStorage(path, NULL, &st); int n = 0;
+    if (e && !OpenFileDescriptor(path, &st)) {
+        storage **db = mail_item(st) ? eml_mount(st, &n) : calloc(1, sizeof *db); CloseResource(st);
+        if (n) { dtor_INativeException(e); e = NULL; st = db[0]; }
+        free(db);
+    }
     if (e) return e;
     p2c_log("Mount", ((storage *)st)->path);
     vdesc *d = alloc(1); d->p = st; d->type = vtStorage; return NULL;
