@@ -168,7 +168,18 @@ namespace CommanderControlLib.EventProcessors
                 ExportSubFolders = wizard.ExportSubFolder,
                 BookMarkMessagesWithErrorsLimit = wizard.BookMarkMessagesWithErrorsLimit
             };
-            ExportTask task = new ExportTask(wizard.OutputFormat, wizard.TasksToExport, options, wizard.Path);
+            ExportTask task;
+            if (wizard.TasksToExport.Count == 0 && wizard.SelectedNodes.Count > 0)
+            {
+                // The nodes chosen in the wizard (a message whose attachments are asked for, the
+                // items checked) are exported as they are.
+                List<string> names = new List<string>();
+                foreach (StorageNode node in wizard.SelectedNodes)
+                    names.Add(node.Name);
+                task = new ExportTask(wizard.SelectedNodes[0].Connection, wizard.OutputFormat, wizard.SelectedNodes, names, null, options, wizard.Path, true);
+            }
+            else
+                task = new ExportTask(wizard.OutputFormat, wizard.TasksToExport, options, wizard.Path);
             Common.Model.TaskPool.Add(new ITask[] { task });
         }
     }
