@@ -184,11 +184,11 @@ namespace CommanderControlLib.EventProcessors
                 ExportSubFolders = wizard.ExportSubFolder,
                 BookMarkMessagesWithErrorsLimit = wizard.BookMarkMessagesWithErrorsLimit
             };
-            // By node the wizard fills only SelectedNodes (the checked mail storages), each exported
-            // under its name.
+            // By node the wizard fills only SelectedNodes (a message whose attachments are asked for,
+            // the mail storages checked): they are exported as they are, each under its name.
             List<StorageNode> nodes = wizard.SelectedNodes;
             ExportTask task = wizard.TasksToExport.Count == 0 && nodes.Count > 0
-                ? new ExportTask(nodes[0].Connection, wizard.OutputFormat, nodes, nodes.ConvertAll(node => node.Name), null, options, wizard.Path)
+                ? new ExportTask(nodes[0].Connection, wizard.OutputFormat, nodes, nodes.ConvertAll(node => node.Name), null, options, wizard.Path, true)
                 : new ExportTask(wizard.OutputFormat, wizard.TasksToExport, options, wizard.Path);
             Common.Model.TaskPool.Add(new ITask[] { task });
         }
