@@ -2,11 +2,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using CommanderControlLib.Wizards.NewWizard.ExportWizard;
-using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
-using UtilsLib.Generic;
+using Security.Tests.P2CModel;
 using Xunit;
 
 namespace Security.Tests.CommanderControlLib
@@ -21,13 +20,8 @@ namespace Security.Tests.CommanderControlLib
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), evidence = Path.Combine(dir, "ev");
             Directory.CreateDirectory(evidence);
             File.WriteAllText(Path.Combine(evidence, "letter.txt"), "secret");
-            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
-            model.ActiveCase = activeCase;
-            var mountPoint = new ObjectRef<MountPointNode>(null);
-            var connection = model.ConnectionManager.LocalConnection;
-            activeCase.CaseNode.CreateMountPoint(evidence, null, MountSourceType.FolderStandAlone, connection.IpAddress, connection.Port, null, mountPoint);
-            mountPoint.Value.Read();
-            var root = (StorageNode)mountPoint.Value.Nodes[0];
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
+            var root = (StorageNode)mountPoint.Nodes[0];
 
             using (var wizard = new ExportWizard(root, new List<string> { root.URL + "/letter.txt" }))
             {

@@ -5,13 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using CommanderControlLib.Controls;
-using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
 using P2CModel.NodesLogic;
-using UtilsLib.Generic;
 using ViewersLib.Controls;
 using ViewerType = ViewersLib.Generic.ViewerType;
+using Security.Tests.P2CModel;
 using Xunit;
 
 namespace Security.Tests.CommanderControlLib
@@ -27,13 +26,8 @@ namespace Security.Tests.CommanderControlLib
             Directory.CreateDirectory(evidence);
             using (Bitmap bmp = new Bitmap(4, 4))
                 bmp.Save(Path.Combine(evidence, "red.png"), ImageFormat.Png);
-            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
-            model.ActiveCase = activeCase;
-            var mountPoint = new ObjectRef<MountPointNode>(null);
-            var connection = model.ConnectionManager.LocalConnection;
-            activeCase.CaseNode.CreateMountPoint(evidence, null, MountSourceType.FolderStandAlone, connection.IpAddress, connection.Port, null, mountPoint);
-            mountPoint.Value.Read();
-            INode folder = mountPoint.Value.Nodes[0];
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
+            INode folder = mountPoint.Nodes[0];
             folder.Read();
             INode file = folder.Nodes.Cast<INode>().Single(n => n.Name == "red.png");
 

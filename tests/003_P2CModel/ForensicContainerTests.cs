@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using dorlafen.Interfaces.CaseDB;
 using P2CDatabase;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using P2CModel.Nodes.Storage;
 using P2CModel.Tasks.Storage;
-using UtilsLib.Generic;
 using Xunit;
 
 namespace Security.Tests.P2CModel
@@ -25,16 +23,11 @@ namespace Security.Tests.P2CModel
             Model model = Model.MainModel;
             model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
             model.InitTaskPool(1);
-            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
-            model.ActiveCase = activeCase;
-            var mountPoint = new ObjectRef<MountPointNode>(null);
-            var connection = model.ConnectionManager.LocalConnection;
-            activeCase.CaseNode.CreateMountPoint(evidence, null, MountSourceType.FolderStandAlone, connection.IpAddress, connection.Port, null, mountPoint);
-            mountPoint.Value.Read();
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
 
             var processor = new ForensicContainerProcessor();
             StorageContainerInfo info = processor.CreateForensicContainerInfo(container, "pw");
-            var task = new DataAcquisitionTask(mountPoint.Value.Nodes[0].URL, container, info.selfForensicStorage, true);
+            var task = new DataAcquisitionTask(mountPoint.Nodes[0].URL, container, info.selfForensicStorage, true);
             task.Start();
             string copied = Path.Combine(container, "sub", "note.txt");
             var watch = System.Diagnostics.Stopwatch.StartNew();

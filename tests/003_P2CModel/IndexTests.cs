@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
-using dorlafen.Interfaces.CaseDB;
 using P2CDatabase;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
@@ -11,7 +10,6 @@ using P2CModel.NodesLogic;
 using P2CModel.Tasks;
 using P2CModel.Tasks.Storage;
 using P2CTypes;
-using UtilsLib.Generic;
 using Xunit;
 
 namespace Security.Tests.P2CModel
@@ -32,13 +30,8 @@ namespace Security.Tests.P2CModel
             model.ProcessException += errors.Add;
             model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
             model.InitTaskPool(1);
-            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
-            model.ActiveCase = activeCase;
-            var mountPoint = new ObjectRef<MountPointNode>(null);
-            var connection = model.ConnectionManager.LocalConnection;
-            activeCase.CaseNode.CreateMountPoint(evidence, null, MountSourceType.FolderStandAlone, connection.IpAddress, connection.Port, null, mountPoint);
-            mountPoint.Value.Read();
-            var root = (StorageNode)mountPoint.Value.Nodes[0];
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
+            var root = (StorageNode)mountPoint.Nodes[0];
 
             var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
             options.FeatureToProcess.Add(FeatureType.feIndex);
@@ -51,6 +44,8 @@ namespace Security.Tests.P2CModel
 
             Assert.True(task.TaskState == TaskState.tsFinished, task.Info.Progress);
             Assert.Empty(errors);
+            Case activeCase;
+            model.GetActiveCase(out activeCase);
             var provider = activeCase.Provider;
             var a = provider.GetIndexResultData(provider.GetIndexFolderId(root.URL), "a.txt");
             Assert.Equal(3, a.Size);

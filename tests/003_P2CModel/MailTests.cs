@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using dorlafen.Interfaces.CaseDB;
 using P2CDatabase;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.NodesLogic;
-using UtilsLib.Generic;
 using Xunit;
 
 namespace Security.Tests.P2CModel
@@ -35,14 +33,8 @@ namespace Security.Tests.P2CModel
             model.ProcessException += errors.Add;
             model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h22", dir, DataProviderManager.Self, null, null, null, null);
             model.InitTaskPool(1);
-            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
-            model.ActiveCase = activeCase;
-            var mountPoint = new ObjectRef<MountPointNode>(null);
-            var connection = model.ConnectionManager.LocalConnection;
-            activeCase.CaseNode.CreateMountPoint(evidence, null, MountSourceType.FolderStandAlone, connection.IpAddress, connection.Port, null, mountPoint);
-
-            mountPoint.Value.Read();
-            INode file = mountPoint.Value.Nodes[0];
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
+            INode file = mountPoint.Nodes[0];
             file.Read();
             file = file.Nodes[0];
             file.Read();
