@@ -33,7 +33,6 @@ nexc *find_processor_GetConvertedText(void *self, vdesc *item, const char16_t *u
 /* Every detected type has a text here: no list, which the caller takes as all types. */
 nexc *find_processor_GetSupportedTypesByFeature(void *self, int feature, alloc_cb alloc) { return NULL; }
 
-void p2c_md5(const void *data, size_t n, unsigned char out[16]);   /* mount.c */
 nexc *ConvertedTextEncrypt(const char16_t *url, int urlSize, const unsigned char *data, int size, unsigned char *sumHash, unsigned char *encrypted) {
     memcpy(encrypted, data, size); p2c_md5(data, size, sumHash); return NULL;
 }

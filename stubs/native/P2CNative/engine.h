@@ -35,6 +35,7 @@ extern const char *p2c_folder_plugin;
 void p2c_log(const char *category, const char *msg);
 void *p2x_CalculateImageMD5(const char16_t *path, unsigned char **md5, int *size, void (*progress)(int));   /* mount.c; error: complexException_dtor */
 void *complexException_dtor(void *e);
+void p2c_md5(const void *data, size_t n, unsigned char out[16]);                                     /* mount.c */
 void p2c_md5_hex(const void *data, size_t n, char out[33]);                                          /* mount.c */
 nexc *p2c_container_mount(obj *userContext, const char16_t *path, void **out);   /* container.c */
 const char *p2c_container_type(const storage *s);

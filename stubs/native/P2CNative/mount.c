@@ -62,10 +62,10 @@ static void md5_final(md5_ctx *c, unsigned char out[16]) {
     md5_update(c, l, 8);
     for (int i = 0; i < 16; i++) out[i] = c->h[i >> 2] >> (8 * (i & 3));
 }
-void p2c_md5(const void *data, size_t n, unsigned char out[16]) { md5_ctx c; md5_init(&c); md5_update(&c, data, n); md5_final(&c, out); }   /* convert.c */
+void p2c_md5(const void *data, size_t n, unsigned char out[16]) { md5_ctx c; md5_init(&c); md5_update(&c, data, n); md5_final(&c, out); }
 static void hex(const unsigned char *d, char *out) { for (int i = 0; i < 16; i++) sprintf(out + 2*i, "%02X", d[i]); }
 /* MD5 of a byte block as 32 hex digits (sessions.c names exported files by it). */
-void p2c_md5_hex(const void *data, size_t n, char out[33]) { md5_ctx c; unsigned char d[16]; md5_init(&c); md5_update(&c, data, n); md5_final(&c, d); hex(d, out); }
+void p2c_md5_hex(const void *data, size_t n, char out[33]) { unsigned char d[16]; p2c_md5(data, n, d); hex(d, out); }
 static int md5_file(const char *path, md5_ctx *c) {
     FILE *f = fopen(path, "rb"); if (!f) return -1;
     unsigned char buf[65536]; size_t n;
@@ -141,7 +141,7 @@ static cexc *remove_disk(manager *m, disk *d) {
 }
 /* The storage's password file holds the MD5 of the password. */
 static void password_hash(const char *password, char out[33]) {
-    md5_ctx c; unsigned char d[16]; md5_init(&c); md5_update(&c, password, strlen(password)); md5_final(&c, d); hex(d, out);
+    p2c_md5_hex(password, strlen(password), out);
 }
 
 void *p2x_InitializeMount(void) { return NULL; }
