@@ -19,16 +19,18 @@ namespace Security.Tests.CommanderControlLib
             Directory.CreateDirectory(dir);
             Case activeCase = Case.Create(Path.Combine(dir, "c1.p2c"), new CaseInfo { CaseName = "c1" });
             model.ActiveCase = activeCase;
-            var panel = new BookmarksTreeViewControl();
-            panel.CreateControl();
-            panel.ActiveCaseChanged(activeCase);
-            // The root folder is read on a worker thread; its Update fills the panel on this one.
-            Stopwatch watch = Stopwatch.StartNew();
-            while (panel.TreeView.Nodes.Count == 0 && watch.ElapsedMilliseconds < 10000)
-                Application.DoEvents();
+            using (var panel = new BookmarksTreeViewControl())
+            {
+                panel.CreateControl();
+                panel.ActiveCaseChanged(activeCase);
+                // The root folder is read on a worker thread; its Update fills the panel on this one.
+                Stopwatch watch = Stopwatch.StartNew();
+                while (panel.TreeView.Nodes.Count == 0 && watch.ElapsedMilliseconds < 10000)
+                    Application.DoEvents();
 
-            activeCase.RootBookmarkFolderNode.AddBookmark("letter.txt", "p2c://c1/ev/letter.txt", "the letter", "", "Tree Viewer");
-            Assert.Equal("letter.txt", ((TreeNode)Assert.Single(panel.TreeView.Nodes[0].Nodes)).Text);
+                activeCase.RootBookmarkFolderNode.AddBookmark("letter.txt", "p2c://c1/ev/letter.txt", "the letter", "", "Tree Viewer");
+                Assert.Equal("letter.txt", ((TreeNode)Assert.Single(panel.TreeView.Nodes[0].Nodes)).Text);
+            }
             model.ActiveCase = null;
         }
     }
