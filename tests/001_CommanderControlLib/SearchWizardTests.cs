@@ -19,7 +19,7 @@ namespace Security.Tests.CommanderControlLib
     public class SearchWizardTests
     {
         [Fact]
-        public void FinishSearchesTheFolderAndExportsTheFilesWithAHitAndItsReport()
+        public void FinishSearchesTheFolderAndExportsTheFilesWithAHitOnce()
         {
             var model = StartedModel.Get();
             model.InitTaskPool(1);
@@ -48,9 +48,7 @@ namespace Security.Tests.CommanderControlLib
             Assert.True(wizard.isSearchComplete);
             string outDir = Assert.Single(Directory.GetDirectories(dest));
             var written = Directory.GetFiles(outDir, "*", SearchOption.AllDirectories).Select(f => f.Substring(outDir.Length + 1)).ToList();
-            Assert.Contains("src/letter.txt", written);
-            Assert.Contains("src/sub/note.txt", written);
-            Assert.DoesNotContain(written, f => f.EndsWith("other.txt"));
+            Assert.Equal(new[] { "src/letter.txt", "src/sub/note.txt" }, written.OrderBy(f => f));
             Assert.Equal("secret", File.ReadAllText(Path.Combine(outDir, "src", "letter.txt")));
         }
     }
