@@ -165,6 +165,12 @@ namespace CommanderControlLib.Views
             return MainFactory.CreateGridColumnsGenerator(activeNode);
         }
 
+        /// <summary>
+        /// The node whose children are the rows, read each time the grid is filled: by default the
+        /// active node.
+        /// </summary>
+        protected virtual INode ListedNode { get { return activeNode; } }
+
         private void CloseItems()
         {
             grid.DataSource = null;
@@ -196,9 +202,10 @@ namespace CommanderControlLib.Views
                     grid.Columns.Clear();
                     grid.Columns.AddRange(generator.Columns.ToArray());
                     generator.Grid = grid;
-                    lock (activeNode.Nodes)
+                    INode listed = ListedNode;
+                    lock (listed.Nodes)
                     {
-                        INodeCollection nodes = NodeFilter != null ? NodeFilter.FilterNodes(activeNode.Nodes) : activeNode.Nodes;
+                        INodeCollection nodes = NodeFilter != null ? NodeFilter.FilterNodes(listed.Nodes) : listed.Nodes;
                         foreach (INode node in nodes)
                         {
                             BaseGridItem item = MainFactory.CreateGridItem(node, generator);

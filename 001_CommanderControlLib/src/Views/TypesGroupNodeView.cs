@@ -1,5 +1,8 @@
+using System.Collections;
 using CommanderControlLib.NodeControls.GridControls;
+using P2CModel.Model;
 using P2CModel.Nodes.Types;
+using P2CModel.NodesLogic;
 
 namespace CommanderControlLib.Views
 {
@@ -8,6 +11,8 @@ namespace CommanderControlLib.Views
     /// </summary>
     public class TypesGroupNodeView : GridView
     {
+        private ReportResultsNode results;
+
         public TypesGroupNodeView(TypesGroupNode node)
             : base(node, true, true)
         {
@@ -16,6 +21,30 @@ namespace CommanderControlLib.Views
         protected override IGridColumnsGenerator CreateColumnsGenerator()
         {
             return new IndexResultGridColumnGenerator(ActiveNode);
+        }
+
+        /// <summary>
+        /// The group's files as the case database lists them now (so a refresh shows the links to
+        /// hash databases made since); the previous list is disposed.
+        /// </summary>
+        protected override INode ListedNode
+        {
+            get
+            {
+                Case activeCase;
+                Common.Model.GetActiveCaseThrow(out activeCase);
+                if (results != null)
+                    results.Dispose();
+                results = new ReportResultsNode(new ArrayList(activeCase.Provider.SelectByGroup(((TypesGroupNode)ActiveNode).Id)), activeCase.Provider);
+                return results;
+            }
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            if (results != null)
+                results.Dispose();
         }
     }
 }
