@@ -47,12 +47,12 @@ namespace Security.Tests.P2CModel
             Case activeCase;
             model.GetActiveCase(out activeCase);
             var provider = activeCase.Provider;
-            var a = provider.GetIndexResultData(provider.GetIndexFolderId(root.URL), "a.txt");
+            // A file is a folder of its own holding its record, as StorageNode and IndexResultNode look it up.
+            var a = provider.GetIndexResultData(provider.GetIndexFolderId(root.URL + "/a.txt"), "a.txt");
             Assert.Equal(3, a.Size);
             Assert.Equal("764EFA883DDA1E11DB47671C4A3BBD9E", a.MD5);
             Assert.Equal("55CA6286E3E4F4FBA5D0448333FA99FC5A404A73", a.SHA1);
-            var sub = provider.GetFolder(root.URL + "/sub");
-            Assert.Equal(14, provider.GetIndexResultData(sub.Id, "b.txt").Size);
+            Assert.Equal(14, provider.GetIndexResultData(provider.GetFolder(root.URL + "/sub/b.txt").Id, "b.txt").Size);
             Assert.Equal(2, provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
             model.ActiveCase = null;
         }

@@ -286,10 +286,12 @@ static void run_count(job *j) {
 }
 
 /* ---- index: the parameter block of 003's IndexTask.StartingThread (folder hashes per evidence, the
-   sources, IndexingOptions.PackIndexOptions). Per folder: smEnumerationStarted, its files as
-   smIndexResouceData records (size, FILETIMEs, attributes, detected type, MD5, SHA-1), its sub-folders,
-   then smIndexCheckpoint with the features done and the folder's totals (FolderData). ---- */
-enum { smIndexResouceData, smEnumerationStarted, smIndexCheckpoint, smProgressURL, smStartedNewRootStorage = 6 };
+   sources, IndexingOptions.PackIndexOptions). Per folder: smEnumerationStarted, its files, its
+   sub-folders, then smIndexCheckpoint with the features done and the folder's totals (FolderData). A file
+   is a folder of its own (003 finds a file's record and features under its own URL): smEnumerationStarted,
+   its smIndexResouceData record (size, FILETIMEs, attributes, detected type, MD5, SHA-1), its checkpoint
+   (FolderData of a file), then smEnumerationContinue back to its folder. ---- */
+enum { smIndexResouceData, smEnumerationStarted, smIndexCheckpoint, smProgressURL, smEnumerationContinue = 5, smStartedNewRootStorage = 6 };
 enum { feSorting = 1, feIndex = 2, feHashes = 0x10 };   /* FeatureType of 015: what this engine does */
 typedef struct { uint32_t h[5]; uint64_t n; unsigned char b[64]; } sha1_ctx;
 #define ROL(x, r) ((x) << (r) | (x) >> (32 - (r)))
@@ -334,7 +336,14 @@ static void index_file(ictx *c, const char *f, const char *url, const char *path
     put32(r, n); put(r, md5, n); free(md5);
     n = c->sha1 && !sha1_file(f, sha1) ? 20 : 0; put32(r, n); put(r, sha1, n);
     put32(r, 0); put8(r, !id || ext == id); put32(r, c->feat);                    /* no thumbnail, valid extension, features */
-    if (++c->count == 100) index_flush(c);
+    buf b = { 0 }; char *up = strdup(url); *strrchr(up, '/') = 0; c->count++;
+    put8(&b, smEnumerationStarted); put_ws(&b, url); put_ws(&b, base(f)); put32(&b, c->evidence); progress(c->j, &b); b.n = 0;
+    index_flush(c);
+    int k = 0; for (int g = c->feat; g; g &= g - 1) k++;
+    put8(&b, smIndexCheckpoint); put_ws(&b, url); put_ws(&b, base(f)); put32(&b, c->evidence); put32(&b, k);
+    for (int g = c->feat; g; g &= g - 1) put32(&b, g & -g);
+    put64(&b, st->st_size); put64(&b, 0); put64(&b, 0); put64(&b, 0 /* a file */);
+    put8(&b, smEnumerationContinue); put_ws(&b, up); put_ws(&b, base(up)); put32(&b, c->evidence); progress(c->j, &b); free(b.p); free(up);
 }
 static void index_folder(ictx *c, const char *fs, const char *url, const char *path, totals *t) {
     buf b = { 0 }; const char *name = base(fs);
@@ -350,7 +359,6 @@ static void index_folder(ictx *c, const char *fs, const char *url, const char *p
             }
             free(f); free(u); free(p);
         }
-        index_flush(c);
     }
     for (int i = 0; i < n; i++) free(l[i]);
     if (n >= 0) free(l);
@@ -385,7 +393,7 @@ static void run_index(job *j) {
             if (root[i] != last) { buf b = { 0 }; put8(&b, smStartedNewRootStorage); progress(j, &b); free(b.p); last = root[i]; }
             c.evidence = ev[i];
             if (!stat(fs, &st) && S_ISDIR(st.st_mode)) index_folder(&c, fs, u, p, &t);
-            else if (!stat(fs, &st) && S_ISREG(st.st_mode)) { index_file(&c, fs, u, p, &st); index_flush(&c); }   /* a file goes to its parent's folder */
+            else if (!stat(fs, &st) && S_ISREG(st.st_mode)) index_file(&c, fs, u, p, &st);
             free(fs); free(u); free(p);
         }
         finish(j, sfsSuccess, NULL);
