@@ -1,11 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
-using P2CDatabase;
+using System.Threading;
+using CommanderControlLib.Controls;
+using dorlafen.Interfaces;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.NodesLogic;
+using Security.Tests.CommanderControlLib;
+using ViewersLib.Controls;
+using ViewerType = ViewersLib.Generic.ViewerType;
 using Xunit;
 
 namespace Security.Tests.P2CModel
@@ -20,19 +26,12 @@ namespace Security.Tests.P2CModel
             "Content-Disposition: attachment; filename=\"chart.png\"\r\n\r\n" +
             "iVBORw0KGgoAAAANSUhEUgAAAAIAAAACCAIAAAD91JpzAAAAEElEQVR4nGP4z8AARAwQCgAf7gP9i18U1AAAAABJRU5ErkJggg==\r\n--b1--\r\n";
 
-        [Fact]
-        public void AMessageFileInTheEvidenceOpensAsAMailDatabaseWithItsMessageAndAttachment()
+        private static NEMX_MessageNode Message(Model model)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string evidence = Path.Combine(dir, "evidence");
             Directory.CreateDirectory(evidence);
             File.WriteAllText(Path.Combine(evidence, "msg.eml"), Eml);
-
-            Model model = Model.MainModel;
-            var errors = new List<Exception>();
-            model.ProcessException += errors.Add;
-            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h22", dir, DataProviderManager.Self, null, null, null, null);
-            model.InitTaskPool(1);
             MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
             INode file = mountPoint.Nodes[0];
             file.Read();
@@ -44,9 +43,40 @@ namespace Security.Tests.P2CModel
             folder.Read();
             var message = (NEMX_MessageNode)folder.Nodes[0];
             message.Read();
+            return message;
+        }
+
+        [Fact]
+        public void AMessageFileInTheEvidenceOpensAsAMailDatabaseWithItsMessageAndAttachment()
+        {
+            Model model = StartedModel.Get();
+            var errors = new List<Exception>();
+            model.ProcessException += errors.Add;
+            model.InitTaskPool(1);
+            NEMX_MessageNode message = Message(model);
             Assert.Equal("Quarterly report", message.Subject);
             Assert.Equal("chart.png", message.Attachments.Nodes[0].Name);
             Assert.Empty(errors);
+            model.ProcessException -= errors.Add;
+            model.ActiveCase = null;
+        }
+
+        [Fact]
+        public void APictureAttachedToAMessageOpensInThePictureViewer()
+        {
+            Model model = StartedModel.Get();
+            model.InitTaskPool(1);
+            NEMX_MessageNode message = Message(model);
+            INode attachment = message.Attachments.Nodes[0];
+            ((IDetectManagerProvider)message.Attachments).DetectManager.StartDetection(true);
+            for (var watch = Stopwatch.StartNew(); !((IDetectingNode)attachment).IsDetected && watch.ElapsedMilliseconds < 10000;)
+                Thread.Sleep(50);
+            using (FileViewerControl viewer = new FileViewerControl())
+            {
+                viewer.View(attachment);
+                Assert.Equal(ViewerType.Image, ((UniViewCtl)viewer.Controls[0]).InternalViewerType);
+                viewer.ClearView();
+            }
             model.ActiveCase = null;
         }
     }

@@ -90,18 +90,33 @@ static void detect_flush(dctx *c) {
     if (!c->count) return;
     buf out = { 0 }; put32(&out, c->count); put(&out, c->b.p, c->b.n); progress(c->j, &out); free(out.p); c->b.n = 0; c->count = 0;
 }
+static void detect_put(dctx *c, const char *name, int id, int cat, int64_t size) {
+    put_ws(&c->b, name); put32(&c->b, id ? 1 : 0); if (id) put32(&c->b, id);
+    put8(&c->b, cat == 6); put8(&c->b, 0); put64(&c->b, size);   /* a picture (mgc_Graphics) has a thumbnail; none is sent */
+    if (++c->count == 100) detect_flush(c);
+}
 static int detect_one(const char *path, const char *rel, int dir, void *arg) {
     dctx *c = arg; struct stat st; int cat = 0, id = 0;
     if (halted(c->j)) return 1;
     if (!dir) { p2c_stream *s = p2c_stream_open(path); if (s) { id = p2c_detect(s, &cat); p2c_stream_free(s); } }
-    put_ws(&c->b, base(path)); put32(&c->b, id ? 1 : 0); if (id) put32(&c->b, id);
-    put8(&c->b, cat == 6); put8(&c->b, 0); put64(&c->b, dir || stat(path, &st) ? -1 : st.st_size);   /* a picture (mgc_Graphics) has a thumbnail; none is sent */
-    if (++c->count == 100) detect_flush(c);
+    detect_put(c, base(path), id, cat, dir || stat(path, &st) ? -1 : st.st_size);
     return 0;
+}
+/* The items in a mail item (eml.c) by their ids, their content detected under their names. */
+static void detect_mail(dctx *c, storage *s) {
+    int n; storage **k = eml_children(s, NULL, 0, &n);
+    for (int i = 0; i < n; i++) {
+        p2c_stream *b = halted(c->j) ? NULL : eml_stream(k[i], "binary_file"), *nm = b ? eml_stream(k[i], "p2c_gui_node") : NULL; int cat = 0, id = 0;
+        char16_t w[256] = { 0 }; if (nm) { p2c_pread(nm, 0, w, sizeof w - 2); free(b->name); b->name = u16to8(w); id = p2c_detect(b, &cat); }
+        if (!halted(c->j)) detect_put(c, base(k[i]->item), id, cat, b ? b->size : -1);
+        p2c_stream_free(b); p2c_stream_free(nm); free(k[i]->path); free(k[i]->item); free(k[i]);
+    }
+    free(k);
 }
 static void run_detect(job *j) {
     dctx c = { j };
-    for (int i = 0; i < j->n && !j->stop; i++) walk(j->items[i]->path, "", 0, 1, detect_one, &c);
+    for (int i = 0; i < j->n && !j->stop; i++)
+        if (j->items[i]->role == R_MAIL) detect_mail(&c, j->items[i]); else walk(j->items[i]->path, "", 0, 1, detect_one, &c);
     detect_flush(&c); free(c.b.p); finish(j, sfsSuccess, NULL);
 }
 nexc *StartDetectSession_DetectProcessor(void *self, void *obs, const char16_t *id, const char16_t *desc, vdesc *owner, int thumbs) {
