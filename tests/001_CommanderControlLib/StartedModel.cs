@@ -9,7 +9,7 @@ using UtilsLib.Generic;
 namespace Security.Tests.CommanderControlLib
 {
     /// <summary>
-    /// Starts the main model once, as EvidenceTests does: settings answer their type's default and a temp folder for paths.
+    /// Starts the main model once, as EvidenceTests does: settings answer their type's default and a temp folder for paths; the program's image keeper gives a report its icons.
     /// </summary>
     internal class StartedModel : RealProxy
     {
@@ -35,7 +35,7 @@ namespace Security.Tests.CommanderControlLib
                 {
                     string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
                     Directory.CreateDirectory(dir);
-                    Model.MainModel.Init((IConfig)new StartedModel().GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+                    Model.MainModel.Init((IConfig)new StartedModel().GetTransparentProxy(), global::CommanderControlLib.Common.ImageKeeper, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
                     started = true;
                 }
             }

@@ -5,11 +5,14 @@ using System.IO;
 using System.Threading;
 using CommanderControlLib.Controls;
 using dorlafen.Interfaces;
+using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
 using P2CModel.Nodes.Storage.NEMX;
 using P2CModel.NodesLogic;
+using P2CModel.Reports;
 using Security.Tests.CommanderControlLib;
+using UtilsLib.Generic;
 using ViewersLib.Controls;
 using ViewerType = ViewersLib.Generic.ViewerType;
 using Xunit;
@@ -77,6 +80,29 @@ namespace Security.Tests.P2CModel
                 Assert.Equal(ViewerType.Image, ((UniViewCtl)viewer.Controls[0]).InternalViewerType);
                 viewer.ClearView();
             }
+            model.ActiveCase = null;
+        }
+
+        [Fact]
+        public void TheHtmlReportListsTheMessagesOfAMailDatabaseWhenAllAreIncluded()
+        {
+            Model model = StartedModel.Get();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), eml = Path.Combine(dir, "msg.eml");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(eml, Eml);
+            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
+            model.ActiveCase = activeCase;
+            var connection = model.ConnectionManager.LocalConnection;
+            activeCase.CaseNode.CreateMountPoint(eml, null, MountSourceType.FilePath, connection.IpAddress, connection.Port, "eml_plugin", new ObjectRef<MountPointNode>(null));
+            ReportBase report = ReportBase.CreateReport(ReportTypes.HTML);
+            report.NewReportSettings = new ReportBase.ReportSettings { IncludeNEMX = Including.All };
+            report.NewReportSettings.MailPropertiesToAdd.Add(model.ResourceManager.GetHeader("Properties.NEMX.subject"));
+            report.AddNodes(activeCase.CaseNode.Nodes);
+            report.FolderPath = dir + Path.DirectorySeparatorChar;
+            report.InvestigatorInfo = activeCase.Info;
+            report.P2cVersion = "P2C v.1";
+            report.GenerateReport();
+            Assert.Contains("Quarterly report", File.ReadAllText(report.FilePath));
             model.ActiveCase = null;
         }
     }

@@ -1209,7 +1209,7 @@ namespace P2CModel.Reports
                 || (node.GetType() == typeof(NEMX_MailboxNode)))
             {
                 if ((node.IsChecked && reportSettings.IncludeNEMX == Including.Checked)
-                    || reportSettings.IncludeNEMX == Including.No)
+                    || reportSettings.IncludeNEMX == Including.All)
                 {
                     return true;
                 }
@@ -4105,7 +4105,7 @@ namespace P2CModel.Reports
         protected virtual void ProcessEmail(INode workNode)
         {
             GetImageFromResource("mailbox,mailfolder,mail,attach,deleted");
-            if (reportSettings.IncludeNEMX == Including.No)
+            if (reportSettings.IncludeNEMX == Including.All)
             {
                 RecursiveReadNEMX(workNode, 0);
                 if (reportSettings.MailExportMessagesToFolder)
@@ -4252,7 +4252,7 @@ namespace P2CModel.Reports
                             try
                             {
                                 if (((child.IsChecked && reportSettings.IncludeNEMX == Including.Checked)
-                                || reportSettings.IncludeNEMX == Including.No))
+                                || reportSettings.IncludeNEMX == Including.All))
                                 {
                                     string exportedMailFolder;
                                     // innerExport stops nested folders from exporting again while
