@@ -25,15 +25,16 @@ namespace CommanderControlLib.Controls
         {
             treeView.HideCountersColumns();
             // The tree gets its handle when its group is first shown; the types read before that were not drawn.
-            treeView.HandleCreated += delegate { foreach (BaseTreeNode node in treeView.Nodes) { node.UpdateText(); node.NodeRefill(node.INode); } };
+            treeView.HandleCreated += delegate { foreach (BaseTreeNode node in treeView.Nodes) { node.UpdateText(); node.OnExpanding(); } };
             Common.SetCommonFormOptions(this);
         }
         public override BaseTreeNode AddRootNode(INode node, bool withSelect)
         {
             BaseTreeNode newNode = base.AddRootNode(node, withSelect);
     
-            // The root node is filled immediately after being added.
-            newNode.NodeRefill(node);
+            // The root node is filled immediately after being added, or starts reading (a case just
+            // opened has not read its types yet).
+            newNode.OnExpanding();
 
             
             return newNode;
