@@ -39,6 +39,10 @@ namespace CommanderControlLib
         {
             if (logOptions != null)
                 LogOptionsData = logOptions.Serialize();
+            // Mono's settings provider writes a setting never assigned as an empty value, which
+            // reads back as an empty colour or font: each is assigned its value before it is written.
+            foreach (SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
             base.Save();
         }
 
