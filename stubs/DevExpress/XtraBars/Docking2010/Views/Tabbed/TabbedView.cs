@@ -111,6 +111,8 @@ namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
             if (closing.Cancel) return;
             documents.Remove(document);
             TabPage page = ((Document)document).Page;
+            // Mono's TabControl throws when the page that holds the focus is removed as the last one.
+            if (page.ContainsFocus) tabs.Focus();
             tabs.TabPages.Remove(page);
             page.Dispose();
             DocumentClosed?.Invoke(this, new DocumentEventArgs(document));
