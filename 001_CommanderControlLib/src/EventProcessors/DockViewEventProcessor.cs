@@ -165,6 +165,7 @@ namespace CommanderControlLib.EventProcessors
             em.OpenURL += ExplorerManager_OpenURL;
             em.CheckIsHideEmptyFolders += ExplorerManager_CheckIsHideEmptyFolders;
             em.BranchTree += ExplorerManager_BranchTree;
+            em.ActiveCaseClosingGUI += ExplorerManager_ActiveCaseClosing;
             em.OpenSearch += ExplorerManager_OpenSearch;
             em.OpenKeywordSearch += ExplorerManager_OpenKeywordSearch;
             em.StartSearch += ExplorerManager_StartSearch;
@@ -196,6 +197,7 @@ namespace CommanderControlLib.EventProcessors
             em.OpenURL -= ExplorerManager_OpenURL;
             em.CheckIsHideEmptyFolders -= ExplorerManager_CheckIsHideEmptyFolders;
             em.BranchTree -= ExplorerManager_BranchTree;
+            em.ActiveCaseClosingGUI -= ExplorerManager_ActiveCaseClosing;
             em.OpenSearch -= ExplorerManager_OpenSearch;
             em.OpenKeywordSearch -= ExplorerManager_OpenKeywordSearch;
             em.StartSearch -= ExplorerManager_StartSearch;
@@ -538,6 +540,9 @@ namespace CommanderControlLib.EventProcessors
         {
             OnUiThread(delegate
             {
+                // Restore Layout restores the case's branches again: one shown already stays.
+                if (treeViews.Exists(t => t is BranchedTreeViewControl && ((BranchedTreeViewControl)t).ID == id))
+                    return;
                 BranchedTreeViewControl branch = new BranchedTreeViewControl(node, id);
                 branch.RefillRootNode(node);
                 branch.Hook();
@@ -545,6 +550,26 @@ namespace CommanderControlLib.EventProcessors
                 BaseGroupItem item = new BaseGroupItem(node.Name, "GUIControls.NavBarGroup.caseContent.png", branch);
                 navBarControl.Controls.Add(item.Container);
                 navBarControl.Groups.Add(new CustomNavBarGroup(item));
+            });
+        }
+
+        /// <summary>
+        /// The branches belong to the case that closes: their groups leave the navigation bar.
+        /// </summary>
+        private void ExplorerManager_ActiveCaseClosing(P2CModel.Model.Case closingCase)
+        {
+            OnUiThread(delegate
+            {
+                foreach (BranchedTreeViewControl branch in treeViews.FindAll(t => t is BranchedTreeViewControl))
+                {
+                    branch.Unhook();
+                    treeViews.Remove(branch);
+                    NavBarGroupControlContainer container = (NavBarGroupControlContainer)branch.Parent;
+                    foreach (NavBarGroup group in new List<NavBarGroup>(navBarControl.Groups))
+                        if (group.ControlContainer == container)
+                            navBarControl.Groups.Remove(group);
+                    navBarControl.Controls.Remove(container);
+                }
             });
         }
 

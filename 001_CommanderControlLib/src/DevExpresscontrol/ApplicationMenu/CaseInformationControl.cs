@@ -19,6 +19,7 @@ namespace CommanderControlLib.DevExpresscontrol.ApplicationMenu
 
         public CaseInformationControl()
         {
+            Dock = DockStyle.Fill;
             Controls.Add(table);
             Common.ExplorerManager.ActiveCaseChangedGUI += new CaseDelegate(Fill);
             Common.ExplorerManager.CaseDataChangedGUI += new CaseDelegate(Fill);

@@ -11,5 +11,9 @@ namespace CommanderControlLib.ToolBarButtonsObjects
         {
             return CaseAction.Options;
         }
+
+        /// <summary> Stays enabled when a case closes. </summary>
+        protected override void OnActiveCaseClosing(P2CModel.Model.Case activeCase)
+        { }
     }
 }
