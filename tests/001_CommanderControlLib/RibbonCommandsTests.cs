@@ -105,6 +105,19 @@ namespace Security.Tests.CommanderControlLib
         }
 
         [Fact]
+        public void AfterACaseClosesTheMenuStillCreatesOpensAndExits()
+        {
+            var em = Common.ExplorerManager;
+            BaseCommand open = Command(c => c.AppMenuCommands, "OpenCaseCommand");
+            BaseCommand close = Command(c => c.AppMenuCommands, "CloseCaseCommand");
+
+            em.OnActiveCaseClosingGUI(null);
+            em.OnActiveCaseChangedGUI(null);
+            Assert.True(open.Enabled && Command(c => c.AppMenuCommands, "CreateNewCaseCommand").Enabled && Command(c => c.AppMenuCommands, "ExitCommand").Enabled);
+            Assert.False(close.Enabled);
+        }
+
+        [Fact]
         public void CopyAndSelectAllReachTheFocusedViewerOnly()
         {
             var em = Common.ExplorerManager;
