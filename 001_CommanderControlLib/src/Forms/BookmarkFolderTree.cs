@@ -11,6 +11,9 @@ namespace CommanderControlLib.Forms
     /// </summary>
     internal class BookmarkFolderTree : TreeView
     {
+        // Kept apart from SelectedNode, which Mono clears when the dialog closes.
+        private INode selected;
+
         public BookmarkFolderTree()
         {
             HideSelection = false;
@@ -21,19 +24,30 @@ namespace CommanderControlLib.Forms
                 TreeNode root = AddFolder(Nodes, activeCase.RootBookmarkFolderNode);
                 root.Expand();
                 SelectedNode = root;
+                selected = activeCase.RootBookmarkFolderNode;
             }
         }
 
         /// <summary>The chosen folder node; setting it chooses the tree entry of that folder.</summary>
         public INode SelectedFolder
         {
-            get { return SelectedNode == null ? null : (INode)SelectedNode.Tag; }
+            get { return selected; }
             set
             {
                 TreeNode found = Find(Nodes, value);
                 if (found != null)
+                {
                     SelectedNode = found;
+                    selected = value;
+                }
             }
+        }
+
+        protected override void OnAfterSelect(TreeViewEventArgs e)
+        {
+            base.OnAfterSelect(e);
+            if (e.Node != null)
+                selected = (INode)e.Node.Tag;
         }
 
         private static TreeNode AddFolder(TreeNodeCollection into, BookmarkFolderNode folder)

@@ -55,7 +55,8 @@ namespace CommanderControlLib.Managers
             host.Enter += (s, e) => SetActive(host);
             ContextMenu menu = new ContextMenu();
             menu.MenuItems.Add(Common.ResourceManager.GetHeader("Close"), (s, e) => CloseSelected(host));
-            host.ContextMenu = menu;
+            // On the tab strip only: as the host's ContextMenu it also took the right clicks in the panels.
+            host.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) menu.Show(host, e.Location); };
             Splitter splitter = new Splitter();
             splitter.Dock = host.Dock;
             baseUserControl.Controls.Add(splitter);

@@ -256,6 +256,7 @@ namespace P2CModel.Nodes
                 Trace.WriteLine(logMsg.Replace("\t", "    ").ToString(), strCategoryBookmarks);
                 
             }
+            OnUpdate();
         }
 
         #endregion

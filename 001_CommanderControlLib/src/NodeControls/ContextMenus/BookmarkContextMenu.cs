@@ -7,8 +7,8 @@ using P2CModel.NodesLogic;
 namespace CommanderControlLib.NodeControls.ContextMenus
 {
     /// <summary>
-    /// The menu of a bookmark or a bookmark folder: open the bookmarked item, edit the bookmark
-    /// (or rename the folder), possibly moving it to another folder, or delete it.
+    /// The menu of a bookmark or a bookmark folder: open the bookmarked item, add a folder (on a
+    /// folder), edit the bookmark (or rename the folder), possibly moving it to another folder, or delete it.
     /// </summary>
     public class BookmarkContextMenu : DefaultContextMenu
     {
@@ -16,8 +16,24 @@ namespace CommanderControlLib.NodeControls.ContextMenus
             : base(node)
         {
             contextMenu.Items.Add(new ToolStripSeparator());
+            if (node is BookmarkFolderNode)
+                contextMenu.Items.Add(CreateItem("Ribbon.Button.AddFolder", delegate(object s, EventArgs e) { Run(AddFolder); }));
             contextMenu.Items.Add(CreateItem("Ribbon.Button.EditBookmark", delegate(object s, EventArgs e) { Run(delegate { EditBookmark(s, e); }); }));
             contextMenu.Items.Add(CreateItem("Ribbon.Button.RemoveBookmark", delegate(object s, EventArgs e) { Run(delegate { DeleteBookmark(s, e); }); }));
+        }
+
+        /// <summary>
+        /// Adds a folder, by default in this one, with the name and parent the user gives.
+        /// </summary>
+        private void AddFolder()
+        {
+            using (AddBookmarkFolderForm form = new AddBookmarkFolderForm())
+            {
+                form.FolderName = Common.ResourceManager.GetHeader("Bookmarks.NewFolderName");
+                form.SelectedNode = node;
+                if (form.ShowDialog() == DialogResult.OK)
+                    ((BookmarkFolderNode)form.SelectedNode).AddBookmarkFolder(form.FolderName);
+            }
         }
 
         public void EditBookmark(object sender, EventArgs e)
