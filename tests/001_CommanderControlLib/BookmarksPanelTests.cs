@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CommanderControlLib.Controls;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
+using P2CModel.Nodes;
 using Xunit;
 
 namespace Security.Tests.CommanderControlLib
@@ -12,7 +13,7 @@ namespace Security.Tests.CommanderControlLib
     public class BookmarksPanelTests
     {
         [Fact]
-        public void ABookmarkAddedToTheCaseShowsInTheBookmarksPanelAtOnce()
+        public void ABookmarkAddedOrRenamedShowsInTheBookmarksPanelAtOnce()
         {
             Model model = StartedModel.Get();
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -30,6 +31,11 @@ namespace Security.Tests.CommanderControlLib
 
                 activeCase.RootBookmarkFolderNode.AddBookmark("letter.txt", "p2c://c1/ev/letter.txt", "the letter", "", "Tree Viewer");
                 Assert.Equal("letter.txt", ((TreeNode)Assert.Single(panel.TreeView.Nodes[0].Nodes)).Text);
+
+                // An edited bookmark shows its new name.
+                var bookmark = (BookmarkNode)activeCase.RootBookmarkFolderNode.Nodes[0];
+                bookmark.UpdateBookmark(activeCase.RootBookmarkFolderNode.Id, "key letter", bookmark.URL, bookmark.Description, bookmark.Source);
+                Assert.Equal("key letter", ((TreeNode)Assert.Single(panel.TreeView.Nodes[0].Nodes)).Text);
             }
             model.ActiveCase = null;
         }
