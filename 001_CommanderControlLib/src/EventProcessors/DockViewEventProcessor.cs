@@ -318,7 +318,8 @@ namespace CommanderControlLib.EventProcessors
                 Show(fileViewer, (offered.Contains(SelectViewer.File) || offered.Contains(SelectViewer.FileAttach)) && config.FileViewerVisible, delegate { fileViewer.View(node); });
                 Show(regSecurityView, offered.Contains(SelectViewer.RegSecurity), delegate { regSecurityView.BuildGUI(node); });
                 Show(regValueViewer, offered.Contains(SelectViewer.RegValue), delegate { regValueViewer.View(node); });
-                Show(emailContent, offered.Contains(SelectViewer.Email) && config.EmailDataVisible && node is IEmailMessage, delegate { emailContent.ShowEmail((IEmailMessage)node, true); });
+                // An attachment offers the e-mail panel too: it keeps showing the attachment's message.
+                Show(emailContent, offered.Contains(SelectViewer.Email) && config.EmailDataVisible, delegate { if (node is IEmailMessage) emailContent.ShowEmail((IEmailMessage)node, true); });
                 Show(attachControl, offered.Contains(SelectViewer.Attach), delegate { attachControl.ShowAttach(node); });
                 if (!offered.Contains(SelectViewer.TextInfo))
                     dockPanelManager.HidePanel(textInfoControl.PanelId);

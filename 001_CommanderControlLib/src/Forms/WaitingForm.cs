@@ -57,8 +57,15 @@ namespace CommanderControlLib.Forms
             {
                 closeRequested = true;
                 if (IsHandleCreated && !closed.WaitOne(0))
-                    BeginInvoke(new MethodInvoker(Close));
+                    BeginInvoke(new MethodInvoker(EndWait));
             }
+        }
+
+        // Ends the modal loop by its result: Mono drops a Close that runs while another window's
+        // modal loop is on (the work's error message shown meanwhile), and the window stayed open.
+        private void EndWait()
+        {
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>Blocks the calling (worker) thread until the window has closed.</summary>
@@ -78,7 +85,7 @@ namespace CommanderControlLib.Forms
             lock (sync)
             {
                 if (closeRequested)
-                    BeginInvoke(new MethodInvoker(Close));
+                    BeginInvoke(new MethodInvoker(EndWait));
             }
         }
 
