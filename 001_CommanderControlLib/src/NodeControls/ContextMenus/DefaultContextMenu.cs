@@ -129,41 +129,12 @@ namespace CommanderControlLib.NodeControls.ContextMenus
 
         private void CreateBookmark(object sender, EventArgs e)
         {
-            Run(delegate { AddBookmarks(new INodeCollection(node), node.Name); });
+            Run(delegate { P2CModel.Nodes.Bookmarks.BookmarkFactory.CreateBookmark(node); });
         }
 
         private void CreateBookmarks(object sender, EventArgs e)
         {
-            Run(delegate { AddBookmarks(SelectedNodes, Common.ResourceManager.GetHeader("Bookmarks.MultipleSelection")); });
-        }
-
-        /// <summary>
-        /// Asks for the folder, name and description, then bookmarks each node in that folder; with
-        /// several nodes each bookmark is named after the given name and its node.
-        /// </summary>
-        private void AddBookmarks(INodeCollection nodes, string name)
-        {
-            Case activeCase;
-            Common.Model.GetActiveCaseThrow(out activeCase);
-            using (AddBookmarkForm form = new AddBookmarkForm())
-            {
-                form.BookmarkName = name;
-                form.URL = nodes.Count == 1 ? nodes[0].URL : "";
-                form.Source = Common.ResourceManager.GetHeader("Bookmark.SourceTreeView");
-                form.SelectedNode = activeCase.RootBookmarkFolderNode;
-                if (nodes.Count > 1)
-                    form.UrlInputDisabled = true;
-                if (form.ShowDialog() != DialogResult.OK)
-                    return;
-                BookmarkFolderNode folder = (BookmarkFolderNode)form.SelectedNode;
-                if (nodes.Count == 1)
-                {
-                    folder.AddBookmark(form.BookmarkName, form.URL, form.Description, form.Data, form.Source);
-                    return;
-                }
-                foreach (INode n in nodes)
-                    folder.AddBookmark(string.Format("{0}({1})", form.BookmarkName, n.Name), n.URL, form.Description, form.Data, form.Source);
-            }
+            Run(delegate { P2CModel.Nodes.Bookmarks.BookmarkFactory.CreateMultipleBookmark(SelectedNodes); });
         }
 
         private void AddToReport(object sender, EventArgs e)
