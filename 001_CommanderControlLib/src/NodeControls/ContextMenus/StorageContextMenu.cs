@@ -42,7 +42,7 @@ namespace CommanderControlLib.NodeControls.ContextMenus
         }
 
         /// <summary>
-        /// Queues the clearing of the storage's index, when it has one.
+        /// Deletes the storage's sorting and index results from the case and queues the clearing of its index.
         /// </summary>
         public void ClearIndexing(object sender, EventArgs e)
         {
@@ -53,6 +53,7 @@ namespace CommanderControlLib.NodeControls.ContextMenus
                     return;
                 Case activeCase;
                 Common.Model.GetActiveCaseThrow(out activeCase);
+                activeCase.ClearIndexing(storage);
                 ClearIndexTask task = new ClearIndexTask(storage, activeCase.GetIndexFolderPath());
                 task.URLs.Add(storage.URL);
                 Common.Model.TaskPool.Add(task);

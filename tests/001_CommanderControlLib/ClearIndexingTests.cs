@@ -1,0 +1,45 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using CommanderControlLib.NodeControls.ContextMenus;
+using P2CDatabase;
+using P2CModel.Model;
+using P2CModel.NodesLogic;
+using P2CModel.Tasks;
+using P2CModel.Tasks.Storage;
+using P2CTypes;
+using Security.Tests.P2CModel;
+using Xunit;
+
+namespace Security.Tests.CommanderControlLib
+{
+    public class ClearIndexingTests
+    {
+        [Fact]
+        public void ClearIndexingOfAnAnalysedFolderTakesItsFilesOutOfTheSortedFiles()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            Model model = Model.MainModel;
+            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            model.InitTaskPool(1);
+            File.WriteAllText(Path.Combine(evidence, "a.txt"), "hi\n");
+            var root = (StorageNode)FolderEvidence.Mount(model, dir, evidence).Nodes[0];
+            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
+            options.FeatureToProcess.Add(FeatureType.feIndex);
+            var task = new IndexTask(root, options);
+            task.Sources.Add(root);
+            model.TaskPool.Add(task);
+            for (var watch = Stopwatch.StartNew(); !TaskStates.IsFinished(task.TaskState) && watch.Elapsed < TimeSpan.FromSeconds(30);)
+                Thread.Sleep(50);
+            Case activeCase;
+            model.GetActiveCase(out activeCase);
+            Assert.Equal(1, activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
+
+            new StorageContextMenu(root).ClearIndexing(null, EventArgs.Empty);
+            Assert.Equal(0, activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
+            model.ActiveCase = null;
+        }
+    }
+}
