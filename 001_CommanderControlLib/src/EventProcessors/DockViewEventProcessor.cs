@@ -60,6 +60,8 @@ namespace CommanderControlLib.EventProcessors
         private readonly ISearchCreator searchCreator;
         private ITreeControl activeTree;
         private INode lastSoftSelectedNode;
+        /// <summary>The nodes opened to view a sorted file's content; disposed at the next selection.</summary>
+        private List<IDisposable> openedForView = new List<IDisposable>();
         private bool closing;
 
         public DockViewEventProcessor(Form parentForm, DocumentTabManager documentTabManager, List<BaseTreeViewControl> treeViews,
@@ -305,9 +307,22 @@ namespace CommanderControlLib.EventProcessors
             List<SelectViewer> offered = node != null ? MainFactory.GetSelectProcessor(node).GetSelectViewers(node) : new List<SelectViewer>();
             IConfig config = Common.Config;
             EnableSelectedViewer = false;
+            List<IDisposable> previous = openedForView;
+            openedForView = new List<IDisposable>();
             try
             {
-                Show(properties, node != null && config.PropertiesVisible, delegate { properties.SetData(node, false); });
+                INode selected = node;
+                // A sorted file's content is the file its index record names.
+                P2CModel.Nodes.Types.IndexResultNode indexed = node as P2CModel.Nodes.Types.IndexResultNode;
+                if (indexed != null)
+                {
+                    node = P2CModel.Utils.NodeUtils.OpenNodeByURL(indexed.URLfromDB, openedForView) ?? node;
+                    // Its type, which picks the file viewer, is the one the index recorded.
+                    IDetectingNode file = node as IDetectingNode;
+                    if (file != null && file != indexed && !file.IsDetected)
+                        file.SetDetectData(null, indexed.Types, null, indexed.Size, false);
+                }
+                Show(properties, selected != null && config.PropertiesVisible, delegate { properties.SetData(selected, false); });
                 StorageNode storageNode = node as StorageNode;
                 Show(streamsView, storageNode != null && offered.Contains(SelectViewer.Streams), delegate { streamsView.View(storageNode.Storage, node); });
                 Show(hexViewer, (offered.Contains(SelectViewer.Hex) || offered.Contains(SelectViewer.HexAttach)) && config.HexViewerVisible, delegate { hexViewer.View(node); });
@@ -330,6 +345,8 @@ namespace CommanderControlLib.EventProcessors
             finally
             {
                 EnableSelectedViewer = true;
+                foreach (IDisposable opened in previous)
+                    opened.Dispose();
             }
         }
 
