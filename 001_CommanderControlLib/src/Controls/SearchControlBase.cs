@@ -33,6 +33,8 @@ namespace CommanderControlLib.Controls
         private readonly Button buttonNextPage = new Button();
         private readonly Label labelPage = new Label();
         private readonly List<SearchResultsPage> resultPages = new List<SearchResultsPage>();
+        /// <summary>The nodes opened to show a match; disposed when the next one is shown.</summary>
+        private List<IDisposable> openedForHit = new List<IDisposable>();
         private int currentPage;
         // Set while SetActiveSearch loads the processor's SearchInfo into the tabs, so that the
         // change events of one tab do not write the defaults of the tabs not loaded yet into it.
@@ -367,10 +369,21 @@ namespace CommanderControlLib.Controls
             {
                 SearchResultTreeNode resultNode = e.Node as SearchResultTreeNode;
                 SubUrlTreeNode subUrlNode = e.Node as SubUrlTreeNode;
+                PositionTreeNode positionNode = e.Node as PositionTreeNode;
                 if (resultNode != null)
                     Common.ExplorerManager.OnOpenURL(resultNode.Data.Url, false);
                 else if (subUrlNode != null && !string.IsNullOrEmpty(subUrlNode.SubUrl))
                     Common.ExplorerManager.OnOpenURL(subUrlNode.SubUrl, false);
+                else if (positionNode != null && !string.IsNullOrEmpty(positionNode.SubUrlData.SubUrl))
+                {
+                    // A match shows in the hex viewer, selected in the item it was found in.
+                    List<IDisposable> previous = openedForHit;
+                    openedForHit = new List<IDisposable>();
+                    INode item = P2CModel.Utils.NodeUtils.OpenNodeByURL(positionNode.SubUrlData.SubUrl, openedForHit);
+                    Common.ExplorerManager.OnShowHexViewer(item, positionNode.SearchPosition.Position, positionNode.SearchPosition.Length);
+                    foreach (IDisposable opened in previous)
+                        opened.Dispose();
+                }
             }
             catch (Exception ex)
             {

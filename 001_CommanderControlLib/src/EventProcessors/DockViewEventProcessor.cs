@@ -416,6 +416,7 @@ namespace CommanderControlLib.EventProcessors
             OnUiThread(delegate
             {
                 dockPanelManager.ShowPanel(hexViewer);
+                dockPanelManager.ActivateDockPanel(hexViewer);
                 hexViewer.View(node, start, len);
             });
         }
