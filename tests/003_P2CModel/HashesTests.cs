@@ -21,7 +21,7 @@ namespace Security.Tests.P2CModel
     public class HashesTests
     {
         [Fact]
-        public void AHashDatabaseCreatedAtAPathOfThisSystemIsListedAndLinksTheFilesOfItsGroupsListedUnderTheirType()
+        public void AHashDatabaseCreatedAtAPathOfThisSystemIsListedWithItsGroupsAndLinksTheFilesOfItsGroupsListedUnderTheirType()
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string evidence = Path.Combine(dir, "ev");
@@ -52,6 +52,9 @@ namespace Security.Tests.P2CModel
                 hashes.AddGroup("known");
                 hashes.AddGroupMD5("known", letterMd5, "the letter");
             }
+            // The database lists its groups (where their menus add and delete).
+            database.Read();
+            Assert.Equal("known", Assert.IsType<TableNode>(Assert.Single(database.Nodes)).Name);
 
             Run(model, new IndexLinkingTask(0, new[] { database }, IndexLinkingTask.LinkingMode.FullUpdate));
             // The Types navigation lists the group's files with their links (IndexResultNode's colour).

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using dorlafen.Interfaces.CaseDB;
+using P2CModel.NodesLogic;
 
 namespace P2CModel.Nodes.Hashes
 {
@@ -9,6 +10,22 @@ namespace P2CModel.Nodes.Hashes
     /// </summary>
     public class TablesRootNode : DatabaseRootNode
     {
+        internal class TablesRootNodeReader : BaseContainerNodeReader
+        {
+            public TablesRootNodeReader(BaseContainerNode node) : base(node) { }
+
+            /// <summary>
+            /// Lists the database's groups.
+            /// </summary>
+            protected override void ReadNodes()
+            {
+                TablesRootNode database = (TablesRootNode)node;
+                database.Nodes.Clear();
+                foreach (string group in database.provider.GetGroups())
+                    database.Nodes.Add(new TableNode(database, group));
+            }
+        }
+
         private IDataProvider provider;
 
         public TablesRootNode(HashesRootNode parent, AttachedHash attachedHash)
@@ -18,7 +35,13 @@ namespace P2CModel.Nodes.Hashes
             {
                 provider = P2CModel.Model.Model.MainModel.DataProviderManager.Open(attachedHash.Path);
                 hashProperties = provider.GetHashProperties();
+                nodesReaded = false;
             }
+        }
+
+        protected override IReader CreateReader()
+        {
+            return provider == null ? null : new TablesRootNodeReader(this);
         }
 
         public override bool IsConnected
