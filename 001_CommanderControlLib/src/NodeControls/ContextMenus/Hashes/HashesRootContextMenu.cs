@@ -63,8 +63,10 @@ namespace CommanderControlLib.NodeControls.ContextMenus.Hashes
         public void AttachDatabase(object sender, EventArgs e)
         {
             string path = AskPath(new OpenFileDialog(), "HashesRootContextMenu.menuItemAttachDatabase", DatabaseFilter);
-            if (path != null)
-                hashesRoot.AttachDatabase(path);
+            if (path == null)
+                return;
+            hashesRoot.AttachDatabase(path);
+            Finish();
         }
 
         /// <summary>
