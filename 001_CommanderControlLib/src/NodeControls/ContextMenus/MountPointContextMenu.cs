@@ -8,7 +8,7 @@ namespace CommanderControlLib.NodeControls.ContextMenus
 {
     /// <summary>
     /// The menu of an evidence mount point: point it at a moved source and mount it from there,
-    /// reload it from its source, or delete it from the case.
+    /// reload it from its source (as the program reloads lost evidence), or delete it from the case.
     /// </summary>
     public class MountPointContextMenu : DefaultContextMenu
     {
@@ -59,13 +59,14 @@ namespace CommanderControlLib.NodeControls.ContextMenus
                 return;
             CaseNode.UpdateMountPointSource(mountPoint, path);
             mountPoint.ReMount();
+            mountPoint.OnUpdate();
         }
 
         private void Reload()
         {
             if (MessageBox.Show(Common.ResourceManager.GetMessage("EvidenceWillBeReloaded"), Common.ResourceManager.GetHeader("Warning"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
-                mountPoint.ReLoad();
+                Common.Model.OnReloadEvidence(mountPoint);
         }
 
         private void Delete()
