@@ -52,6 +52,10 @@ namespace Security.Tests.P2CModel
             while (!((IDetectingNode)file).IsDetected && watch.ElapsedMilliseconds < 10000)
                 System.Threading.Thread.Sleep(50);
             Assert.True(((IDetectingNode)file).IsDetected);
+
+            // A file added as an image by the folder handling is refused, not added with nothing in it.
+            Assert.Throws<global::P2CModel.NativeWrappers.NotSupportedNativeException>(() => activeCase.CaseNode.CreateMountPoint(
+                Path.Combine(evidence, "sub", "note.txt"), "f", MountSourceType.FilePath, connection.IpAddress, connection.Port, "partition_plugin", mountPoint));
             model.ActiveCase = null;
         }
 

@@ -225,9 +225,10 @@ nexc *CloseHandleCall(const char16_t *path, const char16_t *source) { return NUL
 
 /* ---- mounting: a folder, or the folder of a file, becomes a storage; a mail message file mounts as its
    mail database (eml.c) ---- */
-/* A folder mounts by the folder handling only (a mail plugin takes its message files one by one). */
+/* A folder mounts by the folder handling only (a mail plugin takes its message files one by one), a
+   file by the others (the folder handling opens no image file). */
 nexc *CanMountSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, const char16_t *plugin, int *can) {
-    char *p = u16to8(src), *pl = u16to8(plugin); struct stat st; *can = !stat(p, &st) && (!S_ISDIR(st.st_mode) || !strcmp(pl, p2c_folder_plugin));
+    char *p = u16to8(src), *pl = u16to8(plugin); struct stat st; *can = !stat(p, &st) && !S_ISDIR(st.st_mode) == !!strcmp(pl, p2c_folder_plugin);
     free(p); free(pl); return NULL;
 }
 nexc *GetPluginIdSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, str_cb cb) {
