@@ -338,6 +338,16 @@ static void index_flush(ictx *c) {
     if (!c->count) return;
     buf o = { 0 }; put8(&o, smIndexResouceData); put32(&o, c->count); put(&o, c->rec.p, c->rec.n); progress(c->j, &o); free(o.p); c->rec.n = 0; c->count = 0;
 }
+/* A folder message (marker, URL, name, evidence) and a checkpoint: the features done and the totals. */
+static void put_folder(buf *b, int marker, ictx *c, const char *url, const char *name) {
+    put8(b, marker); put_ws(b, url); put_ws(b, name); put32(b, c->evidence);
+}
+static void put_checkpoint(buf *b, ictx *c, const char *url, const char *name, int64_t size, int64_t in, int64_t total, int64_t kind) {
+    int k = 0; for (int f = c->feat; f; f &= f - 1) k++;
+    put_folder(b, smIndexCheckpoint, c, url, name); put32(b, k);
+    for (int f = c->feat; f; f &= f - 1) put32(b, f & -f);
+    put64(b, size); put64(b, in); put64(b, total); put64(b, kind);
+}
 static void index_file(ictx *c, const char *f, const char *url, const char *path, struct stat *st) {
     p2c_stream *s = p2c_stream_open(f); int cat, extCat, id = s ? p2c_detect(s, &cat) : 0; p2c_stream_free(s);
     if ((!id && !c->unknown) || (c->filter && (st->st_size < c->minSize || st->st_size > c->maxSize))) return;
@@ -352,18 +362,14 @@ static void index_file(ictx *c, const char *f, const char *url, const char *path
     n = c->sha1 && !sha1_file(f, sha1) ? 20 : 0; put32(r, n); put(r, sha1, n);
     put32(r, 0); put8(r, !id || ext == id); put32(r, c->feat);                    /* no thumbnail, valid extension, features */
     buf b = { 0 }; char *up = strdup(url); *strrchr(up, '/') = 0; c->count++;
-    put8(&b, smEnumerationStarted); put_ws(&b, url); put_ws(&b, base(f)); put32(&b, c->evidence); progress(c->j, &b); b.n = 0;
+    put_folder(&b, smEnumerationStarted, c, url, base(f)); progress(c->j, &b); b.n = 0;
     index_flush(c);
-    int k = 0; for (int g = c->feat; g; g &= g - 1) k++;
-    put8(&b, smIndexCheckpoint); put_ws(&b, url); put_ws(&b, base(f)); put32(&b, c->evidence); put32(&b, k);
-    for (int g = c->feat; g; g &= g - 1) put32(&b, g & -g);
-    put64(&b, st->st_size); put64(&b, 0); put64(&b, 0); put64(&b, 0 /* a file */);
-    put8(&b, smEnumerationContinue); put_ws(&b, up); put_ws(&b, base(up)); put32(&b, c->evidence); progress(c->j, &b); free(b.p); free(up);
+    put_checkpoint(&b, c, url, base(f), st->st_size, 0, 0, 0 /* a file */);
+    put_folder(&b, smEnumerationContinue, c, up, base(up)); progress(c->j, &b); free(b.p); free(up);
 }
 static void index_folder(ictx *c, const char *fs, const char *url, const char *path, totals *t) {
     buf b = { 0 }; const char *name = base(fs);
-    put8(&b, smProgressURL); put_ws(&b, url); put_ws(&b, name); put32(&b, c->evidence);
-    put8(&b, smEnumerationStarted); put_ws(&b, url); put_ws(&b, name); put32(&b, c->evidence); progress(c->j, &b);
+    put_folder(&b, smProgressURL, c, url, name); put_folder(&b, smEnumerationStarted, c, url, name); progress(c->j, &b);
     struct dirent **l; int n = scandir(fs, &l, not_dots, alphasort);
     for (int pass = 0; pass < 2; pass++) {                                        /* files, then sub-folders */
         for (int i = 0; i < n && !halted(c->j); i++) {
@@ -378,10 +384,7 @@ static void index_folder(ictx *c, const char *fs, const char *url, const char *p
     for (int i = 0; i < n; i++) free(l[i]);
     if (n >= 0) free(l);
     if (c->j->stop) { free(b.p); return; }
-    int k = 0; for (int f = c->feat; f; f &= f - 1) k++;
-    put8(&b, smIndexCheckpoint); put_ws(&b, url); put_ws(&b, name); put32(&b, c->evidence); put32(&b, k);
-    for (int f = c->feat; f; f &= f - 1) put32(&b, f & -f);
-    put64(&b, t->size); put64(&b, t->in); put64(&b, t->total); put64(&b, 1 /* a file system folder */); progress(c->j, &b); free(b.p);
+    put_checkpoint(&b, c, url, name, t->size, t->in, t->total, 1 /* a file system folder */); progress(c->j, &b); free(b.p);
 }
 static void run_index(job *j) {
     rd r = { j->params, j->params + j->psize }; ictx c = { j, 1, 1, 1 }; int req = feIndex;
