@@ -1,9 +1,6 @@
-using System;
 using System.Diagnostics;
-using System.IO;
 using System.Windows.Forms;
 using CommanderControlLib.Controls;
-using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using P2CModel.Nodes;
 using Xunit;
@@ -15,11 +12,7 @@ namespace Security.Tests.CommanderControlLib
         [Fact]
         public void ABookmarkAddedOrRenamedShowsInTheBookmarksPanelAtOnce()
         {
-            Model model = StartedModel.Get();
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            Case activeCase = Case.Create(Path.Combine(dir, "c1.p2c"), new CaseInfo { CaseName = "c1" });
-            model.ActiveCase = activeCase;
+            Case activeCase = StartedModel.NewActiveCase();
             using (var panel = new BookmarksTreeViewControl())
             {
                 panel.CreateControl();
@@ -37,7 +30,7 @@ namespace Security.Tests.CommanderControlLib
                 bookmark.UpdateBookmark(activeCase.RootBookmarkFolderNode.Id, "key letter", bookmark.URL, bookmark.Description, bookmark.Source);
                 Assert.Equal("key letter", ((TreeNode)Assert.Single(panel.TreeView.Nodes[0].Nodes)).Text);
             }
-            model.ActiveCase = null;
+            StartedModel.Get().ActiveCase = null;
         }
     }
 }

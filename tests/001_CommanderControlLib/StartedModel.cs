@@ -41,5 +41,16 @@ namespace Security.Tests.CommanderControlLib
             }
             return Model.MainModel;
         }
+
+        /// <summary>A new case in a temporary folder, made the active one.</summary>
+        public static Case NewActiveCase()
+        {
+            Model model = Get();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            Case activeCase = Case.Create(Path.Combine(dir, "c1.p2c"), new dorlafen.Interfaces.CaseDB.CaseInfo { CaseName = "c1" });
+            model.ActiveCase = activeCase;
+            return activeCase;
+        }
     }
 }

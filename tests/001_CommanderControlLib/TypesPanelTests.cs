@@ -1,8 +1,6 @@
 using System.Diagnostics;
-using System.IO;
 using System.Windows.Forms;
 using CommanderControlLib.Controls;
-using dorlafen.Interfaces.CaseDB;
 using P2CModel.Model;
 using Xunit;
 
@@ -13,11 +11,7 @@ namespace Security.Tests.CommanderControlLib
         [Fact]
         public void TheTypesPanelOfACaseJustOpenedListsTheCategoriesWhenItsRootExpands()
         {
-            Model model = StartedModel.Get();
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(dir);
-            Case activeCase = Case.Create(Path.Combine(dir, "c1.p2c"), new CaseInfo { CaseName = "c1" });
-            model.ActiveCase = activeCase;
+            Case activeCase = StartedModel.NewActiveCase();
             using (var panel = new TypesTreeViewControl())
             {
                 panel.CreateControl();
@@ -28,7 +22,7 @@ namespace Security.Tests.CommanderControlLib
                 panel.TreeView.Nodes[0].Expand();
                 Assert.NotEmpty(panel.TreeView.Nodes[0].Nodes);
             }
-            model.ActiveCase = null;
+            StartedModel.Get().ActiveCase = null;
         }
     }
 }
