@@ -45,13 +45,13 @@ namespace Security.Tests.CommanderControlLib
         }
 
         [Fact]
-        public void OneStringLineKeepsQuotedPathsAndNeverOverwritesACaseFile()
+        public void OneStringLineKeepsQuotedPathsAsGivenAndNeverOverwritesACaseFile()
         {
             string dir = NewFolder();
             string existing = Path.Combine(dir, "case.p2c");
             File.WriteAllText(existing, "");
 
-            var parser = new CommandParser("P2C.exe /wait /NoAsk /create=" + existing + " /user=" + dir + " \"+" + dir + "\\*.txt\" /f=");
+            var parser = new CommandParser("P2C.exe /wait /NoAsk /create=" + existing + " /user=" + dir + " \"+" + dir + "\\Ev1\\*.txt\" /f=");
 
             Assert.True(parser.PassiveMode);
             Assert.True(parser.CreateCase);
@@ -60,7 +60,7 @@ namespace Security.Tests.CommanderControlLib
             Assert.Equal(dir, parser.TempFolder);
             SourceItem item = Assert.Single(parser.ToOpen);
             Assert.True(item.isRecursive);
-            Assert.Equal(dir + "\\*.txt", item.SourcePath);
+            Assert.Equal(dir + "\\Ev1\\*.txt", item.SourcePath);
             Assert.Null(parser.SearchOptions);
         }
 

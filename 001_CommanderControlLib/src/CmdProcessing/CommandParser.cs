@@ -389,7 +389,7 @@ namespace CommanderControlLib.CmdProcessing
         /// </summary>
         private void NonCommandProcessing(CommandOption commandOption)
         {
-            // Command is lower-cased by CommandOption only when it has no '=' parameter.
+            // Command is lower-cased by CommandOption only when it is a switch with no '=' parameter.
             if (ignoreCommands.Contains(commandOption.Command))
                 return;
 
@@ -477,10 +477,10 @@ namespace CommanderControlLib.CmdProcessing
                 else
                     args.Add(parameter);
 
-                // Only the name of a value-less switch is lower-cased here. Parse lower-cases
-                // again before its switch.
+                // Only the name of a value-less switch is lower-cased here; a path keeps its letters.
+                // Parse lower-cases again before its switch.
                 if (args.Count == 1)
-                    command = args[0].ToLower();
+                    command = parameter.StartsWith("/") ? args[0].ToLower() : args[0];
                 else if (args.Count == 2)
                 {
                     command = args[0];
