@@ -156,7 +156,7 @@ namespace RennoVia.Controls.HexView
 		{
 			int before = this.SelectionStart;
 			string text = Text;
-			string pasteText = (string)Clipboard.GetDataObject().GetData(DataFormats.Text);
+			string pasteText = (string)Clipboard.GetData(DataFormats.Text);
 			int length = SelectionLength;
 			switch (keyData)
 			{
