@@ -1,6 +1,7 @@
 using P2CModel.NativeWrappers;
 using P2CModel.NodesLogic;
 using RennoVia.Controls;
+using RennoVia.Controls.Common;
 using SessionsWrapper;
 using Tarpan.Common;
 
@@ -9,15 +10,20 @@ namespace TarpanViewManager
     /// <summary>
     /// Ties a text view and a hex view to the stream of the node viewed: the stream is opened once
     /// (the node's content, or its file slack when the views are slack views) and both views read
-    /// it; a selection made in one view is shown in the other.
+    /// it; a selection made in one view is shown in the other. It is the views' searcher: their
+    /// Search runs a hex or boolean search session over the stream and highlights its matches.
     /// </summary>
-    public class ViewManager
+    public class ViewManager : IHexSearch, IBooleanSearch
     {
         private readonly StreamTextViewEx textView;
         private readonly StreamHexViewEx hexView;
         private RandomStreamWrapper stream;
         private INode node;
         private bool syncing;
+        private readonly HexSearchManager hexSearch = new HexSearchManager();
+        private readonly BooleanSearchManager booleanSearch = new BooleanSearchManager();
+        private RandomNStream searchStream;
+        private int hexLength;
 
         public ViewManager(StreamTextViewEx textView, StreamHexViewEx hexView)
         {
@@ -32,6 +38,51 @@ namespace TarpanViewManager
                 textView.Reader.Encoding = encoding;
                 textView.UpdateEncoding();
             };
+            hexSearch.SearchProcess += delegate (int percent, System.Collections.ICollection matches)
+            {
+                hexView.ShowSearchResults();
+                hexView.ApplyHexSearchResults(matches, hexLength);
+            };
+            booleanSearch.SearchProcess += delegate (int percent, System.Collections.ICollection matches)
+            {
+                textView.ShowSearchResults();
+                textView.ApplyBooleanSearchResults(matches);
+            };
+            hexView.SetSearcher(this);
+            textView.SetSearcher(this);
+        }
+
+        public void StartSearch(byte[] expression)
+        {
+            if (stream == null)
+                return;
+            hexLength = expression.Length;
+            hexSearch.Delete();
+            hexSearch.Create(SearchStream(), expression, 0, 0);
+            hexSearch.Start();
+        }
+
+        public void StartSearch(string expression, string encoding, bool matchCase, bool wholeWord)
+        {
+            if (stream == null)
+                return;
+            booleanSearch.Delete();
+            booleanSearch.Create(SearchStream(), new SearchParameters(expression, "", encoding, 0, matchCase ? 1 : 0, wholeWord ? 1 : 0), 0);
+            booleanSearch.Start();
+        }
+
+        public void StopSearch()
+        {
+            hexSearch.Stop();
+            booleanSearch.Stop();
+        }
+
+        /// <summary>
+        /// The engine stream the search sessions read: the viewed stream, opened for them once.
+        /// </summary>
+        private IStream SearchStream()
+        {
+            return searchStream ?? (searchStream = new RandomNStream(stream));
         }
 
         private void Sync(StreamTextView from, StreamTextView to)
@@ -131,6 +182,11 @@ namespace TarpanViewManager
             node = null;
             if (stream != null)
             {
+                hexSearch.Delete();
+                booleanSearch.Delete();
+                if (searchStream != null)
+                    searchStream.Dispose();
+                searchStream = null;
                 stream.Dispose();
                 stream = null;
             }
