@@ -195,6 +195,8 @@ public delegate void ViewerChatRTFCheckedStateChangedDelegate(INodeCollection no
 
 public delegate void ViewerCheckedStateChangedDelegate(SelectViewer viewer);
 
+public delegate void ViewerShownChangedDelegate(SelectViewer viewer, bool shown);
+
 public delegate void ViewerClickDelegate(object sender, EventArgs e);
 
 public delegate void ViewerFocusChangeDelegate(SelectViewerMenu viewerType, bool isFocused, object obj);

@@ -33,6 +33,11 @@ namespace CommanderControlLib.Managers
 
         public event ActivePanelChangedEventHandler ActivePanelChanged;
 
+        /// <summary>
+        /// A panel was shown or hidden (the sender is the panel; IsVisible tells which).
+        /// </summary>
+        public event EventHandler PanelVisibleChanged;
+
         public DockPanelManager(UserControl baseUserControl, List<IDockPanel> simpleDocuments, List<IDockPanel> documentList)
         {
             this.baseUserControl = baseUserControl;
@@ -107,15 +112,19 @@ namespace CommanderControlLib.Managers
         private void Show(Entry entry, bool visible)
         {
             TabControl host = Host(entry.Style);
-            if (visible && entry.Page.Parent != host)
+            bool shown = entry.Page.Parent == host;
+            if (visible && !shown)
             {
                 if (entry.Page.Controls.Count == 0)
                     SetContent(entry, (Control)entry.Panel);
                 host.TabPages.Add(entry.Page);
             }
-            else if (!visible && entry.Page.Parent == host)
+            else if (!visible && shown)
                 host.TabPages.Remove(entry.Page);
             host.Visible = host.TabPages.Count > 0;
+            EventHandler handler = PanelVisibleChanged;
+            if (visible != shown && handler != null)
+                handler(entry.Panel, EventArgs.Empty);
         }
 
         private void Create(IDockPanel panel, DockingStyle style, DockVisibility visibility, TabsPosition? tabsPosition)
@@ -163,16 +172,20 @@ namespace CommanderControlLib.Managers
         }
 
         /// <summary>
-        /// Shows the panel with its "not available" image in place of its content.
+        /// Shows the panel with its "not available" image in place of its content; a panel that
+        /// was hidden comes up in front, as with ShowPanel.
         /// </summary>
         public void SetEmptyControl(IDockPanel panel)
         {
             Entry entry = GetEntry(panel, simpleDocuments.Contains(panel) ? DockingStyle.Bottom : DockingStyle.Right);
+            bool hidden = entry.Page.Parent != Host(entry.Style);
             PictureBox empty = new PictureBox();
             empty.Image = panel.NotAvailableImage;
             empty.SizeMode = PictureBoxSizeMode.CenterImage;
             SetContent(entry, empty);
             Show(entry, true);
+            if (hidden)
+                Host(entry.Style).SelectedTab = entry.Page;
         }
 
         public void HidePanel(string panelId)

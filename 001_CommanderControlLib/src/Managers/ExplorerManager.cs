@@ -89,6 +89,8 @@ namespace CommanderControlLib.Managers
         public event OpenViewLockDelegate OpenViewLock;
         public event NodeNavigationFinishedDelegate ProcessNodeParameters;
         public event ViewerCheckedStateChangedDelegate ViewerCheckedStateChanged;
+        // The main window reports each viewer panel it shows or hides, for the viewer buttons.
+        public event ViewerShownChangedDelegate ViewerShownChanged;
         public event ViewerChatRTFCheckedStateChangedDelegate ViewerChatRTFCheckedStateChanged;
         public event ViewerFocusChangeDelegate ViewerFocusChange;
         public event ViewerTextChangeDelegate ViewerTextChange;
@@ -278,6 +280,8 @@ namespace CommanderControlLib.Managers
         public void OnProcessNodeParameters(object sender, INode node, Dictionary<string, string> parameters) { NodeNavigationFinishedDelegate h = ProcessNodeParameters; if (h != null) h(sender, node, parameters); }
 
         public void OnViewerCheckedStateChanged(SelectViewer viewer) { ViewerCheckedStateChangedDelegate h = ViewerCheckedStateChanged; if (h != null) h(viewer); }
+
+        public void OnViewerShownChanged(SelectViewer viewer, bool shown) { ViewerShownChangedDelegate h = ViewerShownChanged; if (h != null) h(viewer, shown); }
 
         public void OnViewerChatRTFCheckedStateChanged(INodeCollection nodes, INode parentNode) { ViewerChatRTFCheckedStateChangedDelegate h = ViewerChatRTFCheckedStateChanged; if (h != null) h(nodes, parentNode); }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using CommanderControlLib.NodeControls.SelectProcessors;
 using CommanderControlLib.ToolBarButtonsObjects;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarBookmarksPage;
 using CommanderControlLib.ToolBarButtonsObjects.ToolBarCasePage;
@@ -81,6 +82,20 @@ namespace CommanderControlLib.Managers
             Add(ExportCommon, new ExportCommand(), new ExportCheckedFilesCommand());
             Add(AdditionalTools, new CreateForensicContainerCommand());
             Add(LayoutManagement, new RestoreLayoutCommand());
+            Add(DisplayedDataCheckButton,
+                new ViewerCommand(SelectViewer.Properties, "Ribbon.Button.Properties", "Ribbon.ViewPage.properties.png"),
+                new ViewerCommand(SelectViewer.Bookmarks, "Ribbon.Button.BookmarksPane", "Ribbon.ViewPage.bookmarksPane.png"),
+                new ViewerCommand(SelectViewer.Log, "Ribbon.Button.CommonLogPane", "Ribbon.ViewPage.commonLogPane.png"));
+            Add(FileViewers,
+                new ViewerCommand(SelectViewer.FileViewer, "Ribbon.Button.ViewFile", "Ribbon.ViewPage.viewFile.png"),
+                new ViewerCommand(SelectViewer.Text, "Ribbon.Button.ViewText", "Ribbon.ViewPage.viewText.png"),
+                new ViewerCommand(SelectViewer.HEX, "Ribbon.Button.ViewHex", "Ribbon.ViewPage.viewHex.png"),
+                new ViewerCommand(SelectViewer.Image, "Ribbon.Button.ViewThumbnails", "Ribbon.ViewPage.viewThumbnails.png"));
+            Add(AdvancedViewers,
+                new ViewerCommand(SelectViewer.ExtractedText, "Ribbon.Button.ExtractedText", "Ribbon.ViewPage.extractedText.png"),
+                new ViewerCommand(SelectViewer.SlackViewer, "Ribbon.Button.FileSlackText", "Ribbon.ViewPage.fileSlackText.png"),
+                new ViewerCommand(SelectViewer.SlackHEX, "Ribbon.Button.FileSlackHex", "Ribbon.ViewPage.fileSlackHex.png"),
+                new ViewerCommand(SelectViewer.RTF, "Ribbon.Button.EmailData", "Ribbon.ViewPage.emailData.png"));
             Add(ViewTabs, new AddNewTabCommand(), new OpenedTabsCommand(), new CloseAllTabsCommand());
 
             Add(SelectedDatabase, new UpdateDatabaseCommand());

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using CommanderControlLib.Controls;
 using CommanderControlLib.NodeControls.ContextMenus;
+using CommanderControlLib.NodeControls.SelectProcessors;
 using CommanderControlLib.Wizards.SearchWizard;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
@@ -10,8 +13,8 @@ using P2CModel.NodesLogic;
 namespace P2CGui.Constructor
 {
     /// <summary>
-    /// The ribbon's search, search wizard, content analysis and export buttons: their clicks reach
-    /// the handlers here, and after each selection the main window reports which of them the
+    /// The ribbon's search, search wizard, content analysis, export and viewer buttons: their clicks
+    /// reach the handlers here, and after each selection the main window reports which of them the
     /// selection allows.
     /// </summary>
     public partial class Constructor
@@ -77,6 +80,24 @@ namespace P2CGui.Constructor
             {
                 ProcessException(ex);
             }
+        }
+
+        /// <summary>
+        /// The ribbon's viewer buttons are checked while their panels show.
+        /// </summary>
+        private void DockPanelManager_PanelVisibleChanged(object panel, EventArgs e)
+        {
+            var viewers = new Dictionary<object, SelectViewer>
+            {
+                { fileViewer, SelectViewer.FileViewer }, { textViewer, SelectViewer.Text }, { hexViewer, SelectViewer.HEX },
+                { thumbnails, SelectViewer.Image }, { extractedTextViewer, SelectViewer.ExtractedText },
+                { textViewerFileSlack, SelectViewer.SlackViewer }, { hexViewerFileSlack, SelectViewer.SlackHEX },
+                { emailContent, SelectViewer.RTF }, { properties, SelectViewer.Properties },
+                { treeViewBookmarks, SelectViewer.Bookmarks }, { commonLog, SelectViewer.Log }
+            };
+            SelectViewer viewer;
+            if (viewers.TryGetValue(panel, out viewer))
+                Common.ExplorerManager.OnViewerShownChanged(viewer, dockPanelManager.IsVisible(((IDockPanel)panel).PanelId));
         }
 
         /// <summary>

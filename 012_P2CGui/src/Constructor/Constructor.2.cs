@@ -51,6 +51,7 @@ namespace P2CGui.Constructor
 			// stays and keeps this object alive after shutdown.
 			documentTabManager.ActiveDocumentChanged -= new DocumentEventHandler(OnActiveDocumentChanged);
 			dockPanelManager.ActivePanelChanged -= new ActivePanelChangedEventHandler(OnActiveContentChanged);
+			dockPanelManager.PanelVisibleChanged -= DockPanelManager_PanelVisibleChanged;
 			foreach(IEventProcessor ep in eventProcessors)
 			{
 				ep.Unhook();

@@ -480,6 +480,7 @@ namespace P2CGui.Constructor
 
 			// active document changed of DockManager
 			dockPanelManager.ActivePanelChanged += OnActiveContentChanged;
+			dockPanelManager.PanelVisibleChanged += DockPanelManager_PanelVisibleChanged;
 
 			// The tree views are hooked only after the model and manager events, so their handlers
 			// come later in the invocation order of any shared event.
