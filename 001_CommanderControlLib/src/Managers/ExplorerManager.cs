@@ -125,14 +125,16 @@ namespace CommanderControlLib.Managers
         public event ExportAllAttachmentsDelegate ExportAllAttachments;
         public event ExportSearchResultsDelegate ExportSearchResults;
 
-        // The ribbon's search, index and export buttons: the main window does the work and reports
-        // whether the current selection allows it.
+        // The ribbon's search, index, export, counting and skip list buttons: the main window does
+        // the work and reports whether the current selection allows it.
         public event EventHandler StartSearchClick;
         public event EventHandler StartKeywordSearchClick;
         public event EventHandler SearchWizardClick;
         public event EventHandler IndexingClick;
         public event EventHandler ExportClick;
         public event EventHandler ExportCheckedClick;
+        public event EventHandler StartCountingClick;
+        public event EventHandler SkipListClick;
         public event EnableCommandDelegate SearchEnable;
         public event EnableCommandDelegate KeywordSearchEnable;
         public event EnableCommandDelegate IndexingEnable;
@@ -366,6 +368,10 @@ namespace CommanderControlLib.Managers
         public void OnExportClick(object sender, EventArgs e) { EventHandler h = ExportClick; if (h != null) h(sender, e); }
 
         public void OnExportCheckedClick(object sender, EventArgs e) { EventHandler h = ExportCheckedClick; if (h != null) h(sender, e); }
+
+        public void OnStartCountingClick(object sender, EventArgs e) { EventHandler h = StartCountingClick; if (h != null) h(sender, e); }
+
+        public void OnSkipListClick(object sender, EventArgs e) { EventHandler h = SkipListClick; if (h != null) h(sender, e); }
 
         public void OnSearchEnable(bool enable) { EnableCommandDelegate h = SearchEnable; if (h != null) h(enable); }
 

@@ -79,7 +79,9 @@ namespace CommanderControlLib.Managers
             Add(HomeSearch, new SearchCommand(), new SearchWizardCommand(), new KeywordSearchCommand(), new SortedFilesSearchCommand());
             Add(HomeClipboard, new CopyCommand(), new SelectAllCommand());
             Add(EvidenceContentAnalysis, new ContentAnalysisCommand());
+            Add(EvidenceFiles, new StartCountingCommand());
             Add(ExportCommon, new ExportCommand(), new ExportCheckedFilesCommand());
+            Add(ToolsLogs, new SkipListCommand());
             Add(AdditionalTools, new CreateForensicContainerCommand());
             Add(LayoutManagement, new RestoreLayoutCommand());
             Add(DisplayedDataCheckButton,

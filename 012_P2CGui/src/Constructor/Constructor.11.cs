@@ -13,9 +13,9 @@ using P2CModel.NodesLogic;
 namespace P2CGui.Constructor
 {
     /// <summary>
-    /// The ribbon's search, search wizard, content analysis, export and viewer buttons: their clicks
-    /// reach the handlers here, and after each selection the main window reports which of them the
-    /// selection allows.
+    /// The ribbon's search, search wizard, content analysis, export, counting, skip list and viewer
+    /// buttons: their clicks reach the handlers here, and after each selection the main window
+    /// reports which of them the selection allows.
     /// </summary>
     public partial class Constructor
     {
@@ -31,6 +31,8 @@ namespace P2CGui.Constructor
             Common.ExplorerManager.IndexingClick += OnToolsIndexingClick;
             Common.ExplorerManager.ExportClick += OnToolsExportClick;
             Common.ExplorerManager.ExportCheckedClick += OnExportCheckedClick;
+            Common.ExplorerManager.StartCountingClick += OnStartCountingClick;
+            Common.ExplorerManager.SkipListClick += OnToolsSkipListClick;
             Common.ExplorerManager.NodeSelected += ReportSelectionChecks;
             Common.ExplorerManager.NodeGroupSelected += ReportSelectionChecks;
             Common.ExplorerManager.CaseDataChangedGUI += ReportSelectionChecks;
@@ -46,6 +48,8 @@ namespace P2CGui.Constructor
             Common.ExplorerManager.IndexingClick -= OnToolsIndexingClick;
             Common.ExplorerManager.ExportClick -= OnToolsExportClick;
             Common.ExplorerManager.ExportCheckedClick -= OnExportCheckedClick;
+            Common.ExplorerManager.StartCountingClick -= OnStartCountingClick;
+            Common.ExplorerManager.SkipListClick -= OnToolsSkipListClick;
             Common.ExplorerManager.NodeSelected -= ReportSelectionChecks;
             Common.ExplorerManager.NodeGroupSelected -= ReportSelectionChecks;
             Common.ExplorerManager.CaseDataChangedGUI -= ReportSelectionChecks;
