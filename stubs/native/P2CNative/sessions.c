@@ -84,22 +84,26 @@ static int walk(const char *path, const char *rel, int deep, int top, int (*fn)(
     return r;
 }
 
-/* ---- detect: int count; per item: name, int n, int types[n], bool hasThumbnail, bool image, long size ---- */
+/* ---- detect: int count; per item: name, int n, int types[n], bool hasThumbnail, bool image[, int len, len bytes], long size ---- */
 typedef struct { job *j; buf b; int count; } dctx;
 static void detect_flush(dctx *c) {
     if (!c->count) return;
     buf out = { 0 }; put32(&out, c->count); put(&out, c->b.p, c->b.n); progress(c->j, &out); free(out.p); c->b.n = 0; c->count = 0;
 }
-static void detect_put(dctx *c, const char *name, int id, int cat, int64_t size) {
+static void detect_put(dctx *c, const char *name, int id, int cat, int64_t size, p2c_stream *s) {
     put_ws(&c->b, name); put32(&c->b, id ? 1 : 0); if (id) put32(&c->b, id);
-    put8(&c->b, cat == 6); put8(&c->b, 0); put64(&c->b, size);   /* a picture (mgc_Graphics) has a thumbnail; none is sent */
+    /* a picture (mgc_Graphics) has a thumbnail: the picture itself, sent when it is at most 1 MiB */
+    int64_t n = 0; unsigned char *pic = cat == 6 && s && s->size <= 1 << 20 ? p2c_read_all(s, &n) : NULL;
+    put8(&c->b, cat == 6); put8(&c->b, pic != NULL); if (pic) { put32(&c->b, (int32_t)n); put(&c->b, pic, n); free(pic); }
+    put64(&c->b, size);
     if (++c->count == 100) detect_flush(c);
 }
 static int detect_one(const char *path, const char *rel, int dir, void *arg) {
     dctx *c = arg; struct stat st; int cat = 0, id = 0;
     if (halted(c->j)) return 1;
-    if (!dir) { p2c_stream *s = p2c_stream_open(path); if (s) { id = p2c_detect(s, &cat); p2c_stream_free(s); } }
-    detect_put(c, base(path), id, cat, dir || stat(path, &st) ? -1 : st.st_size);
+    p2c_stream *s = dir ? NULL : p2c_stream_open(path); if (s) id = p2c_detect(s, &cat);
+    detect_put(c, base(path), id, cat, dir || stat(path, &st) ? -1 : st.st_size, s);
+    p2c_stream_free(s);
     return 0;
 }
 /* The items in a mail item (eml.c) by their ids, their content detected under their names. */
@@ -108,7 +112,7 @@ static void detect_mail(dctx *c, storage *s) {
     for (int i = 0; i < n; i++) {
         p2c_stream *b = halted(c->j) ? NULL : eml_stream(k[i], "binary_file"), *nm = b ? eml_stream(k[i], "p2c_gui_node") : NULL; int cat = 0, id = 0;
         char16_t w[256] = { 0 }; if (nm) { p2c_pread(nm, 0, w, sizeof w - 2); free(b->name); b->name = u16to8(w); id = p2c_detect(b, &cat); }
-        if (!halted(c->j)) detect_put(c, base(k[i]->item), id, cat, b ? b->size : -1);
+        if (!halted(c->j)) detect_put(c, base(k[i]->item), id, cat, b ? b->size : -1, b);
         p2c_stream_free(b); p2c_stream_free(nm); free(k[i]->path); free(k[i]->item); free(k[i]);
     }
     free(k);
