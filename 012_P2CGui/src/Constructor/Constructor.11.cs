@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using CommanderControlLib.Controls;
 using CommanderControlLib.NodeControls.ContextMenus;
+using CommanderControlLib.NodeControls.SelectProcessors;
 using CommanderControlLib.Wizards.SearchWizard;
 using P2CModel.Model;
 using P2CModel.Nodes.Storage;
@@ -10,9 +13,9 @@ using P2CModel.NodesLogic;
 namespace P2CGui.Constructor
 {
     /// <summary>
-    /// The ribbon's search, search wizard, content analysis and export buttons: their clicks reach
-    /// the handlers here, and after each selection the main window reports which of them the
-    /// selection allows.
+    /// The ribbon's search, search wizard, content analysis, export, counting, skip list and viewer
+    /// buttons: their clicks reach the handlers here, and after each selection the main window
+    /// reports which of them the selection allows.
     /// </summary>
     public partial class Constructor
     {
@@ -28,6 +31,8 @@ namespace P2CGui.Constructor
             Common.ExplorerManager.IndexingClick += OnToolsIndexingClick;
             Common.ExplorerManager.ExportClick += OnToolsExportClick;
             Common.ExplorerManager.ExportCheckedClick += OnExportCheckedClick;
+            Common.ExplorerManager.StartCountingClick += OnStartCountingClick;
+            Common.ExplorerManager.SkipListClick += OnToolsSkipListClick;
             Common.ExplorerManager.NodeSelected += ReportSelectionChecks;
             Common.ExplorerManager.NodeGroupSelected += ReportSelectionChecks;
             Common.ExplorerManager.CaseDataChangedGUI += ReportSelectionChecks;
@@ -43,6 +48,8 @@ namespace P2CGui.Constructor
             Common.ExplorerManager.IndexingClick -= OnToolsIndexingClick;
             Common.ExplorerManager.ExportClick -= OnToolsExportClick;
             Common.ExplorerManager.ExportCheckedClick -= OnExportCheckedClick;
+            Common.ExplorerManager.StartCountingClick -= OnStartCountingClick;
+            Common.ExplorerManager.SkipListClick -= OnToolsSkipListClick;
             Common.ExplorerManager.NodeSelected -= ReportSelectionChecks;
             Common.ExplorerManager.NodeGroupSelected -= ReportSelectionChecks;
             Common.ExplorerManager.CaseDataChangedGUI -= ReportSelectionChecks;
@@ -77,6 +84,24 @@ namespace P2CGui.Constructor
             {
                 ProcessException(ex);
             }
+        }
+
+        /// <summary>
+        /// The ribbon's viewer buttons are checked while their panels show.
+        /// </summary>
+        private void DockPanelManager_PanelVisibleChanged(object panel, EventArgs e)
+        {
+            var viewers = new Dictionary<object, SelectViewer>
+            {
+                { fileViewer, SelectViewer.FileViewer }, { textViewer, SelectViewer.Text }, { hexViewer, SelectViewer.HEX },
+                { thumbnails, SelectViewer.Image }, { extractedTextViewer, SelectViewer.ExtractedText },
+                { textViewerFileSlack, SelectViewer.SlackViewer }, { hexViewerFileSlack, SelectViewer.SlackHEX },
+                { emailContent, SelectViewer.RTF }, { properties, SelectViewer.Properties },
+                { treeViewBookmarks, SelectViewer.Bookmarks }, { commonLog, SelectViewer.Log }
+            };
+            SelectViewer viewer;
+            if (viewers.TryGetValue(panel, out viewer))
+                Common.ExplorerManager.OnViewerShownChanged(viewer, dockPanelManager.IsVisible(((IDockPanel)panel).PanelId));
         }
 
         /// <summary>
