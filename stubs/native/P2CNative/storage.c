@@ -74,10 +74,10 @@ nexc *SetPosition_IRandomStream(p2c_stream *s, int64_t v) {
     s->pos = v; return NULL;
 }
 nexc *GetStreamFormatId(p2c_stream *s, uint32_t *f) { *f = s->mem ? s->format : 11 /* enNativeBinary */; return NULL; }
-/* Attributes: StreamName is the stream's name, Property marks a value shown as a property; a file stream also has its Path. */
+/* Attributes: StreamName is the stream's name, Property the name of a value shown as a property (the stream's name); a file stream also has its Path. */
 static const char *attr(p2c_stream *s, const char16_t *name) {
     char *n = u16to8(name); const char *v = !strcmp(n, "StreamName") ? s->name : !strcmp(n, "Path") ? s->path : NULL;
-    if (!strcmp(n, "Property") && s->mem && strcmp(s->name, "storage_type") && strcmp(s->name, "p2c_gui_node")) v = "1";
+    if (!strcmp(n, "Property") && s->mem && strcmp(s->name, "storage_type") && strcmp(s->name, "p2c_gui_node")) v = s->name;
     free(n); return v;
 }
 nexc *HasStreamAttribute(p2c_stream *s, const char16_t *name, int *has) { *has = attr(s, name) != NULL; return NULL; }
@@ -140,7 +140,7 @@ nexc *GetStreamBufferDirect(storage *s, alloc_cb alloc) {
         int32_t f = v->format, len = (int32_t)v->size; wput(&b, &n, &f, 4); wput(&b, &n, &len, 4); wput(&b, &n, v->mem, len);
         wstr(&b, &n, "StreamName"); wstr(&b, &n, v->name);
         if (mv ? strcmp(v->name, "storage_type") && strcmp(v->name, "p2c_gui_node") && strcmp(v->name, "p2c_id") && strcmp(v->name, "plugin_id") : i >= 2) {
-            wstr(&b, &n, "Property"); wstr(&b, &n, mv ? v->name : "1");
+            wstr(&b, &n, "Property"); wstr(&b, &n, v->name);
         }
         wstr(&b, &n, ""); p2c_stream_free(v);
     }
