@@ -69,9 +69,10 @@ namespace dorlafen.Interfaces.CaseDB
 			btSearch,		// Search criteria
 			btIndexResult, // Index result
 			btFsFolderRecursive, // FsFolder - recursive - with subfolders
-			// The names the other parts use, each its own value; the XML stores the name.
+			// The names the other parts use, each its own value but FILE and MESSAGE (the report's names of
+			// File and NEMX_Message); the XML stores the name.
 			Bookmark, None, Unknown, Others, File, Folder, Link, DriveForensic, MessageImage, MessageOriginal,
-			MultipleHit, NEMX_Folder, NEMX_Message, FILE, MESSAGE, MESSAGE_MULTYSOURCE, MESSAGE_MULTYBOOKMARK,
+			MultipleHit, NEMX_Folder, NEMX_Message, FILE = File, MESSAGE = NEMX_Message, MESSAGE_MULTYSOURCE, MESSAGE_MULTYBOOKMARK,
 			MAILBOX, RAW, DATA_TYPE_HTTP_STRING,
 		}
 

@@ -456,7 +456,7 @@ namespace P2CModel.Reports
                 // In Checked mode, a child is visited if it is checked, is a folder, or sits
                 // directly under the bookmark root, so checked bookmarks inside unchecked folders
                 // are still reached.
-                if (!(reportSettings.IncludeBookmarks == Including.No ||
+                if (!(reportSettings.IncludeBookmarks == Including.All ||
                        ((reportSettings.IncludeBookmarks == Including.Checked) &&
                        (child.IsChecked || node == bookmarksRootNode || child is BookmarkFolderNode))))
                 {
@@ -467,8 +467,8 @@ namespace P2CModel.Reports
 
                 if (child is BookmarkNode)
                 {
-                   // The double negation reduces to: the mode is No, or the child is checked.
-                   if (! ( !( (reportSettings.IncludeBookmarks == Including.No) ||
+                   // The double negation reduces to: the mode is All, or the child is checked.
+                   if (! ( !( (reportSettings.IncludeBookmarks == Including.All) ||
                         (child.IsChecked) ) ) )
                     {
                         BookmarkNode workNode = (BookmarkNode)child;
