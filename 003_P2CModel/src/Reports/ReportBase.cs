@@ -874,7 +874,8 @@ namespace P2CModel.Reports
                     if (!File.Exists(pathToCopy + image))
                     {
                         ima = Model.Model.MainModel.ImageKeeper.GetImage(image);
-                        ima.Save(pathToCopy + image);
+                        // GDI+ opens the path itself, where MONO_IOMAP turns no '\' into '/'.
+                        ima.Save(pathToCopy.Replace('\\', Path.DirectorySeparatorChar) + image);
                     }
                 }
             }
