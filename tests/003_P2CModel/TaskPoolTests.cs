@@ -1,8 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
+using P2CDatabase;
+using P2CModel.Model;
+using P2CModel.Nodes.Storage;
+using P2CModel.NodesLogic;
 using P2CModel.Tasks;
+using P2CModel.Tasks.Storage;
+using P2CTypes;
 using Xunit;
 
 namespace Security.Tests.P2CModel
@@ -53,6 +60,39 @@ namespace Security.Tests.P2CModel
             pool.Dispose();
             Assert.True(WaitFor(() => running.TaskState == TaskState.tsStopped));
             Assert.Equal(TaskState.tsStopped, waiting.TaskState);
+        }
+
+        [Fact]
+        public void AnIndexTaskStoredInTheCaseComesBackThroughItsCreatorWhenTheCaseOpens()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            File.WriteAllText(Path.Combine(evidence, "a.txt"), "hi\n");
+            Model model = Model.MainModel;
+            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            model.InitTaskPool(1);
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
+            var root = (StorageNode)mountPoint.Nodes[0];
+            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
+            options.FeatureToProcess.Add(FeatureType.feIndex);
+            var task = new IndexTask(root, options);
+            task.Sources.Add(root);
+            model.TaskPool.Add(task);
+            Assert.True(WaitFor(() => task.TaskState == TaskState.tsFinished && task.Id >= 0));
+
+            model.ActiveCase = null;
+            var reopened = new Case(Path.Combine(dir, "case.p2c"));
+            model.ActiveCase = reopened;
+            model.TaskPool.AddSaved(reopened, true);
+
+            var restored = (IndexTask)model.TaskPool.FindTaskByID(task.Id);
+            Assert.Equal(root.URL, restored.URL);
+            Assert.Equal(TaskState.tsFinished, restored.TaskState);
+            var completed = new List<ITask>();
+            model.TaskPool.CompletedTasksInterlockedAccess((tasks, filter) => completed.AddRange(tasks), null);
+            Assert.Equal(new ITask[] { restored }, completed);
+            model.ActiveCase = null;
         }
 
         private static bool WaitFor(Func<bool> condition)

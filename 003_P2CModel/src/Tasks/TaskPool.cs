@@ -21,6 +21,18 @@ namespace P2CModel.Tasks
         public event TaskAddedDelegate TaskAdded;
         public event TaskDeletedDelegate TaskDeleted;
 
+        /// <summary>
+        /// The creator of each task type the pool stores (the serializable ones), by the type name
+        /// it is stored under.
+        /// </summary>
+        private static readonly Dictionary<string, ITaskCreator> creators = new Dictionary<string, ITaskCreator>
+        {
+            { typeof(SearchTask).FullName, new BaseCreator<SearchTask.SearchTaskCreator>() },
+            { typeof(IndexTask).FullName, new BaseCreator<IndexTask.IndexTaskCreator>() },
+            { typeof(ClearIndexTask).FullName, new BaseCreator<ClearIndexTask.ClearIndexTaskCreator>() },
+            { typeof(StreamAcquiringTask).FullName, new BaseCreator<StreamAcquiringTask.StreamAcquiringTaskCreator>() },
+        };
+
         private readonly int runningTasksMaxCount;
         private readonly object sync = new object();
         private readonly List<ITask> queued = new List<ITask>();
@@ -54,6 +66,41 @@ namespace P2CModel.Tasks
                         task.SetId(--lastLocalId);
                     task.SafeStateChangedHook(OnTaskStateChanged);
                     if (task.CanBeStarted)
+                    {
+                        task.SetQueuedState();
+                        queued.Add(task);
+                    }
+                    else
+                    {
+                        task.SetSuspendedState();
+                        suspended.Add(task);
+                    }
+                }
+                if (TaskAdded != null)
+                    TaskAdded();
+            }
+            StartQueued();
+        }
+
+        /// <summary>
+        /// Gives the pool the tasks stored in the case that opens, each rebuilt by the creator of
+        /// its type: finished ones are completed, unfinished ones queued when resume is set, else
+        /// suspended.
+        /// </summary>
+        public void AddSaved(Case openedCase, bool resume)
+        {
+            foreach (Task stored in openedCase.Provider.GetTasks())
+            {
+                ITaskCreator creator;
+                ITask task = creators.TryGetValue(stored.Type, out creator) ? creator.Create(stored) : null;
+                if (task == null)
+                    continue;
+                task.SafeStateChangedHook(OnTaskStateChanged);
+                lock (sync)
+                {
+                    if (TaskStates.IsFinished(task.TaskState))
+                        completed.Add(task);
+                    else if (resume)
                     {
                         task.SetQueuedState();
                         queued.Add(task);
@@ -187,10 +234,14 @@ namespace P2CModel.Tasks
             string value = task.TaskSerializationInfo;
             if (value == null)
                 return;
-            if (task.Id < 0)
-                task.SetId(activeCase.Provider.AddTask(task.SessionId, task.GetType().FullName, value));
-            else
-                activeCase.Provider.UpdateTaskValue(task.Id, value);
+            // A task saved from two threads at once (its finish and its own save) is added once.
+            lock (sync)
+            {
+                if (task.Id < 0)
+                    task.SetId(activeCase.Provider.AddTask(task.SessionId, task.GetType().FullName, value));
+                else
+                    activeCase.Provider.UpdateTaskValue(task.Id, value);
+            }
         }
 
         public bool CheckRunningIndexTasks()

@@ -1004,6 +1004,7 @@ namespace P2CGui.Constructor
                         {
                             OpenURL(_case.CaseNode.URL);
                         }
+                        Common.Model.TaskPool.AddSaved(_case, Common.Config.ResumeSavedTasksOnStart);
                     }
                 }
                 catch (Exception ex)

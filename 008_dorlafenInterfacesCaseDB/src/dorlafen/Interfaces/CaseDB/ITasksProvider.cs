@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using dorlafen.Interfaces;
 
 namespace dorlafen.Interfaces.CaseDB
@@ -13,9 +14,10 @@ namespace dorlafen.Interfaces.CaseDB
         void GetTaskData(int id, int last_Id, int maxCount, ResultDataDelegate del);
         void GetCheckedTaskData(ResultDataDelegate del);
         void ClearTaskData(int id);
-        // The task records themselves, which 003's TaskPool saves (TasksDataProvider has them).
+        // The task records themselves, which 003's TaskPool saves and reads back (TasksDataProvider has them).
         int AddTask(string sessionId, string type, string value);
         void UpdateTaskValue(int id, string value);
         void DeleteTask(int id);
+        List<Task> GetTasks();
     }
 }
