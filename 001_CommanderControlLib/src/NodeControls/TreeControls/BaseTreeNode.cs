@@ -155,7 +155,8 @@ namespace CommanderControlLib.NodeControls.TreeControls
         }
 
         /// <summary>
-        /// Runs the action on the tree's thread; does nothing while the entry is not in a shown tree.
+        /// Runs the action on the tree's thread, posted from another thread as list entries do, so a model
+        /// thread holding a lock never waits for the UI thread; does nothing while the entry is not in a shown tree.
         /// </summary>
         protected void InvokeOnTree(MethodInvoker action)
         {
@@ -163,7 +164,7 @@ namespace CommanderControlLib.NodeControls.TreeControls
             if (tree == null || !tree.IsHandleCreated)
                 return;
             if (tree.InvokeRequired)
-                tree.Invoke(action);
+                tree.BeginInvoke(action);
             else
                 action();
         }
