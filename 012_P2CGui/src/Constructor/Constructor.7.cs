@@ -246,6 +246,7 @@ namespace P2CGui.Constructor
 			Common.Model.GetActiveCase( out _case );
 			if ( _case != null && _case.CaseNode != null )
 			{
+				lock ( _case.CaseNode.Nodes )
 				foreach ( INode node in _case.CaseNode.Nodes )
 				{
 					MountPointNode mountPointNode = node as MountPointNode;
