@@ -1,6 +1,6 @@
 // Stand-in for GlacialComponents.Controls.GlacialTreeList.GlacialTreeList (GlacialTreeList), over
-// TreeView: a tree with several selected nodes (Ctrl+click adds or removes one) and check boxes that ask
-// BeforeCheck before they change.
+// TreeView: a tree with several selected nodes (Ctrl+click adds or removes one), selected on the press, and
+// check boxes that ask BeforeCheck before they change.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,6 +12,7 @@ namespace GlacialComponents.Controls.GlacialTreeList
     {
         protected GTLColumn columnItems = new GTLColumn();
         private readonly List<GTLTreeNode> selectedNodes = new List<GTLTreeNode>();
+        private bool pressed;
 
         public event EventHandler SelectedIndexChanged;
         public new event GTLCheckChangeEventHandler BeforeCheck;
@@ -55,8 +56,24 @@ namespace GlacialComponents.Controls.GlacialTreeList
             base.OnBeforeSelect(e);
         }
 
+        // A left press on a node's row selects it before the MouseDown handlers run, so a drag begun from the
+        // press carries that node (the TreeView under Mono selects on release); the selection counts as by mouse.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            TreeNode node = e.Button == MouseButtons.Left ? GetNodeAt(e.X, e.Y) : null;
+            if (node != null && ValidateTreeNodeSelect(RowBounds(node), e.Location))
+            {
+                pressed = true;
+                try { SelectedNode = node; }
+                finally { pressed = false; }
+            }
+            base.OnMouseDown(e);
+        }
+
         protected override void OnAfterSelect(TreeViewEventArgs e)
         {
+            if (pressed)
+                e = new TreeViewEventArgs(e.Node, TreeViewAction.ByMouse);
             base.OnAfterSelect(e);
             var node = e.Node as GTLTreeNode;
             if ((ModifierKeys & Keys.Control) == 0)
