@@ -37,8 +37,14 @@ namespace Security.Tests.CommanderControlLib
             model.GetActiveCase(out activeCase);
             Assert.Equal(1, activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
 
+            // The main window reads the Types tree again on the model's HashesDatabaseChanged (the index task raises it too,
+            // later, from a pool thread).
+            bool typesReadAgain = false;
+            Thread caller = Thread.CurrentThread;
+            model.HashesDatabaseChanged += updateGrid => typesReadAgain |= Thread.CurrentThread == caller;
             new StorageContextMenu(root).ClearIndexing(null, EventArgs.Empty);
             Assert.Equal(0, activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
+            Assert.True(typesReadAgain);
             model.ActiveCase = null;
         }
     }

@@ -778,6 +778,8 @@ namespace P2CModel.Model
 
             
             MainModel.NeedCheckCaseHasIndexedFiles();
+            // The Types tree and the sorted files lists read their counts and files again.
+            MainModel.OnHashesDatabaseChanged();
         }
 
         public string GetIndexFolderPath()
