@@ -101,7 +101,7 @@ nexc *p2c_container_mount(obj *userContext, const char16_t *path, void **out) {
     free(password); free(dir); return e;
 }
 /* The audit log file is listed as the container's "FbForensicStorage/AuditLog" item, its password
-   file not at all. */
+   file not at all (nor walked by a session: indexed, exported, acquired). */
 const char *p2c_container_type(const storage *s) { return s->role == R_FILE && is_log_file(s->path) ? "FbForensicStorage/AuditLog" : NULL; }
 int p2c_container_hidden(const char *name) { return !strcmp(name, PASSWORD_FILE); }
 

@@ -65,7 +65,7 @@ static nexc *go(job *j) {
 
 /* ---- walking folders ---- */
 static const char *base(const char *p) { const char *b = strrchr(p, '/'); return b && b[1] ? b + 1 : p; }
-static int not_dots(const struct dirent *d) { return strcmp(d->d_name, ".") && strcmp(d->d_name, ".."); }
+static int not_dots(const struct dirent *d) { return strcmp(d->d_name, ".") && strcmp(d->d_name, "..") && !p2c_container_hidden(d->d_name); }
 /* Calls fn for path and, for a folder, for what is in it (deeper levels when deep); stops when fn returns non-zero. */
 static int walk(const char *path, const char *rel, int deep, int top, int (*fn)(const char *, const char *, int, void *), void *ctx) {
     struct stat st; if (stat(path, &st)) return 0;
