@@ -25,8 +25,8 @@ typedef void *(*alloc_cb)(int count);
 typedef struct { void *p; int type; } vdesc;                 /* VariantDescriptorInfo / StreamData */
 
 /* A storage: a folder (root or sub-folder) or a file, by path; or an item of a mail file (eml.c):
-   the file's path and the item's place in it. */
-enum { R_ROOT, R_FOLDER, R_FILE, R_MAIL };
+   the file's path and the item's place in it; or a container of named streams (a temporary folder). */
+enum { R_ROOT, R_FOLDER, R_FILE, R_MAIL, R_STREAMS };
 typedef struct { int kind; char *path; int role; char *item; } storage;
 storage *st_new(const char *path, int role);
 int p2c_detect(p2c_stream *s, int *cat);

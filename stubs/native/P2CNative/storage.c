@@ -40,10 +40,17 @@ static p2c_stream *st_stream(storage *s, const char *name) {
 }
 
 /* ---- objects ---- */
+/* A container of named streams goes with its files when it is closed. */
+static void remove_streams(const char *dir) {
+    DIR *d = opendir(dir); struct dirent *e;
+    while (d && (e = readdir(d))) if (strcmp(e->d_name, ".") && strcmp(e->d_name, "..")) { char *p = join(dir, e->d_name); unlink(p); free(p); }
+    if (d) closedir(d);
+    rmdir(dir);
+}
 nexc *CloseResource(void *o) {
     if (!o) return NULL;
     if (*(int *)o == K_STREAM) p2c_stream_free(o);
-    else if (*(int *)o == K_STORAGE) { free(((storage *)o)->path); free(((storage *)o)->item); free(o); }
+    else if (*(int *)o == K_STORAGE) { if (((storage *)o)->role == R_STREAMS) remove_streams(((storage *)o)->path); free(((storage *)o)->path); free(((storage *)o)->item); free(o); }
     else if (*(int *)o == K_MOS) { mos *m = o; for (int i = 0; i < m->n; i++) if (m->kids) CloseResource(m->kids[i]); else free(m->list[i]); free(m->list); free(m->kids); free(m); }
     return NULL;
 }
@@ -176,7 +183,7 @@ nexc *ReadNext_MoveableObjectSource(mos *m, int count, alloc_cb alloc) {
 nexc *AbortRead_MoveableObjectSource(mos *m) { m->next = m->n; return NULL; }
 nexc *CreateLocalSystemStorage_StorageProcessor(void *self, void **out) { *out = st_new("/", R_ROOT); return NULL; }
 nexc *Create_ContainerStorage(void **out) {
-    char t[] = "/tmp/p2c-containerXXXXXX"; if (!mkdtemp(t)) return p2c_error(neFileError, "temp"); *out = st_new(t, R_ROOT); return NULL;
+    char t[] = "/tmp/p2c-containerXXXXXX"; if (!mkdtemp(t)) return p2c_error(neFileError, "temp"); *out = st_new(t, R_STREAMS); return NULL;
 }
 nexc *AddStream_ContainerStorage(storage *s, const char16_t *name, const void *data, int n, uint32_t format) {
     char *nm = u16to8(name), *p = join(s->path, nm); FILE *f = fopen(p, "wb"); free(nm); free(p);
