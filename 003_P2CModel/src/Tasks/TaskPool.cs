@@ -138,7 +138,7 @@ namespace P2CModel.Tasks
 
         /// <summary>
         /// Takes the task out of every list and out of the case's database; a running task is
-        /// stopped first.
+        /// stopped first, and the task is disposed (its queue thread kept the process alive at exit).
         /// </summary>
         public void Delete(ITask task)
         {
@@ -160,6 +160,7 @@ namespace P2CModel.Tasks
                 activeCase.Provider.DeleteTask(task.Id);
             if (TaskDeleted != null)
                 TaskDeleted(task.Id);
+            task.Dispose();
             StartQueued();
         }
 
