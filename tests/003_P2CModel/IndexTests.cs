@@ -56,5 +56,57 @@ namespace Security.Tests.P2CModel
             Assert.Equal(2, provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
             model.ActiveCase = null;
         }
+
+        [Fact]
+        public void AContentAnalysisPausedAndItsCaseClosedResumesWhenTheCaseOpensAndStoresEachFileOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string evidence = Path.Combine(dir, "evidence");
+            for (int d = 0; d < 3; d++)
+            {
+                Directory.CreateDirectory(Path.Combine(evidence, "d" + d));
+                for (int f = 0; f < 100; f++)
+                    File.WriteAllText(Path.Combine(evidence, "d" + d, "f" + f + ".txt"), "text " + d + " " + f);
+            }
+            Model model = Model.MainModel;
+            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            model.InitTaskPool(1);
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence, "ev");
+            var root = (StorageNode)mountPoint.Nodes[0];
+            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
+            options.FeatureToProcess.Add(FeatureType.feIndex);
+            var task = new IndexTask(root, options);
+            task.Sources.Add(root);
+            model.TaskPool.Add(task);
+            Case activeCase;
+            model.GetActiveCase(out activeCase);
+            // Saved as the program saves a case it mounted evidence into, so the evidence is there when it opens.
+            activeCase.Save();
+            Assert.True(WaitFor(() => activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count > 0));
+            task.Pause();
+            Assert.True(WaitFor(() => task.TaskState == TaskState.tsPaused));
+
+            model.ActiveCase = null;
+            var reopened = new Case(Path.Combine(dir, "case.p2c"));
+            model.ActiveCase = reopened;
+            model.TaskPool.AddSaved(reopened, true);
+
+            var restored = model.TaskPool.FindTaskByID(task.Id);
+            Assert.True(WaitFor(() => restored.TaskState == TaskState.tsFinished), restored.Info.Progress);
+            Assert.Equal(300, reopened.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
+            model.ActiveCase = null;
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(30))
+                    return false;
+                Thread.Sleep(20);
+            }
+            return true;
+        }
     }
 }

@@ -309,7 +309,8 @@ static void run_count(job *j) {
    sub-folders, then smIndexCheckpoint with the features done and the folder's totals (FolderData). A file
    is a folder of its own (003 finds a file's record and features under its own URL): smEnumerationStarted,
    its smIndexResouceData record (size, FILETIMEs, attributes, detected type, MD5, SHA-1), its checkpoint
-   (FolderData of a file), then smEnumerationContinue back to its folder. ---- */
+   (FolderData of a file), then smEnumerationContinue back to its folder. A folder or file whose checkpoint
+   the parameters list with every feature asked is not sent again: a resumed task goes on after it. ---- */
 enum { smIndexResouceData, smEnumerationStarted, smIndexCheckpoint, smProgressURL, smEnumerationContinue = 5, smStartedNewRootStorage = 6 };
 enum { feSorting = 1, feIndex = 2, feHashes = 0x10 };   /* FeatureType of 015: what this engine does */
 typedef struct { uint32_t h[5]; uint64_t n; unsigned char b[64]; } sha1_ctx;
@@ -324,8 +325,8 @@ static void sha1_block(sha1_ctx *c) {
     c->h[0] += a; c->h[1] += b; c->h[2] += d; c->h[3] += e; c->h[4] += g;
 }
 static void sha1_put(sha1_ctx *c, unsigned char x) { c->b[c->n++ & 63] = x; if (!(c->n & 63)) sha1_block(c); }
-static int sha1_file(const char *path, unsigned char out[20]) {                 /* SHA-1 (FIPS 180-1) of a file's bytes */
-    FILE *f = fopen(path, "rb"); if (!f) return -1;
+static int sha1_file(FILE *f, unsigned char out[20]) {                          /* SHA-1 (FIPS 180-1) of a file's bytes */
+    if (!f) return -1;
     sha1_ctx c = { { 0x67452301, 0xEFCDAB89, 0x98BADCFE, 0x10325476, 0xC3D2E1F0 } }; unsigned char b[65536]; size_t k;
     while ((k = fread(b, 1, sizeof b, f)) > 0) for (size_t i = 0; i < k; i++) sha1_put(&c, b[i]);
     fclose(f); uint64_t bits = c.n * 8; sha1_put(&c, 0x80);
@@ -336,7 +337,17 @@ static int sha1_file(const char *path, unsigned char out[20]) {                 
 }
 static int64_t filetime(struct timespec t) { return (int64_t)t.tv_sec * 10000000 + t.tv_nsec / 100 + 116444736000000000LL; }
 static char *cat3(const char *a, const char *sep, const char *b) { char *r = malloc(strlen(a) + strlen(sep) + strlen(b) + 1); sprintf(r, "%s%s%s", a, sep, b); return r; }
-typedef struct { job *j; int md5, sha1, unknown, filter, minSize, maxSize, feat, evidence, count; buf rec; } ictx;
+typedef struct { char hash[41]; int feat; } done_t;                            /* a checkpoint: the hash of its URL, its features */
+typedef struct { job *j; int md5, sha1, unknown, filter, minSize, maxSize, feat, evidence, count, ndone; buf rec; done_t *done; } ictx;
+/* The features done on an item by its checkpoint, found by the SHA-1 of its URL in UTF-16 (016's CalcSha1). */
+static int done_feat(ictx *c, const char *url) {
+    char16_t *w = u8to16(url); unsigned char h[20]; char k[41]; done_t *d = NULL;
+    if (!sha1_file(fmemopen(w, u16len(w) * 2, "rb"), h)) {
+        for (int i = 0; i < 20; i++) sprintf(k + 2 * i, "%02x", h[i]);
+        d = bsearch(k, c->done, c->ndone, sizeof *c->done, (int (*)(const void *, const void *))strcmp);
+    }
+    free(w); return d ? d->feat : 0;
+}
 typedef struct { int64_t size, in, total; } totals;
 static void index_flush(ictx *c) {
     if (!c->count) return;
@@ -353,6 +364,7 @@ static void put_checkpoint(buf *b, ictx *c, const char *url, const char *name, i
     put64(b, size); put64(b, in); put64(b, total); put64(b, kind);
 }
 static void index_file(ictx *c, const char *f, const char *url, const char *path, struct stat *st) {
+    int todo = c->feat & ~done_feat(c, url); if (!todo) return;
     p2c_stream *s = p2c_stream_open(f); int cat, extCat, id = s ? p2c_detect(s, &cat) : 0; p2c_stream_free(s);
     if ((!id && !c->unknown) || (c->filter && (st->st_size < c->minSize || st->st_size > c->maxSize))) return;
     p2c_stream byName = { K_STREAM, -1, (unsigned char *)"", 0, 0, NULL, (char *)base(f) };   /* the type the extension alone gives */
@@ -363,8 +375,8 @@ static void index_file(ictx *c, const char *f, const char *url, const char *path
     put32(r, id ? 16 : 0); if (id) { put32(r, 1); put32(r, id); put32(r, 4); put32(r, cat); }   /* types: count, then id + data length + data (its category) */
     if (c->md5) { char16_t *w = u8to16(f); void *e = p2x_CalculateImageMD5(w, &md5, &n, NULL); free(w); if (e) { complexException_dtor(e); n = 0; } }
     put32(r, n); put(r, md5, n); free(md5);
-    n = c->sha1 && !sha1_file(f, sha1) ? 20 : 0; put32(r, n); put(r, sha1, n);
-    put32(r, 0); put8(r, !id || ext == id); put32(r, c->feat);                    /* no thumbnail, valid extension, features */
+    n = c->sha1 && !sha1_file(fopen(f, "rb"), sha1) ? 20 : 0; put32(r, n); put(r, sha1, n);
+    put32(r, 0); put8(r, !id || ext == id); put32(r, todo);                      /* no thumbnail, valid extension, features */
     buf b = { 0 }; char *up = strdup(url); *strrchr(up, '/') = 0; c->count++;
     put_folder(&b, smEnumerationStarted, c, url, base(f)); progress(c->j, &b); b.n = 0;
     index_flush(c);
@@ -372,8 +384,8 @@ static void index_file(ictx *c, const char *f, const char *url, const char *path
     put_folder(&b, smEnumerationContinue, c, up, base(up)); progress(c->j, &b); free(b.p); free(up);
 }
 static void index_folder(ictx *c, const char *fs, const char *url, const char *path, totals *t) {
-    buf b = { 0 }; const char *name = base(fs);
-    put_folder(&b, smProgressURL, c, url, name); put_folder(&b, smEnumerationStarted, c, url, name); progress(c->j, &b);
+    buf b = { 0 }; const char *name = base(fs); int todo = c->feat & ~done_feat(c, url);   /* one done is walked for its totals only */
+    if (todo) { put_folder(&b, smProgressURL, c, url, name); put_folder(&b, smEnumerationStarted, c, url, name); progress(c->j, &b); }
     struct dirent **l; int n = scandir(fs, &l, not_dots, alphasort);
     for (int pass = 0; pass < 2; pass++) {                                        /* files, then sub-folders */
         for (int i = 0; i < n && !halted(c->j); i++) {
@@ -387,14 +399,18 @@ static void index_folder(ictx *c, const char *fs, const char *url, const char *p
     }
     for (int i = 0; i < n; i++) free(l[i]);
     if (n >= 0) free(l);
-    if (c->j->stop) { free(b.p); return; }
+    if (c->j->stop || !todo) { free(b.p); return; }
     put_checkpoint(&b, c, url, name, t->size, t->in, t->total, 1 /* a file system folder */); progress(c->j, &b); free(b.p);
 }
 static void run_index(job *j) {
     rd r = { j->params, j->params + j->psize }; ictx c = { j, 1, 1, 1 }; int req = feIndex;
-    for (int e = get32(&r); e > 0 && !r.bad; e--) {                               /* folders indexed before: indexed again */
-        get32(&r); for (int f = get32(&r); f > 0 && !r.bad; f--) { free(geta(&r)); take(&r, 4 * (size_t)get32(&r)); }
+    for (int e = get32(&r); e > 0 && !r.bad; e--) {                               /* the checkpoints of each evidence */
+        get32(&r); for (int f = get32(&r); f > 0 && !r.bad; f--, c.ndone++) {
+            c.done = realloc(c.done, (c.ndone + 1) * sizeof *c.done); char *h = geta(&r); snprintf(c.done[c.ndone].hash, 41, "%s", h); free(h);
+            c.done[c.ndone].feat = 0; for (int k = get32(&r); k > 0 && !r.bad; k--) c.done[c.ndone].feat |= get32(&r);
+        }
     }
+    qsort(c.done, c.ndone, sizeof *c.done, (int (*)(const void *, const void *))strcmp);
     int ns = get32(&r); if (ns < 0 || ns > j->psize) ns = 0, r.bad = 1;
     char **purl = calloc(ns + 1, sizeof *purl), **ppath = calloc(ns + 1, sizeof *ppath), **part = calloc(ns + 1, sizeof *part); int *ev = calloc(ns + 1, sizeof *ev), *root = calloc(ns + 1, sizeof *root);
     for (int i = 0; i < ns; i++) { purl[i] = get_ws(&r); ppath[i] = get_ws(&r); ev[i] = get32(&r); part[i] = get_ws(&r); root[i] = get32(&r); free(get_ws(&r)); }
@@ -421,7 +437,7 @@ static void run_index(job *j) {
         finish(j, sfsSuccess, NULL);
     }
     for (int i = 0; i < ns; i++) { free(purl[i]); free(ppath[i]); free(part[i]); }
-    free(purl); free(ppath); free(part); free(ev); free(root); free(c.rec.p);
+    free(purl); free(ppath); free(part); free(ev); free(root); free(c.rec.p); free(c.done);
 }
 nexc *IndexByStorages_IndexProcessor(void *self, const char16_t *id, const char16_t *desc, const char16_t *path, void **ctxs, vdesc **items, int n, const unsigned char *opt, int optn, void *obs) {
     job *j = start(id, obs, run_index, items, NULL, n);
