@@ -65,16 +65,7 @@ namespace P2CModel.Tasks
                     if (task.Id == -1)
                         task.SetId(--lastLocalId);
                     task.SafeStateChangedHook(OnTaskStateChanged);
-                    if (task.CanBeStarted)
-                    {
-                        task.SetQueuedState();
-                        queued.Add(task);
-                    }
-                    else
-                    {
-                        task.SetSuspendedState();
-                        suspended.Add(task);
-                    }
+                    Place(task, task.CanBeStarted);
                 }
                 if (TaskAdded != null)
                     TaskAdded();
@@ -100,21 +91,30 @@ namespace P2CModel.Tasks
                 {
                     if (TaskStates.IsFinished(task.TaskState))
                         completed.Add(task);
-                    else if (resume)
-                    {
-                        task.SetQueuedState();
-                        queued.Add(task);
-                    }
                     else
-                    {
-                        task.SetSuspendedState();
-                        suspended.Add(task);
-                    }
+                        Place(task, resume);
                 }
                 if (TaskAdded != null)
                     TaskAdded();
             }
             StartQueued();
+        }
+
+        /// <summary>
+        /// Queues the task to start, or keeps it suspended; called under the pool's lock.
+        /// </summary>
+        private void Place(ITask task, bool start)
+        {
+            if (start)
+            {
+                task.SetQueuedState();
+                queued.Add(task);
+            }
+            else
+            {
+                task.SetSuspendedState();
+                suspended.Add(task);
+            }
         }
 
         /// <summary>
