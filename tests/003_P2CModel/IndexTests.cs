@@ -28,16 +28,8 @@ namespace Security.Tests.P2CModel
             Model model = Model.MainModel;
             var errors = new List<Exception>();
             model.ProcessException += errors.Add;
-            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
-            model.InitTaskPool(1);
-            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
-            var root = (StorageNode)mountPoint.Nodes[0];
-
-            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
-            options.FeatureToProcess.Add(FeatureType.feIndex);
-            var task = new IndexTask(root, options);
-            task.Sources.Add(root);
-            model.TaskPool.Add(task);
+            StorageNode root;
+            IndexTask task = StartIndexing(model, dir, evidence, null, out root);
             Stopwatch watch = Stopwatch.StartNew();
             while (!TaskStates.IsFinished(task.TaskState) && watch.Elapsed < TimeSpan.FromSeconds(30))
                 Thread.Sleep(50);
@@ -69,22 +61,15 @@ namespace Security.Tests.P2CModel
                     File.WriteAllText(Path.Combine(evidence, "d" + d, "f" + f + ".txt"), "text " + d + " " + f);
             }
             Model model = Model.MainModel;
-            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
-            model.InitTaskPool(1);
-            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence, "ev");
-            var root = (StorageNode)mountPoint.Nodes[0];
-            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
-            options.FeatureToProcess.Add(FeatureType.feIndex);
-            var task = new IndexTask(root, options);
-            task.Sources.Add(root);
-            model.TaskPool.Add(task);
+            StorageNode root;
+            IndexTask task = StartIndexing(model, dir, evidence, "ev", out root);
             Case activeCase;
             model.GetActiveCase(out activeCase);
             // Saved as the program saves a case it mounted evidence into, so the evidence is there when it opens.
             activeCase.Save();
-            Assert.True(WaitFor(() => activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count > 0));
+            Assert.True(TaskPoolTests.WaitFor(() => activeCase.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count > 0, 30));
             task.Pause();
-            Assert.True(WaitFor(() => task.TaskState == TaskState.tsPaused));
+            Assert.True(TaskPoolTests.WaitFor(() => task.TaskState == TaskState.tsPaused, 30));
 
             model.ActiveCase = null;
             var reopened = new Case(Path.Combine(dir, "case.p2c"));
@@ -92,21 +77,27 @@ namespace Security.Tests.P2CModel
             model.TaskPool.AddSaved(reopened, true);
 
             var restored = model.TaskPool.FindTaskByID(task.Id);
-            Assert.True(WaitFor(() => restored.TaskState == TaskState.tsFinished), restored.Info.Progress);
+            Assert.True(TaskPoolTests.WaitFor(() => restored.TaskState == TaskState.tsFinished, 30), restored.Info.Progress);
             Assert.Equal(300, reopened.Provider.SelectByGroup((int)DetectCategoryType.mgc_Text).Count);
             model.ActiveCase = null;
         }
 
-        private static bool WaitFor(Func<bool> condition)
+        /// <summary>
+        /// Starts the model on a case in dir, mounts the evidence folder and gives the task pool an
+        /// index task over it, as content analysis does.
+        /// </summary>
+        internal static IndexTask StartIndexing(Model model, string dir, string evidence, string name, out StorageNode root)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!condition())
-            {
-                if (watch.Elapsed > TimeSpan.FromSeconds(30))
-                    return false;
-                Thread.Sleep(20);
-            }
-            return true;
+            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            model.InitTaskPool(1);
+            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence, name);
+            root = (StorageNode)mountPoint.Nodes[0];
+            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
+            options.FeatureToProcess.Add(FeatureType.feIndex);
+            var task = new IndexTask(root, options);
+            task.Sources.Add(root);
+            model.TaskPool.Add(task);
+            return task;
         }
     }
 }

@@ -70,15 +70,8 @@ namespace Security.Tests.P2CModel
             Directory.CreateDirectory(evidence);
             File.WriteAllText(Path.Combine(evidence, "a.txt"), "hi\n");
             Model model = Model.MainModel;
-            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
-            model.InitTaskPool(1);
-            MountPointNode mountPoint = FolderEvidence.Mount(model, dir, evidence);
-            var root = (StorageNode)mountPoint.Nodes[0];
-            var options = new IndexTask.IndexingOptions { TaskName = "index", IndexFolderPath = dir };
-            options.FeatureToProcess.Add(FeatureType.feIndex);
-            var task = new IndexTask(root, options);
-            task.Sources.Add(root);
-            model.TaskPool.Add(task);
+            StorageNode root;
+            IndexTask task = IndexTests.StartIndexing(model, dir, evidence, null, out root);
             Assert.True(WaitFor(() => task.TaskState == TaskState.tsFinished && task.Id >= 0));
 
             model.ActiveCase = null;
@@ -95,12 +88,12 @@ namespace Security.Tests.P2CModel
             model.ActiveCase = null;
         }
 
-        private static bool WaitFor(Func<bool> condition)
+        internal static bool WaitFor(Func<bool> condition, int seconds = 10)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.Elapsed > TimeSpan.FromSeconds(10))
+                if (watch.Elapsed > TimeSpan.FromSeconds(seconds))
                     return false;
                 Thread.Sleep(20);
             }
