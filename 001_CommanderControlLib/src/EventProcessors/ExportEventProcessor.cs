@@ -69,7 +69,7 @@ namespace CommanderControlLib.EventProcessors
         }
 
         /// <summary>
-        /// The checked mount points of the active case.
+        /// The checked items of the checked mount points of the active case.
         /// </summary>
         private static INodeCollection CheckedEvidence()
         {
@@ -78,13 +78,25 @@ namespace CommanderControlLib.EventProcessors
             if (Common.Model.GetActiveCase(out activeCase) && activeCase.CaseNode != null)
                 foreach (INode node in activeCase.CaseNode.Nodes)
                     if (node is MountPointNode && node.CheckState != NodeCheckState.Unchecked && node.Nodes.Count > 0)
-                        nodes.Add(node.Nodes[0]);
+                        AddChecked(node.Nodes[0], nodes);
             return nodes;
         }
 
         /// <summary>
+        /// A checked node goes whole; of a partly checked one, its checked items.
+        /// </summary>
+        private static void AddChecked(INode node, INodeCollection nodes)
+        {
+            if (node.CheckState == NodeCheckState.Checked)
+                nodes.Add(node);
+            else if (node.CheckState == NodeCheckState.Intermediate)
+                foreach (INode child in node.Nodes)
+                    AddChecked(child, nodes);
+        }
+
+        /// <summary>
         /// A single node (nodesToExport null) is exported with only itself checked; with both
-        /// null the checked evidence of the case is exported.
+        /// null the checked items of the case are exported.
         /// </summary>
         private void ExplorerManager_ExportData(INode parentNode, INodeCollection nodesToExport)
         {
