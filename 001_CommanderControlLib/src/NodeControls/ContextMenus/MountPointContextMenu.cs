@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using P2CModel.Nodes;
 using P2CModel.Nodes.Storage;
@@ -30,13 +31,14 @@ namespace CommanderControlLib.NodeControls.ContextMenus
         }
 
         /// <summary>
-        /// Asks for the new place of the evidence (a file for an image, else a folder), stores it as
-        /// the mount point's source and mounts the evidence from it.
+        /// Asks for the new place of the evidence (a file for an image, else a folder: the command
+        /// line mounts folders too as file paths), stores it as the mount point's source and mounts
+        /// the evidence from it.
         /// </summary>
         public void ChangeSource()
         {
             string path = null;
-            if (mountPoint.MountSourceType == MountSourceType.FilePath)
+            if (mountPoint.MountSourceType == MountSourceType.FilePath && !Directory.Exists(mountPoint.Source))
             {
                 using (OpenFileDialog dialog = new OpenFileDialog())
                 {
