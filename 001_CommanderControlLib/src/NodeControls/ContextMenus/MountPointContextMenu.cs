@@ -73,7 +73,13 @@ namespace CommanderControlLib.NodeControls.ContextMenus
         {
             if (MessageBox.Show(string.Format("{0}: {1}?", Common.ResourceManager.GetHeader("MountPointContextMenu.Delete"), mountPoint.Name),
                     Common.ResourceManager.GetHeader("Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            {
+                var bookmarks = CaseNode.AssociatedBookmarks(mountPoint);
+                if (bookmarks.Count > 0 && MessageBox.Show(Common.ResourceManager.GetMessage("DeleteAssociatedBookmarks"), Common.ResourceManager.GetHeader("Warning"),
+                        MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    CaseNode.DeleteBookmarks(bookmarks);
                 CaseNode.DeleteMountPoint(mountPoint);
+            }
         }
     }
 }
