@@ -173,6 +173,8 @@ namespace CommanderControlLib.Controls
 
         private void UpdatePages()
         {
+            // The counts the pages show, taken before they read the pool: the timer compares with these.
+            lastCounts = CountTasks();
             foreach (TaskPoolPage page in pages)
                 page.UpdateTaskStates();
             UpdateToolStripButtonsState();

@@ -465,6 +465,11 @@ namespace CommanderControlLib.Controls
                 {
                     tasksItems.Clear();
                 }
+                // Updates still waiting are older than the rows the page is filled with again.
+                lock (tasksInfoToUpdate)
+                {
+                    tasksInfoToUpdate.Clear();
+                }
                 listView.Items.Clear();
             }
             catch (Exception exc)
