@@ -59,6 +59,36 @@ namespace Security.Tests.P2CModel
             model.ActiveCase = null;
         }
 
+        [Fact]
+        public void AnEvidenceFolderMovedAwayIsKeptWhenItsCaseOpensAndItsNewSourceIsAskedFor()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            File.WriteAllText(Path.Combine(evidence, "a.txt"), "hi");
+            Model model = Model.MainModel;
+            model.Init((IConfig)new DefaultSettings(typeof(IConfig)).GetTransparentProxy(), null, dir, "h6", dir, DataProviderManager.Self, null, null, null, null);
+            FolderEvidence.Mount(model, dir, evidence, "ev");
+            Case activeCase;
+            model.GetActiveCase(out activeCase);
+            activeCase.Save();
+            model.ActiveCase = null;
+            Directory.Move(evidence, evidence + "2");
+
+            var asked = new List<MountPointNode>();
+            UpdateEvidenceSourceDelegate ask = asked.Add;
+            model.UpdateEvidenceSource += ask;
+            try
+            {
+                var reopened = new Case(Path.Combine(dir, "case.p2c"));
+                model.ActiveCase = reopened;
+                var kept = Assert.Single(asked);
+                Assert.Equal("ev", kept.Name);
+                Assert.Same(kept, Assert.Single(reopened.CaseNode.Nodes));
+            }
+            finally { model.UpdateEvidenceSource -= ask; model.ActiveCase = null; }
+        }
+
         private static INode Find(INode parent, string name)
         {
             parent.Read();

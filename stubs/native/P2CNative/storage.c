@@ -233,10 +233,13 @@ nexc *CloseHandleCall(const char16_t *path, const char16_t *source) { return NUL
 /* ---- mounting: a folder, or the folder of a file, becomes a storage; a mail message file mounts as its
    mail database (eml.c) ---- */
 /* A folder mounts by the folder handling only (a mail plugin takes its message files one by one), a
-   file by the others (the folder handling opens no image file). */
+   file by the others (the folder handling opens no image file). A source that is not there (evidence
+   moved away) fails as Windows does, with ERROR_PATH_NOT_FOUND (3). */
 nexc *CanMountSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, const char16_t *plugin, int *can) {
-    char *p = u16to8(src), *pl = u16to8(plugin); struct stat st; *can = !stat(p, &st) && !S_ISDIR(st.st_mode) == !!strcmp(pl, p2c_folder_plugin);
-    free(p); free(pl); return NULL;
+    char *p = u16to8(src), *pl = u16to8(plugin); struct stat st; nexc *e = NULL; *can = 0;
+    if (stat(p, &st)) { e = p2c_error(neWin32Fail, "Path not found"); e->number = 3; }
+    else *can = !S_ISDIR(st.st_mode) == !!strcmp(pl, p2c_folder_plugin);
+    free(p); free(pl); return e;
 }
 nexc *GetPluginIdSource_StorageProcessor(void *self, void *ctx, const char16_t *src, int type, str_cb cb) {
     char *p = u16to8(src); int d = isdir(p); storage f = { K_STORAGE, p, R_FILE }; const char *plugin = d ? p2c_folder_plugin : plugin_of(&f, NULL, 0);
