@@ -245,7 +245,8 @@ namespace CommanderControlLib.CmdProcessing
                     case ' ':
                         if (doubleCotes)
                         {
-                            skip--;
+                            if (skip > 0)
+                                skip--;
                             doubleCotes = false;
                         }
 
