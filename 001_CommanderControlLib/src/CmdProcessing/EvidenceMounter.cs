@@ -27,6 +27,7 @@ namespace CommanderControlLib.CmdProcessing
         private List<SourceItem> toMount;
         private long lastUpdate;
         private bool mountFolders;
+        private Exception mountError;
 
         /// <summary>
         /// Names already used in this run. Duplicate names get "(1)", "(2)" and so on.
@@ -45,10 +46,13 @@ namespace CommanderControlLib.CmdProcessing
         {
             this.toMount = toMount;
             mountFolders = isMountFolders;
+            mountError = null;
             waitingForm = new WaitingForm(new ThreadStart(MountThreadRun));
             waitingForm.Message = Common.ResourceManager.GetHeader("WaitingForm.Title");
             waitingForm.ShowDialog();
             waitingForm = null;
+            if (mountError != null)
+                throw new InvalidOperationException("Mounting evidence failed.", mountError);
         }
 
         private void MountThreadRun()
@@ -66,6 +70,7 @@ namespace CommanderControlLib.CmdProcessing
             catch (Exception ex)
             {
                 Trace.WriteLine(ex);
+                mountError = ex;
             }
             finally
             {
