@@ -794,6 +794,12 @@ namespace CommanderControlLib.Controls
                 {
                     foreach (Control control in this.Controls)
                     {
+                        // The list view is scaled once, after its items, below.
+                        if (control == this.listView)
+                        {
+                            continue;
+                        }
+
                         // This scales each font by the current factor. If it were applied more
                         // than once to the same font, the factors would compound.
                         control.Font = Common.UpdateFont(control.Font, Common.Config.FontFactor);
