@@ -133,10 +133,13 @@ namespace CommanderControlLib.Controls
                     {
                         BookmarkFolderNode bmf = (BookmarkFolderNode)mySelectedNode.INode;
 
-                        // A folder is never moved into itself or into its own direct child. Deeper
-                        // descendants are not checked here.
+                        // A folder is never moved into itself or into any of its descendants.
+                        bool insideSelf = false;
+                        for (INode p = targetNode; p != null; p = p.Parent)
+                            if (p == bmf)
+                                insideSelf = true;
                         if (targetNode != bmf)
-                            if (targetNode.Parent != bmf)
+                            if (!insideSelf)
                             {
                                 bmf.UpdateBookmarkFolder(targetNode.Id, bmf.Name);
                                 if (targetNode.Path != sourceParentNode.Path)
