@@ -170,11 +170,11 @@ namespace CommanderControlLib.Controls
                     if (_symbInRow > symbInRow)
                     {
                         // Inserting at j moves the current character four places right. The loop
-                        // then walks through "<br>" itself, and its '<' and '>' switch counting
-                        // off and on again, so the moved character is counted as the first of the
-                        // new row.
+                        // skips over "<br>" and the moved character, which is counted as the
+                        // first of the new row.
                         fixedExpl = fixedExpl.Insert(j, "<br>");
-                        _symbInRow = 0;
+                        j += 4;
+                        _symbInRow = 1;
                     }
                 }
             }

@@ -220,8 +220,10 @@ namespace RennoVia.Controls.Search
 					j++;
 					if (j > symbInRow)
 					{
+						// Skips the break; the moved character is the first of the new row.
 						tmp = tmp.Insert(i, "<br>");
-						j = 0;
+						i += 4;
+						j = 1;
 					}
 				}
 			}
