@@ -59,9 +59,9 @@ namespace CommanderControlLib.Controls
             // afterwards would make expand a no-op.
             sizeStateContext.ExpandedHeight = panelTop.Height; 
             sizeStateContext.TabControlExpandedTop = 0;
-			// The collapsed top is the negated screen Y of the tab control, measured only once
-			// here. Later moves of the control or its window do not update it.
-			sizeStateContext.TabControlCollapsedTop=-tabControl.PointToScreen(Point.Empty).Y;
+			// The collapsed top is the negated height of the tab strip, so the strip is hidden
+			// above the panel.
+			sizeStateContext.TabControlCollapsedTop=-tabControl.DisplayRectangle.Top;
             
 			panelTop.Resize += new EventHandler(panelTop_Resize);
 			buttonSize.Click += new EventHandler(buttonSize_Click);
