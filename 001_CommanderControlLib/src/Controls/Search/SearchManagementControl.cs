@@ -410,6 +410,7 @@ namespace CommanderControlLib.Controls.Search
 		{
 			if( disposing )
 			{
+				ClearSearchProcessor();
 				if(components != null)
 				{
 					components.Dispose();
