@@ -80,8 +80,8 @@ namespace CommanderControlLib.Controls.SettingsPages
 						return String.Compare(s1, s2) * (sortAscending ? 1 : -1);
 
 					case 1:
-						long n1 = Int64.Parse(l1.SubItems[columnIndex].Text, System.Globalization.NumberStyles.AllowThousands);
-						long n2 = Int64.Parse(l2.SubItems[columnIndex].Text, System.Globalization.NumberStyles.AllowThousands);
+						long n1 = l1.SubItems[columnIndex].Text == "" ? 0 : Int64.Parse(l1.SubItems[columnIndex].Text, System.Globalization.NumberStyles.AllowThousands);
+						long n2 = l2.SubItems[columnIndex].Text == "" ? 0 : Int64.Parse(l2.SubItems[columnIndex].Text, System.Globalization.NumberStyles.AllowThousands);
 
 						return (n1 > n2 ? 1 : -1) * (sortAscending ? 1 : -1);
 
