@@ -129,15 +129,17 @@ namespace CommanderControlLib.EventProcessors
 		private void control_FormClosing(object sender, EventArgs e)
 		{
 			// Runs when the viewer's handle is destroyed. It drops both subscriptions so this
-			// object no longer reacts to that viewer, and clears control so GetOpenView returns
-			// null afterwards.
-			if(control != null)
+			// object no longer reacts to that viewer, and clears control if it is still the hosted
+			// viewer so GetOpenView returns null afterwards.
+			Control closed = sender as Control;
+			if(closed != null)
 			{
-				control.HandleDestroyed -= control_FormClosing;
-				if(control is ISelectedItemManager)
-					((ISelectedItemManager)control).SelectedItemChanged -= MountStorageControler_SelectedItemChanged;
+				closed.HandleDestroyed -= control_FormClosing;
+				if(closed is ISelectedItemManager)
+					((ISelectedItemManager)closed).SelectedItemChanged -= MountStorageControler_SelectedItemChanged;
 			}
-			control = null;
+			if(closed == control)
+				control = null;
 		}
 		#region IMainContainer Members
 
