@@ -551,9 +551,9 @@ namespace CommanderControlLib.Forms
                     if( IsForensicContainer )
                     {
                         // For a container every file in its folder whose name starts with the
-                        // container name, in any case, is deleted, so "ev.p2d" also removes
-                        // "ev_1.dat" or "evidence.txt".
-                        RemoveFilesInDirectory(dirPath,fileName.ToLower());
+                        // container name and a dot, in any case, is deleted: for "ev.p2d" that
+                        // is "ev.p2d" itself but not "evidence.txt".
+                        RemoveFilesInDirectory(dirPath,fileName.ToLower() + ".");
                     }
                     else
                     {
