@@ -515,7 +515,6 @@ namespace CommanderControlLib.Forms
             // 
             this.tabControlNEMX.Controls.Add(this.tabPageNEMX_SearchScope);
             this.tabControlNEMX.Controls.Add(this.tabPageNEMX_FilterByDates);
-            this.tabControlNEMX.Controls.Add(this.tabPageNEMX_FilterByDates);
             this.tabControlNEMX.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControlNEMX.Location = new System.Drawing.Point(3, 3);
             this.tabControlNEMX.Name = "tabControlNEMX";
