@@ -119,7 +119,7 @@ namespace CommanderControlLib.Forms
                 // divided by 25/60000, which is 180000 ms, about three minutes.
                 double speed = done / (current - startTime).TotalMilliseconds;
                 double forLeft = (100 - done) / speed;
-                TimeSpan tsForLeft = TimeSpan.FromMilliseconds(forLeft);
+                TimeSpan tsForLeft = (Double.IsNaN(forLeft) || Double.IsInfinity(forLeft)) ? TimeSpan.Zero : TimeSpan.FromMilliseconds(forLeft);
 
                 SafeProgress((int)done, String.Format(Common.ResourceManager.GetMessage("ProgressFormStatus"),
                         pos, fileSize, (int)done, tsForLeft.Days, tsForLeft.Hours, tsForLeft.Minutes, tsForLeft.Seconds));
@@ -147,6 +147,7 @@ namespace CommanderControlLib.Forms
                 }
 
                 this.Enabled = false;
+                waitTillEnd.WaitOne();
                 ShowFinishPosition();
             }
         }
