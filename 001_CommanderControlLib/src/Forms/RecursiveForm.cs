@@ -175,10 +175,12 @@ namespace CommanderControlLib.Forms
                     MessageBox.Show(this, Common.ResourceManager.GetMessage("RecursiveForm.PathNotExists"), Common.ResourceManager.GetHeader("Warning"),
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Exclamation);
+                    DialogResult = DialogResult.None;
                     return;
                 }
 
-                Common.Config.AcquiringFolder = textBoxPath.Text;
+                if (ToFolder)
+                    Common.Config.AcquiringFolder = textBoxPath.Text;
                 DialogResult = DialogResult.OK;
                 Close();
             }
