@@ -572,9 +572,10 @@ namespace CommanderControlLib.NodeControls.GridControls {
 					return;
 				}
 			}
-			// Runs outside the lock and reads detectingNode, which Unhook sets to null.
-			if (this.detectingNode.HasThumbnail) {
-				Common.ExplorerManager.OnAddThumbnail(this.detectingNode);
+			// Runs outside the lock and uses the node passed to the handler, not the field that
+			// Unhook sets to null.
+			if (detectingNode.HasThumbnail) {
+				Common.ExplorerManager.OnAddThumbnail(detectingNode);
 			}
 		}
 
