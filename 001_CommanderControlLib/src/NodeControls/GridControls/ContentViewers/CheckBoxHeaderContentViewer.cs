@@ -105,7 +105,7 @@ namespace CommanderControlLib.NodeControls.GridControls.ContentViewers
           offset = 2;
           break;
         case ContentAlignment.TopRight:
-          offset = contentRect.Width - 2 - (int)sizeStr.Width;
+          offset = contentRect.Width - 16 - 2 - (int)sizeStr.Width;
           break;
 
       }
