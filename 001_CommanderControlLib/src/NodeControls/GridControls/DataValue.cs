@@ -157,7 +157,7 @@ namespace CommanderControlLib.NodeControls.GridControls
 
         public string ToString(IFormatProvider provider)
         {
-            return (string)Data;
+            return Convert.ToString(Data, provider);
         }
 
         public object ToType(Type conversionType, IFormatProvider provider)
@@ -221,7 +221,11 @@ namespace CommanderControlLib.NodeControls.GridControls
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            if (data is DateTime)
+                return ((DateTime)data).Date.GetHashCode();
+            if (data is P2CModel.NativeWrappers.DateTimeCaster)
+                return ((P2CModel.NativeWrappers.DateTimeCaster)data).Value.Date.GetHashCode();
+            return data.ToString().GetHashCode();
         }
 
         public override object Clone()
