@@ -50,7 +50,7 @@ namespace CommanderControlLib.Printing
 		{
 			int newTop = e.MarginBounds.Top + this.firstPageOffset;
 
-			Rectangle printArea = new Rectangle(e.MarginBounds.Left, newTop, e.MarginBounds.Width, e.MarginBounds.Height);
+			Rectangle printArea = new Rectangle(e.MarginBounds.Left, newTop, e.MarginBounds.Width, e.MarginBounds.Bottom - newTop);
 
 			// Bitmaps are stored in page order by the callback, so currPage indexes the page to
 			// draw next.
