@@ -103,9 +103,9 @@ namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarSearchPage
         {
             foreach(string exclusionName in P2CModel.ProjectsDefinition.NotExportedStorageTypes)
             {
-                // Throws if Type is null. Only the prefix check above guards against an empty
+                // A null Type is never excluded here. Only the prefix check above guards against an empty
                 // type.
-                if(data.Type.EndsWith(exclusionName))
+                if(data.Type != null && data.Type.EndsWith(exclusionName))
                     return false;
             }
             return true;           
