@@ -135,7 +135,7 @@ namespace CommanderControlLib.ToolBarButtonsObjects.ToolBarSearchPage
         {
             foreach (string exclusionName in P2CModel.ProjectsDefinition.NotExportedStorageTypes)
             {
-                if (data.Type.EndsWith(exclusionName))
+                if (data.Type != null && data.Type.EndsWith(exclusionName))
                     return false;
             }
             return true;
