@@ -47,6 +47,8 @@ namespace CommanderControlLib.Views
 
             viewerControl.PlaceSelfToParentControl(this);
 
+            ((ICallDisposable)this.activeNode).Disposed += new ICallDisposableDelegate(activeNode_Disposed);
+
             Common.ExplorerManager.OnHideThumbnails();
 		}
 
