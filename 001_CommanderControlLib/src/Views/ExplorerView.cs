@@ -273,6 +273,7 @@ namespace CommanderControlLib.Views
                 // subscribe to node's events
                 activeNode.Update += new ICallUpdatableFlagDelegate(activeNode_Update);
                 activeNode.Disposed += new ICallDisposableDelegate(activeNode_Disposed);
+                detectManager = null;
                 if (activeNode is IDetectManagerProvider)
                 {
                     detectManager = ((IDetectManagerProvider)activeNode).DetectManager;
@@ -368,6 +369,10 @@ namespace CommanderControlLib.Views
                 }
 
                 // clear existing items
+                foreach (NodeControls.ListControls.BaseListNode oldItem in listView.Items)
+                {
+                    oldItem.Unhook();
+                }
                 listView.Items.Clear();
                 listView.Columns.Clear();
                 foreach (BraviDex.Controls.ListViewSorted.ColumnHeaderSorter item in NodeControls.MainFactory.GetColumnsGenerator(activeNode).Headers)
