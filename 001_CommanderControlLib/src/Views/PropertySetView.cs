@@ -506,10 +506,13 @@ namespace CommanderControlLib.Views
 
                     GridExport export = new GridExport(columns);
 
-                    // Each selected row gives one output line of cell display values, in column
+                    // Each selected data row gives one output line of cell display values, in column
                     // order.
-                    foreach (DataRow te in unboundGridControl.SelectedRows)
+                    foreach (Row selectedRow in unboundGridControl.SelectedRows)
                     {
+                        DataRow te = selectedRow as DataRow;
+                        if (te == null)
+                            continue;
                         List<string> items = new List<string>();
                         foreach (Cell q in te.Cells)
                         {
