@@ -118,14 +118,17 @@ namespace CommanderControlLib.Wizards.NewCaseWizard
                         return false;
                     }
 
-                    var tempFile = sfd.FileName;
+                    var tempFile = File.Exists(sfd.FileName)
+                        ? Path.Combine(Path.GetDirectoryName(sfd.FileName), Guid.NewGuid().ToString("N") + ".tmp")
+                        : sfd.FileName;
 
                     //more correct check
 
                     try
                     {
                         // Creating and writing one byte proves write access and a usable name in
-                        // that folder; any exception is shown and the wizard stays open.
+                        // that folder (beside an existing case, under a temporary name, so the case
+                        // is kept); any exception is shown and the wizard stays open.
                         using (var testFs = File.Create(tempFile))
                         {
                             testFs.WriteByte(0);
@@ -143,8 +146,7 @@ namespace CommanderControlLib.Wizards.NewCaseWizard
                         try
                         {
                             // The probe file is removed even on failure; a delete error is ignored
-                            // so it never hides the original message. This runs before File.Exists
-                            // below, so that check sees the folder after the probe is gone.
+                            // so it never hides the original message.
                             File.Delete(tempFile);
                         }
                         catch
