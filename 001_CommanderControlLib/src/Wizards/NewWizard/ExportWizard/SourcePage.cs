@@ -217,8 +217,10 @@ namespace CommanderControlLib.Wizards.NewWizard.ExportWizard {
             lock(folderNode.Nodes) {
                 foreach(INode node in folderNode.Nodes) {
 
-                    if(node is BookmarkFolderNode)
+                    if(node is BookmarkFolderNode) {
                         ProcessBookmarksFolder((BookmarkFolderNode)node);
+                        continue;
+                    }
 
                     string url = ((BookmarkNode)node).URL;
 
