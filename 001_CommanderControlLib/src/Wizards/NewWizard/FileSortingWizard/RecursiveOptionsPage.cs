@@ -153,9 +153,9 @@ namespace CommanderControlLib.Wizards.NewWizard.FileSortingWizard
 
         public override void SetOptions()
         {
-            // Enabled only while the OLE storage plugin is in the skip list, the reverse of the
+            // Enabled only while the OLE storage plugin is not in the skip list, the same as the
             // rule in LoadSettings and the CheckedChanged handler; the last one to run decides.
-            cbSkipOLEUnknown.Enabled = indexingOptions.SkipPluginsList.Contains(oleStoragePluginName);
+            cbSkipOLEUnknown.Enabled = !indexingOptions.SkipPluginsList.Contains(oleStoragePluginName);
         }
 
         #region Event handlers
