@@ -113,6 +113,10 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
 				{
 					radioButtonAsItIs.Checked = true;
 				}
+				else
+				{
+					radioButtonByTypes.Checked = true;
+				}
 			}
 
 			// Rows are appended, not replaced, so calling this twice doubles the grid. With no
@@ -162,6 +166,10 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
 			if (radioButtonByTypes.Checked)
 			{
 				FSShowByTypes = true;
+			}
+			else
+			{
+				FSShowByTypes = false;
 			}
 
 			// The dictionaries are rebuilt from the grid on every call, so categories unticked
