@@ -179,8 +179,9 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
             else
                 IncludeRegistry = P2CModel.Reports.Including.all;
 
-            // These lists are only appended to, so each call to FillData adds the currently
-            // checked items again.
+            // These lists are rebuilt on each call to FillData from the currently checked items.
+            RegistryKeyPropertiesToAdd.Clear();
+            RegistryValuePropertiesToAdd.Clear();
             foreach (var item in checkedListBoxProp.CheckedItems)
             {
                 RegistryKeyPropertiesToAdd.Add(item.ToString());
