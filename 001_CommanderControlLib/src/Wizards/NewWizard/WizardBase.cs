@@ -171,11 +171,11 @@ namespace CommanderControlLib.Wizards.NewWizard
 
 		protected virtual void OnFinished(object sender, EventArgs e)
 		{
-			// Every page is validated before any page fills data. The first failing page is shown
-			// and nothing is saved.
+			// Every active page is validated before any page fills data. The first failing page is
+			// shown and nothing is saved.
 			for (int i = 0; i < this.pages.Count; i++)
 			{
-				if (!this.pages[i].ValidatePage())
+				if (this.pages[i].Active && !this.pages[i].ValidatePage())
 				{
 					this.OnPageChange(i);
 					return;

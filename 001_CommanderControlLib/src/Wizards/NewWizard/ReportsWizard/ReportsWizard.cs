@@ -83,7 +83,15 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
             AddPages(new BasePage[]{generalOptionsPage,
                                     investigatorInfoPage,
                                     bookmarksPage,
+                                    filesystemTypesPage,
+                                    filesPropertiesPage,
                                     mailstorageEvidPage,
+                                    chatDBEvidencesPage,
+                                    iEPage,
+                                    registryPage,
+                                    mobilePage,
+                                    sortedFilesPage,
+                                    othersPage,
                                     supplementaryFilesPage
             });
             Case currentCase = null;
@@ -311,6 +319,7 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
             // IE, Firefox and Chrome all share one browser page.
             iEPage.SetActiveStatus(showIE || showFF || showChrome);
             registryPage.SetActiveStatus(showRegistry);
+            mobilePage.SetActiveStatus(showDS, showIPhoneBackup);
             
             (currentCase.TypesRootNode as BaseContainerNode).Read();
             if ((currentCase.TypesRootNode as BaseContainerNode).Nodes.Count > 0)
@@ -470,8 +479,6 @@ namespace CommanderControlLib.Wizards.NewWizard.ReportsWizard
             ReportSettings.IncludeArchive = othersPage.IncludeArchive;
             ReportSettings.IncludeSQLite = othersPage.IncludeSQLite;
             ReportSettings.IncludeFileStorage = othersPage.IncludeFileStorage;
-            // These values come from mobilePage, which is created in the constructor but never
-            // added to the wizard's page list.
             ReportSettings.IncludeIPhoneBackup = mobilePage.IncludeIPhoneBackup;
             ReportSettings.IncludeDSCase = mobilePage.IncludeDSCase;
 
