@@ -150,6 +150,8 @@ namespace CommanderControlLib.Wizards.SearchWizard
             }
 
             OutputFormatItem outputFormat = (OutputFormatItem)listBoxOutput.SelectedItem;
+            if (outputFormat == null)
+                return false;
 
             // EMX and PST are not given a folder here; every other format needs the destination
             // folder to exist before the export runs.
@@ -359,9 +361,9 @@ namespace CommanderControlLib.Wizards.SearchWizard
             Console.WriteLine(curTime.ToString("d"));
             string file = GetCurrentDateUSFormat();
 
-            // The first candidate has no extension; only the numbered retries get one from
-            // GetExtension, so the existence check for the first try looks at a bare name.
-            string filepath = String.Format("{0}{1}", curdir, file);
+            // Every candidate, the first one included, gets its extension from GetExtension, so
+            // the existence check looks at the real file name.
+            string filepath = String.Format("{0}{1}", curdir, file) + PathCheckerFactory.GetExtension(format);
 
             int j = 0;
             while (System.IO.File.Exists(filepath))
