@@ -276,10 +276,16 @@ using System; using System.Collections.Generic; using System.ComponentModel; usi
             {
                 throw new NotSupportedNativeException(IntPtr.Zero); 
             }
+            else if (node == null)
+            {
+                node = new MountPointNode(this, mapName, connection, contextParameters);
+                node.SetMountPointParams(source, mountSourceType, pluginId);
+                node.SetId(mountPointId);
+                TryChangeEvidenceSource(node);
+            }
 
-            // This point is reached with a null node when canBeMounted is false, restoringMode is
-            // true and no exception was caught. That null is then added and returned to the
-            // caller.
+            // When canBeMounted is false while restoring and no exception was caught, a
+            // placeholder node with the saved id is added, as for a bad source.
             lock (nodes) nodes.Add(node);
             if (newMountPoint != null) newMountPoint.Value = node;
             OnUpdate();
