@@ -208,14 +208,17 @@ namespace P2CModel.NativeWrappers
 					throw new Exception( "Can't get Ip by DNS name" );
 				}
 
-				// The byte indexes assume an IPv4 first address; a shorter address array throws
-				// here.
-				uintAddress += uint.Parse( host.AddressList[0].GetAddressBytes()[3].ToString() );
-				uintAddress += uint.Parse( host.AddressList[0].GetAddressBytes()[2].ToString() ) * (uint)Math.Pow( 2, 8 );
-				uintAddress += uint.Parse( host.AddressList[0].GetAddressBytes()[1].ToString() ) * (uint)Math.Pow( 2, 16 );
-				uintAddress += uint.Parse( host.AddressList[0].GetAddressBytes()[0].ToString() ) * (uint)Math.Pow( 2, 24 );
+				IPAddress ipv4 = Array.Find( host.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork );
+				if ( ipv4 == null )
+					throw new Exception( "Can't get Ip by DNS name" );
 
-				ipaddress = host.AddressList[0].ToString();
+				// The byte indexes use the first IPv4 address of the host.
+				uintAddress += uint.Parse( ipv4.GetAddressBytes()[3].ToString() );
+				uintAddress += uint.Parse( ipv4.GetAddressBytes()[2].ToString() ) * (uint)Math.Pow( 2, 8 );
+				uintAddress += uint.Parse( ipv4.GetAddressBytes()[1].ToString() ) * (uint)Math.Pow( 2, 16 );
+				uintAddress += uint.Parse( ipv4.GetAddressBytes()[0].ToString() ) * (uint)Math.Pow( 2, 24 );
+
+				ipaddress = ipv4.ToString();
                 hostName = address;
 			}
 			else
