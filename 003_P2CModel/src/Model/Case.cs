@@ -420,7 +420,7 @@ namespace P2CModel.Model
                 foreach (HashDatabaseInfo hash in recommended)
                 {
                     // Guids must be unique in the recommended list, because Dictionary.Add throws
-                    // on a repeated key. The same applies to the default Guids added below.
+                    // on a repeated key.
                     isNotUsed.Add(hash.Guid, hash);
                 }
             }
@@ -466,7 +466,7 @@ namespace P2CModel.Model
                                     if (ah.Path != RegistryChecker.DefaultNistDatabase.Path)
                                     {
                                         change = true;
-                                        isNotUsed.Add(RegistryChecker.DefaultNistDatabase.Guid, RegistryChecker.DefaultNistDatabase);
+                                        isNotUsed[RegistryChecker.DefaultNistDatabase.Guid] = RegistryChecker.DefaultNistDatabase;
                                     }
                                 }
                                 else
@@ -483,7 +483,7 @@ namespace P2CModel.Model
                                     if (ah.Path != RegistryChecker.DefaultTallevioDatabase.Path)
                                     {
                                         change = true;
-                                        isNotUsed.Add(RegistryChecker.DefaultTallevioDatabase.Guid, RegistryChecker.DefaultTallevioDatabase);
+                                        isNotUsed[RegistryChecker.DefaultTallevioDatabase.Guid] = RegistryChecker.DefaultTallevioDatabase;
                                     }
                                 }
                                 else
@@ -515,7 +515,7 @@ namespace P2CModel.Model
                 {
                     if (RegistryChecker.DefaultNistDatabase.Path.Length > 0)
                     {
-                        isNotUsed.Add(RegistryChecker.DefaultNistDatabase.Guid, RegistryChecker.DefaultNistDatabase);
+                        isNotUsed[RegistryChecker.DefaultNistDatabase.Guid] = RegistryChecker.DefaultNistDatabase;
                     }
                     
                 }
@@ -523,7 +523,7 @@ namespace P2CModel.Model
                 {
                     if (RegistryChecker.DefaultTallevioDatabase.Path.Length > 0)
                     {
-                        isNotUsed.Add(RegistryChecker.DefaultTallevioDatabase.Guid, RegistryChecker.DefaultTallevioDatabase);
+                        isNotUsed[RegistryChecker.DefaultTallevioDatabase.Guid] = RegistryChecker.DefaultTallevioDatabase;
                     }
                 }
                 // добавляем подключения по умолчанию
@@ -645,6 +645,15 @@ namespace P2CModel.Model
                     // exception is then rethrown to the caller.
                     if (newProvider != null)
                     {
+                        provider = oldProvider;
+                        try
+                        {
+                            rootBookmarkFolderNode.UpdateProvider(oldProvider);
+                            MainModel.TaskPool.UpdateProvider(oldProvider);
+                        }
+                        catch
+                        {
+                        }
                         newProvider.Dispose();
                     }                    
                     res = false;
