@@ -57,9 +57,9 @@ namespace P2CModel.Model
       private TaskPool taskPool;
       /// <summary>
       /// The lowest MD5 id reported by the index sessions since the last linking task was queued;
-      /// it is reset to 0 once that task is queued.
+      /// int.MaxValue while none has been reported, to which it is reset once that task is queued.
       /// </summary>
-      private int savedIndexMD5Id;
+      private int savedIndexMD5Id = int.MaxValue;
       private ThreadStart linkAttachedHashesCallback;
       private IDataProviderManager dataProviderManager;
       List<StorageNode> storagesForUpdate = new List<StorageNode>();
@@ -725,9 +725,8 @@ namespace P2CModel.Model
                   return;
                }
                // Keeps the smallest MD5 id reported across sessions, so a later link covers every
-               // session since the last one. Because LinkAttachedHashesCallback resets the value
-               // to 0, only values of 0 or less can replace it once a link has been queued; for
-               // example, a session reporting 120 leaves a saved 0 unchanged.
+               // session since the last one; the first reported id replaces the int.MaxValue that
+               // stands for none.
                if (savedIndexMD5Id > lastMD5Id)
                {
                   savedIndexMD5Id = lastMD5Id;
@@ -783,7 +782,7 @@ namespace P2CModel.Model
             }
             finally
             {
-               savedIndexMD5Id = 0;
+               savedIndexMD5Id = int.MaxValue;
                storagesForUpdate.Clear();
             }
          }
