@@ -42,9 +42,9 @@ namespace P2CModel.NativeWrappers
 						for (int i = 0; i < count; i++)
 						{
 							int node = reader.ReadInt32();
-							// The native side supplies a 32-bit string pointer for each entry,
+							// The native side supplies a pointer-sized string pointer for each entry,
 							// which is then read as a UTF-16 string. Duplicate ids make Add throw.
-							IntPtr ptr = (nint)reader.ReadInt32();
+							IntPtr ptr = IntPtr.Size == 8 ? (nint)reader.ReadInt64() : (nint)reader.ReadInt32();
 							string data = Marshal.PtrToStringUni(ptr);
 
 							_dataD.Add(node, data);
