@@ -210,17 +210,20 @@ namespace P2CModel.NativeWrappers
 
         /// <summary>
         /// Refuses to close while any acquisition job still uses the container; the check and the
-        /// disposal take the lock separately.
+        /// disposal run under one hold of the lock.
         /// </summary>
         public bool CloseFC(string fCPath)
         {
-            if (IsFCInUse(fCPath.ToLower()))
+            lock (sync)
             {
-                return false;
-            }
+                if (IsFCInUse(fCPath.ToLower()))
+                {
+                    return false;
+                }
 
-            DisposeByKey(fCPath.ToLower());
-            return true;
+                DisposeByKey(fCPath.ToLower());
+                return true;
+            }
         }
 
         /// <summary>
