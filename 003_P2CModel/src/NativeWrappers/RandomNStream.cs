@@ -44,7 +44,7 @@ namespace P2CModel.NativeWrappers
             this.randomStream = (RandomStreamWrapper)randomStream.Clone();
             try
             {
-                BaseNativeException.Dispatch(RandomNStream_ctor(ref ptrINstream, randomStream.Self));
+                BaseNativeException.Dispatch(RandomNStream_ctor(ref ptrINstream, this.randomStream.Self));
             }
             catch
             {
