@@ -66,7 +66,7 @@ namespace P2CModel.NativeWrappers
 			// records display 2 folders.
 			foldersCounter = -1;
 
-			ctor_CStorageWriter(userContext.Self, storageProcessor.Self, ref self, storageContainer, path, internalProgressExtendedCallback);
+			BaseNativeException.Dispatch(ctor_CStorageWriter(userContext.Self, storageProcessor.Self, ref self, storageContainer, path, internalProgressExtendedCallback));
 		}
 
 		/// <summary>
