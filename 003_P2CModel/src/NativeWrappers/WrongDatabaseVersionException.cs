@@ -20,10 +20,9 @@ namespace P2CModel.NativeWrappers
         private string errMessage = string.Empty;
 
         /// <summary>
-        /// Declared with new-slot semantics, so code holding the base type sees the base Message
-        /// instead.
+        /// Overrides the base Message, so code holding the base type also sees the localized message.
         /// </summary>
-        public string Message { get { return errMessage; } }
+        public override string Message { get { return errMessage; } }
         #endregion
     }
 }
