@@ -35,9 +35,9 @@ namespace P2CModel.Nodes.Bookmarks
             {
                 foreach (var creatorsMapItem in creatorsMap)
                 {
-                    // The fallback matches when nodeType is a base of a registered type, not a
-                    // subtype of one; the first match in dictionary order wins.
-                    if (nodeType.IsAssignableFrom(creatorsMapItem.Key))
+                    // The fallback matches when nodeType is a subtype of a registered type; the
+                    // first match in dictionary order wins.
+                    if (creatorsMapItem.Key.IsAssignableFrom(nodeType))
                     {
                         creator = creatorsMapItem.Value;
                         break;
