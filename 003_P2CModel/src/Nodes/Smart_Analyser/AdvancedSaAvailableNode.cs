@@ -337,14 +337,14 @@ namespace P2CModel.Nodes.Smart_Analyser
         public SessionsWrapper.IStream GetFileStream(string streamName)
         {
             if (decoratedFileStreamNode != null)
-                return decoratedFileStreamNode.GetFileStream();
+                return decoratedFileStreamNode.GetFileStream(streamName);
             return null;
         }
 
         public P2CModel.NativeWrappers.StreamAdapterRef GefFileStreamAdapterRef(string streamName)
         {
             if (decoratedFileStreamNode != null)
-                return decoratedFileStreamNode.GefFileStreamAdapterRef();
+                return decoratedFileStreamNode.GefFileStreamAdapterRef(streamName);
             return null;
         }
         #endregion
