@@ -107,8 +107,9 @@ namespace P2CModel.Nodes.Storage.Archive
             int i = -1;
             if (MessagesReaded) i = (MessageCount);
 
-            MountPointNode.EvidenceContextData.GetContextData(URL).ReplaceParameter(
-                new CounterParams(i, counterHelper.SubFoldersMessageCount));
+            if ((MountPointNode) != null && (MountPointNode.EvidenceContextData != null))
+                MountPointNode.EvidenceContextData.GetContextData(URL).ReplaceParameter(
+                    new CounterParams(i, counterHelper.SubFoldersMessageCount));
         }
         #endregion
 
