@@ -170,8 +170,8 @@ namespace P2CModel.Nodes.Storage.Archive
         }
 
         /// <summary>
-        /// Subfolder totals come only from children that are ArchiveRootNode. ArchiveFolderNode
-        /// children fall into neither branch and add nothing.
+        /// Subfolder totals come from children that are counter containers, such as
+        /// ArchiveRootNode and ArchiveFolderNode.
         /// </summary>
         public virtual void ReadMessageCount()
         {
@@ -190,7 +190,7 @@ namespace P2CModel.Nodes.Storage.Archive
                     }
                     else
                     {
-                        ArchiveRootNode mFolder = node as ArchiveRootNode;
+                        ICounterContainer mFolder = node as ICounterContainer;
                         if (mFolder != null)
                         {
                             counterHelper.SubFoldersMessageCount += mFolder.MessageCount;
