@@ -90,11 +90,15 @@ namespace P2CModel.Nodes.Storage.Archive
 		}
 
 		/// <summary>
-		/// The hash uses the full value, while Equals on dates ignores the time of day, so same-day
-		/// values that are equal can still hash differently.
+		/// The hash uses only the calendar day for dates, matching Equals, which ignores the time
+		/// of day.
 		/// </summary>
 		public override int GetHashCode()
 		{
+			if(value is DateTime)
+				return ((DateTime)value).Date.GetHashCode();
+			if(value is DateTimeCaster)
+				return ((DateTimeCaster)value).Value.Date.GetHashCode();
 			return value.GetHashCode();
 		}
 
