@@ -142,9 +142,10 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
             int messageCount = -1;
             if (MessagesReaded)
                 messageCount = MessageCount;
-            // Unlike FileCounterNode, there is no null check here: the mount point, its evidence
-            // context data and the returned context data must all exist.
-            this.MountPointNode.EvidenceContextData.GetContextData(URL).ReplaceParameter(new PluginContexts.CounterParams(messageCount, counterHelper.SubFoldersMessageCount));
+            // Nothing is saved when the mount point or its evidence context data is absent;
+            // the returned context data must exist.
+            if (this.MountPointNode != null && this.MountPointNode.EvidenceContextData != null)
+                this.MountPointNode.EvidenceContextData.GetContextData(URL).ReplaceParameter(new PluginContexts.CounterParams(messageCount, counterHelper.SubFoldersMessageCount));
         }
         public void OnCountUpdated()
         {
