@@ -103,10 +103,12 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
 
         /// <summary>
         /// Persists counts into the context so a later EndInit can restore them without re-reading
-        /// children. Needs MountPointNode and its context data to be non-null.
+        /// children. Does nothing when MountPointNode or its context data is missing.
         /// </summary>
         private void SaveTotalCounts()
         {
+            if (MountPointNode == null || MountPointNode.EvidenceContextData == null)
+                return;
             counterHelper.SavedTotalCount = true;
             // -1 marks "own messages not read yet", keeping that state apart from a genuine count
             // of zero.
