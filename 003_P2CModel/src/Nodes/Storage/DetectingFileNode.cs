@@ -493,7 +493,7 @@ namespace P2CModel.Nodes.Storage
 
 					if (case_ != null && !case_.IsClosing)
 					{
-						if (case_.Info.VfsDetected.AddPair(((BaseContainerNode)node).URLforVFSDetected, new List<string>() { mountInfo.PluginName }))
+						if (node != null && case_.Info.VfsDetected.AddPair(((BaseContainerNode)node).URLforVFSDetected, new List<string>() { mountInfo.PluginName }))
 							case_.Provider.UpdateCaseInfo(case_.Info);
 					}
 
