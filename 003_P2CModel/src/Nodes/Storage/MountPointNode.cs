@@ -327,8 +327,9 @@ namespace P2CModel.Nodes.Storage
         {
             // PAP folders are opened directly as one folder storage, not through a plugin, so at
             // most one child node is made and the count is 0 or 1.
+            CaseNode papCaseNode = Parent as CaseNode;
             StorageWrapper entriesStorage = StorageWrapper.GetFolderStorage(
-                path, null, connection.DetectPathFilter);
+                papCaseNode != null ? papCaseNode.GetRealSourcePath(path) : path, null, connection.DetectPathFilter);
 
             // Releases the current child nodes before remounting. Mounted is derived from the
             // child count, so this also makes the node read as not mounted until the new children
@@ -914,7 +915,10 @@ namespace P2CModel.Nodes.Storage
             if (param == null || !System.IO.File.Exists(param.stmFilePath))
             {
                 if (param !=null && String.IsNullOrEmpty(param.stmFilePath))
+                {
+                    param.edbFilePath = this.Source;
                     return;
+                }
                 // Если запись .stm не найдена выдадим событие запроса параметров
                 dbpath = source;
                 if (param != null)
