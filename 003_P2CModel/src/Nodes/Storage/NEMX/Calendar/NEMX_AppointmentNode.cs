@@ -140,9 +140,12 @@ namespace P2CModel.Nodes.Storage.NEMX.Calendar
                 }
             }
 
-            // TryGetValue writes null to propCategory when the name is missing, so for an unmapped
-            // property the category passed in is dropped, not kept.
-            categoriesMap.TryGetValue(propertyName, out propCategory);
+            // When the name is missing from categoriesMap, the category passed in is kept.
+            string mappedCategory;
+            if (categoriesMap.TryGetValue(propertyName, out mappedCategory))
+            {
+                propCategory = mappedCategory;
+            }
 
             return base.CreatePropertySpec(propertyName, propCategory, propVal);
         }
