@@ -319,7 +319,7 @@ namespace P2CModel.Nodes.Storage.NEMX
             {
                 try
                 {
-                    using (StreamWrapper stream = this.Storage.OpenStream("message_count"))
+                    using (StreamWrapper stream = this.Storage.OpenStream("messages_count"))
                     {
                         this.counterHelper.MessageCount = (int)stream.Value;
                     }
