@@ -383,9 +383,9 @@ namespace P2CModel.Nodes.Storage.NEMX
                     internetMessageId = (string)stream.Value;
                     break;
                 case "message_class":
-                    // Unlike the fields above, a null value is not replaced here; string.Intern
+                    // Like the fields above, a null value is stored as empty, since string.Intern
                     // throws on null.
-                    messageClass = string.Intern((string)stream.Value);
+                    messageClass = string.Intern((string)stream.Value ?? string.Empty);
                     break;
                 case "message_size":
                     messageSize = (int)stream.Value;
