@@ -148,7 +148,7 @@ namespace P2CModel.Nodes.Storage.NFS
 			if (propertyName == "file_attributes")
 				return null;
 			else
-				return base.CreatePropertySpec(propertyName, this.name, val);
+				return base.CreatePropertySpec(propertyName, category, val);
 		}
 
 		protected override void ProcessStream(IStreamValue stream)
