@@ -361,6 +361,11 @@ namespace P2CModel.Nodes.Storage {
                         }
                     }
                 }
+                // The pseudo "VFM" node, not a storage node, was removed above, so the next
+                // CheckPrevNodes adds it again.
+                lock (hasPseuvdoVFM) {
+                    hasPseuvdoVFM.Value = false;
+                }
             }
 
             protected override void CheckPrevNodes(Dictionary<string, StorageNode> prevNodesMap) {
@@ -378,8 +383,10 @@ namespace P2CModel.Nodes.Storage {
 
                     if (vtfNodes.Count > 0) {
                         lock (hasPseuvdoVFM) {
-                            node.Nodes.Add(new PseudoStreamNode(storageNode, "VFM", vtfNodes));
-                            hasPseuvdoVFM.Value = true;
+                            if (!hasPseuvdoVFM.Value) {
+                                node.Nodes.Add(new PseudoStreamNode(storageNode, "VFM", vtfNodes));
+                                hasPseuvdoVFM.Value = true;
+                            }
                         }
                     }
                 }
