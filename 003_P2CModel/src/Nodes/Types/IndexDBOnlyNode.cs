@@ -60,7 +60,10 @@ namespace P2CModel.Nodes.Types
                 {
                     using (MemoryStream stream = new MemoryStream(this.indexResult.Thumbnail))
                     {
-                        thumbnail = new Bitmap(stream);
+                        using (Bitmap source = new Bitmap(stream))
+                        {
+                            thumbnail = new Bitmap(source);
+                        }
                     }
                 }
                 catch (Exception exception)
@@ -251,8 +254,8 @@ namespace P2CModel.Nodes.Types
                             indexNodes.Add(new IndexDBOnlyNode(node, item));
                             // Each item name is recorded so that a subfolder with the same last
                             // URL segment is skipped below. A repeated URL name among the items
-                            // throws here.
-                            namesDictionary.Add(item.URLName, item);
+                            // keeps the last item recorded.
+                            namesDictionary[item.URLName] = item;
                         }
                     }
                     List<IndexFolder> indexFolders = null;
