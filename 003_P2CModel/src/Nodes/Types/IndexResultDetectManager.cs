@@ -197,14 +197,15 @@ namespace P2CModel.Nodes.Types
 					// find it later.
 					newPage.PageNumber = pages.Count;
 
+					int readIndex = lastReaded;
 					lock (baseNode.Nodes)
 					{
 						// lastReaded persists across calls, so each new page continues where the
 						// last one stopped, and the loop reads all remaining nodes into this one
 						// page.
-						while (lastReaded < baseNode.Nodes.Count)
+						while (readIndex < baseNode.Nodes.Count)
 						{
-							IndexResultNode inode = baseNode.Nodes[lastReaded] as IndexResultNode;
+							IndexResultNode inode = baseNode.Nodes[readIndex] as IndexResultNode;
 							if (inode != null)
 							{
 								lock (synAbort)
@@ -218,7 +219,7 @@ namespace P2CModel.Nodes.Types
 								}
 
 							}
-							lastReaded++;
+							readIndex++;
 						}
 						// A new page is always reported, even with an empty list, so the caller
 						// learns the page number.
@@ -230,6 +231,7 @@ namespace P2CModel.Nodes.Types
 
 					lock (pages)
 					{
+						lastReaded = readIndex;
 						pages.Add(newPage);
 					}
 					currentPage = newPage;
