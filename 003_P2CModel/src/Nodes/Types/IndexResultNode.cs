@@ -456,8 +456,9 @@ namespace P2CModel.Nodes.Types
 				try
 				{
 					using (var stream = new MemoryStream(indexResult.Thumbnail))
+					using (var source = new Bitmap(stream))
 					{
-						thumbnail = new Bitmap(stream);
+						thumbnail = new Bitmap(source);
 					}
 				}
 				catch (Exception ex)
