@@ -730,8 +730,8 @@ namespace P2CModel.NodesLogic
             // test whether node already read or disposed
             lock (synchNodesReaded)
             {
-                // Unlike Read, there is no null test after CreateReader here. This relies on the
-                // factory returning a reader whenever the node is not yet marked read.
+                // As in Read, a null reader from CreateReader means there is nothing to read, so
+                // the node is marked read and there is nothing to wait for.
                 if (nodesReaded || disposed)
                     return;
 
@@ -741,6 +741,12 @@ namespace P2CModel.NodesLogic
                 // have to be somth implemented to detemine that smth needed to read
                 if (reader == null)
                     reader = CreateReader();
+
+                if (reader == null)
+                {
+                    nodesReaded = true;
+                    return;
+                }
             }
 
             // reading
