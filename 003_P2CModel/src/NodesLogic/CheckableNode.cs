@@ -60,7 +60,8 @@ namespace P2CModel.NodesLogic
             {
                 // The child's state is stored in the parent's map under the child's URLName, under
                 // the same lock that GetCheckState uses.
-                checkableNode.ChecksMap[URLName] = state;
+                if (URLName != null)
+                    checkableNode.ChecksMap[URLName] = state;
             }
             base.UpdateChecks(state);
 
@@ -72,7 +73,8 @@ namespace P2CModel.NodesLogic
             if (checkableNode != null)
             lock (checkableNode.ChecksMap)
             {
-                checkableNode.ChecksMap[URLName] = newState == NodeCheckState.Checked;
+                if (URLName != null)
+                    checkableNode.ChecksMap[URLName] = newState == NodeCheckState.Checked;
             }
             base.UpdateChildStateOnParentChecks (newState);
         }
