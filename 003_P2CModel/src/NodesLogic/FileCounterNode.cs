@@ -110,7 +110,9 @@ namespace P2CModel.NodesLogic
             if (MessagesReaded)
                 messageCount = MessageCount;
 	
-            ContextData contextData = MountPointNode.GetContextDataForCounterNode(URL);
+            ContextData contextData = null;
+            if (MountPointNode != null)
+                contextData = MountPointNode.GetContextDataForCounterNode(URL);
             if (contextData == null)
             {
                 System.Diagnostics.Trace.WriteLine("FileCounterNode::SaveTotalCounts contextData == null for URL = " + URL);
