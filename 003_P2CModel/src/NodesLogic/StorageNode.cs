@@ -149,6 +149,8 @@ namespace P2CModel.NodesLogic
                 }
                 nodesMap.Clear();
                 nodesMapFilled = false;
+                // This reader reads no more, so a NavigateTillFound still waiting on it returns.
+                waitNavigateTillFound.Set();
             }
 
             public bool NodesMapFilled
@@ -174,11 +176,14 @@ namespace P2CModel.NodesLogic
                         if (!nodesMapFilled)
                         {
                             nodesMap.Clear();
-                            foreach (INode node1 in node.Nodes)
+                            lock (node.Nodes)
                             {
-                                StorageNode childNode = node1 as StorageNode;
-                                if (childNode != null)
-                                    nodesMap[childNode.Name] = childNode;
+                                foreach (INode node1 in node.Nodes)
+                                {
+                                    StorageNode childNode = node1 as StorageNode;
+                                    if (childNode != null)
+                                        nodesMap[childNode.Name] = childNode;
+                                }
                             }
                             nodesMapFilled = true;
                         }
@@ -462,6 +467,7 @@ namespace P2CModel.NodesLogic
                 }
                 finally
                 {
+                    waitNavigateTillFound.Set();
                     // Children from the previous read that were not found again are disposed here,
                     // also when the read was aborted or threw.
                     CheckPrevNodes(prevNodesMap);
@@ -745,9 +751,9 @@ namespace P2CModel.NodesLogic
             #endregion
 
             /// <summary>
-            /// Returns null at once when a read is running or the children are already read; the
-            /// caller must then look in Nodes. Calls are serialized, and each one blocks until
-            /// ReadNodes signals a match or finishes.
+            /// Returns null at once when a read is running, the children are already read or the
+            /// node is disposed; the caller must then look in Nodes. Calls are serialized, and each
+            /// one blocks until ReadNodes signals a match or finishes, or the reader is disposed.
             /// </summary>
             public virtual INode NavigateTillFound(string urlName)
             {
@@ -755,7 +761,7 @@ namespace P2CModel.NodesLogic
                 {
                     try
                     {
-                        if (IsReading || node.NodesReaded)
+                        if (IsReading || node.NodesReaded || node.IsDisposed)
                             return null;
 
                         lock (urlNameToFound)
@@ -815,7 +821,10 @@ namespace P2CModel.NodesLogic
                         }
                     }
                     string sourceStream = null;
-                    using (MovableObjectSource mos = storageNode.Connection.StorageProcessor.GetMoveableObjectSource(storageNode.UserContext, storageNode.Storage, enumObserver, GetReadParams(), ref sourceStream, node.URL))
+                    Connection con = storageNode.Connection;
+                    if (con == null)
+                        con = Model.Model.MainModel.ConnectionManager.LocalConnection;
+                    using (MovableObjectSource mos = con.StorageProcessor.GetMoveableObjectSource(storageNode.UserContext, storageNode.Storage, enumObserver, GetReadParams(), ref sourceStream, node.URL))
                     {
                         for (; ; )
                         {
