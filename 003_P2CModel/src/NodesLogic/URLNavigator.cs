@@ -83,6 +83,11 @@ namespace P2CModel.NodesLogic {
         #region Open methods
         public INode OpenURLSync(string URL)
         {
+            lock (syncNavigation)
+            {
+                abortNavigation = false;
+            }
+            parameters = new Dictionary<string, string>();
             return NavigateP2C(URL);
         }
         public void OpenURL(string URL)
@@ -96,7 +101,7 @@ namespace P2CModel.NodesLogic {
         /// <summary>
         /// Any navigation that is running is told to abort first. If its thread is still alive, a
         /// helper thread waits for it to stop and then starts the new navigation, so the caller is
-        /// never blocked. startNode is only stored when no navigation is running.
+        /// never blocked. startNode is stored for the navigation that starts next.
         /// </summary>
         private void _OpenURL(string URL, INode startNode)
         {
@@ -108,6 +113,7 @@ namespace P2CModel.NodesLogic {
             {
                 abortNavigation = true;
                 navigationURL = URL;
+                this.startNode = startNode;
             }
             if (navigationThread != null && navigationThread.IsAlive)
             {
@@ -803,7 +809,7 @@ namespace P2CModel.NodesLogic {
                 if (currentNode is IDecoratedNode) // текущий узел навешен с декоратором
                 {
                     last = true; // следующий узел будет внизу иерархии ДЗ
-                    if (path[urlIndex][0] == '*')
+                    if (urlIndex < path.Length && path[urlIndex].Length > 0 && path[urlIndex][0] == '*')
                     {
                         currentNode = FindChildNode(currentNode, path[urlIndex]);
                         ++urlIndex;
