@@ -83,7 +83,11 @@ namespace P2CModel.PluginContexts
 
         public String GetSerializedString()
         {
-            String serializedData = Serializer<EvidenceContextData>.Serialize(this);
+            String serializedData;
+            lock (this)
+            {
+                serializedData = Serializer<EvidenceContextData>.Serialize(this);
+            }
             byte[] encrypted = Utils.LogCryptor.Encrypt(serializedData);
             return Convert.ToBase64String(encrypted);
         }
