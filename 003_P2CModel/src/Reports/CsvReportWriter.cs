@@ -473,7 +473,7 @@ namespace P2CModel.Reports
                }
                // The size cells depend on the settings, not on the file, so a column is still held
                // by an empty cell when the file lacks the value.
-               if (report.NewReportSettings.CommonFSPropertiesToAdd.Contains(strFsPropAllocatedSize))
+               if (!isArchived && report.NewReportSettings.CommonFSPropertiesToAdd.Contains(strFsPropAllocatedSize))
                {
                    if (file.AllocatedSize != null)
                    {
@@ -673,6 +673,10 @@ namespace P2CModel.Reports
                     if (item != null)
                     {
                         writer.Write(item.T + separator);
+                    }
+                    else
+                    {
+                        writer.Write(separator);
                     }
                 }
             }
@@ -1021,11 +1025,11 @@ namespace P2CModel.Reports
                 if (row != null && row.Cells.Length >= 3 &&
                     (row.Cells[0] != null || row.Cells[1] != null || row.Cells[2] != null))
                 {
-                    // This reads T on the first three cells even when one of them is null, because
-                    // the check above needs only one of them to be non-null.
-                    if (!string.IsNullOrEmpty( row.Cells[0].T)  || 
-                                    !string.IsNullOrEmpty(row.Cells[1].T)  ||
-                                    !string.IsNullOrEmpty(row.Cells[2].T) )
+                    // This reads T only on those of the first three cells that are non-null,
+                    // because the check above needs only one of them to be non-null.
+                    if ((row.Cells[0] != null && !string.IsNullOrEmpty(row.Cells[0].T)) || 
+                                    (row.Cells[1] != null && !string.IsNullOrEmpty(row.Cells[1].T)) ||
+                                    (row.Cells[2] != null && !string.IsNullOrEmpty(row.Cells[2].T)))
                     { 
                         foreach (Item item in row.Cells)
                         {
