@@ -388,9 +388,9 @@ namespace P2CModel.Reports
 
                                     //fill out attributes
                                     AddIfNeeded(strEncrypted, node2.Encrypted, msg.Attributes);
-                                    // Unmodified is inverted here, so the report shows "yes" when
-                                    // the flag is false.
-                                    AddIfNeeded(strUnmodified, !node2.Unmodified, msg.Attributes);
+                                    // Unmodified is reported as is, so the report shows "yes" when
+                                    // the flag is true.
+                                    AddIfNeeded(strUnmodified, node2.Unmodified, msg.Attributes);
                                     AddIfNeeded(strReplyReq, node2.ReplyRequested, msg.Attributes);
                                     AddIfNeeded(strFromMe, node2.FromMe, msg.Attributes);
                                     AddIfNeeded(strRead, node2.Read, msg.Attributes);
@@ -455,6 +455,10 @@ namespace P2CModel.Reports
                     });
                     newfolder.WriteElement("Count", count.ToString());
                 }
+            }
+            catch (AbortReadingException)
+            {
+                throw;
             }
             catch (Exception e)
             {
