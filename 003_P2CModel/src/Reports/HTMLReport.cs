@@ -3307,9 +3307,8 @@ namespace P2CModel.Reports
                 newFile.MD5 = new Item("MD5", result.MD5);
                 newFile.SHA1 = new Item("SHA1", result.SHA1);
                 newFile.Size = new Item("Size", result.Size.ToString());
-                // Types[0] throws if a result has no types. The export branch below guards against
-                // that, but this line does not.
-                newFile.Type = new Item("Type", GetFileTypeDescr(new int[] { result.Types[0] })[0]);
+                // With no types, 0 is used, as in the export branch below.
+                newFile.Type = new Item("Type", GetFileTypeDescr(new int[] { result.Types.Count > 0 ? result.Types[0] : 0 })[0]);
                 newFile.CreationTime = new Item("CreationTime", result.CreationTime.ToString());
                 newFile.LastModificationTime = new Item("LastModificationTime", result.LastModificationTime.ToString());
                 newFile.LastAccessTime = new Item("LastAccessTime", result.LastAccessTime.ToString());
@@ -3621,6 +3620,7 @@ namespace P2CModel.Reports
         private Boolean FSCheckDates(List<DateTimeFilter> filters, DatesInfo datesInfo)
         {
             Boolean retVal = false;
+            Boolean hasOrFilter = false;
 
             if (filters == null)
             {
@@ -3687,6 +3687,7 @@ namespace P2CModel.Reports
                     // Operator 1 keeps retVal true once it is true, otherwise takes this filter's
                     // result.
                     retVal = retVal ? true : dateCheck;
+                    hasOrFilter = true;
                 }
                 else if (filter.OperatorID == 2)
                 {
@@ -3700,12 +3701,11 @@ namespace P2CModel.Reports
                     // Operator 3 sets retVal when this filter does not match, and keeps it once
                     // set.
                     retVal = retVal || !dateCheck;
+                    hasOrFilter = true;
                 }
             }
-            // If every filter used operator 0 or 2 and all passed, retVal was never set and the
-            // result is false. For example, a single operator-0 filter that matches still returns
-            // false here.
-            return retVal;
+            // If every filter used operator 0 or 2 and all passed, the result is true.
+            return hasOrFilter ? retVal : true;
         }
 
         /// <summary>
