@@ -334,8 +334,9 @@ namespace P2CModel.Reports
                             RecursiveReadFS(readableNode, null, 0, ref currentFSTable.Size);
                             // This replaces the size summed from files with the volume size
                             // computed from its geometry. For file systems other than FAT and
-                            // NTFS, CalulateSize returns 0.
-                            currentFSTable.Size = CalulateSize(readableNode);
+                            // NTFS, the summed size is kept.
+                            if (readableNode.GetType() == typeof(FATRootNode) || readableNode.GetType() == typeof(NTFSRootNode))
+                                currentFSTable.Size = CalulateSize(readableNode);
                             fsStorage.Partitions.Add(currentFSTable);
                         }
                     // Moves from the root of the last partition read up two levels, so the
