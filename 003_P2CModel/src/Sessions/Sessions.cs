@@ -317,7 +317,8 @@ namespace P2CModel.Sessions
                             System.Drawing.Image thumbnail = null;
                             if (br.ReadBoolean())
                             {
-                                using (MemoryStream m2 = new MemoryStream(ParseHelper.ReadBuffer(br)))
+                                // The bitmap keeps reading from this stream, so it is left open.
+                                MemoryStream m2 = new MemoryStream(ParseHelper.ReadBuffer(br));
                                 {
                                     try
                                     {
