@@ -214,10 +214,10 @@ namespace P2CModel.Tasks
 				// here, after the running state is set, so it is not lost.
 				if (needToFinish)
 				{
-					// Cleared before the replay because SessionObserver_Finished ends by unhooking
-					// and disposing the session.
-					SetIsRunning = false;
+					// Cleared after the replay, so a last progress buffer is still processed while
+					// running; SessionObserver_Finished ends by unhooking and disposing the session.
 					SessionObserver_Finished(needToFinish_state, needToFinish_data);
+					SetIsRunning = false;
 				}
 			}
 		}
@@ -333,9 +333,9 @@ namespace P2CModel.Tasks
 						string path = "";
 						if (Win32Errors.IsDiskFullError(win32Code))
 						{
-							// For disk full the whole raw buffer, binary codes included, is
-							// decoded as ASCII and used as the error text.
-							SessionObserver_FinishedWithError(data);
+							// For disk full the system message for the win32 code is used as the
+							// error text.
+							SessionObserver_FinishedWithError(Encoding.ASCII.GetBytes(new System.ComponentModel.Win32Exception(win32Code).Message));
 						}
 						else if (Win32Errors.IsFileNotExist(win32Code))
 						{
