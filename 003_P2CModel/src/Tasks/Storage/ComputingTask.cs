@@ -168,9 +168,11 @@ namespace P2CModel.Tasks.Storage
         #endregion
         private void StartForceCompute()
         {
-            // Stops a walk already running before starting a new one. StopForceCompute does not
-            // join, so the old thread may still be running its finally block.
+            // Stops a walk already running before starting a new one, and waits for the old
+            // thread to finish its finally block.
             StopForceCompute();
+            if (forceComputeThread != null)
+                forceComputeThread.Join();
 
             lock (syncTask)
             {
