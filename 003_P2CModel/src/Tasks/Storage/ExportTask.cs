@@ -301,11 +301,12 @@ namespace P2CModel.Tasks.Storage
                         bw.Write(task.tasks.Count);
                         foreach (ExportTaskParams p in task.tasks)
                         {
-                            // For direct export urls is null, so saving such a task throws here.
-                            bw.Write(p.urls.Count);
-                            for (int i = 0; i < p.urls.Count; i++)
+                            // For direct export urls is null, so the URLs of the exported nodes are written instead.
+                            var urls = p.urls ?? p.NodesToExport.Select(n => n.URL).ToList();
+                            bw.Write(urls.Count);
+                            for (int i = 0; i < urls.Count; i++)
                             {
-                                bw.Write(p.urls[i]);
+                                bw.Write(urls[i]);
                                 bw.Write(p.paths[i]);
                             }
                         }
@@ -736,7 +737,7 @@ namespace P2CModel.Tasks.Storage
                             // a root with no mount point throws here.
                             Connection connection = mpNode.Connection;
                             if (connection == null)
-                                connection = mpNode.Connection;
+                                connection = startNodeConnection;
 
                             exportSession = new ExportSession(connection, mpNode.UserContext);
                             HookToSession(exportSession);
