@@ -120,12 +120,16 @@ namespace P2CModel.Tasks.Storage
 			#endregion //ITask members
 
 			/// <summary>
-			/// Any running pass is cancelled first. The old thread is not joined, so for a short
-			/// time it can run alongside the new one and add to the same foundItems list.
+			/// Any running pass is cancelled first and its thread is joined, so only one thread
+			/// adds to the foundItems list at a time.
 			/// </summary>
 			private void StartProcessing()
 			{
 				StopProcessing();
+				if (processingThread != null)
+				{
+					processingThread.Join();
+				}
 
 				lock (syncTask)
 				{
@@ -179,6 +183,7 @@ namespace P2CModel.Tasks.Storage
           {
             // Cancellation is only checked between items, folders and files. A file that is
             // already being detected runs to the end.
+            pauseEvent.WaitOne();
             if (cancelProcessing) break;
 
               ProcessSource(item, recursive);
@@ -264,6 +269,7 @@ namespace P2CModel.Tasks.Storage
 						foreach (FileInfo file in files)
 						{
 
+                  pauseEvent.WaitOne();
                   if (cancelProcessing) break;
                   if (!ProcessSource(new SourceItem(file.FullName, SourceItem.SourceType.File), isRecursive))
                   {
@@ -277,6 +283,7 @@ namespace P2CModel.Tasks.Storage
 							DirectoryInfo[] dirs = di.GetDirectories();
 							foreach (DirectoryInfo dir in dirs)
 							{
+                          pauseEvent.WaitOne();
                           if (cancelProcessing) break;
                           ProcessSource(new SourceItem(dir.FullName, SourceItem.SourceType.Folder), isRecursive);
 							}

@@ -117,9 +117,11 @@ namespace P2CModel.Tasks.Storage
         //Creates thread for mounting process
         private void StartMounting()
         {
-            // Any earlier run is stopped first so that two mounting threads never share the
-            // toMount and mounted lists.
+            // Any earlier run is stopped and joined first so that two mounting threads never
+            // share the toMount and mounted lists.
             StopMounting();
+            if (mountingThread != null)
+                mountingThread.Join();
             lock (syncTask)
             {
                 this.taskState = TaskState.tsReady;
@@ -175,6 +177,7 @@ namespace P2CModel.Tasks.Storage
                     }
                     // Cancellation is checked only between sources. A mount already in progress is
                     // never interrupted.
+                    pauseEvent.WaitOne();
                     if (cancelMount)
                         break;
 
