@@ -209,8 +209,9 @@ namespace P2CModel.Tasks.Storage
 		private bool AcquireIndexResultNode(IndexResultData indexData, string destFolder)
 		{
 			// Export errors are only traced and still return true. A failed item is therefore
-			// skipped, and since filesAcquired does not grow, it is tried again on the next run.
-			// Only a failed stream copy returns false, and that stops the whole task.
+			// skipped, and it is counted in filesAcquired like an acquired one, so a resumed run
+			// skips the same items. Only a failed stream copy returns false, and that stops the
+			// whole task.
 			try
 			{
 				// следим за тем, чтобы мы не обработали уже извлечённые элементы
@@ -276,6 +277,8 @@ namespace P2CModel.Tasks.Storage
 			catch (Exception ex)
 			{
 				Trace.WriteLine(new Exception("Cannot acquire sorted item with URL = " + indexData.URL, ex));
+				currentItemForAcquire++;
+				filesAcquired++;
 			}
 			finally
 			{
@@ -370,7 +373,7 @@ namespace P2CModel.Tasks.Storage
         {
           if (!AcquireIndexResultNode(indexResultData, this.destFolder))
 					{
-            break;
+            return;
 					}
 				}
 
