@@ -770,10 +770,10 @@ namespace P2CModel.Tasks.Storage
                                         {
                                             currentURL = URL;
                                             // When the URL is found, currentFolderId is set to
-                                            // zero. When it is missing, TryGetValue has already
-                                            // set it to zero. Either way, the next record resolves
-                                            // its folder through GetIndexFolderId.
-                                            if (folderIdMap.TryGetValue(URL, out currentFolderId))
+                                            // the remembered folder id. When it is missing, it is
+                                            // zero, and the next record resolves its folder
+                                            // through GetIndexFolderId.
+                                            if (!folderIdMap.TryGetValue(URL, out currentFolderId))
                                                 currentFolderId = 0;
                                         }
                                         catch (Exception ex)
