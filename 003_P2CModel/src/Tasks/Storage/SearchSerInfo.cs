@@ -43,6 +43,7 @@ namespace P2CModel.Tasks.Storage
 			EmailMessages = task.SearchProcessor.EmailMessages;
 			IeMessages = task.SearchProcessor.IeMessages;
 			FilesCount = task.SearchProcessor.FilesCount;
+			RegCount = task.SearchProcessor.RegCount;
 			
 			// When no explicit paths were given, the name paths of the selected nodes are stored
 			// instead, so the saved list names the places searched either way.
