@@ -103,7 +103,16 @@ namespace P2CModel.Tasks
                     {
                         // do something
                         if (elem.Task != null)
-                            elem.Task(elem.Data);
+                        {
+                            try
+                            {
+                                elem.Task(elem.Data);
+                            }
+                            catch (Exception ex)
+                            {
+                                Model.Model.MainModel.OnProcessException(ex);
+                            }
+                        }
 
                         elem.Clear();
                         elem = null;
