@@ -92,6 +92,7 @@ namespace P2CModel.Tasks
 
         public override void Stop()
         {
+            Thread toAbort = null;
             lock (syncTask)
             {
                 // Setting runEvent first lets a paused thread receive the abort instead of staying
@@ -99,11 +100,15 @@ namespace P2CModel.Tasks
                 runEvent.Set();
                 if (thread != null && thread.IsAlive)
                 {
-                    // Abort is caught in ThreadRun as ThreadAbortException, which marks the task
-                    // stopped rather than finished.
-                    thread.Abort();
+                    toAbort = thread;
                     thread = null;
                 }
+            }
+            if (toAbort != null)
+            {
+                // Abort is caught in ThreadRun as ThreadAbortException, which marks the task
+                // stopped rather than finished.
+                toAbort.Abort();
             }
         }
 
