@@ -74,8 +74,8 @@ namespace P2CModel.Utils
 					{
 						DriveInfo di = new DriveInfo(new string(driveLetter, 1));
 						// Network, optical and other drive types are skipped.
-						if (di.DriveType == DriveType.Removable ||
-                            di.DriveType == DriveType.Fixed)
+						if (di.IsReady && (di.DriveType == DriveType.Removable ||
+                            di.DriveType == DriveType.Fixed))
 						{
 							// The limit uses decimal megabytes: 50 gives 50,000,000 bytes.
 							if (di.AvailableFreeSpace < minFreeSpaceMb * 1000 * 1000)
