@@ -114,6 +114,7 @@ namespace P2CModel.Utils
                 Model.Model.MainModel.OnProcessException(ex);
                 if (null != storageInfo)
                     storageInfo.Dispose();
+                storageNode = null;
             }
             finally
             {
