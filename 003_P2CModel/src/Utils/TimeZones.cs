@@ -51,7 +51,7 @@ namespace P2CModel.Utils
             string standardName = TimeZone.CurrentTimeZone.StandardName;
             foreach (var zoneinfo in AllZones)
             {
-                if (zoneinfo.Value.StandardName.CompareTo(standardName) == 0)
+                if (string.Compare(zoneinfo.Value.StandardName, standardName) == 0)
                     return zoneinfo.Key;
             }
             return standardName;
@@ -94,7 +94,7 @@ namespace P2CModel.Utils
                 // The daylight window ends one hour before the standard transition.
                 standardTrasition = standardTrasition.Subtract(new TimeSpan(1, 0, 0));
 
-                if (result >= daylightTransition && result < standardTrasition)
+                if (daylightTransition < standardTrasition ? (result >= daylightTransition && result < standardTrasition) : (result >= daylightTransition || result < standardTrasition))
                 {
                     result = result.AddMinutes(zone.Tzi.daylightBias);
                 }
@@ -120,7 +120,7 @@ namespace P2CModel.Utils
                 DateTime standardTrasition = CalculateDSTTransition(ref zone.Tzi.standardDate, objectTime.Year);
                 standardTrasition = standardTrasition.Subtract(new TimeSpan(1, 0, 0));
 
-                if (result >= daylightTransition && result < standardTrasition)
+                if (daylightTransition < standardTrasition ? (result >= daylightTransition && result < standardTrasition) : (result >= daylightTransition || result < standardTrasition))
                 {
                     result = result.AddMinutes(-zone.Tzi.daylightBias);
                 }
