@@ -21,11 +21,12 @@ namespace P2CModel.Utils
         {
             List<string> x = URLHelper.GetFullURLs(URL);
             string cname;
-            // For "&page=attach" links, the "/Attachments/" segment must be present in the first
-            // expanded link; if it is not, LastIndexOf returns -1 and Substring throws.
+            // For "&page=attach" links, the first expanded link is cut at its "/Attachments/"
+            // segment; an embedded attachment has no such segment and is cut at the last slash.
             if (URL.Contains("&page=attach"))
             {
-                cname = x[0].Substring(0, x[0].LastIndexOf("/Attachments/"));
+                int attIndex = x[0].LastIndexOf("/Attachments/");
+                cname = x[0].Substring(0, attIndex != -1 ? attIndex : x[0].LastIndexOf('/'));
             }
             else
             {
