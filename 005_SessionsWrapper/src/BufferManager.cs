@@ -140,11 +140,11 @@ namespace SessionsWrapper
 		private void OutBoundsBuffering(long c_start, long c_end, byte[] c_buffer)
 		{
 			b_start = c_start;
-			b_end = c_end;
+			b_end = c_start + readed - 1;
 			
-			if(b_size >=c_buffer.Length)
+			if(b_size >=readed)
 			{
-				Array.Copy(c_buffer, 0, buffer, 0, c_buffer.Length);
+				Array.Copy(c_buffer, 0, buffer, 0, readed);
 			}
 			else
 			{
