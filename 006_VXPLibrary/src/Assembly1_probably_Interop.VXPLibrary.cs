@@ -173,7 +173,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -239,7 +239,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -293,7 +293,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -348,7 +348,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -403,7 +403,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -457,7 +457,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -512,7 +512,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPQuickHTMLEvents_SinkHelper tmpSinkHelper = ((_IVXPQuickHTMLEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -712,7 +712,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPTooltipEvents_SinkHelper tmpSinkHelper = ((_IVXPTooltipEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -767,7 +767,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPTooltipEvents_SinkHelper tmpSinkHelper = ((_IVXPTooltipEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -821,7 +821,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPTooltipEvents_SinkHelper tmpSinkHelper = ((_IVXPTooltipEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -875,7 +875,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPTooltipEvents_SinkHelper tmpSinkHelper = ((_IVXPTooltipEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -929,7 +929,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPTooltipEvents_SinkHelper tmpSinkHelper = ((_IVXPTooltipEvents_SinkHelper)(m_aEventSinkHelpers[index]));
@@ -983,7 +983,7 @@ namespace VXPLibrary {
       System.Threading.Monitor.Enter(this);
       try {
         int index = 0;
-        int count = m_aEventSinkHelpers.Count;
+        int count = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
         if ((0 < count)) {
           do {
             _IVXPTooltipEvents_SinkHelper tmpSinkHelper = ((_IVXPTooltipEvents_SinkHelper)(m_aEventSinkHelpers[index]));
