@@ -182,7 +182,7 @@ namespace VXPLibrary
                     // remain. With 2 sinks, removing one breaks out and keeps the connection
                     // point. With 1 sink, the connection point is released and both fields are
                     // nulled, so the next add calls Init again.
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -425,7 +425,7 @@ namespace VXPLibrary
                     // count covers sinks of every menu-hook event kind. Example: one OnDrawItem
                     // sink and one OnMenuDone sink give count 2, so removing either keeps the
                     // connection point alive for the other.
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -495,7 +495,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -563,7 +563,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -631,7 +631,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -698,7 +698,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -766,7 +766,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -833,7 +833,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
@@ -900,7 +900,7 @@ namespace VXPLibrary
                 Monitor.Enter(this);
                 try
                 {
-                    int count = this.m_aEventSinkHelpers.Count;
+                    int count = (this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count;
                     int index = 0;
                     if(0 < count)
                     {
