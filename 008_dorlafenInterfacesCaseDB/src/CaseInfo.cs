@@ -189,8 +189,20 @@ namespace dorlafen.Interfaces.CaseDB
 
         Dictionary<string, List<string>> innermap = new Dictionary<string, List<string>>();
 
+        private void EnsureMap()
+        {
+            lock (this)
+            {
+                if (innermap.Count == 0 && Count > 0)
+                    foreach (KeyListValuePair pair in this)
+                        if (!innermap.ContainsKey(pair.Key))
+                            innermap.Add(pair.Key, pair.Values);
+            }
+        }
+
         public bool ContainsKey(string key)
         {
+            EnsureMap();
             return innermap.ContainsKey(key);
         }
 
@@ -203,6 +215,7 @@ namespace dorlafen.Interfaces.CaseDB
         {
             lock (this)
             {
+                EnsureMap();
                 List<string> inner;
                 bool contains = innermap.TryGetValue(key, out inner);
                 if (!contains) {
@@ -227,6 +240,7 @@ namespace dorlafen.Interfaces.CaseDB
         {
             lock (this)
             {
+                EnsureMap();
                 if (innermap.Remove(pair.Key))
                     Remove(pair);
             }
@@ -236,6 +250,7 @@ namespace dorlafen.Interfaces.CaseDB
         {
             lock (this)
             {
+                EnsureMap();
                 if (innermap.Remove(key))
                 {
                     int i = 0;
