@@ -174,10 +174,11 @@ namespace MeldeRa
 
 			//Initial StringFormat Values
 			m_StringFormat = (StringFormat) StringFormat.GenericDefault.Clone();
-			// Goes through the property setter, which edits StringFormat in place, so it must
-			// follow the clone above to change only this instance's own copy. It also works on a
-			// read-only instance, because that setter makes no read-only check.
-			TextAlignment = ContentAlignment.MiddleLeft;
+			// Sets the MiddleLeft alignment directly on the StringFormat, so it must follow the
+			// clone above to change only this instance's own copy. It also works on a read-only
+			// instance, because it does not go through the checked property setter.
+			m_StringFormat.LineAlignment = StringAlignment.Center;
+			m_StringFormat.Alignment = StringAlignment.Near;
 
 			m_EditableMode = EditableMode.F2Key | EditableMode.DoubleClick;
 			m_Border = new CellBorder( 
@@ -740,6 +741,11 @@ namespace MeldeRa
 			}
 			set
 			{
+				if(m_bIsReadOnly)
+				{
+					throw new ObjectIsReadOnlyException("CellVisualProperties is readonly.");
+				}
+
 				// XOR runs only when NoWrap is currently set, so it always clears the flag, e.g.
 				// NoWrap|DirectionVertical becomes DirectionVertical. Without the guard it would
 				// set NoWrap on an already wrapping format.
@@ -747,6 +753,7 @@ namespace MeldeRa
 					this.StringFormat.FormatFlags ^= System.Drawing.StringFormatFlags.NoWrap;
 				else if ( value == false )
 					this.StringFormat.FormatFlags |= System.Drawing.StringFormatFlags.NoWrap;
+				OnChange();
 			}
 		}
 
@@ -777,6 +784,11 @@ namespace MeldeRa
 			}
 			set
 			{
+				if(m_bIsReadOnly)
+				{
+					throw new ObjectIsReadOnlyException("CellVisualProperties is readonly.");
+				}
+
 				// Bottom maps to Far and Top to Near, otherwise Center; horizontally Left is Near
 				// and Right is Far. E.g. BottomRight gives LineAlignment Far and Alignment Far.
 				if (Utility.IsBottom(value))
@@ -791,6 +803,7 @@ namespace MeldeRa
 					this.StringFormat.Alignment = StringAlignment.Far;
 				else
 					this.StringFormat.Alignment = StringAlignment.Center;
+				OnChange();
 			}
 		}
 	}
