@@ -49,7 +49,7 @@ namespace MeldeRa
         /// EnableReserverTab - при активной опции нажатие [TAB]
         /// переводит ячейку в режим редактирования.
         /// </summary>
-        AnyKey = 9,
+        AnyKey = 8,
 		/// <summary>
 		/// Редактирвоания при установки фокуса
 		/// </summary>
