@@ -161,6 +161,12 @@ namespace RennoVia.Controls.Common
 				base.Value=base.Maximum;
 				return;
 			}
+			try{
+				_canUpdate=false;
+				base.Value = FromSelfToBase(_value);
+			}finally{
+				_canUpdate=true;
+			}
 		}
 		/// <summary>
 		/// Update the <see cref="Value"/> setting and base control setting accordingly
@@ -216,7 +222,7 @@ namespace RennoVia.Controls.Common
 		protected override void WndProc(ref System.Windows.Forms.Message m) {			
 			if(m.Msg==WM_VSCROLL){
 				// Only the low word of WParam, which holds the scroll request code, is used.
-				int wParamHI= (int)m.WParam;
+				int wParamHI= unchecked((int)m.WParam.ToInt64());
 				VScrollValues wParamLo=(VScrollValues)(wParamHI & 65535);
 				try{
 					_canUpdate=false;
@@ -264,6 +270,9 @@ namespace RennoVia.Controls.Common
 					// _canUpdate stays false meanwhile, so the _value set above is not
 					// overwritten.
 					base.WndProc(ref m);
+					if(!_canUpdate){
+						base.Value=FromSelfToBase(_value);
+					}
 					_canUpdate=true;
 				}
 				return;
