@@ -274,10 +274,10 @@ namespace RennoVia.Controls.HexView
 			//ignore Mask now...
 			freez = true;
 			m_maskType = MaskedEdit.InputMaskType.None;
-			freez = false;
 
 			Text = Text.Remove(SelectionStart, SelectionLength);
 			m_maskType = MaskedEdit.InputMaskType.Custom;
+			freez = false;
 
 			UpdateText();
 
@@ -303,20 +303,20 @@ namespace RennoVia.Controls.HexView
 			// add whitespaces between hex values
 			for (int i = 0; i < text.Length; i++)
 			{
-				if (i != 0 && i % 2 == 0)
+				if (splitBytes && i != 0 && i % 2 == 0)
 					temp += " ";
 				temp += text[i];
 			}
 			if (evenLength) // add two more
-				temp += " __";
+				temp += (splitBytes && text.Length != 0) ? " __" : "__";
 			else
 				temp += "_"; // add one more
 			// calculate the number of bytes in field
 			int count = temp.Length;
-			int divider = 3;
+			int divider = splitBytes ? 3 : 2;
 			// count/3 is one less than the group count, e.g. 8/3 = 2 for three groups, which is
 			// why the loop bound is inclusive.
-			int bytes = count/divider;
+			int bytes = splitBytes ? count/divider : count/divider - 1;
 
 			// making masked edit
 			string mask = String.Empty;
@@ -442,6 +442,14 @@ namespace RennoVia.Controls.HexView
 			return temp.ToString();
 		}
 
+		private static string[] SplitPairs(string text)
+		{
+			string[] items = new string[(text.Length + 1) / 2];
+			for (int i = 0; i < items.Length; i++)
+				items[i] = text.Substring(i * 2, Math.Min(2, text.Length - i * 2));
+			return items;
+		}
+
 		/// <summary>
 		/// Set get edit in byte arrays mode
 		/// </summary>
@@ -452,7 +460,7 @@ namespace RennoVia.Controls.HexView
 			// array, and an unparsable group gives 0.
 			get
 			{
-				string [] itemsArray = Text.Split(new char[] { ' ' });
+				string [] itemsArray = splitBytes ? Text.Split(new char[] { ' ' }) : SplitPairs(Text);
 				int len = -1;
 				int i;
 				for (i = itemsArray.Length-1; i >= 0; i--)
