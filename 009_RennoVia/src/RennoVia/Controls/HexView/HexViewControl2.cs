@@ -897,10 +897,10 @@ namespace RennoVia.Controls.HexView
                     {
                         int xoffset = x - 15;
                         //кол-во пробелов
-                        int t = xoffset / 16;
+                        int t = xoffset / 9;
                         // Four-byte groups are 9 columns wide. For example, x = 24 (xoffset 9, t
-                        // 0) gives byte 4, the first byte of the second group.
-                        int chnum = xoffset/2 - t;
+                        // 1) gives byte 4, the first byte of the second group.
+                        int chnum = (xoffset - t) / 2;
                         num = y * binaryCharsCount + chnum;
                     }
                     else
@@ -2044,7 +2044,7 @@ namespace RennoVia.Controls.HexView
                 hScrollBar.Value -= 1;
             // Stepping back from column 0 into the previous row's last column scrolls fully right.
             if (firstSelectedChar % binaryCharsCount == (binaryCharsCount-1))
-                hScrollBar.Value =hScrollBar.Maximum - visibleCharsInLine; //сдвигаем скрол на максимум вправо
+                hScrollBar.Value = Math.Max(0, hScrollBar.Maximum - visibleCharsInLine); //сдвигаем скрол на максимум вправо
             //Если стрелка(влево) двигаем указатель выше видимой строки?
             if (firstSelectedChar / binaryCharsCount < firstVisibleRow)
                 vScrollBar.Value -= 1;
