@@ -315,10 +315,9 @@ namespace RennoVia.Controls.PropertyTree
 
 		public virtual void OnOKClick() 
 		{
-			// SelectedPropertyPage must be non-null before any button is clicked, or this line
-			// throws. A folder fails the cast to PropertyPage and is skipped, but the listeners
-			// still fire.
-			PropertyPage item = propertyTreeView.SelectedPropertyPage.Tag as PropertyPage;
+			// With no SelectedPropertyPage no page is notified. A folder fails the cast to
+			// PropertyPage and is skipped, but the listeners still fire.
+			PropertyPage item = propertyTreeView.SelectedPropertyPage == null ? null : propertyTreeView.SelectedPropertyPage.Tag as PropertyPage;
 			// The page is notified before the control's own listeners, so a listener that closes
 			// the dialog still sees the page's changes.
 			if(item != null) item.OnOKClick();
@@ -331,7 +330,7 @@ namespace RennoVia.Controls.PropertyTree
 
 		public virtual void OnCancelClick()
 		{
-			PropertyPage item = propertyTreeView.SelectedPropertyPage.Tag as PropertyPage;
+			PropertyPage item = propertyTreeView.SelectedPropertyPage == null ? null : propertyTreeView.SelectedPropertyPage.Tag as PropertyPage;
 			if(item != null) item.OnCancelClick();
 
 			if (CancelClickEvent != null) 
@@ -342,7 +341,7 @@ namespace RennoVia.Controls.PropertyTree
 
 		public virtual void OnApplyClick()
 		{
-			PropertyPage item = propertyTreeView.SelectedPropertyPage.Tag as PropertyPage;
+			PropertyPage item = propertyTreeView.SelectedPropertyPage == null ? null : propertyTreeView.SelectedPropertyPage.Tag as PropertyPage;
 			if(item != null) item.OnApplyClick();
 
 			if (ApplyClickEvent != null) 
