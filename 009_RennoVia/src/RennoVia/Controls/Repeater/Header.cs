@@ -37,7 +37,23 @@ namespace RennoVia.Controls.Repeater
         public RepeaterColumnCollection Columns
 		{
 			get { return columns; }
-			set { columns = value; }
+			set
+			{
+				columns.Cleared -= new CollectionClear(OnColumnCleared);
+				columns.Inserted -= new CollectionChange(OnColumnInserted);
+				columns.Removed -= new CollectionChange(OnColumnRemoved);
+				foreach (RepeaterColumn c in columns)
+				{
+					c.PropertyChanged -= new EventHandler(colPropertyChanged);
+					c.WidthChanged -= new EventHandler(colWidthChanged);
+				}
+				columns = value;
+				columns.Cleared += new CollectionClear(OnColumnCleared);
+				columns.Inserted += new CollectionChange(OnColumnInserted);
+				columns.Removed += new CollectionChange(OnColumnRemoved);
+				foreach (RepeaterColumn c in columns)
+					OnColumnInserted(0, c);
+			}
 		}
 
 		internal void SetSize()
