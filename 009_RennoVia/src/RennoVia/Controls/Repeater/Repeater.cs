@@ -72,7 +72,7 @@ namespace RennoVia.Controls.Repeater
 		private int cornerSize = 12;
 
 		[
-			DefaultValue(false),
+			DefaultValue(true),
 			Description(""),
 			Category("Data")
 		]
@@ -281,6 +281,7 @@ namespace RennoVia.Controls.Repeater
 				row.Dispose();
 				Canvas.Controls.Remove(row);
 			}
+			selectedRow = null;
 		}
 
 		protected override void OnSizeChanged(EventArgs e)
