@@ -101,6 +101,7 @@ namespace RennoVia.Controls.Search
 						// Inserting lengthens explh, which the loop bound rereads each time.
 						explh = explh.Insert(c, "<br>"); 
 						i = 0; 
+						fl = false;
 					}
 				}
 			}
