@@ -766,10 +766,9 @@ namespace RennoVia.Controls
 						{
 							lock(table)
 							{
-								// A run that is already stored skips the reset below too, so the
-								// next match is compared with the old run again.
-								if (table.Contains(loc)) continue;
-								table.Add(loc);
+								// A run that is already stored is not added again; the reset
+								// below still starts a new run.
+								if (!table.Contains(loc)) table.Add(loc);
 							}
 							loc.start = pos;
 							loc.length = hex_length;
