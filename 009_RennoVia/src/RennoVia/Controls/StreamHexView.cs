@@ -443,7 +443,7 @@ namespace RennoVia.Controls
 					if (!isContinue) break;
 					CheckData(b, val, firstByte);
 					// Example: the windows start at 0, 900 and 1800. A match that lies inside an
-					// overlap is found twice, but it is stored under the same key both times.
+					// overlap is found twice, but it is stored only once.
 					firstByte = firstByte + buffSize - overlap;
 					b = this.Reader.Read(firstByte, buffSize); 
 				}
@@ -459,9 +459,11 @@ namespace RennoVia.Controls
 			int pos = SearchInHex(source, val, 0);
 			while  (pos != -1) 
 			{
-				// The table maps the absolute start offset of a match to its length; storing the
-				// same offset again overwrites the entry, so a repeat is not counted twice.
-				table[firstByte + pos] = val.Length;
+				// The table holds each match's absolute start offset and length once, so a repeat
+				// is not counted twice.
+				Location loc = new Location(firstByte + pos, val.Length, firstByte + pos);
+				if (!table.Contains(loc))
+					table.Add(loc);
 				// The next search starts after the end of this match, so matches that overlap each
 				// other within a window are not reported.
 				int count = pos + val.Length;

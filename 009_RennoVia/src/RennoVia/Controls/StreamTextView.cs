@@ -1199,7 +1199,11 @@ namespace RennoVia.Controls
 						// Whole-word checks look only at the decoded window, so a neighbour
 						// character outside it is not considered.
 						if (CheckWholeWord(val,m.Value,m.Index))
-							table[firstByte + m.Index] = m.Value.Length;
+						{
+							Location loc = new Location(firstByte + m.Index, m.Value.Length, firstByte + m.Index);
+							if (!table.Contains(loc))
+								table.Add(loc);
+						}
 					}
 					// Each read window starts count - bound bytes after the previous one, so
 					// windows overlap by 100 bytes. With count 500, reads start at 0, 400, 800 and
@@ -1300,9 +1304,12 @@ namespace RennoVia.Controls
 				{
 					lock (table)
 					{
-						// The table key and value are byte positions converted from the char
+						// The stored start and length are byte positions converted from the char
 						// offset and char length by the reader.
-						table[(int)Reader.CharToByteFirst(firstByte+index)] = (int)(Reader.CharToByteFirst((long)searchVal.Length));
+						long hitStart = Reader.CharToByteFirst(firstByte+index);
+						Location loc = new Location(hitStart, Reader.CharToByteFirst((long)searchVal.Length), hitStart);
+						if (!table.Contains(loc))
+							table.Add(loc);
 					}
 				}
 				start = index + searchVal.Length;
@@ -2132,11 +2139,10 @@ namespace RennoVia.Controls
 						// добавить предыдущее выделение, сделать новое текущим
 						lock(table)
 						{							
-							// A range already in the table is skipped with continue. The current
-							// hit then does not become the new pending range.
-							if(table.Contains(prev))
-								continue;
-							table.Add(prev);
+							// A range already in the table is not added again. The current
+							// hit then becomes the new pending range.
+							if(!table.Contains(prev))
+								table.Add(prev);
 						}
 
 						prev.start = start;
@@ -2859,6 +2865,12 @@ namespace RennoVia.Controls
 			{
 				OnExceptionRaise(ex);
 			}
+			catch(Exception ex)
+			{
+				searchResult = -1;
+				if (ExceptionRaise != null)
+					OnExceptionRaise(ex);
+			}
 			finally
 			{
 				if(SearchProcess != null)
@@ -3142,6 +3154,12 @@ namespace RennoVia.Controls
 			{
 				OnExceptionRaise(ex);
 			}
+			catch(Exception ex)
+			{
+				searchResult = -1;
+				if (ExceptionRaise != null)
+					OnExceptionRaise(ex);
+			}
 			finally
 			{
 				if(SearchProcess != null)
@@ -3400,7 +3418,7 @@ namespace RennoVia.Controls
 		/// </summary>
 		private long ConvertNByteTONSymbol(long NByte)
 		{
-			if (buffer.Length == 0)
+			if (Length == 0)
 				return 0;
 			
 			return (NByte / ByteCountInChar);
