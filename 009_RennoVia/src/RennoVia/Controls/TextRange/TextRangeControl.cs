@@ -48,6 +48,8 @@ namespace RennoVia.Controls.TextRange
 		protected Brush		currentBrush;
 		protected Brush		selectionBrush;
 		protected Brush		backgroundBrush;
+		private SolidBrush	charForeBrush		= new SolidBrush( Color.Black );
+		private SolidBrush	charBackBrush		= new SolidBrush( Color.White );
 
 		/// <summary>
 		/// blockFlag - if its true, reblock control mouse buttons
@@ -225,12 +227,21 @@ namespace RennoVia.Controls.TextRange
 			buildScrolls();
 			// A fresh bitmap is made at full client size on every paint and cached for
 			// OnMouseMove's partial redraws.
+			if( shadowGraph != null )
+			{
+				shadowGraph.Dispose();
+			}
+			if( drawBitmap != null )
+			{
+				drawBitmap.Dispose();
+			}
 			drawBitmap = new Bitmap( visibleSize.Width + ( leftMargin + rightMargin ),
 					visibleSize.Height + ( topMargin + bottomMargin ) );
 			shadowGraph = Graphics.FromImage( drawBitmap );
 
 			Rectangle t = new Rectangle( 0, 0, drawBitmap.Width, drawBitmap.Height );
 			shadowGraph.FillRectangle( brush, t );
+			brush.Dispose();
 
 			if( bData.Length != 0 )
 			{
@@ -257,7 +268,7 @@ namespace RennoVia.Controls.TextRange
 	        	val += visibleLinesCount;
 	        	// Clamped to one less than Maximum, which is linesCount, so the last line can
 	        	// still become the top row.
-	        	vScrollBar.Value = Math.Min( val, vScrollBar.Maximum - 1 );
+	        	vScrollBar.Value = Math.Max( Math.Min( val, vScrollBar.Maximum - 1 ), vScrollBar.Minimum );
 	        	break;
 	        case Keys.Prior:  // page up
 	        	val = vScrollBar.Value;
@@ -306,6 +317,7 @@ namespace RennoVia.Controls.TextRange
 	    /// <returns></returns>
 	    protected override bool ProcessCmdKey ( ref System.Windows.Forms.Message msg, System.Windows.Forms.Keys keyData )
 		{
+	    	Keys originalKeys = keyData;
 	    	if( keyData == Keys.Left )
 	    	{
 	    		MoveLeft();
@@ -340,7 +352,12 @@ namespace RennoVia.Controls.TextRange
 	    	{
 	    		MoveShiftDown();
 	    	}
-	    	return true;
+	    	Keys code = originalKeys & ~Keys.Shift;
+	    	if( code == Keys.Left || code == Keys.Right || code == Keys.Up || code == Keys.Down )
+	    	{
+	    		return true;
+	    	}
+	    	return base.ProcessCmdKey( ref msg, originalKeys );
 		}
 
 	    /// <summary>
@@ -690,13 +707,16 @@ namespace RennoVia.Controls.TextRange
 
             if( index >= minSelect && index <= maxSelect )
             {
-                foreBrush = new SolidBrush( selectionColor );
+                charForeBrush.Color = selectionColor;
+                foreBrush = charForeBrush;
                 backBrush = selectionBrush;
             }
             else
             {
-                foreBrush = new SolidBrush( textInfo.getCharForeColor( index ) );
-                backBrush = new SolidBrush( textInfo.getCharBackColor( index ) );
+                charForeBrush.Color = textInfo.getCharForeColor( index );
+                foreBrush = charForeBrush;
+                charBackBrush.Color = textInfo.getCharBackColor( index );
+                backBrush = charBackBrush;
             }
 		}
         
@@ -924,6 +944,7 @@ namespace RennoVia.Controls.TextRange
             Graphics g = Graphics.FromHwnd( Handle );
         	SizeF countingRect = g.MeasureString( Text, Font, visibleSize.Width );  
         	g.MeasureString( Text, Font, countingRect,  textFormat, out charsFited, out linesCount );
+        	g.Dispose();
         }
         
         protected override void OnFontChanged(EventArgs e)
@@ -952,6 +973,7 @@ namespace RennoVia.Controls.TextRange
         	// dominated by the string's leading and trailing padding.
         	charSize.Height = (int)countingRect.Height;
         	charSize.Width = (int)countingRect.Width / 5;
+        	g.Dispose();
         }
 
         protected void findFirstVisibleRow()
@@ -1009,7 +1031,7 @@ namespace RennoVia.Controls.TextRange
 
 			// Nothing is copied when there is no selection. Because vlast is the maximum, a -1
 			// vfirst means an unset start.
-			if( vfirst == -1 || vlast == -1 || BinaryData.Length < vlast )
+			if( vfirst < 0 || vlast < 0 || BinaryData.Length <= vlast )
 			{
 				return;
 			}
@@ -1104,6 +1126,7 @@ namespace RennoVia.Controls.TextRange
                 // text is appended with the current colours.
                 clear();
                 addText( value );
+                base.Text = value;
             }
         }
 
@@ -1152,7 +1175,7 @@ namespace RennoVia.Controls.TextRange
 			// rightmost page.
 			if( FirstSelectedChar % charsInLine == charsInLine - 1 )
 			{
-				hScrollBar.Value = hScrollBar.Maximum - visibleCharsInLine;
+				hScrollBar.Value = Math.Max( hScrollBar.Maximum - visibleCharsInLine, 0 );
 			}
 			
 			if( FirstSelectedChar / charsInLine < firstVisibleRow )
@@ -1265,7 +1288,7 @@ namespace RennoVia.Controls.TextRange
 
 			if( LastSelectedChar % charsInLine == charsInLine - 1 )
 			{
-				hScrollBar.Value = hScrollBar.Maximum - visibleCharsInLine;
+				hScrollBar.Value = Math.Max( hScrollBar.Maximum - visibleCharsInLine, 0 );
 			}
 			
 			if( LastSelectedChar / charsInLine < firstVisibleRow )
@@ -1421,7 +1444,7 @@ namespace RennoVia.Controls.TextRange
 		public virtual Color SelectionBackgroundColor
 		{
 			get{return selectionBackgroundColor;}
-			set{ selectionBackgroundColor = value; }
+			set{ selectionBackgroundColor = value; selectionBrush.Dispose(); selectionBrush = new SolidBrush( selectionBackgroundColor ); }
 		}
 
 		/// <summary>
