@@ -170,11 +170,16 @@ namespace RennoVia.Controls.TextRange
 
 			// The buffer is rebuilt on every paint, sized to the visible area plus margins.
 			// OnMouseMove reuses it between paints.
+			Bitmap oldBitmap = drawBitmap;
+			Graphics oldGraph = shadowGraph;
 			drawBitmap = new Bitmap(visibleSize.Width + (leftMargin + rightMargin), visibleSize.Height + (topMargin + bottomMargin));
 			shadowGraph = Graphics.FromImage(drawBitmap);
+			if (oldGraph != null) oldGraph.Dispose();
+			if (oldBitmap != null) oldBitmap.Dispose();
 			Rectangle rect = new Rectangle(0, 0, drawBitmap.Width, drawBitmap.Height);
 
 			shadowGraph.FillRectangle(b, rect);
+			b.Dispose();
 
 			if (bData.Length != 0)
 			{
@@ -200,7 +205,7 @@ namespace RennoVia.Controls.TextRange
 			{
 				int k = vScrollBar.Value;
 				k += visibleLinesCount;
-				vScrollBar.Value = System.Math.Min(k, vScrollBar.Maximum - 1);
+				vScrollBar.Value = System.Math.Max(System.Math.Min(k, vScrollBar.Maximum - 1), vScrollBar.Minimum);
 			}
 
 			if (e.KeyCode == Keys.Prior)
@@ -255,6 +260,7 @@ namespace RennoVia.Controls.TextRange
 
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
+			Keys originalKeyData = keyData;
 			if (keyData == Keys.Left)
 				MoveLeft();
 			if (keyData == Keys.Right)
@@ -274,7 +280,10 @@ namespace RennoVia.Controls.TextRange
 				MoveShiftUp();
 			if (keyData == Keys.Down)
 				MoveShiftDown();
-			return true;
+			if (originalKeyData == Keys.Left || originalKeyData == Keys.Right || originalKeyData == Keys.Up || originalKeyData == Keys.Down
+				|| keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down)
+				return true;
+			return base.ProcessCmdKey(ref msg, originalKeyData);
 		}
 		#endregion
 
@@ -323,6 +332,7 @@ namespace RennoVia.Controls.TextRange
 						drawText(lastSelectedChar, oldSelectedChar, shadowGraph);
 						Graphics gg = Graphics.FromHwnd(Handle);
 						gg.DrawImage(drawBitmap, 0, 0);
+						gg.Dispose();
 					}
 
 					// Dragging above or below the text area scrolls by one line per mouse move,
@@ -881,6 +891,7 @@ namespace RennoVia.Controls.TextRange
 			SizeF layoutSize = visibleGraphics.MeasureString(this.Text, this.Font, visibleSize.Width);
 
 			visibleGraphics.MeasureString(this.Text, this.Font, layoutSize, textFormat, out i, out linesCount);
+			visibleGraphics.Dispose();
 		}
 
 		protected override void OnFontChanged(EventArgs e)
@@ -901,6 +912,7 @@ namespace RennoVia.Controls.TextRange
 			Graphics visibleGraphics = Graphics.FromHwnd(Handle);
 			string testString = "iopas";
 			SizeF testStringSize = visibleGraphics.MeasureString(testString, Font, visibleSize, textFormat);
+			visibleGraphics.Dispose();
 
 			charSize.Height = (int)testStringSize.Height;
 			charSize.Width = ((int)(testStringSize.Width / 5));
@@ -1061,7 +1073,7 @@ namespace RennoVia.Controls.TextRange
 
 			if (FirstSelectedChar % charsInLine == charsInLine - 1)
 			{
-				hScrollBar.Value = hScrollBar.Maximum - visibleCharsInLine;
+				hScrollBar.Value = System.Math.Max(hScrollBar.Maximum - visibleCharsInLine, 0);
 			}
 
 			if ((FirstSelectedChar / charsInLine) < firstVisibleRow)
@@ -1178,7 +1190,7 @@ namespace RennoVia.Controls.TextRange
 
 			if (LastSelectedChar % charsInLine == charsInLine - 1)
 			{
-				hScrollBar.Value = hScrollBar.Maximum - visibleCharsInLine;
+				hScrollBar.Value = System.Math.Max(hScrollBar.Maximum - visibleCharsInLine, 0);
 			}
 			if ((LastSelectedChar / charsInLine) < firstVisibleRow)
 			{
@@ -1387,7 +1399,7 @@ namespace RennoVia.Controls.TextRange
 			}
 			set 
 			{
-				if(hScrollBar.Maximum > value && hScrollBar.Minimum < value)
+				if(hScrollBar.Maximum > value && hScrollBar.Minimum <= value)
 				{
 					hScrollBar.Value = value;
 				}
@@ -1481,7 +1493,7 @@ namespace RennoVia.Controls.TextRange
 		public virtual Color SelectionBackgroundColor
 		{
 			get {return selectionBackgroundColor;}
-			set {selectionBackgroundColor = value;}
+			set {selectionBackgroundColor = value; selectionBrush = new SolidBrush(value);}
 		}
 
 		public virtual Color SelectionColor
