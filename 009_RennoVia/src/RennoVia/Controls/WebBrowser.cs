@@ -92,6 +92,7 @@ namespace RennoVia.Controls
 		protected void WriteToBrowser(byte[] bar)
 		{
 			Clear();
+			doc2 = (mshtml.IHTMLDocument2)axwb.Document;
 			content = "";
 			// An empty or one-byte buffer leaves the blank page with empty content.
 			if ((bar!=null)&&(bar.Length>1))
@@ -118,7 +119,7 @@ namespace RennoVia.Controls
 			// r matches the term with the text around it up to the nearest angle brackets. r2
 			// rejects chunks that lie wholly inside a tag. In "<b class=x>x</b>", searching "x",
 			// the first chunk "<b class=x>" is skipped and 11 is returned.
-			r = new Regex(@"[<>]?[^<>]*(?<target>"+Regex.Escape(s)+@")[^<>]*[<>]?",opt|RegexOptions.Singleline);
+			r = new Regex(@"[<>]?[^<>]*?(?<target>"+Regex.Escape(s)+@")[^<>]*[<>]?",opt|RegexOptions.Singleline);
 			r2 = new Regex(@"<[^<>]*(?<target>"+Regex.Escape(s)+@")[^<>]*>",opt|RegexOptions.Singleline);
 			// After a miss, the next call starts again from the top.
 			if (searchResult==-1) //after unsuccessfueal find - start from 0
