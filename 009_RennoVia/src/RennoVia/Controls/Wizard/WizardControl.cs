@@ -184,7 +184,10 @@ namespace RennoVia.Controls.Wizard
 
 		public bool RemovePage(int symbolicName)
 		{
-			pages.Remove((IWizardPage)hashtablePages[symbolicName]);
+			IWizardPage page = (IWizardPage)hashtablePages[symbolicName];
+			pages.Remove(page);
+			panelPage.Controls.Remove((Control)page);
+			hashtablePages.Remove(symbolicName);
 			return true;
 		}
 
