@@ -245,6 +245,7 @@ namespace mm.GUI
         private void ReadDisk()
         {
             cbSource.Items.Clear();
+            if (!(cbAgents.SelectedItem is HostInfo)) return;
 
             if (rbLogical.Checked){
                 dorlafen.Controls.WaitFormHelper.Wait<int, FoundLogicalDriveDelegate>(this, new dorlafen.Controls.Forms.DescriptionForm(_appIcon, "Read source..."), 
@@ -282,6 +283,7 @@ namespace mm.GUI
 
         private void btOK_Click(object sender, EventArgs e)
         {
+            if (!(cbAgents.SelectedItem is HostInfo) || !(cbSource.SelectedItem is SourceInfo)) return;
             dorlafen.Controls.WaitFormHelper.Wait<int, string, string, bool, GetSessionIdDelegate>(
                 this,
                 new dorlafen.Controls.Forms.DescriptionForm(_appIcon, "Mount Disk..."),
