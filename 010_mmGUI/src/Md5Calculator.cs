@@ -116,9 +116,9 @@ namespace mm.GUI
 
         void FinishWorkInv(ImageInfo info)
         {
-            // Invoke runs FinishWork on the main form's thread and blocks until it returns, so the
-            // calling handler still holds sync_obj during the second hash.
-            m_mainContainer.MainForm.Invoke(new FinishWorkInvDelegate(FinishWork), info);
+            // BeginInvoke queues FinishWork on the main form's thread and returns at once, so the
+            // calling handler does not hold sync_obj during the second hash.
+            m_mainContainer.MainForm.BeginInvoke(new FinishWorkInvDelegate(FinishWork), info);
         }
 
         void FinishWork(ImageInfo info)
