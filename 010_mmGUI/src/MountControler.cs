@@ -287,9 +287,11 @@ namespace mm.GUI
             {
                 lock (_syncRoot)
                 {
-                    // Only the table and actions are taken over; the mounted count stays as it was
-                    // until the next add or remove recounts it.
+                    // The table, the unmapped disk ids, the mounted count and the actions are
+                    // taken over.
                     list = diskCollection.list;
+                    unknownPhysicalDisk = diskCollection.unknownPhysicalDisk;
+                    _mountedDiskCount = diskCollection._mountedDiskCount;
 
                     _actions = diskCollection._actions;
                     _doubleClick = diskCollection._doubleClick;
