@@ -227,7 +227,8 @@ namespace mm.GUI
         public void Dispose()
         {
             ___log.Info("Unloading mount module");
-            ComplexException.Dispatch(_loader, _mountManagerWraper.Destructor(self));
+            if (m_driver_is_present)
+                ComplexException.Dispatch(_loader, _mountManagerWraper.Destructor(self));
             ___log.Info("Unloaded mount module");
             ComplexException.Dispatch(_loader, _mountManagerWraper.DeInitializeMount());
             _loader.Dispose();
@@ -389,9 +390,7 @@ namespace mm.GUI
                 if (RefreshDisk != null)
                     RefreshDisk();
                 MountLogInfo info = new MountLogInfo(diskId, path, mountPoint, ObjectType.ForensicStorage);
-                // Dictionary.Add throws if the native layer reuses a diskId that is still tracked;
-                // Unmount, UnmountAnyway and UnmountAll are what remove entries.
-                storagesLogMap.Add(diskId, info);
+                storagesLogMap[diskId] = info;
                 if (CreateForensicStorageLog != null)
                     CreateForensicStorageLog(info);
             }
@@ -466,7 +465,7 @@ namespace mm.GUI
                 info.diskId = diskId;
 
             MountLogInfo logInfo = new MountLogInfo(diskId, imageName, pointName, ObjectType.Plugin);
-            storagesLogMap.Add(diskId, logInfo);
+            storagesLogMap[diskId] = logInfo;
 
             if (MountLog != null)
                 MountLog(logInfo);
@@ -569,9 +568,7 @@ namespace mm.GUI
                 m_remoteDisk.Add(diskId, sidcallback);
 
                 MountLogInfo info = new MountLogInfo(diskId, agentID, PointName, ImageName, isPhysicalDrive ? ObjectType.PhysicalVolume : ObjectType.LogicalVolume);
-                // Unlike m_remoteDisk, storagesLogMap uses Add without removing first, so a reused
-                // diskId still tracked here throws after the disk is already mounted.
-                storagesLogMap.Add(diskId, info);
+                storagesLogMap[diskId] = info;
 
                 if (MountLog != null)
                     MountLog(info);
