@@ -452,7 +452,7 @@ namespace P2CGui.Constructor
 							));
 					}
 					// Falls back to a new case when OpenCase reports failure and there is evidence
-					// to open. If neither applies, activeCaseChanged is never set on this path.
+					// to open. If neither applies, the waiting thread is simply released.
 					if (!caseRecieved)
 					{
 						if (commandParser.ToOpen.Count > 0)
@@ -464,6 +464,10 @@ namespace P2CGui.Constructor
 									StartAutoWork();
 								}
 								));
+						}
+						else
+						{
+							activeCaseChanged.Set();
 						}
 					}
 				}
