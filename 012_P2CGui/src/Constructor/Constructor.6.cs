@@ -62,12 +62,13 @@ namespace P2CGui.Constructor
                     ret = true;
                     path = wiz.SelectedPath;
                     info = wiz.CaseInfo;
+                    bool changed = false;
                     if (CloseActiveCaseForNewCaseCheck())
                     {
                         // When the case change fails, the wizard is shown again, prefilled with
                         // the last CaseInfo. OK retries with the new path and info; Cancel leaves
                         // through the break below.
-                        while (!ChangeCase(path, info, setLocalPath))
+                        while (!(changed = ChangeCase(path, info, setLocalPath)))
                         {
                             using (NewCaseWizard wiz1 = new NewCaseWizard(info))
                             {
@@ -81,10 +82,9 @@ namespace P2CGui.Constructor
                             break;
                         }
                     }
-                    // This runs whenever the first wizard was confirmed, whether or not the close
-                    // check or the case change succeeded. It deletes the index folder of the case
-                    // that is active at this point.
-                    if (ConditionalCompilation.IndexingSearch())
+                    // This runs only when the close check and the case change succeeded. It
+                    // deletes the index folder of the case that is active at this point.
+                    if (changed && ConditionalCompilation.IndexingSearch())
                     {
                         DeleteIndexDir();
                     }
