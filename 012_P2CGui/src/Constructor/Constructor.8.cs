@@ -269,8 +269,9 @@ namespace P2CGui.Constructor
 			{
 				// WaitForClose makes sure the dialog is gone before CaseChanged re-enables the
 				// form and runs the callback.
-				waitingForm.SafeClose();
-				waitingForm.WaitForClose();
+				WaitingForm closingForm = waitingForm;
+				closingForm.SafeClose();
+				closingForm.WaitForClose();
 				lock (syncAppClosed)
 				{
 					if (!appClosed)
@@ -380,7 +381,7 @@ namespace P2CGui.Constructor
 			ObjectRef<bool> searchEnabled = new ObjectRef<bool>(false);
 			if (dockViewEventProcessor.LastSelectedNode != null)
 			{
-                dockViewEventProcessor.CanOpenSearch(dockViewEventProcessor.LastSelectedNode, searchEnabled);
+                dockViewEventProcessor.CanOpenKeywordSearch(dockViewEventProcessor.LastSelectedNode, searchEnabled);
 				if (!searchEnabled.Value)
 				{
 					if (dockViewEventProcessor.LastSelectedNode is CaseNode)
