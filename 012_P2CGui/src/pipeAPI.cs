@@ -86,6 +86,9 @@ namespace P2CGui {
         [DllImport("Kernel32.dll", SetLastError = true)]
         protected static extern int GetOverlappedResult(int NativeHandle, IntPtr lpOverlapped, ref int NumberOfBytesTransferred, int bWait);
 
+        [DllImport("Kernel32.dll", SetLastError = true)]
+        protected static extern bool CancelIo(int NativeHandle);
+
         // PipeOpenMode flags
         [Flags]
         protected enum PipeOpenMode : uint {
@@ -214,11 +217,18 @@ namespace P2CGui {
                     buffer = Marshal.AllocCoTaskMem(Marshal.SizeOf(ov));
                     Marshal.StructureToPtr(ov, buffer, false);
 
-                    // Completion is signalled through ov.Event; the immediate return value is not
-                    // used.
-                    ConnectNamedPipe(PipeHandle, buffer);
+                    // Completion is signalled through ov.Event. A client that connected before this
+                    // call (ERROR_PIPE_CONNECTED) does not signal the event and counts as connected.
+                    if (ConnectNamedPipe(PipeHandle, buffer) == 0 &&
+                        (uint)Marshal.GetLastWin32Error() == ERROR_PIPE_CONNECTED) return true;
                     int ret = WaitForMultipleObjects(handles, false);
-                    if (ret == 1) return false;
+                    if (ret == 1) {
+                        // The pending connect must finish before the buffer and event are released.
+                        CancelIo(PipeHandle);
+                        int cancelledBytes = 0;
+                        GetOverlappedResult(PipeHandle, buffer, ref cancelledBytes, 1);
+                        return false;
+                    }
 
                     int NumberOfBytesTransferred = 0;
                     // bWait = 1 waits for the connect to finish and reports whether it succeeded.
@@ -230,9 +240,15 @@ namespace P2CGui {
                     if (eventHandle != 0) CloseHandle(eventHandle);
                 }
             } else {
-                // Without an event, the call blocks. A client that connected before this call
-                // (ERROR_PIPE_CONNECTED) also counts as connected.
-                retState = (ConnectNamedPipe(PipeHandle, IntPtr.Zero) > 0) || (pipeAPI.GetLastError() == ERROR_PIPE_CONNECTED);
+                // Without a close event, a local event that is never signalled is used, so the
+                // overlapped connect blocks until a client connects.
+                int neverSignalled = CreateEvent((IntPtr)0, 1, 0, (IntPtr)0);
+                if (neverSignalled == 0) return false;
+                try {
+                    retState = Listen(PipeHandle, neverSignalled);
+                } finally {
+                    CloseHandle(neverSignalled);
+                }
                 return retState;
             }
         }

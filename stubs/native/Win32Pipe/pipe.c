@@ -1,7 +1,7 @@
 /* Stand-in for the kernel32 named-pipe calls of 012_P2CGui/src/pipeAPI.cs (mapped here by
    <dllentry> lines in P2CGui.exe.config): a message-mode pipe \\.\pipe\NAME is a Unix
    SOCK_SEQPACKET socket /tmp/p2c-pipe-UID-NAME, events are self-pipes, overlapped
-   ConnectNamedPipe accepts on a thread and sets the OVERLAPPED's event. */
+   ConnectNamedPipe accepts on a thread and sets the OVERLAPPED's event; CancelIo stops that thread. */
 #define _GNU_SOURCE
 #include <stdlib.h>
 #include <string.h>
@@ -18,7 +18,7 @@ enum { ERROR_FILE_NOT_FOUND = 2, ERROR_INVALID_HANDLE = 6, ERROR_PIPE_BUSY = 231
 #define BASE 0x100
 #define MAXH 256
 typedef struct {
-    int type, lfd, fd, ev[2], manual, accepting; char path[108];
+    int type, lfd, fd, ev[2], manual, accepting; volatile int cancel; char path[108];
     unsigned char *pend; size_t pn, pofs; pthread_t th;
 } handle;
 static handle H[MAXH];
@@ -70,7 +70,9 @@ static int event_fd(int h) { handle *e = get(h); return e && e->type == H_EVENT 
 
 typedef struct { int internal, internalHigh; long long pointer; int event; } overlapped;
 static void *accept_thread(void *arg) {
-    handle *s = arg; int fd = accept4(s->lfd, NULL, NULL, SOCK_CLOEXEC);
+    handle *s = arg; struct pollfd p = { s->lfd, POLLIN, 0 };
+    for (int r; !s->cancel && ((r = poll(&p, 1, 100)) == 0 || (r < 0 && errno == EINTR)); ) ;
+    int fd = s->cancel ? -1 : accept4(s->lfd, NULL, NULL, SOCK_CLOEXEC);
     s->fd = fd; s->accepting = 0;
     return NULL;
 }
@@ -88,6 +90,11 @@ int GetOverlappedResult(int h, overlapped *ov, int *n, int wait) {
     handle *s = get(h); if (!s) return fail(ERROR_INVALID_HANDLE);
     if (s->th) { pthread_join(s->th, NULL); s->th = 0; }
     *n = 0; return s->fd >= 0 ? 1 : fail(ERROR_NO_DATA);
+}
+int CancelIo(int h) {
+    handle *s = get(h); if (!s) return fail(ERROR_INVALID_HANDLE);
+    if (s->th) { s->cancel = 1; pthread_join(s->th, NULL); s->th = 0; s->cancel = 0; }
+    return 1;
 }
 /* WAIT_OBJECT_0 + index, WAIT_TIMEOUT (258) or WAIT_FAILED (-1); manual-reset events stay set. */
 int WaitForMultipleObjects(int n, const int *hs, int all, int ms) {
