@@ -82,12 +82,13 @@ namespace BraviDex.Controls
 					if(OutTagZone)
 					{
 						curRow++;
-						if(curRow > symbInRow)
+						if(symbInRow > 0 && curRow > symbInRow)
 						{
-							// The insert happens at i, so the loop goes on to read the new tag and
-							// counting stays outside it.
+							// The insert happens at i, so the loop steps past the new tag and the
+							// current character, which starts the new row.
 							newExplanation = newExplanation.Insert(i , "<br>");
-							curRow = 0;
+							i += 4;
+							curRow = 1;
 						}
 					}
 				}
