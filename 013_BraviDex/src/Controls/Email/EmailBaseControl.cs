@@ -481,10 +481,10 @@ namespace BraviDex.Controls.Email
             else if (item == toolStripButtonText)
             {
                 string bodyText = "";
-                Encoding encode = Encoding.ASCII;
+                Encoding encode = Encoding.GetEncoding(CultureInfo.CurrentUICulture.TextInfo.ANSICodePage);
                 IBody streamPortion = this.emailMessage.Bodies.Plain;
-                // The Unicode body takes priority over Plain. Plain is decoded as ASCII, Unicode
-                // as UTF-16.
+                // The Unicode body takes priority over Plain. Plain is decoded with the ANSI code
+                // page of the current UI culture, Unicode as UTF-16.
                 if (this.emailMessage.Bodies.Unicode != null)
                 {
                     streamPortion = this.emailMessage.Bodies.Unicode;
