@@ -171,7 +171,8 @@ namespace BraviDex.Controls
                     if(curCount > symbInRow)
                     {
                         str = str.Insert(i, "<br>");
-                        curCount = 0;
+                        i += 4;
+                        curCount = 1;
                     }
                 }
 
