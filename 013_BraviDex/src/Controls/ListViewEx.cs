@@ -121,14 +121,14 @@ namespace BraviDex.Controls
 				private struct NMHDR
 				{
 						public IntPtr hwndFrom;
-						public int idFrom;
+						public IntPtr idFrom;
 						public int code;
 				}
 
 				private struct NMHEADER
 				{
 						public IntPtr hwndFrom;
-						public int idFrom;
+						public IntPtr idFrom;
 						public int code;
 						public int iItem;
 						public int iButton;
