@@ -146,8 +146,7 @@ namespace BraviDex.Controls {
 
 		/// <summary>
 		/// Only the first header whose text matches exactly is used. If none matches, nothing
-		/// happens. The preset direction is used only when the column differs from the last sorted
-		/// one, because the click handler flips it when the column is the same.
+		/// happens. The requested direction is applied whichever column was sorted last.
 		/// </summary>
 		public void PermanentSort (bool Ascending, string columnName)
 		{
@@ -156,6 +155,8 @@ namespace BraviDex.Controls {
 			{
 				if (header.Text == columnName)
 				{
+					lastSortedColumn = header.Index;
+					ascending = !Ascending;
 					this.ListViewSorted_ColumnClick (this, new ColumnClickEventArgs(header.Index));
 					break;
 				}
@@ -163,10 +164,12 @@ namespace BraviDex.Controls {
 		}
 
 		/// <summary>
-		/// The Ascending argument is not read here, so the direction follows the click rules alone.
+		/// The requested direction is applied whichever column was sorted last.
 		/// </summary>
 		public void PermanentSort (bool Ascending, ColumnHeader column)
 		{
+			lastSortedColumn = column.Index;
+			ascending = !Ascending;
 			this.ListViewSorted_ColumnClick (this, new ColumnClickEventArgs(column.Index));
 		}
 
@@ -375,8 +378,7 @@ namespace BraviDex.Controls {
 				string str2 = ((ListViewItem)y).SubItems[column].Text;
 				
 				// Split uses a lower-case 'x' only. Text with no 'x' gives a one-element array,
-				// and n1[1] then throws IndexOutOfRangeException, which the FormatException
-				// handler does not catch.
+				// and such cells are then compared as text.
 				string[] n1 = str1.Split('x');
 				string[] n2 = str2.Split('x');
 				
@@ -405,6 +407,8 @@ namespace BraviDex.Controls {
 					}
 				}catch (FormatException){
 					result = string.Compare(str1, str2);
+				}catch (IndexOutOfRangeException){
+					result = string.Compare(str1, str2);
 				}
 				
 				if (!asc){result = -result;}
@@ -428,7 +432,10 @@ namespace BraviDex.Controls {
 				string str2 = ((ListViewItem)y).SubItems[column].Text;
 				
 				// The literal "undefined" is kept after every real date whichever the direction.
-				// Two "undefined" cells are not reported as equal.
+				// Two "undefined" cells are equal.
+				if ("undefined" == str1 && "undefined" == str2){
+					return 0;
+				}
 				if ("undefined" == str1){
 					if (!asc){return -1;}
 					return 1;
