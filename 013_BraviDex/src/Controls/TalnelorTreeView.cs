@@ -94,12 +94,14 @@ namespace BraviDex.Controls
 
 		/// <summary>
 		/// BeginUpdate here is paired with EndUpdate in OnAfterExpand. If the expand is cancelled,
-		/// that pairing is left open.
+		/// the pairing is closed here.
 		/// </summary>
 		protected override void OnBeforeExpand (TreeViewCancelEventArgs e)
 		{
 				BeginUpdate();
 				base.OnBeforeExpand(e);
+				if (e.Cancel)
+					EndUpdate();
 			
 		}
 
@@ -114,6 +116,8 @@ namespace BraviDex.Controls
 		
 		BeginUpdate();
 		base.OnBeforeCollapse(e);
+		if (e.Cancel)
+			EndUpdate();
 			
 			
 		}
@@ -164,6 +168,7 @@ namespace BraviDex.Controls
 				case 
 					Keys.PageDown : BeginUpdate();	EndUpdate();	break;
 			}
+			base.OnKeyDown(e);
 		}
 
 		protected override void WndProc(ref Message m)
