@@ -215,11 +215,12 @@ namespace ViewersLib.Controls.ImageCtl
             RaiseLoadFileStarted(this);
 
             // while actual data stream is being processed, it's better to make a copy that
-            // will be disposed before it is assigned to image.Stream
+            // will be disposed unless it is assigned to image.Stream
             IDisposable localInputStream = null;
             try
             {
-                // A cloneable stream is cloned, and the clone is disposed in the finally block. A
+                // A cloneable stream is cloned, and the clone is disposed in the finally block
+                // unless StreamedImage took it. A
                 // stream that cannot be cloned is handed to StreamedImage, which closes it on
                 // Dispose.
                 ICloneable cl = input as ICloneable;
@@ -241,6 +242,7 @@ namespace ViewersLib.Controls.ImageCtl
                 {
                     image = new StreamedImage(new BufferedStream(input));
                 }
+                localInputStream = null;
 
                 // Images larger than the parent in either dimension switch to fit-all. Smaller
                 // images keep the current fit. A null Parent throws, and that goes to the catch
