@@ -85,6 +85,8 @@ namespace ViewersLib.Controls.PdfCtl
 
         void page__KeyDown(object sender, KeyEventArgs e)
         {
+            if (pdf_ == null)
+                return;
             if (e.KeyCode == Keys.Prior) {
                 OnPrevPage(null, null);
             } else if (e.KeyCode == Keys.Next) {
@@ -142,6 +144,7 @@ namespace ViewersLib.Controls.PdfCtl
             }
             AbortWaitParsingThread();
             ClearResources();
+            toolStrip_.Enabled = false;
         }
 
         public override void AbortReadingAsync()
@@ -428,10 +431,8 @@ namespace ViewersLib.Controls.PdfCtl
             {
                 page_.KeyDown -= page__KeyDown;
 
-                // Only the first Dispose call releases resources. Setting the flag also makes any
-                // queued callbacks return.
-                if (disposed_.Value)
-                    return;
+                // Setting the flag makes any queued callbacks return. ClearResources does nothing
+                // once the resources are released, so a later call is harmless.
                 disposed_.Value = true;
             }
 
