@@ -144,6 +144,11 @@ namespace ViewersLib.Controls.Spreadsheet
                                 }
                             }
                         }
+                        else
+                        {
+                            ((IWorkbook)wb).Dispose();
+                            throw new InvalidDataException("The spreadsheet could not be read.");
+                        }
                     }
                 }
                 catch (Exception excep)
