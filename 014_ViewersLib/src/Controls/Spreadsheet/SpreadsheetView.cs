@@ -171,7 +171,7 @@ namespace ViewersLib.Controls.Spreadsheet
         {
             IVisualElement e = ElementText;
             e.Draw(graphics, area);
-            if (_mycol > 0 && _myrow > 0)
+            if (_mycol > 0 && _myrow > 0 && sheet != null)
             {
 
                 // The MeasureHelper is rebuilt only when a different GraphicsCache arrives.
