@@ -27,10 +27,10 @@ namespace ViewersLib.Controls.Spreadsheet.Xls
         private const int XlsWbType = 5;
         IntPtr self;
         /// <summary>
-        /// Static because the static ConvertColor reads it. Each constructor overwrites it for
-        /// every existing workbook and for sheets created afterwards.
+        /// Set by the constructor for this workbook and read by ConvertColor and by the sheets it
+        /// creates.
         /// </summary>
-        static int wbType;
+        int wbType;
         /// <summary>
         /// Indexed as [vertical, horizontal], each 0..2. The row selects top, middle or bottom, and
         /// the column selects left, center or right.
@@ -347,7 +347,7 @@ namespace ViewersLib.Controls.Spreadsheet.Xls
         /// position index - 8; for example, 10 gives colors[2]. 0x40, 0x41 and 0x7FFF resolve to
         /// fixed values, 0..7 are fixed base colors, and anything else is black.
         /// </summary>
-        private static Color ConvertColor(int colorIndex, List<Color> colorTable)
+        private Color ConvertColor(int colorIndex, List<Color> colorTable)
         {
             if (wbType == XlsxWbType)
             {
