@@ -48,6 +48,8 @@ namespace ViewersLib.Controls
 		public void ShowData( Stream inputStream, ViewerType viewType, Encoding encoding, Object callerContext)
 		{
 			CreateInternalControl( viewType);
+			if ( internalControl == null)
+				return;
 
 			HTMLControl _HTMLControl = internalControl as HTMLControl;
 			if ( _HTMLControl != null)
@@ -358,12 +360,16 @@ namespace ViewersLib.Controls
 		#region SelectAll / Copy
 		public void SelectAll()
 		{
+			if ( internalControl == null)
+				return;
 			IRichBoxManager _IRichBoxManager = internalControl.GetRichBoxManager();
 			if ( _IRichBoxManager != null)
 				_IRichBoxManager.SelectAllText();
 		}
 		public void Copy()
 		{
+			if ( internalControl == null)
+				return;
 			IRichBoxManager _IRichBoxManager = internalControl.GetRichBoxManager();
 			if ( _IRichBoxManager != null)
 				_IRichBoxManager.CopyText();
