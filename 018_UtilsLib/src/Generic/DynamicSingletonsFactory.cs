@@ -28,7 +28,7 @@ namespace UtilsLib.Generic
                 // Matches on the interface's simple name only, so a different interface with the
                 // same name in another namespace also matches.
                 System.Type implementor = type.GetInterface(typeof(Interface).Name);
-                if (null != implementor)
+                if (null != implementor && !type.IsAbstract)
                 {
                     // CreateInstance needs a public parameterless constructor; a type without one
                     // yields null or throws.
