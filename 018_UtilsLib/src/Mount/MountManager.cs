@@ -110,12 +110,18 @@ namespace UtilsLib.Mount
 
         /// <summary>
         /// The native object is destroyed through _mountManagerWraper, which has its own loader;
-        /// _loader is still used by Dispatch afterwards.
+        /// _loader, which Dispatch uses, is released after it.
         /// </summary>
         public void Dispose()
         {
-            _loader.Dispose();
-            ComplexException.Dispatch(_loader, _mountManagerWraper.Destructor(self));
+            try
+            {
+                ComplexException.Dispatch(_loader, _mountManagerWraper.Destructor(self));
+            }
+            finally
+            {
+                _loader.Dispose();
+            }
         }
 
         public void QueryMountedDisk(FoundMountedDriveDelegate del)
