@@ -9,7 +9,7 @@ namespace UtilsLib.Native
     /// </summary>
     public sealed class GCHandleGuard : IDisposable
     {
-        private readonly GCHandle m_handle;
+        private GCHandle m_handle;
         private readonly IntPtr m_ptr;
 
         public GCHandleGuard(object obj)
@@ -25,8 +25,8 @@ namespace UtilsLib.Native
         #region IDisposable Members
 
         /// <summary>
-        /// Free runs on a copy held in a readonly field, so IsAllocated stays true afterwards. A
-        /// second Dispose call would free the same handle again.
+        /// Free runs on the field itself, so IsAllocated is false afterwards. A
+        /// second Dispose call does nothing.
         /// </summary>
         public void Dispose()
         {
