@@ -65,6 +65,15 @@ namespace Security.Tests.CommanderControlLib
         }
 
         [Fact]
+        public void AnEmptyQuotedArgumentLeavesTheFollowingSwitchesApart()
+        {
+            var parser = new CommandParser("P2C.exe \"\" /ns /noask");
+
+            Assert.False(parser.ShowSplash);
+            Assert.True(parser.PassiveMode);
+        }
+
+        [Fact]
         public void SourcesWithoutAFolderAndMaskAreSkipped()
         {
             string dir = NewFolder();
