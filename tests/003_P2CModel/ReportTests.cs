@@ -4,6 +4,9 @@ using System.IO;
 using System.Text;
 using dorlafen.Interfaces.CaseDB;
 using P2CModel.Reports;
+using P2CModel.Tasks.Helpers;
+using P2CTypes;
+using Security.Tests.CommanderControlLib;
 using Xunit;
 using Search = P2CModel.Reports.SearchReportClasses;
 
@@ -115,6 +118,50 @@ namespace Security.Tests.P2CModel
             var files = (List<HTMLReportClasses.File>)html.GetMethod("WriteFilesOfType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(Activator.CreateInstance(html, true), new object[] { null, new List<IndexResultData> { result } });
             Assert.Equal("277", files[0].Size.V);
+            model.ActiveCase = null;
+        }
+
+        [Fact]
+        public void TheInvestigatorReportListsASortedFileWithNoDetectedType()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            var model = StartedModel.Get();
+            model.ActiveCase = global::P2CModel.Model.Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
+            // An item the index found no type for.
+            var result = new IndexResultData { Name = "data.bin", Size = 3, MD5 = "B97D1FD4", SHA1 = "E8015D92" };
+            Type html = typeof(ReportBase).Assembly.GetType("P2CModel.Reports.HTMLReport");
+            var files = (List<HTMLReportClasses.File>)html.GetMethod("WriteFilesOfType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Activator.CreateInstance(html, true), new object[] { null, new List<IndexResultData> { result } });
+            Assert.Equal("data.bin", files[0].Name);
+            model.ActiveCase = null;
+        }
+
+        [Fact]
+        public void AFileWithinAnAndDateFilterIsListedInTheFileSystemReport()
+        {
+            var model = StartedModel.Get();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            File.WriteAllText(Path.Combine(evidence, "note.txt"), "hello\n");
+            FolderEvidence.Mount(model, dir, evidence).UpdateChecks(true);
+            model.GetActiveCaseThrow(out global::P2CModel.Model.Case activeCase);
+
+            ReportBase report = ReportBase.CreateReport(ReportTypes.HTML);
+            report.NewReportSettings = new ReportBase.ReportSettings { IncludeFS = Including.Checked, FSUseFilters = true };
+            // One "And" filter that every date of the file meets.
+            report.NewReportSettings.SearchFilters = new List<DateTimeFilter>
+            {
+                new DateTimeFilter { OperatorID = (int)eOperators.And, From = new DateTime(2000, 1, 1), To = new DateTime(2100, 1, 1) }
+            };
+            foreach (DetectCategoryType category in Enum.GetValues(typeof(DetectCategoryType)))
+                report.NewReportSettings.FSFilesToAdd[(int)category] = category;
+            report.AddNodes(activeCase.CaseNode.Nodes);
+            report.FolderPath = dir + Path.DirectorySeparatorChar;
+            report.InvestigatorInfo = activeCase.Info;
+            report.P2cVersion = "P2C v.1";
+            report.GenerateReport();
+            Assert.Contains("note.txt", File.ReadAllText(report.FilePath));
             model.ActiveCase = null;
         }
 
