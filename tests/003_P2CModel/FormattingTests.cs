@@ -48,6 +48,23 @@ namespace Security.Tests.P2CModel
         }
 
         [Fact]
+        public void ASouthernZoneKeepsItsDaylightHourAcrossTheNewYear()
+        {
+            // UTC+10 with one more hour from the first Sunday of October 2:00 to the first Sunday of April 3:00.
+            var zone = new TimeZones.ZoneInfo();
+            zone.Tzi.bias = -600;
+            zone.Tzi.daylightBias = -60;
+            zone.Tzi.daylightDate = new TimeZones.SYSTEMTIME { wMonth = 10, wDayOfWeek = 0, wDay = 1, wHour = 2 };
+            zone.Tzi.standardDate = new TimeZones.SYSTEMTIME { wMonth = 4, wDayOfWeek = 0, wDay = 1, wHour = 3 };
+
+            DateTime summer = new DateTime(2020, 1, 15, 0, 0, 0);
+            DateTime winter = new DateTime(2020, 7, 15, 0, 0, 0);
+            Assert.Equal(summer.AddHours(11), TimeZones.ConvertTimeToSpecificZone(summer, zone));
+            Assert.Equal(winter.AddHours(10), TimeZones.ConvertTimeToSpecificZone(winter, zone));
+            Assert.Equal(summer, TimeZones.ConvertTimeFromSpecificZone(summer.AddHours(11), zone));
+        }
+
+        [Fact]
         public void FileAttributeBitsBecomeFlagsAndFatStopsAtItsOwn()
         {
             Assert.Equal(new[] { FileAttributes.ReadOnly, FileAttributes.Archive }, FileAttributesParser.ParseFileAttributes(0x21).ToArray());
