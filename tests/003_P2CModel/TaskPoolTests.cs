@@ -88,6 +88,17 @@ namespace Security.Tests.P2CModel
             model.ActiveCase = null;
         }
 
+        [Fact]
+        public void AQueueWhoseLastTaskThrowsStillEmpties()
+        {
+            var queue = new TaskQueue();
+            queue.QueueTask(data => { throw new InvalidOperationException("broken progress"); });
+            var wait = new Thread(queue.WaitForFinish) { IsBackground = true };
+            wait.Start();
+            Assert.True(wait.Join(TimeSpan.FromSeconds(10)));
+            queue.Dispose();
+        }
+
         internal static bool WaitFor(Func<bool> condition, int seconds = 10)
         {
             Stopwatch watch = Stopwatch.StartNew();
