@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -23,6 +24,30 @@ namespace Security.Tests.RennoVia
 
                 edit.HexData = null;
                 Assert.Equal("__", edit.Text);
+                Assert.Empty(edit.HexData);
+            }
+        }
+
+        /// <summary>The hex field, its cut message sent by the test.</summary>
+        class HexField : HexByteEdit
+        {
+            public void Cut()
+            {
+                Message m = Message.Create(Handle, 0x300, IntPtr.Zero, IntPtr.Zero);   // WM_CUT
+                WndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void HexFieldCutOfItsBytesLeavesOneEmptyByte()
+        {
+            using (var edit = new HexField())
+            {
+                edit.HexData = new byte[] { 0xAB, 0x01 };
+                edit.Select(0, 6);              // "AB 01 " of "AB 01 __"
+                edit.Cut();
+                Assert.Equal("__", edit.Text);
+                Assert.Equal("HH", edit.InputMask);
                 Assert.Empty(edit.HexData);
             }
         }
