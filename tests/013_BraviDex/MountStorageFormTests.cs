@@ -46,5 +46,25 @@ namespace Security.Tests.BraviDex
                 Directory.Delete(dir, true);
             }
         }
+
+        [Fact]
+        public void TheLoaderCountsADiskMountedBeforeItStarted()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            var manager = new MountManager("P2CNative", null, true, RegisterType.Full);
+            try
+            {
+                manager.Mount(dir, "", "K:", "", false, null);
+                using (var form = new MountStorageForm())
+                    Assert.Equal(1, new MountManagerLoader(form, true).MountedDiskCount);   // its first refresh counts it
+            }
+            finally
+            {
+                manager.UnmountAlAnyway();
+                manager.Dispose();
+                MountManagerLoader.Dispose();
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }
