@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using ViewersLib.Controls;
 using ViewersLib.Controls.DocCtl;
 using ViewersLib.Controls.RtfModernCtl;
 using ViewersLib.Controls.Spreadsheet;
@@ -91,6 +92,16 @@ namespace Security.Tests.ViewersLib
                 Assert.Equal(20, sheet.GetRowHeight(1));
                 sheet.SetColumnWidth(1, 5);
                 Assert.Equal(20, sheet.GetColumnWidth(1));
+            }
+        }
+
+        [Fact]
+        public void CopyAndSelectAllBeforeAnyFileIsShownDoNothing()
+        {
+            using (UniViewCtl view = new UniViewCtl())
+            {
+                view.SelectAll();
+                view.Copy();
             }
         }
 
