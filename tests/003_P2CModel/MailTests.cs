@@ -105,5 +105,28 @@ namespace Security.Tests.P2CModel
             Assert.Contains("Quarterly report", File.ReadAllText(report.FilePath));
             model.ActiveCase = null;
         }
+
+        [Fact]
+        public void TheEmailReportGivesTheUnmodifiedFlagOfAMessageAsItIs()
+        {
+            Model model = StartedModel.Get();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), eml = Path.Combine(dir, "msg.eml");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(eml, Eml);
+            Case activeCase = Case.Create(Path.Combine(dir, "case.p2c"), new CaseInfo { CaseName = "c" });
+            model.ActiveCase = activeCase;
+            var connection = model.ConnectionManager.LocalConnection;
+            activeCase.CaseNode.CreateMountPoint(eml, null, MountSourceType.FilePath, connection.IpAddress, connection.Port, "eml_plugin", new ObjectRef<MountPointNode>(null));
+            ReportBase report = ReportBase.CreateReport(ReportTypes.HTML_Email);
+            report.NewReportSettings = new ReportBase.ReportSettings { IncludeNEMX = Including.All };
+            report.NewReportSettings.MailPropertiesToAdd.Add(model.ResourceManager.GetHeader("Properties.NEMX.unmodified"));
+            report.AddNodes(activeCase.CaseNode.Nodes);
+            report.FolderPath = dir + Path.DirectorySeparatorChar;
+            report.InvestigatorInfo = activeCase.Info;
+            report.P2cVersion = "P2C v.1";
+            report.GenerateReport();
+            Assert.Contains("<b>unmodified</b>\u00a0no</p>", File.ReadAllText(report.FilePath));
+            model.ActiveCase = null;
+        }
     }
 }
