@@ -54,7 +54,7 @@ namespace P2CModel.NodesLogic
             counterHelper.InitCounterManager(this);
         }
 
-        private ICounterContainerDelegate dd;
+        private ICounterContainerDelegate countUpdated;
         /// <summary>
         /// Subscribers are swapped in with a compare-and-swap loop, so concurrent add or remove
         /// calls never lose a handler without needing a lock.
@@ -64,25 +64,25 @@ namespace P2CModel.NodesLogic
             add
             {
                 ICounterContainerDelegate start;
-                ICounterContainerDelegate cur = dd;
+                ICounterContainerDelegate cur = countUpdated;
                 do
                 {
                     start = cur;
                     ICounterContainerDelegate snapshot =
                         (ICounterContainerDelegate)Delegate.Combine(start, value);
-                    cur = Interlocked.CompareExchange(ref this.dd, snapshot, start);
+                    cur = Interlocked.CompareExchange(ref this.countUpdated, snapshot, start);
                 } while (cur != start);
             }
             remove
             {
                 ICounterContainerDelegate start;
-                ICounterContainerDelegate cur = dd;
+                ICounterContainerDelegate cur = countUpdated;
                 do
                 {
                     start = cur;
                     ICounterContainerDelegate snapshot =
                         (ICounterContainerDelegate)Delegate.Remove(start, value);
-                    cur = Interlocked.CompareExchange(ref this.dd, snapshot, start);
+                    cur = Interlocked.CompareExchange(ref this.countUpdated, snapshot, start);
                 } while (cur != start);
             }
         }
@@ -126,9 +126,9 @@ namespace P2CModel.NodesLogic
         /// </summary>
         public void OnCountUpdated()
         {
-            if (this.dd != null)
+            if (this.countUpdated != null)
             {
-                Delegate[] arrayDelegates = this.dd.GetInvocationList();
+                Delegate[] arrayDelegates = this.countUpdated.GetInvocationList();
 				foreach (Delegate dl in arrayDelegates)
 				{
 					ICounterContainerDelegate d = (ICounterContainerDelegate)dl;
