@@ -90,31 +90,31 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
             base.ProcessStream(stream);
         }
         
-        private ICounterContainerDelegate de;
+        private ICounterContainerDelegate countUpdated;
         public event ICounterContainerDelegate CountUpdated
         {
             add
             {
                 ICounterContainerDelegate start;
-                ICounterContainerDelegate cur = de;
+                ICounterContainerDelegate cur = countUpdated;
                 do
                 {
                     start = cur;
                     ICounterContainerDelegate snapshot =
                         (ICounterContainerDelegate)Delegate.Combine(start, value);
-                    cur = System.Threading.Interlocked.CompareExchange(ref this.de, snapshot, start);
+                    cur = System.Threading.Interlocked.CompareExchange(ref this.countUpdated, snapshot, start);
                 } while (cur != start);
             }
             remove
             {
                 ICounterContainerDelegate start;
-                ICounterContainerDelegate cur = de;
+                ICounterContainerDelegate cur = countUpdated;
                 do
                 {
                     start = cur;
                     ICounterContainerDelegate snapshot =
                         (ICounterContainerDelegate)Delegate.Remove(start, value);
-                    cur = System.Threading.Interlocked.CompareExchange(ref this.de, snapshot, start);
+                    cur = System.Threading.Interlocked.CompareExchange(ref this.countUpdated, snapshot, start);
                 } while (cur != start);
             }
         }
@@ -149,9 +149,9 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
         }
         public void OnCountUpdated()
         {
-            if (this.de != null)
+            if (this.countUpdated != null)
             {
-                Delegate[] arrayDelegates = this.de.GetInvocationList();
+                Delegate[] arrayDelegates = this.countUpdated.GetInvocationList();
                 foreach (Delegate dl in arrayDelegates)
                 {
                     ICounterContainerDelegate d = (ICounterContainerDelegate)dl;
