@@ -153,40 +153,40 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
         #region ICounterContainer Members
 
         private int? itemsCount;
-        private ICounterContainerDelegate df;
+        private ICounterContainerDelegate countUpdated;
         public event ICounterContainerDelegate CountUpdated
         {
             add
             {
                 ICounterContainerDelegate start;
-                ICounterContainerDelegate cur = df;
+                ICounterContainerDelegate cur = countUpdated;
                 do
                 {
                     start = cur;
                     ICounterContainerDelegate snapshot =
                         (ICounterContainerDelegate)Delegate.Combine(start, value);
-                    cur = System.Threading.Interlocked.CompareExchange(ref this.df, snapshot, start);
+                    cur = System.Threading.Interlocked.CompareExchange(ref this.countUpdated, snapshot, start);
                 } while (cur != start);
             }
             remove
             {
                 ICounterContainerDelegate start;
-                ICounterContainerDelegate cur = df;
+                ICounterContainerDelegate cur = countUpdated;
                 do
                 {
                     start = cur;
                     ICounterContainerDelegate snapshot =
                         (ICounterContainerDelegate)Delegate.Remove(start, value);
-                    cur = System.Threading.Interlocked.CompareExchange(ref this.df, snapshot, start);
+                    cur = System.Threading.Interlocked.CompareExchange(ref this.countUpdated, snapshot, start);
                 } while (cur != start);
             }
         }
 
         public void OnCountUpdated()
         {
-            if (this.df != null)
+            if (this.countUpdated != null)
             {
-                Delegate[] InvocationList = this.df.GetInvocationList();
+                Delegate[] InvocationList = this.countUpdated.GetInvocationList();
 				foreach (Delegate dl in InvocationList)
 				{
 					ICounterContainerDelegate d = (ICounterContainerDelegate)dl;
