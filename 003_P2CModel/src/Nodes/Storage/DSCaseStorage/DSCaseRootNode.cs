@@ -32,7 +32,7 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
         #region events
 
         #region CounterLogic
-        private ICounterContainerDelegate dg;
+        private ICounterContainerDelegate countUpdated;
         /// <summary>
         /// Lock-free event accessors: a compare-exchange loop retries until no other thread has
         /// swapped the delegate between the read and the write, so concurrent subscribers are never
@@ -42,7 +42,7 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
         {
             add
             {
-                ICounterContainerDelegate dgLocal = dg;
+                ICounterContainerDelegate dgLocal = countUpdated;
                 ICounterContainerDelegate dg0;
                 do
                 {
@@ -50,18 +50,18 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
                     var dg1 = (ICounterContainerDelegate)Delegate.Combine(dg0, value);
                     // CompareExchange returns the value it found; if that differs from dg0 another
                     // thread won the race and the loop rebuilds from that newer value.
-                    dgLocal = System.Threading.Interlocked.CompareExchange(ref dg, dg1, dg0);
+                    dgLocal = System.Threading.Interlocked.CompareExchange(ref countUpdated, dg1, dg0);
                 } while (dgLocal != dg0);
             }
             remove
             {
-                ICounterContainerDelegate dgLocal = dg;
+                ICounterContainerDelegate dgLocal = countUpdated;
                 ICounterContainerDelegate dg0;
                 do
                 {
                     dg0 = dgLocal;
                     var dg1 = (ICounterContainerDelegate)Delegate.Remove(dg0, value);
-                    dgLocal = System.Threading.Interlocked.CompareExchange(ref dg, dg1, dg0);
+                    dgLocal = System.Threading.Interlocked.CompareExchange(ref countUpdated, dg1, dg0);
                 } while (dgLocal != dg0);
             }
         }
@@ -127,8 +127,8 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
         /// </summary>
         public void OnCountUpdated()
         {
-            if (dg != null)
-                foreach (ICounterContainerDelegate del in dg.GetInvocationList())
+            if (countUpdated != null)
+                foreach (ICounterContainerDelegate del in countUpdated.GetInvocationList())
                     del.BeginInvoke(this, null, null);
         }
         #endregion // events
