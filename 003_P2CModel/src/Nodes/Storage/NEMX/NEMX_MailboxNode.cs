@@ -64,7 +64,7 @@ namespace P2CModel.Nodes.Storage.NEMX
 
         int skippedCount = 0;
 
-        private ICounterContainerDelegate di;
+        private ICounterContainerDelegate countUpdated;
         #endregion
 
         public NEMX_MailboxNode(INode parent, StorageWrapper storage)
@@ -247,30 +247,30 @@ namespace P2CModel.Nodes.Storage.NEMX
         #region CountUpdated
 		/// <summary>
 		/// Lock-free add and remove: the combined delegate is swapped in with CompareExchange and
-		/// retried whenever another thread changed di in between.
+		/// retried whenever another thread changed countUpdated in between.
 		/// </summary>
 		public event ICounterContainerDelegate CountUpdated
 		{
 			add
 			{
-				ICounterContainerDelegate prev = di;
+				ICounterContainerDelegate prev = countUpdated;
 				ICounterContainerDelegate newD, current;
 				do
 				{
 					current = prev;
 					newD = (ICounterContainerDelegate)Delegate.Combine(current, value);
-					prev = Interlocked.CompareExchange(ref di, newD , current);
+					prev = Interlocked.CompareExchange(ref countUpdated, newD , current);
 				} while (prev != current);
 			}
 			remove
 			{
-				ICounterContainerDelegate prev = di;
+				ICounterContainerDelegate prev = countUpdated;
 				ICounterContainerDelegate newD, current;
 				do
 				{
 					current = prev;
 					newD = (ICounterContainerDelegate)Delegate.Remove(current, value);
-					prev = Interlocked.CompareExchange(ref di, newD , current);
+					prev = Interlocked.CompareExchange(ref countUpdated, newD , current);
 				} while (prev != current);
 			}
 		}
@@ -281,10 +281,10 @@ namespace P2CModel.Nodes.Storage.NEMX
 		/// </summary>
 		public void OnCountUpdated()
 		{
-			if (di != null) {
-				// di is read again after the null check. A concurrent remove between the two reads
+			if (countUpdated != null) {
+				// countUpdated is read again after the null check. A concurrent remove between the two reads
 				// can leave it null.
-				foreach (Delegate current in di.GetInvocationList())
+				foreach (Delegate current in countUpdated.GetInvocationList())
 				{
 					ICounterContainerDelegate temp = (ICounterContainerDelegate) current;
 					temp.BeginInvoke(this, null, null);
