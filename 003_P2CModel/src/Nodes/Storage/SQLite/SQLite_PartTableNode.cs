@@ -13,7 +13,7 @@ namespace P2CModel.Nodes.Storage.SQLite
     {
         private int itemsCount = 0;
         private List<string> propertiesColumnsNames = new List<string>();
-        private ICounterContainerDelegate dl;
+        private ICounterContainerDelegate countUpdated;
         public class SQLite_PartTableNodeGenerator : IStorageNodeGenerator
         {
             #region IStorageNodeGenerator Members
@@ -81,10 +81,10 @@ namespace P2CModel.Nodes.Storage.SQLite
                 ICounterContainerDelegate oldValue;
                 do
                 {
-                    oldValue = dl;
+                    oldValue = countUpdated;
                     temp = (ICounterContainerDelegate)Delegate.Combine(oldValue, value);
 
-                } while (Interlocked.CompareExchange(ref dl, temp, oldValue) != oldValue);
+                } while (Interlocked.CompareExchange(ref countUpdated, temp, oldValue) != oldValue);
             }
             remove
             {
@@ -92,10 +92,10 @@ namespace P2CModel.Nodes.Storage.SQLite
                 ICounterContainerDelegate oldValue;
                 do
                 {
-                    oldValue = dl;
+                    oldValue = countUpdated;
                     temp = (ICounterContainerDelegate)Delegate.Remove(oldValue, value);
 
-                } while (Interlocked.CompareExchange(ref dl, temp, oldValue) != oldValue);
+                } while (Interlocked.CompareExchange(ref countUpdated, temp, oldValue) != oldValue);
             }
         } 
 
@@ -106,9 +106,9 @@ namespace P2CModel.Nodes.Storage.SQLite
        /// </summary>
        public void OnCountUpdated()
         {
-            if (dl != null)
+            if (countUpdated != null)
             {
-                foreach (Delegate d in dl.GetInvocationList())
+                foreach (Delegate d in countUpdated.GetInvocationList())
                 {
                     ICounterContainerDelegate eh = (ICounterContainerDelegate)d;
                     eh.BeginInvoke(this, null, null);
