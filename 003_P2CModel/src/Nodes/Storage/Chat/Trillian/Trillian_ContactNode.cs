@@ -160,9 +160,9 @@ namespace  P2CModel.Nodes.Storage.Chat.Trillian
         /// <summary>
         /// Оголошення події для підрахунку
         /// </summary>
-        ICounterContainerDelegate hl = null;
+        ICounterContainerDelegate countUpdated = null;
         /// <summary>
-        /// Lock-free add and remove: the combined delegate is swapped into hl only if hl has not
+        /// Lock-free add and remove: the combined delegate is swapped into countUpdated only if countUpdated has not
         /// changed since it was read, and the loop retries otherwise, so handlers registered at the
         /// same time on several threads are not lost.
         /// </summary>
@@ -173,10 +173,10 @@ namespace  P2CModel.Nodes.Storage.Chat.Trillian
                 ICounterContainerDelegate cdo;
                 do
                 {
-                    cdo = hl;
+                    cdo = countUpdated;
                     cdn = (ICounterContainerDelegate)Delegate.Combine(cdo, value); 
                 }
-                while(System.Threading.Interlocked.CompareExchange<ICounterContainerDelegate>(ref hl, cdn, cdo)!=cdo);
+                while(System.Threading.Interlocked.CompareExchange<ICounterContainerDelegate>(ref countUpdated, cdn, cdo)!=cdo);
             }
             remove
             {
@@ -184,10 +184,10 @@ namespace  P2CModel.Nodes.Storage.Chat.Trillian
                 ICounterContainerDelegate cdo;
                 do
                 {
-                    cdo = hl;
+                    cdo = countUpdated;
                     cdn = (ICounterContainerDelegate)Delegate.Remove(cdo, value); 
                 }
-                while(System.Threading.Interlocked.CompareExchange<ICounterContainerDelegate>(ref hl, cdn, cdo)!=cdo);
+                while(System.Threading.Interlocked.CompareExchange<ICounterContainerDelegate>(ref countUpdated, cdn, cdo)!=cdo);
             }
         }
 
@@ -196,10 +196,10 @@ namespace  P2CModel.Nodes.Storage.Chat.Trillian
         /// </summary>
         protected void OnCountUpdated() 
         {
-            // Reads hl once per check and call; a handler removed on another thread between the
+            // Reads countUpdated once per check and call; a handler removed on another thread between the
             // check and the call can still run once.
-            if (hl != null)
-                hl(this);
+            if (countUpdated != null)
+                countUpdated(this);
         }
         #endregion
 
