@@ -208,10 +208,10 @@ namespace P2CModel.Nodes.Storage.NEMX
             return new NEMX_MessageNodeReader(this);
         }
 
-        private INodeDelegate dh;
+        private INodeDelegate attachedMessageSelected;
         /// <summary>
         /// The lock-free add/remove rebuilds the delegate list and retries with CompareExchange
-        /// until no other thread has replaced dh in between. This keeps concurrent subscribers from
+        /// until no other thread has replaced attachedMessageSelected in between. This keeps concurrent subscribers from
         /// being lost.
         /// </summary>
         public event INodeDelegate AttachedMessageSelected
@@ -221,20 +221,20 @@ namespace P2CModel.Nodes.Storage.NEMX
                 INodeDelegate comparand, value2;
                 do
                 {
-                    comparand = dh;
+                    comparand = attachedMessageSelected;
                     value2 = (INodeDelegate)Delegate.Combine(comparand, value);
                 }
-                while (comparand != Interlocked.CompareExchange(ref dh, value2, comparand));
+                while (comparand != Interlocked.CompareExchange(ref attachedMessageSelected, value2, comparand));
             }
             remove
             {
                 INodeDelegate comparand, value2;
                 do
                 {
-                    comparand = dh;
+                    comparand = attachedMessageSelected;
                     value2 = (INodeDelegate)Delegate.Remove(comparand, value);
                 }
-                while (comparand != Interlocked.CompareExchange(ref dh, value2, comparand));
+                while (comparand != Interlocked.CompareExchange(ref attachedMessageSelected, value2, comparand));
             }
         }
 
@@ -594,13 +594,13 @@ namespace P2CModel.Nodes.Storage.NEMX
         }
 
         /// <summary>
-        /// dh is read twice, so a subscriber removed on another thread between the check and the
-        /// call can still be invoked, or dh can be null at the call.
+        /// attachedMessageSelected is read twice, so a subscriber removed on another thread between the check and the
+        /// call can still be invoked, or attachedMessageSelected can be null at the call.
         /// </summary>
         internal void OnAttachedMessageSelected(NEMX_MessageNode attachedMessage)
         {
-            if (dh != null)
-                dh(attachedMessage);
+            if (attachedMessageSelected != null)
+                attachedMessageSelected(attachedMessage);
         }
 
         /// <summary>
