@@ -14,11 +14,11 @@ namespace P2CModel.Nodes.Storage.SQLite
     [NodeType("SQLiteStorage")]
     public class SQLite_RowNode : StorageFolderNode, IHasAttachments
     {
-        private INodeDelegate dk;
+        private INodeDelegate attachedRowSelected;
         private bool hasAttachments;
         /// <summary>
         /// Subscribers are merged in a compare-and-swap loop instead of under a lock. If another
-        /// thread changes dk between the read and the swap, the loop retries with the new list, so
+        /// thread changes attachedRowSelected between the read and the swap, the loop retries with the new list, so
         /// a concurrent add or remove is not lost.
         /// </summary>
         public event INodeDelegate AttachedRowSelected
@@ -29,10 +29,10 @@ namespace P2CModel.Nodes.Storage.SQLite
                 INodeDelegate oldValue;
                 do
                 {
-                    oldValue = dk;
+                    oldValue = attachedRowSelected;
                     temp = (INodeDelegate)Delegate.Combine(oldValue, value);
 
-                } while (Interlocked.CompareExchange(ref dk, temp, oldValue) != oldValue);
+                } while (Interlocked.CompareExchange(ref attachedRowSelected, temp, oldValue) != oldValue);
             }
             remove
             {
@@ -40,10 +40,10 @@ namespace P2CModel.Nodes.Storage.SQLite
                 INodeDelegate oldValue;
                 do
                 {
-                    oldValue = dk;
+                    oldValue = attachedRowSelected;
                     temp = (INodeDelegate)Delegate.Remove(oldValue, value);
 
-                } while (Interlocked.CompareExchange(ref dk, temp, oldValue) != oldValue);
+                } while (Interlocked.CompareExchange(ref attachedRowSelected, temp, oldValue) != oldValue);
             }
         }
         public class SQLite_RowNodeGenerator : IStorageNodeGenerator
