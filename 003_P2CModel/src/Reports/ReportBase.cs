@@ -41,7 +41,7 @@ namespace P2CModel.Reports
     {
         private object syncNodeRead = new object();
         private object syncError = new object();
-        private UpdateProgressDelegate dp;
+        private UpdateProgressDelegate updateProgress;
         private ManualResetEvent pauseEvent = new ManualResetEvent(true);
         private static object emailExportLock = new object();
 
@@ -197,7 +197,7 @@ namespace P2CModel.Reports
 
         /// <summary>
         /// Lock-free subscribe. Delegates are immutable, so a combined copy is built and swapped in
-        /// only if dp still holds the value it was built from. If another thread changed dp in the
+        /// only if updateProgress still holds the value it was built from. If another thread changed updateProgress in the
         /// meantime, the loop retries with the new value.
         /// </summary>
         public event UpdateProgressDelegate UpdateProgress
@@ -205,25 +205,25 @@ namespace P2CModel.Reports
             add
             {
                 UpdateProgressDelegate orig;
-                UpdateProgressDelegate curr = dp;
+                UpdateProgressDelegate curr = updateProgress;
                 do
                 {
                     orig = curr;
-                    UpdateProgressDelegate newDp = (UpdateProgressDelegate)Delegate.Combine(orig, value);
-                    curr = Interlocked.CompareExchange(ref dp, newDp, orig);
+                    UpdateProgressDelegate newUpdateProgress = (UpdateProgressDelegate)Delegate.Combine(orig, value);
+                    curr = Interlocked.CompareExchange(ref updateProgress, newUpdateProgress, orig);
                 } while (curr != orig);
             }
             // Unsubscribe uses the same compare-and-swap loop. Removing a handler that was never
-            // added leaves dp unchanged.
+            // added leaves updateProgress unchanged.
             remove
             {
                 UpdateProgressDelegate orig;
-                UpdateProgressDelegate curr = dp;
+                UpdateProgressDelegate curr = updateProgress;
                 do
                 {
                     orig = curr;
-                    UpdateProgressDelegate newDp = (UpdateProgressDelegate)Delegate.Remove(orig, value);
-                    curr = Interlocked.CompareExchange(ref dp, newDp, orig);
+                    UpdateProgressDelegate newUpdateProgress = (UpdateProgressDelegate)Delegate.Remove(orig, value);
+                    curr = Interlocked.CompareExchange(ref updateProgress, newUpdateProgress, orig);
                 } while (curr != orig);
             }
         }
@@ -411,7 +411,7 @@ namespace P2CModel.Reports
         {
             // The delegate is copied to a local first, so an unsubscribe on another thread between
             // the null check and the call cannot leave a null delegate to invoke.
-            UpdateProgressDelegate temp = dp;
+            UpdateProgressDelegate temp = updateProgress;
             if (temp != null)
             {
                 temp(progress);
