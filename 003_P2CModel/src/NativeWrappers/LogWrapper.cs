@@ -24,7 +24,7 @@ namespace P2CModel.NativeWrappers
 		public delegate void LogDelegate(string pluginId, string buffer);
 		protected delegate void InternalLogDelegate(IntPtr pluginId, Int64 pluginIdSize, IntPtr buffer, Int64 bufferSize);
 
-		private LogDelegate hd = null;
+		private LogDelegate logHandler = null;
 		public event LogDelegate Log
 		{
 			// Lock-free add and remove: retry until the field swap sees no concurrent change.
@@ -33,20 +33,20 @@ namespace P2CModel.NativeWrappers
 				LogDelegate oldHandler; LogDelegate newHandler;
 				do
 				{
-					oldHandler = hd;
+					oldHandler = logHandler;
 					newHandler = (LogDelegate)Delegate.Combine(oldHandler, value);
 				}
-				while (System.Threading.Interlocked.CompareExchange<LogDelegate>(ref hd, newHandler, oldHandler) != oldHandler);
+				while (System.Threading.Interlocked.CompareExchange<LogDelegate>(ref logHandler, newHandler, oldHandler) != oldHandler);
 			}
 			remove
 			{
 				LogDelegate oldHandler; LogDelegate newHandler;
 				do
 				{
-					oldHandler = hd;
+					oldHandler = logHandler;
 					newHandler = (LogDelegate)Delegate.Remove(oldHandler, value);
 				}
-				while (System.Threading.Interlocked.CompareExchange<LogDelegate>(ref hd, newHandler, oldHandler) != oldHandler);
+				while (System.Threading.Interlocked.CompareExchange<LogDelegate>(ref logHandler, newHandler, oldHandler) != oldHandler);
 			}
 		}
 
@@ -71,12 +71,12 @@ namespace P2CModel.NativeWrappers
 		{
 			try
 			{
-				if (hd != null)
+				if (logHandler != null)
 				{
 					// The lock serializes handler calls and Dispose against each other.
 					lock (this)
 					{
-						hd(Marshal.PtrToStringUni(pluginId, (int)pluginIdSize),
+						logHandler(Marshal.PtrToStringUni(pluginId, (int)pluginIdSize),
 						   Marshal.PtrToStringUni(buffer, (int)bufferSize));
 					}
 				}
