@@ -27,7 +27,7 @@ namespace P2CModel.Nodes.Storage.IECache {
 		protected bool isDeleted;
 		private bool fileNotFound;
 		private bool hasBinaryStream;
-		private DetectedDelegate hm;
+		private DetectedDelegate detected;
 		private ObjectRef<bool> isDetected = new ObjectRef<bool>(false);
 		private Object syncTypes = new object();
 		private List<int> types = new List<int>();
@@ -255,22 +255,22 @@ namespace P2CModel.Nodes.Storage.IECache {
 
 		public event DetectedDelegate Detected {
 			add {
-				DetectedDelegate oldHm;
-				DetectedDelegate newHm;
+				DetectedDelegate oldDetected;
+				DetectedDelegate newDetected;
 				do {
-					// A lock-free add: the loop retries until no other thread has replaced hm
+					// A lock-free add: the loop retries until no other thread has replaced detected
 					// between the read and the swap.
-					oldHm = hm;
-					newHm = (DetectedDelegate)Delegate.Combine(oldHm, value);
-				} while (Interlocked.CompareExchange<DetectedDelegate>(ref hm, newHm, oldHm) != oldHm);
+					oldDetected = detected;
+					newDetected = (DetectedDelegate)Delegate.Combine(oldDetected, value);
+				} while (Interlocked.CompareExchange<DetectedDelegate>(ref detected, newDetected, oldDetected) != oldDetected);
 			}
 			remove {
-				DetectedDelegate oldHm;
-				DetectedDelegate newHm;
+				DetectedDelegate oldDetected;
+				DetectedDelegate newDetected;
 				do {
-					oldHm = hm;
-					newHm = (DetectedDelegate)Delegate.Remove(oldHm, value);
-				} while (Interlocked.CompareExchange<DetectedDelegate>(ref hm, newHm, oldHm) != oldHm);
+					oldDetected = detected;
+					newDetected = (DetectedDelegate)Delegate.Remove(oldDetected, value);
+				} while (Interlocked.CompareExchange<DetectedDelegate>(ref detected, newDetected, oldDetected) != oldDetected);
 			}
 		}
 
@@ -315,8 +315,8 @@ namespace P2CModel.Nodes.Storage.IECache {
 
 			// Each handler is started on its own with BeginInvoke, so handlers run on the thread
 			// pool in no set order, and their exceptions never reach this caller.
-			if (hm != null) {
-				foreach (var item in hm.GetInvocationList()) {
+			if (detected != null) {
+				foreach (var item in detected.GetInvocationList()) {
 					var del = (DetectedDelegate)item;
 					del.BeginInvoke(this, null, null);
 				}
