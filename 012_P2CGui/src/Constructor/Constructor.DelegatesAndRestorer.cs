@@ -144,7 +144,7 @@ namespace P2CGui.Constructor {
 
         private delegate void ShowPipeWarningMessageDelegate(ObjectRef<bool> doContinue);
 
-        private delegate void ProcessPipeArguments2();
+        private delegate void InvProcessPipeArgumentsDelegate();
 
         private static List<string> acquirableTypes = new List<string>() { "FS", "NEMX", "Acquirable", "IECache", "FirefoxCache" };
 

@@ -344,7 +344,7 @@ namespace P2CGui.Constructor
 						activeCaseChanged.Reset();
 						if (parentForm.InvokeRequired)
 						{
-							parentForm.Invoke(new ProcessPipeArguments2(Inv_ExplorerManager_ProcessPipeArguments));
+							parentForm.Invoke(new InvProcessPipeArgumentsDelegate(Inv_ExplorerManager_ProcessPipeArguments));
 						}
 						else
 						{
