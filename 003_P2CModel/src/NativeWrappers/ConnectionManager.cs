@@ -216,19 +216,19 @@ namespace P2CModel.NativeWrappers
         {
             get
             {
-                bool flag = false;
+                bool lockTaken = false;
                 Connection connection;
-                object obj = null;
+                object lockObject = null;
                 try
                 {
-                    Monitor.Enter(obj = this.syncLocalConnection, ref flag);
+                    Monitor.Enter(lockObject = this.syncLocalConnection, ref lockTaken);
                     connection = this.localConnection;
                 }
                 finally
                 {
-                    if (flag)
+                    if (lockTaken)
                     {
-                        Monitor.Exit(obj);
+                        Monitor.Exit(lockObject);
                     }
                 }
                 return connection;
