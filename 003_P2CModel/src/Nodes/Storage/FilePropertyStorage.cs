@@ -78,12 +78,12 @@ namespace P2CModel.Nodes.Storage
             {
                 get
                 {
-                    bool b = false;
+                    bool lockTaken = false;
                     try
                     {
                         // Uses Monitor.Enter with the taken flag, so the finally block releases
                         // only a lock that was really taken.
-                        Monitor.Enter(nodes, ref b);
+                        Monitor.Enter(nodes, ref lockTaken);
                         if (!NodesReaded)
                             Read();
 
@@ -93,7 +93,7 @@ namespace P2CModel.Nodes.Storage
                     }
                     finally
                     {
-                        if (b)
+                        if (lockTaken)
                             Monitor.Exit(nodes);
                     }
 
@@ -276,10 +276,10 @@ namespace P2CModel.Nodes.Storage
             {
                 get
                 {
-                    bool b = false;
+                    bool lockTaken = false;
                     try
                     {
-                        Monitor.Enter(nodes, ref b);
+                        Monitor.Enter(nodes, ref lockTaken);
                         if (!NodesReaded)
                             Read();
 
@@ -287,7 +287,7 @@ namespace P2CModel.Nodes.Storage
                     }
                     finally
                     {
-                        if (b)
+                        if (lockTaken)
                             Monitor.Exit(nodes);
                     }
 
