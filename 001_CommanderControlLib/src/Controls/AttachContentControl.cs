@@ -313,10 +313,10 @@ namespace CommanderControlLib.Controls
         {
             // This has the same effect as lock(this). It serialises node switches with the self
             // check in Inv_attach_Update, which locks the same object.
-            bool __lockTaken = false;
+            bool lockTaken = false;
             try
             {
-                Monitor.Enter(this, ref __lockTaken);
+                Monitor.Enter(this, ref lockTaken);
 
                 // Showing the same node again is a no-op, so the list is not rebuilt and the
                 // current selection is kept.
@@ -353,7 +353,7 @@ namespace CommanderControlLib.Controls
             }
             finally
             {
-                if (__lockTaken) Monitor.Exit(this);
+                if (lockTaken) Monitor.Exit(this);
             }
         }
 
