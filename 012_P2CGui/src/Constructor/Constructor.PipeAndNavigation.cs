@@ -252,22 +252,22 @@ namespace P2CGui.Constructor
 		}
 		private void ExplorerManager_ProcessPipeArguments(string commandLine)
 		{
-			bool lockTaken=false;
+			bool appClosedLockTaken=false;
 			try
 			{
-				Monitor.Enter(syncAppClosed, ref lockTaken);
+				Monitor.Enter(syncAppClosed, ref appClosedLockTaken);
 				// Once the application is closing, incoming command lines are ignored rather than
 				// starting a worker thread against a form being torn down.
 				if (appClosed) return;
 			}
 			finally
 			{
-				if (lockTaken) Monitor.Exit(syncAppClosed);
+				if (appClosedLockTaken) Monitor.Exit(syncAppClosed);
 			}
-			bool lockTaken1=false;
+			bool pipeLockTaken=false;
 			try
 			{
-				Monitor.Enter(synPipeProcessing, ref lockTaken1);
+				Monitor.Enter(synPipeProcessing, ref pipeLockTaken);
 				// Overwrites any command line not yet taken by the worker thread; only the latest
 				// one is acted upon.
 				this.pipeInputArguments=commandLine;
@@ -282,7 +282,7 @@ namespace P2CGui.Constructor
 			}
 			finally
 			{
-				if (lockTaken1) Monitor.Exit(synPipeProcessing);
+				if (pipeLockTaken) Monitor.Exit(synPipeProcessing);
 			}
 		}
 		private void PipeProcessingThreadRun()
@@ -296,10 +296,10 @@ namespace P2CGui.Constructor
 					// same window are dropped.
 					Thread.Sleep(1000);
 					string pipeInputArguments1=null;
-					bool lockTaken=false;
+					bool pipeLockTaken=false;
 					try
 					{
-						Monitor.Enter(this.synPipeProcessing, ref lockTaken);
+						Monitor.Enter(this.synPipeProcessing, ref pipeLockTaken);
 						pipeInputArguments1=pipeInputArguments;
 						if (pipeInputArguments1==null)
 						{
@@ -315,20 +315,20 @@ namespace P2CGui.Constructor
 					}
 					finally
 					{
-						if (lockTaken) Monitor.Exit(this.synPipeProcessing);
+						if (pipeLockTaken) Monitor.Exit(this.synPipeProcessing);
 					}
 
-					bool lockTaken1=false;
+					bool appClosedLockTaken=false;
 					try
 					{
-						Monitor.Enter(syncAppClosed, ref lockTaken1);
+						Monitor.Enter(syncAppClosed, ref appClosedLockTaken);
 						// Checked again after the sleep, because the application may have closed
 						// while this thread was waiting.
 						if (appClosed) return;
 					}
 					finally
 					{
-						if (lockTaken1) Monitor.Exit(syncAppClosed);
+						if (appClosedLockTaken) Monitor.Exit(syncAppClosed);
 					}
 					// ShowPipeWarningMessage returns true when the user declined to close the open
 					// case; in that case the command line is discarded.
