@@ -268,7 +268,7 @@ namespace P2CModel.Tasks
             Win32FailNativeException ex2 = ex as Win32FailNativeException;
             // Native error 53 gets the localized lost-network-connection message; every other
             // exception shows its own message.
-            if (ex2 != null && ex2.Number == 53)
+            if (ex2 != null && Win32Errors.IsBadNetPath(ex2.Number))
                 return Model.Model.MainModel.ResourceManager.GetMessage("Exception.NetworkConnectionLost");
             else
                 return ex.Message;

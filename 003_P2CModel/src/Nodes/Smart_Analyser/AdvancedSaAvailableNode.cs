@@ -57,8 +57,7 @@ namespace P2CModel.Nodes.Smart_Analyser
             {
                 // The address is built from the node three levels up plus the item's own relative
                 // URL, joined with '/'.
-                var res = Parent.Parent.Parent.URL + '/' + dataEntry.Url;
-                return res;
+                return Parent.Parent.Parent.URL + '/' + dataEntry.Url;
             }
         }
 

@@ -39,7 +39,7 @@ namespace CommanderControlLib.Wizards.NewWizard.FileSortingWizard
             {
               pagesAdded.LoadSettings();
             }
-            Common.SetCommonFormOptions((Form)this);
+            Common.SetCommonFormOptions(this);
         }
 
         public override bool OnCanceled()

@@ -97,7 +97,7 @@ namespace P2CModel.Nodes.Storage.NEMX
                 {
                     this.counterHelper.CountingMessages(cd);
                     if (hideEmptyFolders && IsEmpty())
-                        this.OnRemove((INode)this);
+                        this.OnRemove(this);
                 }
             }
             return counterHelper.SavedTotalCount;
@@ -199,7 +199,7 @@ namespace P2CModel.Nodes.Storage.NEMX
             cd.ReplaceParameter(new CounterParams(count, counterHelper.SubFoldersMessageCount));
 
             if (hideEmptyFolders && this.IsEmpty())
-                this.OnRemove((INode)this);
+                this.OnRemove(this);
         }
         #endregion
 
