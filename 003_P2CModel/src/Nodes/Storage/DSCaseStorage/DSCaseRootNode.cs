@@ -42,27 +42,27 @@ namespace P2CModel.Nodes.Storage.DSCaseStorage
         {
             add
             {
-                ICounterContainerDelegate dgLocal = countUpdated;
-                ICounterContainerDelegate dg0;
+                ICounterContainerDelegate cur = countUpdated;
+                ICounterContainerDelegate start;
                 do
                 {
-                    dg0 = dgLocal;
-                    var dg1 = (ICounterContainerDelegate)Delegate.Combine(dg0, value);
-                    // CompareExchange returns the value it found; if that differs from dg0 another
+                    start = cur;
+                    var snapshot = (ICounterContainerDelegate)Delegate.Combine(start, value);
+                    // CompareExchange returns the value it found; if that differs from start another
                     // thread won the race and the loop rebuilds from that newer value.
-                    dgLocal = System.Threading.Interlocked.CompareExchange(ref countUpdated, dg1, dg0);
-                } while (dgLocal != dg0);
+                    cur = System.Threading.Interlocked.CompareExchange(ref countUpdated, snapshot, start);
+                } while (cur != start);
             }
             remove
             {
-                ICounterContainerDelegate dgLocal = countUpdated;
-                ICounterContainerDelegate dg0;
+                ICounterContainerDelegate cur = countUpdated;
+                ICounterContainerDelegate start;
                 do
                 {
-                    dg0 = dgLocal;
-                    var dg1 = (ICounterContainerDelegate)Delegate.Remove(dg0, value);
-                    dgLocal = System.Threading.Interlocked.CompareExchange(ref countUpdated, dg1, dg0);
-                } while (dgLocal != dg0);
+                    start = cur;
+                    var snapshot = (ICounterContainerDelegate)Delegate.Remove(start, value);
+                    cur = System.Threading.Interlocked.CompareExchange(ref countUpdated, snapshot, start);
+                } while (cur != start);
             }
         }
         private CounterContentHelper counterHelper = new CounterContentHelper();
