@@ -89,6 +89,18 @@ namespace Security.Tests.P2CModel
             finally { model.UpdateEvidenceSource -= ask; model.ActiveCase = null; }
         }
 
+        [Fact]
+        public void ASkipItemWrittenIsReadBackWithItsFieldsInPlace()
+        {
+            var ms = new MemoryStream();
+            new global::P2CModel.NativeWrappers.SkipItemInfo("id", "ev", "st", "Folder", "d", "Manual", "root").WriteToWriter(new BinaryWriter(ms));
+            ms.Position = 0;
+            var read = new global::P2CModel.NativeWrappers.SkipItemInfo();
+            read.ReadFromReader(new BinaryReader(ms));
+            Assert.Equal("id", read.StorageStringId);
+            Assert.Equal("ev", read.EvidenceName);
+        }
+
         private static INode Find(INode parent, string name)
         {
             parent.Read();

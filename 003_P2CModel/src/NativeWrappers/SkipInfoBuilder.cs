@@ -46,8 +46,8 @@ namespace P2CModel.NativeWrappers
     }
     public void ReadFromReader(BinaryReader reader)
     {
-      storageStringId = UtilsLib.Utills.ParseHelper.ReadWString(reader);
       evidenceName = UtilsLib.Utills.ParseHelper.ReadWString(reader);
+      storageStringId = UtilsLib.Utills.ParseHelper.ReadWString(reader);
       storageName = UtilsLib.Utills.ParseHelper.ReadWString(reader);
       storageType = UtilsLib.Utills.ParseHelper.ReadWString(reader);
       dateTimeString = UtilsLib.Utills.ParseHelper.ReadWString(reader);
