@@ -11,6 +11,20 @@ namespace Security.Tests.P2CModel
     public class PropertiesTests
     {
         [Fact]
+        public void TextWithACharacterAcrossThe1024ByteReadIsReadWhole()
+        {
+            Model model = StartedModel.Get();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            string text = new string('a', 1023) + "\u00e9b";
+            File.WriteAllText(Path.Combine(evidence, "t.txt"), text);
+            INode root = FolderEvidence.Mount(model, dir, evidence).Nodes[0];
+            root.Read();
+            using (var stream = ((IFileStreamNode)root.Nodes[0]).GetFileRandomStream())
+                Assert.Equal(text, stream.ReadToEnd(System.Text.Encoding.UTF8));
+        }
+
+        [Fact]
         public void AFileOfFolderEvidenceShowsEachPropertyUnderItsNameWithItsValue()
         {
             Model model = StartedModel.Get();

@@ -231,6 +231,9 @@ namespace P2CModel.NativeWrappers
 			StringBuilder builder = null;
 
 			byte[] buffer = new byte[1024];
+			// A character split across two reads is kept in the decoder until its last bytes come.
+			Decoder decoder = encoding.GetDecoder();
+			char[] chars = new char[encoding.GetMaxCharCount(buffer.Length)];
 			Int32 readed;
 			do
 			{
@@ -242,7 +245,7 @@ namespace P2CModel.NativeWrappers
 					builder = new StringBuilder();
 				}
 
-				builder.Append(encoding.GetString(buffer, 0, readed));
+				builder.Append(chars, 0, decoder.GetChars(buffer, 0, readed, chars, 0, readed < buffer.Length));
 
 			} while (readed >= 1024);
 
