@@ -5,8 +5,8 @@ namespace P2CModel.NativeWrappers
 {
 	/// <summary>
 	/// Read-only, seekable System.IO.Stream over a RandomStreamWrapper; every member locks
-	/// syncStream, and failures are traced and reported as 0 rather than thrown, except connection
-	/// errors in Read.
+	/// syncStream, and failures are traced and reported as 0 rather than thrown, except in Read,
+	/// which throws a connection error as Win32FailException and any other as IOException.
 	/// </summary>
 	public class CsRandomStream : System.IO.Stream, ICloneable
 	{
@@ -203,10 +203,12 @@ namespace P2CModel.NativeWrappers
                     {
                         throw new P2CModel.Exceptions.Win32FailException(String.Format("Exception in CsRandomStream.Read : {0}", e.Message), (uint)e.Number);
                     }
+					throw new System.IO.IOException("Exception in CsRandomStream.Read", e);
 				}
 				catch (Exception e)
 				{
 					System.Diagnostics.Trace.WriteLine(new Exception("Exception in CsRandomStream.Read", e), Model.Model.MainModel.ResourceManager.GetHeader("CommonLog.Category.Error"));
+					throw new System.IO.IOException("Exception in CsRandomStream.Read", e);
 				}
 
 				return read;
