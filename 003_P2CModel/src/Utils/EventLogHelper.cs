@@ -16,17 +16,17 @@ namespace P2CModel.Utils
         public UInt32 EventID;
         public UInt32 CategoryID;
         public string SourceStr;
-        public byte[] Args;
+        public string[] Args;
         public byte[] UserSID;
 
         public EventLogItemInput(EventLogDataItem eventItem)
         {
             EventID = eventItem.EventID;
-            // Each argument takes 8 bytes, so the array holds pointer-sized entries as
-            // FormatMessage expects with an argument array.
-            Args = new byte[eventItem.ArgsCount * 8];
-            if (eventItem.ArgsCount != 0)
-                Marshal.Copy(eventItem.Args, Args, 0, (int)eventItem.ArgsCount * 8);
+            // Each argument is an 8-byte pointer to a native string; the strings themselves are
+            // copied, since the pointers die with the native buffer.
+            Args = new string[eventItem.ArgsCount];
+            for (int i = 0; i < Args.Length; i++)
+                Args[i] = Marshal.PtrToStringUni(Marshal.ReadIntPtr(eventItem.Args, i * 8));
             UserSID = new byte[eventItem.SidLength];
             // With no SID pointer the array stays all zeros at SidLength.
             if (eventItem.Sid != IntPtr.Zero)
@@ -117,8 +117,22 @@ namespace P2CModel.Utils
             strFullRegistryPath += strEventLogValueName;
             strFullRegistryPath += (@"\" + eventInputData.SourceStr);
 
-            if (!GetMessageStringByID(eventInputData.EventID, @"EventMessageFile", strFullRegistryPath, eventInputData.Args, ref strDescription))
-                return false;
+            // FormatMessage takes the arguments as an array of 8-byte string pointers, alive only
+            // for this call.
+            byte[] args = new byte[eventInputData.Args.Length * 8];
+            IntPtr[] argPtrs = new IntPtr[eventInputData.Args.Length];
+            try
+            {
+                for (int i = 0; i < argPtrs.Length; i++)
+                    BitConverter.GetBytes((argPtrs[i] = Marshal.StringToHGlobalUni(eventInputData.Args[i])).ToInt64()).CopyTo(args, i * 8);
+                if (!GetMessageStringByID(eventInputData.EventID, @"EventMessageFile", strFullRegistryPath, args, ref strDescription))
+                    return false;
+            }
+            finally
+            {
+                foreach (IntPtr argPtr in argPtrs)
+                    Marshal.FreeHGlobal(argPtr);
+            }
 
             if (!GetMessageStringByID(eventInputData.CategoryID, @"CategoryMessageFile", strFullRegistryPath, null, ref strCategory))
                 strCategory = "N\\A";
