@@ -19,14 +19,14 @@ namespace P2CModel.Nodes.Storage.Chat.MSN
         static MSN_ContactNode()
         {
             // The array order sets the grid column order. Each name is appended to
-            // "Properties.MSN.contact_", the same prefix as PropertyResourcePrefics, to form the
+            // "Properties.MSN.", the prefix MSN_MessageNode gives its properties, to form the
             // header resource key.
-            propertiesNames = new string[]           {"from", "to", "chat/msn/message", "time"};
+            propertiesNames = new string[]           {"from", "to", "message text", "time"};
 
             propertiesColumnsNames = new List<string>();
             foreach (string str in propertiesNames)
             {
-                propertiesColumnsNames.Add(resourceManager.GetHeader("Properties.MSN.contact_" + str));
+                propertiesColumnsNames.Add(resourceManager.GetHeader("Properties.MSN." + str));
             }
         }
 
