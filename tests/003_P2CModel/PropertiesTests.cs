@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using P2CModel.Model;
+using P2CModel.NativeWrappers;
+using P2CModel.Nodes.Storage.IECache;
 using P2CModel.NodesLogic;
 using Security.Tests.CommanderControlLib;
 using UtilsLib.PropertyUtils;
@@ -39,6 +41,22 @@ namespace Security.Tests.P2CModel
             Assert.Equal(14UL, properties["size"]);
             Assert.Equal(model.ResourceManager.GetHeader("No"), properties["Is Directory"]);
             Assert.Contains("Last Modification Time", properties.Keys);
+            model.ActiveCase = null;
+        }
+
+        [Fact]
+        public void ACacheRecordDetectedAsAPictureNamesThatTypeAsItsType()
+        {
+            Model model = StartedModel.Get();
+            model.InitTaskPool(1);
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            File.WriteAllText(Path.Combine(evidence, "note.txt"), "hello evidence");
+            INode root = FolderEvidence.Mount(model, dir, evidence).Nodes[0];
+            root.Read();
+            var record = new IECacheRecordNode(root, ((StorageNode)root.Nodes[0]).Storage.Clone());
+            record.SetDetectData(null, new[] { 895 }, null, 14, false);
+            Assert.Equal(new[] { DetectHelper.GetDescription(895) }, record.StrTypes);
             model.ActiveCase = null;
         }
     }

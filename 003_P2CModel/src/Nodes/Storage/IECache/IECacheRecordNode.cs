@@ -293,6 +293,11 @@ namespace P2CModel.Nodes.Storage.IECache {
 				}
 				this.thumbnail = thumbnail;
 				if (types != null) {
+					foreach (int type in this.types)
+						if (type != (int)SubType.TYPE_UNKNOWN)
+							strTypes.Add(DetectHelper.GetDescription(type));
+					if (strTypes.Count == 0)
+						strTypes.Add(BaseContainerNode.strUnknown);
 					try {
 						Monitor.Enter((Object)isDetected);
 						isDetected.Value = true;
