@@ -172,6 +172,7 @@ namespace P2CModel.Nodes.Storage
 					try
 					{
 						using (var convertStopper = connection.FindProcessor.CreateConvertStopper())
+						try
 						{
 							// The stopper is published under stopperLock so ConverterStop on
 							// another thread can cancel a conversion already in progress.
@@ -197,9 +198,11 @@ namespace P2CModel.Nodes.Storage
 
 							convertedTextNode = Model.Model.MainModel.StorageNodeFactory.CreateNode(convertedTextStorage.StorageType, this, convertedTextStorage);
 							this.language = language;
-
-							// Cleared before the using block disposes the stopper, so
-							// ConverterStop never calls Stop on a disposed stopper.
+						}
+						finally
+						{
+							// Cleared on every way out, before the using block disposes the
+							// stopper, so ConverterStop never calls Stop on a disposed stopper.
 							lock (stopperLock)
 							{
 								convertedStopper = null;
