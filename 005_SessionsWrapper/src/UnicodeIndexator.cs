@@ -47,8 +47,8 @@ namespace SessionsWrapper
 		private void StartIndexationProcess() {
 			lock ( this.sync ) {
 				SetIndexationEventHandler( this.indexation_handler );
-				OnIndexationFinished( this, EventArgs.Empty );
 				start_Indexation( this.self );
+				OnIndexationFinished( this, EventArgs.Empty );
 			}
 		}
 

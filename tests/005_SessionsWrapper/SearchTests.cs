@@ -98,5 +98,18 @@ namespace Security.Tests.SessionsWrapper
             Assert.Equal(1, EncodingConverter.GetMaxCharSize("windows-1251"));
             Assert.Equal(2, EncodingConverter.GetMinCharSize("UTF-16LE"));
         }
+
+        [Fact]
+        public void IndexationFinishedIsRaisedOnceTheIndexIsReady()
+        {
+            using (var stream = new FileEngineStream(System.Text.Encoding.UTF8.GetBytes("Ёж cat")))
+            using (var indexator = new UnicodeIndexator(stream, "UTF-8", "en", 2))
+            {
+                bool readyWhenFinished = false;
+                indexator.IndexationFinished += (s, e) => readyWhenFinished = indexator.IsReady;
+                indexator.Start();
+                Assert.True(readyWhenFinished);
+            }
+        }
     }
 }
