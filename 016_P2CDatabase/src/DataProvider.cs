@@ -289,7 +289,7 @@ namespace P2CDatabase
 		/// <summary>
 		/// Runs the script only when the stored version is older than the target, then records the
 		/// new version in the same transaction. On failure it logs the error, leaves
-		/// caseInfo.Version unchanged and lets later steps try again. Without a transaction, a
+		/// caseInfo.Version unchanged and rethrows, so no later step runs. Without a transaction, a
 		/// script that fails partway is not rolled back.
 		/// </summary>
 		private void ConvertVersion(CaseInfo caseInfo, string scriptName, int version, bool useTransaction)
@@ -335,6 +335,7 @@ namespace P2CDatabase
 						{
 							Trace.WriteLine(ex);
 						}
+						throw;
 					}
 				}
 			}

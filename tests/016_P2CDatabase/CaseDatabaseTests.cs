@@ -83,6 +83,17 @@ namespace Security.Tests.P2CDatabase
         }
 
         [Fact]
+        public void AFailedConversionStepLeavesTheCaseAtItsVersion()
+        {
+            DataProvider p = NewCase();
+            p.AddCaseInfo(new CaseInfo { CaseName = "old" });
+            p.UpdateProperty("CaseVersion", "18");
+            // No script for the step from 18 to 19 is shipped, so that step fails.
+            Assert.Throws<ArgumentException>(() => p.ChechVersionConvertor(p.GetCaseInfo()));
+            Assert.Equal(18, p.GetCaseInfo().Version);
+        }
+
+        [Fact]
         public void OpeningAMissingCaseFailsAndARefusedWriteIsWrapped()
         {
             DataProvider p = NewCase();
