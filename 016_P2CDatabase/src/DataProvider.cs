@@ -826,6 +826,15 @@ namespace P2CDatabase
 			dataOb.Created = created;
 			dataOb.Modified = DateTime.Now;
             dataOb.DataType = dataType;
+			// The data properties are not passed in, so the ones stored with the bookmark are kept.
+			ExecuteReader("select * from \"p2c_Bookmarks\" where \"Id\" = ?", command =>
+			{
+				command.Parameters.Add("@Id", FbDbType.Integer).Value = id;
+			}, reader =>
+			{
+				if (reader.Read())
+					dataOb.DataProperties = new Bookmark(reader).DataProperties;
+			});
 			string data = Bookmark.Serialize(dataOb);
 			UpdateBookmark(id, folderId, data);
 		}

@@ -94,6 +94,19 @@ namespace Security.Tests.P2CDatabase
         }
 
         [Fact]
+        public void UpdatingABookmarkKeepsItsDataProperties()
+        {
+            DataProvider p = NewCase();
+            int b = p.AddBookmark(0, "Invoice", "/evidence/1/mail/7", "", "", "Outlook",
+                Bookmark.BookmarkDataType.MESSAGE, new List<KeyPair> { new KeyPair("Id", "7") });
+            p.UpdateBookmark(b, 0, "Receipt", "/evidence/1/mail/7", "", "Outlook", "", DateTime.Now, Bookmark.BookmarkDataType.MESSAGE);
+
+            Bookmark read = Assert.Single(p.GetBookmarks(0));
+            Assert.Equal("Receipt", read.Name);
+            Assert.Equal("7", Assert.Single(read.DataProperties).Value);
+        }
+
+        [Fact]
         public void OpeningAMissingCaseFailsAndARefusedWriteIsWrapped()
         {
             DataProvider p = NewCase();
