@@ -2739,6 +2739,11 @@ namespace P2CDatabase
                         whereSb.Append("(GR.\"Group_Id\" IN ");
                         whereSb.Append(BuildBlockForIN(param.Groups));
                         whereSb.Append(")");
+                        // The join gives one row per matching group, so only the resource's lowest
+                        // matching group is kept, as the MIN above does per row.
+                        AddIntListParamForSplit("Groups", param.Groups, inputSb, inputParams, hasParam);
+                        whereSb.Append(" AND (GR.\"Group_Id\" = (SELECT MIN(G.\"Group_Id\") FROM \"p2c_Index_GroupsResources\" G " +
+                                "WHERE G.\"Resource_Id\" = R.\"Id\" AND G.\"Group_Id\" IN (SELECT p.\"Number\" FROM P2C_UTILS_SPLIT_STR_TO_NUMBERS (:\"Groups\") p)))");
                     }
                 }
             }

@@ -247,6 +247,19 @@ namespace Security.Tests.P2CDatabase
         }
 
         [Fact]
+        public void AReportOnSeveralGroupsListsAFileInTwoOfThemOnce()
+        {
+            DataProvider p = NewCase();
+            int docs = p.AddIndexFolder(1, new IndexFolder { URL = "/e/1/docs", Name = "docs" }, FeatureType.Sorting);
+            AddFile(p, docs, "a.doc", "0123456789ABCDEF0123456789ABCDEF", 1691, 895);
+            AddFile(p, docs, "b.jpg", "FEDCBA9876543210FEDCBA9876543210", 895);
+
+            List<IndexResultData> report = new List<IndexResultData>();
+            p.IndexReport(new IndexReportParams { Groups = new List<int> { 3, 6 } }, o => report.Add((IndexResultData)o));
+            Assert.Equal(new[] { "a.doc", "b.jpg" }, report.Select(r => r.Name).OrderBy(n => n));
+        }
+
+        [Fact]
         public void IndexedMd5sAreLinkedToAttachedHashDatabases()
         {
             DataProvider p = NewCase();
