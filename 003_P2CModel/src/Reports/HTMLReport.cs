@@ -1156,6 +1156,28 @@ namespace P2CModel.Reports
                 currentWriter.SerializeObject(olestorage);
                 olestorage = null;
             }
+            else if (IsPresentFileStorageInReport(nodeAfterRead))
+            {
+                using (ElementGuard fileStorage = new ElementGuard(currentWriter, "FilePropertyStorage"))
+                {
+                    fileStorage.WriteElement("Source", source);
+                    fileStorage.WriteElement("Name", name);
+                    fileStorage.WriteElement("Description", EvidenceType);
+
+                    FilePropertyStorageReportProcess(nodeAfterRead);
+                }
+            }
+            else if (IsPresentDSCaseInReport(nodeAfterRead))
+            {
+                using (ElementGuard dsStorage = new ElementGuard(currentWriter, "DSCaseStorage"))
+                {
+                    dsStorage.WriteElement("Source", source);
+                    dsStorage.WriteElement("Name", name);
+                    dsStorage.WriteElement("Description", EvidenceType);
+
+                    DSCaseProcess(nodeAfterRead, reportSettings.IncludeDSCase);
+                }
+            }
             else if (IsPresentIECacheInReport(nodeAfterRead))
             {
                 GetImageFromResource("internet_explorer");
@@ -1197,6 +1219,28 @@ namespace P2CModel.Reports
                 RecursiveReadRegistry(nodeAfterRead, 0);
                 currentWriter.SerializeObject(regstorage);
                 regstorage = null;
+            }
+            else if (IsPresentIPhoneBackupInReport(nodeAfterRead))
+            {
+                using (ElementGuard dsStorage = new ElementGuard(currentWriter, "DSCaseStorage"))
+                {
+                    dsStorage.WriteElement("Source", source);
+                    dsStorage.WriteElement("Name", name);
+                    dsStorage.WriteElement("Description", EvidenceType);
+
+                    DSCaseProcess(nodeAfterRead, reportSettings.IncludeIPhoneBackup);
+                }
+            }
+            else if (IsPresentSQLiteInReport(nodeAfterRead))
+            {
+                using (ElementGuard sqliteStorage = new ElementGuard(currentWriter, "SQLiteStorage"))
+                {
+                    sqliteStorage.WriteElement("Source", source);
+                    sqliteStorage.WriteElement("Name", name);
+                    sqliteStorage.WriteElement("Description", EvidenceType);
+
+                    SQLiteReportProcess(nodeAfterRead);
+                }
             }
         }
 
@@ -1282,7 +1326,7 @@ namespace P2CModel.Reports
             if (NodeTypeAttribute.ContainsNodeType(node, "FilePropertyStorage"))
             {
                 if ((node.IsChecked && reportSettings.IncludeFileStorage == Including.Checked)
-                    || reportSettings.IncludeFileStorage == Including.No)
+                    || reportSettings.IncludeFileStorage == Including.All)
                 {
                     return true;
                 }
@@ -1298,7 +1342,7 @@ namespace P2CModel.Reports
             if ((NodeTypeAttribute.ContainsNodeType(node, "DSCaseStorage")) && (DSStorage.GetType(node) == DSStorageType.DSCase))
             {
                 if ((node.IsChecked && reportSettings.IncludeDSCase == Including.Checked)
-                    || reportSettings.IncludeDSCase == Including.No)
+                    || reportSettings.IncludeDSCase == Including.All)
                 {
                     return true;
                 }
@@ -1310,7 +1354,7 @@ namespace P2CModel.Reports
             if ((NodeTypeAttribute.ContainsNodeType(node, "DSCaseStorage")) && (DSStorage.GetType(node) == DSStorageType.IPhoneBackup))
             {
                 if ((node.IsChecked && reportSettings.IncludeIPhoneBackup == Including.Checked)
-                    || reportSettings.IncludeIPhoneBackup == Including.No)
+                    || reportSettings.IncludeIPhoneBackup == Including.All)
                 {
                     return true;
                 }
@@ -1379,7 +1423,7 @@ namespace P2CModel.Reports
             if (NodeTypeAttribute.ContainsNodeType(node, "SQLiteStorage"))
             {
                 if ((node.IsChecked && reportSettings.IncludeSQLite == Including.Checked)
-                    || reportSettings.IncludeSQLite == Including.No)
+                    || reportSettings.IncludeSQLite == Including.All)
                 {
                     return true;
                 }
@@ -2305,10 +2349,10 @@ namespace P2CModel.Reports
             type = DSStorage.GetType(workNode);
             GetImageFromResource("folder,deleted,dscase_container,document,attach,DSCase.phone_report,DSCase.Calendar_report,DSCase.CallsHistory_report,DSCase.GPRS_report,DSCase.Memos_report,DSCase.Phonebook_report,DSCase.Profile_report,DSCase.SMS_report,DSCase.Textbook_report,DSCase.ToDo_report,DSCase.Wap_report,DSCase.Binary_report,DSCase.Image_report,DSCase.Sound_report");
 
-            includeAllFs = (including == Including.No) && NodeTypeAttribute.ContainsNodeType(workNode, "DSCaseStorage") || (reportSettings.IncludeFS == Including.All);
+            includeAllFs = (including == Including.All) && NodeTypeAttribute.ContainsNodeType(workNode, "DSCaseStorage") || (reportSettings.IncludeFS == Including.All);
             includeCheckedFs = (including == Including.Checked) && NodeTypeAttribute.ContainsNodeType(workNode, "DSCaseStorage") || (reportSettings.IncludeFS == Including.Checked);
 
-            if (including == Including.No)
+            if (including == Including.All)
             {
                 RecursiveReadDSCase(workNode, 0);
             }
@@ -2652,7 +2696,7 @@ namespace P2CModel.Reports
         protected virtual void FilePropertyStorageReportProcess(INode workNode)
         {
             GetImageFromResource("plugin,filestorage,propertysetsfolder,properties,property,stream");
-            if (reportSettings.IncludeFileStorage == Including.No)
+            if (reportSettings.IncludeFileStorage == Including.All)
             {
                 RecursiveReadFilePropertyStorage(workNode, 0);
             }
@@ -2712,7 +2756,7 @@ namespace P2CModel.Reports
                         try
                         {
                             if ((child.IsChecked && reportSettings.IncludeFileStorage == Including.Checked)
-                                || reportSettings.IncludeFileStorage == Including.No)
+                                || reportSettings.IncludeFileStorage == Including.All)
                             {
                                 if (child is FileStorageStreamNode)
                                 {
@@ -2883,7 +2927,7 @@ namespace P2CModel.Reports
         protected virtual void SQLiteReportProcess(INode workNode)
         {
             GetImageFromResource("sqlite_database,sqlite_table_base,sqlite_table,attach");
-            if (reportSettings.IncludeSQLite == Including.No)
+            if (reportSettings.IncludeSQLite == Including.All)
             {
                 RecursiveReadSQLite(workNode, 0);
             }
@@ -2942,7 +2986,7 @@ namespace P2CModel.Reports
                         try
                         {
                             if ((child.IsChecked && reportSettings.IncludeSQLite == Including.Checked)
-                                || reportSettings.IncludeSQLite == Including.No)
+                                || reportSettings.IncludeSQLite == Including.All)
                             {
                                 if (child is SQLite_RowNode)
                                 {
