@@ -165,6 +165,34 @@ namespace Security.Tests.P2CModel
             model.ActiveCase = null;
         }
 
+        [Theory]
+        [InlineData(Including.All, true)]
+        [InlineData(Including.No, false)]
+        public void TheFileSystemPageListsEveryFileWithAllAndNoneWithDontInclude(Including include, bool listed)
+        {
+            var model = StartedModel.Get();
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), evidence = Path.Combine(dir, "evidence");
+            Directory.CreateDirectory(evidence);
+            File.WriteAllText(Path.Combine(evidence, "note.txt"), "hello\n");
+            FolderEvidence.Mount(model, dir, evidence);
+            model.GetActiveCaseThrow(out global::P2CModel.Model.Case activeCase);
+
+            ReportBase report = ReportBase.CreateReport(ReportTypes.SimpleText);
+            report.NewReportSettings = new ReportBase.ReportSettings { IncludeFS = include };
+            foreach (DetectCategoryType category in Enum.GetValues(typeof(DetectCategoryType)))
+                report.NewReportSettings.FSFilesToAdd[(int)category] = category;
+            report.AddNodes(activeCase.CaseNode.Nodes);
+            report.FolderPath = dir + Path.DirectorySeparatorChar;
+            report.InvestigatorInfo = activeCase.Info;
+            report.P2cVersion = "P2C v.1";
+            report.GenerateReport();
+            string text = File.ReadAllText(report.FilePath);
+            // "Don't include" writes no section of the evidence, nor its file.
+            Assert.Equal(listed, text.Contains(evidence));
+            Assert.Equal(listed, text.Contains("note.txt"));
+            model.ActiveCase = null;
+        }
+
         [Fact]
         public void AGridExportWritesItsRowsAsTabSeparatedLinesOrFailsOnABadPath()
         {

@@ -1046,7 +1046,7 @@ namespace P2CModel.Reports
                 {
                     if (((reportSettings.IncludeRegistry == Including.Checked
                         && node.IsChecked) ||
-                        reportSettings.IncludeRegistry == Including.No))
+                        reportSettings.IncludeRegistry == Including.All))
                     {
                         ProcessRegSA(node);
                     }
@@ -1271,7 +1271,7 @@ namespace P2CModel.Reports
             bool isFs = NodeTypeAttribute.ContainsNodeType(workNode, "FS") &&
                         !(workNode is ArchiveRootNode) &&
                         !NodeTypeAttribute.ContainsNodeType(workNode, "DSCaseStorage") &&
-                        (((reportSettings.IncludeFS == Including.No) ||
+                        (((reportSettings.IncludeFS == Including.All) ||
                         (workNode.IsChecked && reportSettings.IncludeFS == Including.Checked)));
 
             if(!isFs)
@@ -1288,7 +1288,7 @@ namespace P2CModel.Reports
 
             // Archives are admitted on their own setting, independent of the FS one.
             bool isArchive = NodeTypeAttribute.ContainsNodeType(workNode, "Archive") &&
-                        (((reportSettings.IncludeArchive == Including.No) ||
+                        (((reportSettings.IncludeArchive == Including.All) ||
                         (workNode.IsChecked && reportSettings.IncludeArchive == Including.Checked)));
 
             return isFs || isArchive;
@@ -1299,7 +1299,7 @@ namespace P2CModel.Reports
             if (NodeTypeAttribute.ContainsNodeType(node, "CHAT"))
             {
                 if ((node.IsChecked && reportSettings.IncludeChat == Including.Checked)
-                    || reportSettings.IncludeChat == Including.No)
+                    || reportSettings.IncludeChat == Including.All)
                 {
                     return true;
                 }
@@ -1313,7 +1313,7 @@ namespace P2CModel.Reports
             if (NodeTypeAttribute.ContainsNodeType(node, "OLE"))
             {
                 if ((node.IsChecked && reportSettings.IncludeOle == Including.Checked)
-                    || reportSettings.IncludeOle == Including.No)
+                    || reportSettings.IncludeOle == Including.All)
                 {
                     return true;
                 }
@@ -1367,7 +1367,7 @@ namespace P2CModel.Reports
             if (node is IECacheRootNode)
             {
                 if ((node.IsChecked && reportSettings.IncludeIE == Including.Checked)
-                    || reportSettings.IncludeIE == Including.No)
+                    || reportSettings.IncludeIE == Including.All)
                 {
                     return true;
                 }
@@ -1384,7 +1384,7 @@ namespace P2CModel.Reports
                 node is FirefoxPlacesRootNode)
             {
                 if ((node.IsChecked && reportSettings.IncludeIE == Including.Checked)
-                    || reportSettings.IncludeIE == Including.No)
+                    || reportSettings.IncludeIE == Including.All)
                 {
                     return true;
                 }
@@ -1397,7 +1397,7 @@ namespace P2CModel.Reports
             if (node is ChromeRootNode)
             {
                 if ((node.IsChecked && reportSettings.IncludeIE == Including.Checked)
-                    || reportSettings.IncludeIE == Including.No)
+                    || reportSettings.IncludeIE == Including.All)
                 {
                     return true;
                 }
@@ -1410,7 +1410,7 @@ namespace P2CModel.Reports
             if (NodeTypeAttribute.ContainsNodeType(node, "Registry"))
             {
                 if ((node.IsChecked && reportSettings.IncludeRegistry == Including.Checked)
-                    || reportSettings.IncludeRegistry == Including.No)
+                    || reportSettings.IncludeRegistry == Including.All)
                 {
                     return true;
                 }
@@ -1447,7 +1447,7 @@ namespace P2CModel.Reports
             foreach (INode child in node.Nodes)
             {
                 if ((child.IsChecked) ||
-                    reportSettings.IncludeOle == Including.No)
+                    reportSettings.IncludeOle == Including.All)
                 {
                     if (child is OLEPropertyNode)
                     {
@@ -1751,7 +1751,7 @@ namespace P2CModel.Reports
         protected virtual void ChatProcess(INode workNode)
         {
             GetImageFromResource("chat_contact,chat_message");
-            if (reportSettings.IncludeChat == Including.No)
+            if (reportSettings.IncludeChat == Including.All)
             {
                 RecursiveReadChat(workNode, 0);
             }
@@ -1813,7 +1813,7 @@ namespace P2CModel.Reports
                         // count includes every admitted child, folders among them, not only
                         // messages.
                         if ((child.IsChecked && reportSettings.IncludeChat == Including.Checked)
-                            || reportSettings.IncludeChat == Including.No)
+                            || reportSettings.IncludeChat == Including.All)
                         {
                             count++;
                             if (child is IChatMessageNode)
@@ -1962,7 +1962,7 @@ namespace P2CModel.Reports
 
             // The include flags are fields read by RecursiveReadFS and
             // FolderContainsFilesInDatesRange. They must be set here before any recursion starts.
-            includeAllFs = (reportSettings.IncludeArchive == Including.No) && (workNode is ArchiveRootNode) || (reportSettings.IncludeFS == Including.All);
+            includeAllFs = (reportSettings.IncludeArchive == Including.All) && (workNode is ArchiveRootNode) || (reportSettings.IncludeFS == Including.All);
             // An archive root uses the archive setting. Any other node uses the file-system
             // setting.
             includeCheckedFs = (reportSettings.IncludeArchive == Including.Checked) && (workNode is ArchiveRootNode) || (reportSettings.IncludeFS == Including.Checked);
@@ -2018,11 +2018,11 @@ namespace P2CModel.Reports
             if (workNode.Nodes.Count > 0 && workNode.Nodes[workNode.Nodes.Count - 1] is SARootNode)
             {
                 INode node = workNode.Nodes[workNode.Nodes.Count - 1];
-                // Including.No admits the node even when unchecked, as in the other include checks
+                // Including.All admits the node even when unchecked, as in the other include checks
                 // in this class.
                 if (((reportSettings.IncludeRegistry == Including.Checked
                             && node.IsChecked) ||
-                            reportSettings.IncludeRegistry == Including.No))
+                            reportSettings.IncludeRegistry == Including.All))
                 {
                     ProcessRegSA(node);
                 }
@@ -3880,7 +3880,7 @@ namespace P2CModel.Reports
                 {
 
                     if (((child.IsChecked && reportSettings.IncludeIE == Including.Checked)
-                    || reportSettings.IncludeIE == Including.No))
+                    || reportSettings.IncludeIE == Including.All))
                     {
                         IECacheRecordNode innerChild = child as IECacheRecordNode;
                         if (innerChild != null)
@@ -3930,7 +3930,7 @@ namespace P2CModel.Reports
             delegate(IDeterminatedNode child, UtilsLib.Generic.ObjectRef<bool> _continue)
             {
                 if ((child.IsChecked && reportSettings.IncludeIE == Including.Checked)
-                || reportSettings.IncludeIE == Including.No)
+                || reportSettings.IncludeIE == Including.All)
                 {
                     if (child is FirefoxPlacesRecordNode || child is FirefoxCacheRecordNode)
                     {
@@ -3964,7 +3964,7 @@ namespace P2CModel.Reports
         protected void ReadChrome(INode workNode)
         {
             GetImageFromResource("chrome");
-            if (reportSettings.IncludeIE == Including.No)
+            if (reportSettings.IncludeIE == Including.All)
             {
                 RecursiveReadChrome(workNode, 0);
             }
@@ -4017,7 +4017,7 @@ namespace P2CModel.Reports
                     foreach (INode child in node.Nodes)
                     {
                         if ((child.IsChecked && reportSettings.IncludeIE == Including.Checked)
-                            || reportSettings.IncludeIE == Including.No)
+                            || reportSettings.IncludeIE == Including.All)
                         {
                             if (NodeTypeAttribute.ContainsNodeType(child, "Item"))
                             {
@@ -4570,7 +4570,7 @@ namespace P2CModel.Reports
                 nodeDeter.DeterminatedRead(
                 delegate(IDeterminatedNode child, UtilsLib.Generic.ObjectRef<bool> _continue)
                 {
-                    if (child.IsChecked || reportSettings.IncludeRegistry == Including.No)
+                    if (child.IsChecked || reportSettings.IncludeRegistry == Including.All)
                     {
                         // Every admitted child counts, keys and values alike. Security nodes are
                         // taken back out of the count below.
