@@ -13,6 +13,7 @@ using dorlafen.Interfaces;
 using UtilsLib.Generic;
 using System.Diagnostics;
 using P2CModel.Nodes.Storage;
+using P2CModel.Utils;
 
 namespace P2CModel.Tasks.Storage
 {
@@ -95,6 +96,7 @@ namespace P2CModel.Tasks.Storage
 		{
 			taskInfo.Name = strName;
 			taskInfo.Source = clearIndexTaskSerInfo.BaseNodeURL;
+			urls.AddRange(clearIndexTaskSerInfo.RootNodesURLs);
 			this.clearIndexTaskSerInfo = clearIndexTaskSerInfo;
 
 			lock (syncTask)
@@ -269,10 +271,11 @@ namespace P2CModel.Tasks.Storage
 			{
 				if (session == null)
 				{
-					// This guard does not cover a task rebuilt from stored data with no node; the
-					// cast below then throws and OnException handles it.
+					// A task rebuilt from stored data reopens its node from the saved URL.
 					if (baseNode == null && clearIndexTaskSerInfo == null)
 						throw new Exception("No serialized data to restore");
+					if (baseNode == null)
+						baseNode = NodeUtils.OpenNodeByURL(clearIndexTaskSerInfo.BaseNodeURL, new List<IDisposable>(), true);
 
 					ClearIndexSession session = new ClearIndexSession(((StorageNode)baseNode).Connection);
                     // Observer events are raised synchronously on the session's own thread.
@@ -284,7 +287,7 @@ namespace P2CModel.Tasks.Storage
 					OnUpdate(TaskState.tsQueuedToRun);
 
 					// The session is started with the index path as destination and the URL list,
-					// which is empty unless a caller fills URLs.
+					// which a caller fills or a restored task takes from its saved root URLs.
 					session.Start(taskInfo.Destination, URLs);
 				}
 			}
