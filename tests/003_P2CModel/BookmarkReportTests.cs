@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
 using System.IO;
 using P2CModel.Model;
+using P2CModel.Nodes;
 using P2CModel.Nodes.Bookmarks;
+using P2CModel.Nodes.Types;
 using P2CModel.NodesLogic;
 using P2CModel.Reports;
 using Security.Tests.CommanderControlLib;
@@ -41,6 +44,24 @@ namespace Security.Tests.P2CModel
             report.GenerateReport();
             Assert.Contains("red.png", File.ReadAllText(report.FilePath));
             Assert.True(File.Exists(Path.Combine(dir, "c_files", "red.png")));
+            model.ActiveCase = null;
+        }
+
+        [Fact]
+        public void TheFilesOfAReportAreBookmarkedAsOneBookmark()
+        {
+            Case activeCase = StartedModel.NewActiveCase();
+            Model model = StartedModel.Get();
+            var results = new ReportResultsNode(new ArrayList(), activeCase.Provider);
+            GetBookmarkInformationDelegate toRoot = (info, cont) =>
+            {
+                info.Parent = activeCase.RootBookmarkFolderNode;
+                info.Description = info.Data = "";
+            };
+            model.GetBookmarkInformation += toRoot;
+            try { BookmarkFactory.CreateBookmark(results); }
+            finally { model.GetBookmarkInformation -= toRoot; }
+            Assert.Equal(results.Name, ((BookmarkNode)Assert.Single(activeCase.RootBookmarkFolderNode.Nodes)).Name);
             model.ActiveCase = null;
         }
     }

@@ -52,9 +52,13 @@ namespace P2CModel.Nodes.Bookmarks
             return creator;
         }
 
+		/// <summary>
+		/// The report results entry of the map serves the multiple bookmark of its files; the node
+		/// itself is bookmarked by the default creator.
+		/// </summary>
 		public static void CreateBookmark(NodesLogic.INode node)
 		{
-		    FindCreator(node.GetType()).CreateBookmark(node);
+		    (node is Types.ReportResultsNode ? defaultBookmarkCreator : FindCreator(node.GetType())).CreateBookmark(node);
 		}
 
         public static void CreateMultipleBookmark(NodesLogic.INodeCollection nodes)
