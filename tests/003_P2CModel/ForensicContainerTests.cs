@@ -1,11 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CommanderControlLib.Forms;
 using P2CDatabase;
 using P2CModel.Model;
 using P2CModel.NativeWrappers;
 using P2CModel.Nodes.Storage;
 using P2CModel.Tasks.Storage;
+using Security.Tests.CommanderControlLib;
 using Xunit;
 
 namespace Security.Tests.P2CModel
@@ -39,6 +43,39 @@ namespace Security.Tests.P2CModel
             processor.Dispose();
             Assert.Throws<WrongPasswordException>(() => new ForensicContainerProcessor().OpenForensicContainer(container, "wrong"));
             model.ActiveCase = null;
+        }
+
+        // Overwriting a file with passwords that do not match keeps the file: nothing is made.
+        [Fact]
+        public void AContainerFileToOverwriteStaysWhenThePasswordsDoNotMatch()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), old = Path.Combine(dir, "old.p2d");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(old, "old");
+            PressOK(old, "password123", "password999");
+            Assert.True(File.Exists(old));
+        }
+
+        // Presses the create dialog's OK on the given path and passwords; each message box is answered Yes (or OK).
+        private static void PressOK(string path, string password, string confirm)
+        {
+            StartedModel.Get();
+            using (var form = new CreateForensicStorageForm(null, null))
+            {
+                form.Show();
+                form.Controls["text_path"].Text = path;
+                form.Controls["textOldPassword"].Text = password;
+                form.Controls["textBox_confirm"].Text = confirm;
+                EventHandler idle = (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                        if (f != form)
+                            f.DialogResult = DialogResult.Yes;
+                };
+                Application.Idle += idle;
+                try { ((Button)form.Controls["btOK"]).PerformClick(); }
+                finally { Application.Idle -= idle; }
+            }
         }
     }
 }

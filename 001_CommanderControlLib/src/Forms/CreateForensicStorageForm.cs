@@ -275,13 +275,6 @@ namespace CommanderControlLib.Forms
         {
             try
             {
-                // IsPathCorrect may rewrite text_path and delete an existing file the user agreed
-                // to overwrite, so the later steps work on the corrected path.
-                if( !IsPathCorrect() )
-                {
-                    return;	
-}
-
                 if( textOldPassword.Text != textBox_confirm.Text )
                 {
                     System.Windows.Forms.MessageBox.Show( this,Common.Model.ResourceManager.GetMessage( "PasswordsDoNotMatch"), Common.ResourceManager.GetHeader( "Warning" ), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning );
@@ -301,6 +294,14 @@ namespace CommanderControlLib.Forms
                         }
                     }
                 }
+
+                // IsPathCorrect may rewrite text_path and delete an existing file the user agreed
+                // to overwrite, so it runs once the passwords are accepted and the later steps work
+                // on the corrected path.
+                if( !IsPathCorrect() )
+                {
+                    return;	
+}
 
                 if( IsForensicContainer )
                 {
