@@ -56,6 +56,19 @@ namespace Security.Tests.P2CModel
             Assert.True(File.Exists(old));
         }
 
+        // Overwriting a container deletes its own files, not the user's files that share its name.
+        [Fact]
+        public void OverwritingAContainerKeepsOtherFilesOfTheSameName()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), old = Path.Combine(dir, "report.p2d");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(old, "old");
+            File.WriteAllText(Path.Combine(dir, "report.txt"), "mine");
+            PressOK(old, "password123", "password123");
+            Assert.True(File.Exists(Path.Combine(dir, "report.txt")));
+            Assert.True(Directory.Exists(old));
+        }
+
         // Presses the create dialog's OK on the given path and passwords; each message box is answered Yes (or OK).
         private static void PressOK(string path, string password, string confirm)
         {

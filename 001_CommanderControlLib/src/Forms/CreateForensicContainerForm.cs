@@ -163,8 +163,8 @@ namespace CommanderControlLib.Forms
 				this.filePath = NameChecker.PathCombine(directoryPath, fileName + ex);
 
 			// After the user confirms and the file is found available, every file in the folder
-			// whose lower-case name starts with the container name and a dot is deleted. For "a",
-			// this includes "a.p2d" but not "ab.log".
+			// whose lower-case name starts with the container's file name is deleted. For "a",
+			// this includes "a.p2d" and "a.p2d.*" but not "a.log" or "ab.log".
 			if (File.Exists(this.filePath))
 			{
 				if (DialogResult.Yes != MessageBox.Show(
@@ -181,7 +181,7 @@ namespace CommanderControlLib.Forms
 						MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return false;
 				}
-				RemoveFilesInDirectory(directoryPath, fileName.ToLower() + ".");
+				RemoveFilesInDirectory(directoryPath, fileName.ToLower() + ex);
 			}
 
 			// Write access is tested by creating and then deleting a directory at the target path,

@@ -552,9 +552,9 @@ namespace CommanderControlLib.Forms
                     if( IsForensicContainer )
                     {
                         // For a container every file in its folder whose name starts with the
-                        // container name and a dot, in any case, is deleted: for "ev.p2d" that
-                        // is "ev.p2d" itself but not "evidence.txt".
-                        RemoveFilesInDirectory(dirPath,fileName.ToLower() + ".");
+                        // container's file name, in any case, is deleted: for "ev.p2d" that is
+                        // "ev.p2d" itself and "ev.p2d.*" but not "ev.txt" or "evidence.txt".
+                        RemoveFilesInDirectory(dirPath,fileName.ToLower() + ext);
                     }
                     else
                     {
