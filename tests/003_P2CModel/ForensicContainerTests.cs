@@ -69,6 +69,17 @@ namespace Security.Tests.P2CModel
             Assert.True(Directory.Exists(old));
         }
 
+        // A container already at the path (a folder here) is kept, not wiped by the write test.
+        [Fact]
+        public void AnExistingContainerFolderIsKeptByTheCreateDialog()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), container = Path.Combine(dir, "fc.p2d");
+            Directory.CreateDirectory(dir);
+            ForensicContainerProcessor.CreateForensicContainer(container, "old");
+            PressOK(container, "password123", "password123");
+            Assert.Equal("old", File.ReadAllLines(Path.Combine(container, ".password"))[0]);
+        }
+
         // Presses the create dialog's OK on the given path and passwords; each message box is answered Yes (or OK).
         private static void PressOK(string path, string password, string confirm)
         {

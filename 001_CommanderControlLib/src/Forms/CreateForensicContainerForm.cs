@@ -185,12 +185,13 @@ namespace CommanderControlLib.Forms
 			}
 
 			// Write access is tested by creating and then deleting a directory at the target path,
-			// which leaves nothing behind.
+			// which leaves nothing behind; a folder with content already there is kept and
+			// reported as a wrong path.
 			try
 			{
 				//check for write rights
 				DirectoryInfo di = Directory.CreateDirectory(this.filePath);
-				di.Delete(true);
+				di.Delete();
 			}
 			catch (UnauthorizedAccessException)
 			{

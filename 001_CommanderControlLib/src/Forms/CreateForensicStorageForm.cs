@@ -563,9 +563,9 @@ namespace CommanderControlLib.Forms
                 }
                 // Creating and at once deleting a directory at the target path tests that it is
                 // valid and writable; a denied write ends in the UnauthorizedAccessException
-                // branch.
+                // branch, a folder with content already there is kept and reported as a wrong path.
                 System.IO.DirectoryInfo dir = System.IO.Directory.CreateDirectory( text_path.Text );
-                dir.Delete( true );
+                dir.Delete();
             }
             catch( System.UnauthorizedAccessException )
             {
