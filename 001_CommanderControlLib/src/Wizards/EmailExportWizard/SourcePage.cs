@@ -269,9 +269,9 @@ namespace CommanderControlLib.Wizards.EmailExportWizard
         {
             try
             {
-                // The form edits this SearchInfo object directly; the first time a fresh one is
-                // made and kept only if the user confirms.
-                SearchInfo result = searchInfo;
+                // The form edits the SearchInfo object it is given, so it gets a copy of the
+                // confirmed one (the first time a fresh one), kept only if the user confirms.
+                SearchInfo result = UtilsLib.Utills.DeepCopyUtil<SearchInfo>.DeepCopy(searchInfo);
                 if (result == null)
                     result = new SearchInfo();
 
