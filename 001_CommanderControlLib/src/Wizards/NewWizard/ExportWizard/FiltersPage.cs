@@ -50,8 +50,9 @@ namespace CommanderControlLib.Wizards.NewWizard.ExportWizard
         {
             try
             {
-                // The form edits the object in place; the first edit works on a new one, kept only on OK.
-                SearchInfo edited = searchInfo ?? new SearchInfo();
+                // The form edits the object in place, so it gets a copy of the confirmed one (the first
+                // edit a new one), kept only on OK.
+                SearchInfo edited = UtilsLib.Utills.DeepCopyUtil<SearchInfo>.DeepCopy(searchInfo) ?? new SearchInfo();
                 using (ExportFiltersForm form = new ExportFiltersForm(edited))
                 {
                     if (form.ShowDialog(this) == DialogResult.OK)
