@@ -18,9 +18,37 @@ namespace Security.Tests.BraviDex
         }
     }
 
+    /// <summary>The list with a header menu, its header click opened to the test.</summary>
+    class SortedListEx : ListViewSortedEx
+    {
+        public string[] ClickAndRead(int column)
+        {
+            OnColumnClick(new ColumnClickEventArgs(column));
+            return Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray();
+        }
+    }
+
     [Collection("Windows Forms")]
     public class ListAndHexTests
     {
+        [Fact]
+        public void ListWithHeaderMenuSortsSizeColumnsAsNumbers()
+        {
+            using (var list = new SortedListEx { View = View.Details })
+            {
+                list.CreateControl();
+                list.Columns.Add(new ColumnHeaderSorter("Name", SortingType.STRING_SORT));
+                list.Columns.Add(new ColumnHeaderSorter("Size", SortingType.DOUBLE_DESC_SORT));
+                list.Columns.Add(new ColumnHeaderSorter("Image", SortingType.ImageSize));
+                foreach (var row in new[] { new[] { "a", "2.5", "800x600" }, new[] { "b", "10", "1024x100" }, new[] { "c", "9", "90x90" } })
+                    list.Items.Add(new ListViewItem(row));
+
+                Assert.Equal(new[] { "a", "b", "c" }, list.ClickAndRead(0));
+                Assert.Equal(new[] { "10", "9", "2.5" }, list.ClickAndRead(1));               // starts descending
+                Assert.Equal(new[] { "90x90", "800x600", "1024x100" }, list.ClickAndRead(2));
+            }
+        }
+
         [Fact]
         public void HeaderClicksSortByTheColumnsKindAndFlipTheOrder()
         {

@@ -23,8 +23,7 @@ namespace BraviDex.Controls
 			}
 			
 			/// <summary>
-			/// Only DateTime, Int and String are mapped here. For Double or ImageSize the previous
-			/// lastComparer is returned unchanged.
+			/// Each sorting type is mapped to the same comparer ListViewSorted picks for it.
 			/// </summary>
 			IComparer ListViewEx.IComparerHolder.GetComparer(int column, bool asc) {
 				if (this.lv.ColumnsEx [column] is ListViewSorted.ColumnHeaderSorter)
@@ -39,6 +38,15 @@ namespace BraviDex.Controls
 							break;
 						case ListViewSorted.SortingType.String:
 							this.lv.lastComparer = new ListViewSorted.StringComparer (column, asc);
+							break;
+						case ListViewSorted.SortingType.Double:
+							this.lv.lastComparer = new ListViewSorted.DoubleComparer (column, asc);
+							break;
+						case ListViewSorted.SortingType.DOUBLE_DESC_SORT:
+							this.lv.lastComparer = new ListViewSorted.DoubleComparer (column, !asc);
+							break;
+						case ListViewSorted.SortingType.ImageSize:
+							this.lv.lastComparer = new ListViewSorted.ImageSizeComparer (column, asc);
 							break;
 					}
 					// Unlike ListViewSorted, the wrapper's Ascending is not set here.
