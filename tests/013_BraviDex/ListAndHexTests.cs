@@ -50,6 +50,20 @@ namespace Security.Tests.BraviDex
         }
 
         [Fact]
+        public void DateColumnWithAnEmptyCellSortsIt()
+        {
+            using (var list = new SortedList { View = View.Details })
+            {
+                list.CreateControl();
+                list.Columns.Add(new ColumnHeaderSorter("Date", SortingType.Date));
+                foreach (var cell in new[] { "2020-05-01", "", "2019-01-01" })
+                    list.Items.Add(new ListViewItem(cell));
+
+                Assert.Equal(new[] { "2019-01-01", "2020-05-01", "" }, list.ClickAndRead(0));   // as "undefined": last
+            }
+        }
+
+        [Fact]
         public void HeaderClicksSortByTheColumnsKindAndFlipTheOrder()
         {
             using (var list = new SortedList { View = View.Details })

@@ -432,7 +432,11 @@ namespace BraviDex.Controls {
 				string str2 = ((ListViewItem)y).SubItems[column].Text;
 				
 				// The literal "undefined" is kept after every real date whichever the direction.
-				// Two "undefined" cells are equal.
+				// Two "undefined" cells are equal. Text that is no date, such as an empty cell,
+				// counts as "undefined".
+				DateTime d1, d2;
+				if (!DateTime.TryParse(str1, out d1)){str1 = "undefined";}
+				if (!DateTime.TryParse(str2, out d2)){str2 = "undefined";}
 				if ("undefined" == str1 && "undefined" == str2){
 					return 0;
 				}
@@ -446,9 +450,8 @@ namespace BraviDex.Controls {
 					return -1;
 				}
 
-				// Parsing uses the current culture and throws on any other text, because there is
-				// no fallback here.
-				int result = DateTime.Compare(DateTime.Parse(str1),DateTime.Parse(str2));
+				// Parsing uses the current culture.
+				int result = DateTime.Compare(d1,d2);
 
 				if (!asc){result = -result;}
 
