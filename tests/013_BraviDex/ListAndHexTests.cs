@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using BraviDex.Controls;
 using RennoVia.Controls;
@@ -80,6 +81,37 @@ namespace Security.Tests.BraviDex
                 Assert.Equal(new[] { "2.5", "9", "10" }, list.ClickAndRead(1));      // as numbers, not text
                 Assert.Equal(new[] { "10", "9", "2.5" }, list.ClickAndRead(2));      // the size column starts descending
             }
+        }
+
+        [Fact]
+        public void UpdateQueueStopsFromAnotherThreadWhileABatchIsHandedOut()
+        {
+            Thread stopper = null;
+            var ui = new Thread(() =>
+            {
+                using (var parent = new Control())
+                {
+                    parent.CreateControl();
+                    var queue = new UpdateController(10, 10, parent);
+                    queue.Update += items =>
+                    {
+                        stopper = new Thread(queue.Stop) { IsBackground = true };
+                        stopper.Start();
+                        Thread.Sleep(300);          // Stop is waiting on this thread meanwhile
+                    };
+                    queue.AddItem("x");
+                    var end = DateTime.Now.AddSeconds(5);
+                    while ((stopper == null || stopper.IsAlive) && DateTime.Now < end)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                }
+            }) { IsBackground = true };
+            ui.Start();
+
+            Assert.True(ui.Join(10000));            // no deadlock
+            Assert.False(stopper.IsAlive);
         }
 
         [Fact]

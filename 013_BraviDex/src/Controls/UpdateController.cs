@@ -59,9 +59,10 @@ namespace BraviDex.Controls
 					if (!stoped){return;}
 					// Reading Handle forces the handle to be created before Invoke.
 					IntPtr ptr = parent.Handle;//got hang if control is not created !!!
-					// The timer is a Windows Forms timer, so it is started on the UI thread.
-					parent.Invoke(new System.Threading.ThreadStart (this.SyncStart));
 				}
+				// The timer is a Windows Forms timer, so it is started on the UI thread. The lock
+				// is not held across Invoke, since a tick waiting for it there would block Invoke.
+				parent.Invoke(new System.Threading.ThreadStart (this.SyncStart));
 			}catch (Exception ex){
 				Common.ControlManager.ErrorObserver.onError (this, ex);
 			}
@@ -84,10 +85,10 @@ namespace BraviDex.Controls
 				lock (syncStoped){
 					//notify it not from background thread
 					IntPtr ptr = parent.Handle;//got hang if control is not created !!!
-					// Invoke runs SyncStop synchronously, so once the lock is released the timer
-					// is stopped and stoped is true.
-					parent.Invoke(new System.Threading.ThreadStart (this.SyncStop));
 				}
+				// Invoke runs SyncStop synchronously, so once it returns the timer is stopped and
+				// stoped is true. As in Start, the lock is not held across Invoke.
+				parent.Invoke(new System.Threading.ThreadStart (this.SyncStop));
 				lock (toAdd){
 					toAdd.Clear ();
 				}
