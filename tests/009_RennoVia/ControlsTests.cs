@@ -1,10 +1,12 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using RennoVia.Controls;
 using RennoVia.Controls.HexView;
 using RennoVia.Controls.Repeater;
+using RennoVia.Controls.TextRange;
 using Xunit;
 
 namespace Security.Tests.RennoVia
@@ -81,6 +83,17 @@ namespace Security.Tests.RennoVia
                 Assert.Equal(21, browser.SearchNext());
                 Assert.Equal(-1, browser.SearchNext());
                 Assert.Equal(-1, browser.SearchFirst(Encoding.ASCII.GetBytes("class"), Encoding.ASCII));  // only in a tag
+            }
+        }
+
+        [Fact]
+        public void TextRangeKeepsToAMonospaceFontOfTheSizeSet()
+        {
+            using (var range = new TextRangeControl2())
+            {
+                range.Font = new Font(FontFamily.GenericSansSerif, 12);
+                Assert.Equal(FontFamily.GenericMonospace.Name, range.Font.FontFamily.Name);
+                Assert.Equal(12, range.Font.Size);
             }
         }
 

@@ -896,9 +896,10 @@ namespace RennoVia.Controls.TextRange
 
 		protected override void OnFontChanged(EventArgs e)
 		{
-			// Setting Font inside OnFontChanged raises the event again. It settles once the family
-			// is already the monospace one.
-			this.Font = new Font(FontFamily.GenericMonospace, this.Font.Size);
+			// Setting Font inside OnFontChanged raises the event again, so it is set only while
+			// the font is not yet the monospace one.
+			Font monospace = new Font(FontFamily.GenericMonospace, this.Font.Size);
+			if (!monospace.Equals(this.Font)) this.Font = monospace;
 			countingCharSize();
 			base.OnFontChanged (e);
 		}
