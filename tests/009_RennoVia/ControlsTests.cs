@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
@@ -86,6 +87,18 @@ namespace Security.Tests.RennoVia
             }
         }
 
+        /// <summary>The text range, its paint buffer opened to the test.</summary>
+        class TextRange : TextRangeControl2
+        {
+            public Bitmap PaintToBuffer()
+            {
+                using (var bmp = new Bitmap(Width, Height))
+                using (var g = Graphics.FromImage(bmp))
+                    OnPaint(new PaintEventArgs(g, ClientRectangle));
+                return drawBitmap;
+            }
+        }
+
         [Fact]
         public void TextRangeKeepsToAMonospaceFontOfTheSizeSet()
         {
@@ -94,6 +107,21 @@ namespace Security.Tests.RennoVia
                 range.Font = new Font(FontFamily.GenericSansSerif, 12);
                 Assert.Equal(FontFamily.GenericMonospace.Name, range.Font.FontFamily.Name);
                 Assert.Equal(12, range.Font.Size);
+            }
+        }
+
+        [Fact]
+        public void TextRangeDrawsTextInTheColoursItWasAddedWith()
+        {
+            using (var range = new TextRange { Size = new Size(300, 100) })
+            {
+                range.CreateControl();
+                range.addText("abcdef", Color.Red, Color.Yellow);
+                Bitmap buffer = range.PaintToBuffer();
+                var pixels = Enumerable.Range(0, buffer.Width).SelectMany(x => Enumerable.Range(0, buffer.Height).Select(y => buffer.GetPixel(x, y))).ToList();
+
+                Assert.Contains(pixels, p => p.ToArgb() == Color.Yellow.ToArgb());
+                Assert.Contains(pixels, p => p.R > 200 && p.G < 128 && p.B < 64);     // red glyphs
             }
         }
 

@@ -596,8 +596,9 @@ namespace RennoVia.Controls.TextRange
 					int width = charSize.Width;
 					int height = charSize.Height;
 					
-					Brush foreBrush = new SolidBrush(Color.Black);
-					Brush backBrush = new SolidBrush(Color.White);
+					// The row takes the colours textInfo holds for its first byte.
+					Brush foreBrush = new SolidBrush(textInfo.getCharForeColor(korStart));
+					Brush backBrush = new SolidBrush(textInfo.getCharBackColor(korStart));
 					
 					// begin word
 					System.Text.StringBuilder sb = new System.Text.StringBuilder();
