@@ -1167,7 +1167,7 @@ namespace P2CModel.Reports
                     FilePropertyStorageReportProcess(nodeAfterRead);
                 }
             }
-            else if (IsPresentDSCaseInReport(nodeAfterRead))
+            else if (IsPresentDSCaseInReport(nodeAfterRead) || IsPresentIPhoneBackupInReport(nodeAfterRead))
             {
                 using (ElementGuard dsStorage = new ElementGuard(currentWriter, "DSCaseStorage"))
                 {
@@ -1175,7 +1175,7 @@ namespace P2CModel.Reports
                     dsStorage.WriteElement("Name", name);
                     dsStorage.WriteElement("Description", EvidenceType);
 
-                    DSCaseProcess(nodeAfterRead, reportSettings.IncludeDSCase);
+                    DSCaseProcess(nodeAfterRead, DSStorage.GetType(nodeAfterRead) == DSStorageType.DSCase ? reportSettings.IncludeDSCase : reportSettings.IncludeIPhoneBackup);
                 }
             }
             else if (IsPresentIECacheInReport(nodeAfterRead))
@@ -1219,17 +1219,6 @@ namespace P2CModel.Reports
                 RecursiveReadRegistry(nodeAfterRead, 0);
                 currentWriter.SerializeObject(regstorage);
                 regstorage = null;
-            }
-            else if (IsPresentIPhoneBackupInReport(nodeAfterRead))
-            {
-                using (ElementGuard dsStorage = new ElementGuard(currentWriter, "DSCaseStorage"))
-                {
-                    dsStorage.WriteElement("Source", source);
-                    dsStorage.WriteElement("Name", name);
-                    dsStorage.WriteElement("Description", EvidenceType);
-
-                    DSCaseProcess(nodeAfterRead, reportSettings.IncludeIPhoneBackup);
-                }
             }
             else if (IsPresentSQLiteInReport(nodeAfterRead))
             {
