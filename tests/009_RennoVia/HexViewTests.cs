@@ -97,6 +97,37 @@ namespace Security.Tests.RennoVia
             }
         }
 
+        /// <summary>A reader that hands on the bytes as they are (the program's readers give text as UTF-16).</summary>
+        class RawReader : IReader
+        {
+            readonly byte[] data;
+            public RawReader(string text) { data = System.Text.Encoding.ASCII.GetBytes(text); }
+            public byte[] Read(long start, int count) => data.Skip((int)start).Take(count).ToArray();
+            public byte[] ReadHex(long start, int count) => Read(start, count);
+            public void Close() { }
+            public long CharToByteFirst(long charOffset) => charOffset;
+            public long CharToByteLast(long charOffset) => charOffset;
+            public long ByteToChar(long byteOffset) => byteOffset;
+            public long Length => data.Length;
+            public bool IsCompleteUTF16 => false;
+            public string Encoding { get; set; } = "ASCII";
+        }
+
+        [Fact]
+        public void WholeWordByteSearchPassesOverHitsInsideWords()
+        {
+            using (var form = new Form { Width = 800, Height = 400 })
+            using (var view = new HexView { Dock = DockStyle.Fill, MatchWholeWord = true })
+            {
+                form.Controls.Add(view);
+                form.Show();
+                view.Reader = new RawReader("concat cat");
+                Application.DoEvents();
+                Assert.Equal(7, view.SearchFirstAsByte(System.Text.Encoding.ASCII.GetBytes("cat"), System.Text.Encoding.ASCII));
+                Assert.Equal(-1, view.SearchNextAsByte());
+            }
+        }
+
         /// <summary>Types the text into the next dialog of type T that opens, and presses its OK.</summary>
         internal static void Answer<T>(string text) where T : Form
         {

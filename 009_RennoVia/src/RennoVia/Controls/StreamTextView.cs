@@ -1429,16 +1429,10 @@ namespace RennoVia.Controls
 			}
 			searchThread.Start();
 			searchThread.Join();
+			SkipHitsInsideWords();
 
 			if(SearchFinished != null)
 				SearchFinished(searchResult);
-			
-			// With whole-word matching the returned position is one byte past the raw hit.
-			// SearchFinished has already received the unadjusted value.
-			if (searchResult != -1 && matchWholeWord)
-			{
-				searchResult++;
-			}
 
 			return searchResult;
 		}
@@ -1470,11 +1464,36 @@ namespace RennoVia.Controls
 			
 			searchThread.Start();
 			searchThread.Join();
+			SkipHitsInsideWords();
 
 			if(SearchFinished != null)
 				SearchFinished(searchResult);
 
 			return searchResult;
+		}
+
+		/// <summary>
+		/// With whole-word matching a byte hit inside a word is passed over: the search goes on
+		/// from past it (the search thread leaves searchPosition there) until a whole-word hit or -1.
+		/// </summary>
+		private void SkipHitsInsideWords()
+		{
+			while (searchResult != -1 && matchWholeWord && searchString.Length > 0)
+			{
+				long charBytes = Math.Max(1, searchBytesLength / searchString.Length);
+				long begin = Math.Max(0, searchResult - charBytes);
+				long end = Math.Min(Length, searchResult + searchBytesLength + charBytes);
+				string text = encoding.GetString(Reader.Read(begin, (int)(end - begin)));
+				if (CheckWholeWord(text, searchString, (int)((searchResult - begin) / charBytes)))
+					return;
+				long skipped = searchResult;
+				searchThread = new Thread(SearchInSelection ? new ThreadStart(SearchInSel) : new ThreadStart(Search));
+				searchThread.Start();
+				searchThread.Join();
+				// A backward search held at the stream's start finds the same hit again.
+				if (searchResult == skipped)
+					searchResult = -1;
+			}
 		}
 
 		/// <summary>
