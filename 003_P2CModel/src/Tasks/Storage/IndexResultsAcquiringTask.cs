@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 
 using P2CModel.Tasks.Helpers;
 using P2CModel.Nodes.Storage;
@@ -299,15 +300,19 @@ namespace P2CModel.Tasks.Storage
 			string destFolder = "";
 			bool isListContainPath = false;
 			// On resume a folder recorded earlier is reused, so files go on going into the same
-			// directory and are not split into a "name (1)"-style duplicate.
-			if (listCreatedFolders.Contains(folderPath + "\\" + typesGroupNode.NameOnly))
+			// directory and are not split into a "name_(1)"-style duplicate. The folder is looked
+			// up as it was recorded: joined by PathCombine, with the unique suffix it may have got.
+			string folderName = NameChecker.PathCombine(folderPath, typesGroupNode.NameOnly);
+			string recordedFolder = listCreatedFolders.Find(f => f == folderName ||
+				Regex.IsMatch(f, "^" + Regex.Escape(folderName) + @"_\(\d+\)$", RegexOptions.IgnoreCase));
+			if (recordedFolder != null)
 			{
-				destFolder = folderPath + "\\" + typesGroupNode.NameOnly;
+				destFolder = recordedFolder;
 				isListContainPath = true;
 			}
 			else
 			{
-				destFolder = NameChecker.CreateUniqueFileName(NameChecker.PathCombine(folderPath, typesGroupNode.NameOnly));
+				destFolder = NameChecker.CreateUniqueFileName(folderName);
 			}
 
 			//далее естественным образом погружаемся во внутренние группы
